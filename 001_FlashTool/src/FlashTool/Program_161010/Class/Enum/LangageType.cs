@@ -1,0 +1,8 @@
+namespace LC79_L89Program
+{
+    public enum LangageType
+    {
+        lang_Ch,
+        Lang_En
+    }
+}

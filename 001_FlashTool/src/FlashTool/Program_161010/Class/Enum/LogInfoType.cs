@@ -1,0 +1,32 @@
+namespace LC79_L89Program
+{
+    public enum LogInfoType
+    {
+        Log_ServerGetSqlInfoFail,
+        Log_ServerGetSqlInfoSucess,
+        Log_ServerConnSqlFail,
+        Log_ServerConnSqlSucess,
+        Log_ServerGetFtpInfoFail,
+        Log_ServerGetFtpInfoSucess,
+        Log_ServerConnFtpFail,
+        Log_ServerConnFtpSucess,
+        Log_ServerGetLogInfoFail,
+        Log_ServerGetLogInfoSucess,
+        Log_ServerConnLogFail,
+        Log_ServerConnLogSucess,
+        Log_ServerSqlSelectInfoFail,
+        Log_ServerSqlSelectInfoSucess,
+        Log_ServerSqlInsertInfoFail,
+        Log_ServerSqlInsertInfoSucess,
+        Log_ServerFtpCheckInfoFail,
+        Log_ServerFtpCheckInfoSucess,
+        Log_ServerFtpDownLoadFail,
+        Log_ServerFtpDownLoadSucess,
+        Log_FileUnZipFail,
+        Log_FileUnZipSucess,
+        Log_FileMD5CheckFail,
+        Log_FileMD5CheckSucess,
+        Log_GetFactInfoFail,
+        Log_GetFactInfoSucess
+    }
+}

@@ -1,0 +1,10 @@
+namespace LC79_L89Program
+{
+    public enum UpgrateInfoTbColType
+    {
+        EraseLTO,
+        EraseNVM,
+        BinSize,
+        BinCRC
+    }
+}

@@ -1,0 +1,8 @@
+namespace LC79_L89Program
+{
+    public enum ZipEnum
+    {
+        BZIP2,
+        GZIP
+    }
+}

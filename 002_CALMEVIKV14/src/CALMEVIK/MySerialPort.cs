@@ -1,0 +1,1044 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System.IO.Ports;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Threading;
+using System.Text;
+
+namespace CALMEVIK
+{
+    public class MySerialPort
+    {
+        #region 变量设置
+        private object syncObject;
+        public SerialPort ComPort;
+        public RichTextBox Rich_RunLog;
+        public string fileName;
+        public string ComPort_name;
+        public int ComPort_BR;
+        public int ComPort_DB;
+        public bool Port_IsOpen;
+        string cmd_bias;
+        public string content_data;
+        public static bool listening = false;
+        public static bool listening1 = false;
+        #endregion
+        string STATEMENT_pass;
+        private int count;
+        private Dictionary<int, string> SigFixedUseShow;
+        private Dictionary<int, string> LocalClockErrUnitShow;
+        #region 变量设置
+        private string tt;
+        string Sig_Used;
+        private string LocalClockErrUnit;
+        public string fixedResult;
+        private int count_UP;
+        private bool IsConsistent1;
+        //两个正则匹配的语句
+        Regex regGPGGA;
+        Regex regGPGSV;
+        private string ggaPattern;
+
+        public bool isRun;
+        private Main Thisclass;
+        private delegate void PortStatusHandler(object sender, EventArgs e);
+
+        private PortStatusHandler portStatusChanged;
+        private System.Windows.Forms.Timer statusTimer;
+
+        private bool Port_IsOpen0
+        {
+            get { return Port_IsOpen; }
+            set
+            {
+                if (value != Port_IsOpen)
+                {
+                    Port_IsOpen = value;
+                    OnPortStatusChanged();
+                }
+            }
+        }
+        private event PortStatusHandler PortStatusChanged
+        {
+            add
+            {
+                PortStatusHandler current = portStatusChanged;
+                PortStatusHandler previous;
+                do
+                {
+                    previous = current;
+                    current = Interlocked.CompareExchange<PortStatusHandler>(ref portStatusChanged, (PortStatusHandler)Delegate.Combine(previous, value), previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                PortStatusHandler current = portStatusChanged;
+                PortStatusHandler previous;
+                do
+                {
+                    previous = current;
+                    current = Interlocked.CompareExchange<PortStatusHandler>(ref portStatusChanged, (PortStatusHandler)Delegate.Remove(previous, value), previous);
+                }
+                while (current != previous);
+            }
+        }
+        private void StartStatusTimer()
+        {
+            statusTimer.Tick += new EventHandler(StatusTimer_Tick);
+            statusTimer.Enabled = true;
+            statusTimer.Interval = 1000;
+        }
+        private void OnPortStatusChanged()
+        {
+            if (portStatusChanged != null)
+            {
+                portStatusChanged(this, null);
+            }
+        }
+
+
+        #endregion
+        #region 构造函数
+        public MySerialPort()
+        {
+            syncObject = new object();
+            fileName = string.Empty;
+            ComPort_name = "";
+            ComPort_BR = 0;
+            ComPort_DB = 8;
+            Port_IsOpen = false;
+            cmd_bias = string.Empty;
+            content_data = string.Empty;
+            STATEMENT_pass = string.Empty;
+            count = 0;
+            LocalClockErrUnitShow = new Dictionary<int, string>();
+            SigFixedUseShow = new Dictionary<int, string>();
+            tt = string.Empty;
+            Sig_Used = string.Empty;
+            LocalClockErrUnit = string.Empty;
+            fixedResult = string.Empty;
+            count_UP = 0;
+            IsConsistent1 = false;
+            regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            ggaPattern = GetResourceString(5470);
+            isRun = false;
+            Thisclass = new Main();
+            statusTimer = new System.Windows.Forms.Timer();
+        }
+        public MySerialPort(string ComPortName, int ComPortBR, int ComPortDB, RichTextBox rich_runlogshow)
+        {
+            syncObject = new object();
+            fileName = string.Empty;
+            ComPort_name = "";
+            ComPort_BR = 0;
+            ComPort_DB = 8;
+            Port_IsOpen = false;
+            cmd_bias = string.Empty;
+            content_data = string.Empty;
+            STATEMENT_pass = string.Empty;
+            count = 0;
+            LocalClockErrUnitShow = new Dictionary<int, string>();
+            SigFixedUseShow = new Dictionary<int, string>();
+            tt = string.Empty;
+            Sig_Used = string.Empty;
+            LocalClockErrUnit = string.Empty;
+            fixedResult = string.Empty;
+            count_UP = 0;
+            IsConsistent1 = false;
+            regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            ggaPattern = GetResourceString(5470);
+            isRun = false;
+            Thisclass = new Main();
+            statusTimer = new System.Windows.Forms.Timer();
+            ComPort = new SerialPort();
+            ComPort_name = ComPortName;
+            ComPort_BR = ComPortBR;
+            ComPort_DB = ComPortDB;
+            Rich_RunLog = rich_runlogshow;
+            PortStatusChanged += new PortStatusHandler(MySerialPort_PortStatusChanged);
+        }
+        public MySerialPort(string ComPortName, int ComPortBR, int ComPortDB)
+        {
+            syncObject = new object();
+            fileName = string.Empty;
+            ComPort_name = "";
+            ComPort_BR = 0;
+            ComPort_DB = 8;
+            Port_IsOpen = false;
+            cmd_bias = string.Empty;
+            content_data = string.Empty;
+            STATEMENT_pass = string.Empty;
+            count = 0;
+            LocalClockErrUnitShow = new Dictionary<int, string>();
+            SigFixedUseShow = new Dictionary<int, string>();
+            tt = string.Empty;
+            Sig_Used = string.Empty;
+            LocalClockErrUnit = string.Empty;
+            fixedResult = string.Empty;
+            count_UP = 0;
+            IsConsistent1 = false;
+            regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            ggaPattern = GetResourceString(5470);
+            isRun = false;
+            Thisclass = new Main();
+            statusTimer = new System.Windows.Forms.Timer();
+            ComPort = new SerialPort();
+            ComPort_name = ComPortName;
+            ComPort_BR = ComPortBR;
+            ComPort_DB = ComPortDB;
+            PortStatusChanged += new PortStatusHandler(MySerialPort_PortStatusChanged);
+        }
+        //添加一个构造函数（输入文件名）
+        public MySerialPort(string ComPortName, int ComPortBR, int ComPortDB, string filename)
+        {
+            syncObject = new object();
+            fileName = string.Empty;
+            ComPort_name = "";
+            ComPort_BR = 0;
+            ComPort_DB = 8;
+            Port_IsOpen = false;
+            cmd_bias = string.Empty;
+            content_data = string.Empty;
+            STATEMENT_pass = string.Empty;
+            count = 0;
+            LocalClockErrUnitShow = new Dictionary<int, string>();
+            SigFixedUseShow = new Dictionary<int, string>();
+            tt = string.Empty;
+            Sig_Used = string.Empty;
+            LocalClockErrUnit = string.Empty;
+            fixedResult = string.Empty;
+            count_UP = 0;
+            IsConsistent1 = false;
+            regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            ggaPattern = GetResourceString(5470);
+            isRun = false;
+            Thisclass = new Main();
+            statusTimer = new System.Windows.Forms.Timer();
+            ComPort = new SerialPort();
+            ComPort_name = ComPortName;
+            ComPort_BR = ComPortBR;
+            ComPort_DB = ComPortDB;
+            fileName = filename;
+            PortStatusChanged += new PortStatusHandler(MySerialPort_PortStatusChanged);
+        }
+        #endregion
+        #region 事件及方法声明
+        private void StatusTimer_Tick(object sender, EventArgs e)
+        {
+            Port_IsOpen0 = ComPort.IsOpen;
+        }
+        private void MySerialPort_PortStatusChanged(object sender, EventArgs e)
+        {
+            Thisclass.MonitorPortStatus();
+        }
+        #endregion
+        #region 开启串口
+        /// <summary>
+        /// 开启串口
+        /// </summary>
+        /// <returns>bool</returns>
+        public bool ComPort_Open()
+        {
+                try
+                {
+                    string ComPort_SettingError = "";
+
+                    ComPort.PortName = ComPort_name;
+                    ComPort.BaudRate = ComPort_BR;
+                    ComPort.DataBits = ComPort_DB;
+                    ComPort.DtrEnable = true;
+                    ComPort.RtsEnable = true;
+                    Port_IsOpen0 = ComPort.IsOpen;
+                    if (!ComPort.IsOpen)
+                    {
+                        ComPort.Encoding = System.Text.Encoding.GetEncoding("GB2312");
+
+                        ComPort.DataReceived += new SerialDataReceivedEventHandler(DataReceived);
+                        ComPort.NewLine = System.DateTime.MinValue.ToString();
+                        ComPort.Open();
+                        Port_IsOpen0 = ComPort.IsOpen;
+                        ComPort_SettingError = string.Format("串口打开异常，请检查是否被占用。或上述设置正确后,请断开数据连接线,然后重新插拔USB线或者关闭退出程序重新执行原操作", ComPort.PortName);
+                        StartStatusTimer();
+                    }
+
+                    return (true);
+
+                }
+                catch (Exception ex)
+                {
+                    MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+
+                    MessageBox.Show(ex.Message, "执行出错");
+                    Port_IsOpen0 = false;
+                    ComPort.Dispose();
+                    return (false);
+                }
+        }
+        /// <summary>
+        /// 数据接收事件
+        /// </summary>
+        /// <param name="sender">发送者</param>
+        /// <param name="e">串口接收数据事件</param>
+        private void DataReceived(object sender, SerialDataReceivedEventArgs e)
+        {
+            string ReceiveData;
+
+            try
+            {
+                System.Threading.Thread.Sleep(500);
+                if (ComPort.IsOpen)//串口打开
+                {
+                    while (!listening1)
+                    {
+                        try
+                        {
+                            listening = true;
+                            ReceiveData = ComPort.ReadExisting(); //读取数据
+                            content_data += ReceiveData;
+                            return;
+
+                        }
+                        catch (Exception ex)
+                        {
+                            MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+
+                            MessageBox.Show(ex.Message);
+                            Port_IsOpen0 = false;
+                            ComPort.Dispose();
+
+                        }
+                        finally {
+                            listening = false; }//设置标记，说明我已经处理完数据，可以关闭串口
+                    }
+                }
+                else
+                {
+                    Port_IsOpen0 = false;
+                    return;
+                }
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+
+                MessageBox.Show(ex.Message);
+                Port_IsOpen0 = false;
+                ComPort.Dispose();
+            }
+        }
+        #endregion
+        #region 关闭串口
+        /// <summary>
+        /// 关闭串口
+        /// </summary>
+        /// <returns></returns>
+        public bool ComPort_Close()
+        {
+            try
+            {
+                string ComPort_CloseError = "";
+                Port_IsOpen0 = ComPort.IsOpen;//根据现在状态改变连接状态
+                if (ComPort.IsOpen)//如果串口打开
+                {
+                    //等待数据处理完毕
+                    while (listening) Application.DoEvents();
+                    ComPort.Dispose();//释放资源
+                    ComPort.Close();//关闭串口
+
+                    //置连接状态
+                    Port_IsOpen0 = Port_IsOpen;
+
+                    ComPort_CloseError = string.Format("串口关闭异常，请检查是否被占用。或上述设置正确后,请断开数据连接线,然后重新插拔USB线或者关闭退出程序重新执行原操作", ComPort.PortName);
+                 }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+
+                Port_IsOpen0 = false;
+                MessageBox.Show(ex.Message, "执行出错");
+                return false;
+
+            }
+            finally { ComPort.Dispose(); }
+        }
+
+        #endregion
+
+        #region 发送并返回公用指令
+        /// <summary>
+        /// 发送并返回公用指令
+        /// </summary>
+        /// <param name="ATCommand" >待发送字符串</param>
+        /// <param name="ExpectedReply" >预期返回字符串</param>
+        /// <param name="RealReply" >实际返回字符串</param>
+        /// <param name="AT_TimeOut" >指定超时时间</param>
+        public bool ExecuteCommand(string ATCommand, string ExpectedReply, ref string RealReply, int AT_TimeOut)
+        {
+            #region 变量设置
+            bool status;
+            string tempReturnData;
+            #endregion
+            if (!ComPort.IsOpen)
+            {
+                try
+                {
+                    ComPort.Open();
+                }
+                catch (Exception ex)
+                {
+                    MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                    Port_IsOpen0 = false;
+                    MessageBox.Show(ex.Message, "执行出错");
+                    return false;
+                }
+            }
+            if (!ComPort.IsOpen)//串口没有打开
+            {
+                return false;
+            }
+
+            try
+            {
+                //等待接收事件处理完毕
+                while (listening)
+                {
+                    Thread.Sleep(20);
+                }
+                listening1 = true;
+                if (ATCommand.Length != 0)
+                {
+                    ATCommand += "\r";//加入结束符
+                    content_data = string.Empty;
+                    ComPort.DiscardInBuffer();//清空串口缓冲区
+                    content_data += ATCommand;
+                    ComPort.Write(ATCommand);//发送指令
+                }
+                DateTime dtAT_Send = DateTime.Now; //指令发送时间
+
+                #region 从串口读取数据部分
+                while (true)
+                {
+                    #region 超时判断
+                    DateTime dtAT_Receive = DateTime.Now;//当前时间
+                    TimeSpan ts2 = dtAT_Receive - dtAT_Send;
+                    double diftime = ts2.TotalSeconds;//计算时间差值
+                    if (diftime > AT_TimeOut)
+                    {
+                        listening1 = false;
+                        status = false;
+                        break;
+                    }
+                    #endregion
+
+                    #region 读串口中数据
+                    Thread.Sleep(80);//等待串口放置数据
+                    tempReturnData = ComPort.ReadExisting();
+                    if (tempReturnData != "")
+                    {
+                        RealReply = RealReply + tempReturnData;
+                        if (RealReply.Contains(ExpectedReply))
+                        {
+                            listening1 = false;
+                            status = true;
+                            break;
+                        }
+                        if (RealReply.Contains(GetResourceString(11898)))
+                        {
+                            listening1 = false;
+                            status = false;
+                            break;
+                        }
+                        Thread.Sleep(20);
+                    }
+                    else if (ExpectedReply == "")
+                    {
+                        listening1 = false;
+                        status = true;
+                        break;
+                    }
+                    #endregion
+                }
+                #endregion
+            }
+            catch (Exception ex)//出错
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+
+                Port_IsOpen0 = false;
+                MessageBox.Show(ex.Message);
+                status = false;
+            }
+
+            return (status);//指令返回
+        }
+
+        #endregion
+
+        #region 发送并返回公用指令(起始返回字符串)
+        public bool ExecuteCommand(string ATCommand, string ExpectedReply_Start, string ExpectedReply_End, ref string RealReply, int AT_TimeOut)
+        {
+            #region 变量设置
+            bool IsSucecess;
+            #endregion
+            if (!(ComPort.IsOpen))
+            {
+                //开启串口
+                try
+                {
+                    ComPort.Open();
+                }
+                catch (Exception ex)
+                {
+                    MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);//错误存储
+                    MessageBox.Show(ex.Message, "执行出错");
+                    return false;
+                }
+            }
+            if (!ComPort.IsOpen)//串口没有打开
+            {
+                return false;
+            }
+            try
+            {
+                if (ATCommand.Length != 0)
+                {
+                    ATCommand += "\r";//加入结束符
+                    ComPort.DiscardInBuffer();
+                    ComPort.Write(ATCommand);//发送指令
+                    MySerialPort.AppendRunLog(Rich_RunLog, GetResourceString(5948) + ComPort.PortName + GetResourceString(6004) + ATCommand, 1);
+                }
+
+                System.DateTime time11 = System.DateTime.Now;//本地当前时间
+                string ReceiveASignal = string.Empty;
+                while (true)
+                {
+                    #region 超时判断
+                    System.DateTime time12 = System.DateTime.Now;//当前时间
+                    TimeSpan ts2 = time12 - time11;
+                    double diftime = ts2.TotalSeconds;//本次时间差
+                    if (diftime > AT_TimeOut)//超时
+                    {
+                        IsSucecess = false;
+                        break;
+                    }
+                    #endregion
+
+                    Thread.Sleep(200);//线程等待
+
+                    #region 读串口中数据
+                    ReceiveASignal = ComPort.ReadExisting();
+                    #endregion
+                    #region 读取数据设置
+                    if (ReceiveASignal != "")
+                    {
+                        RealReply = RealReply + ReceiveASignal;
+                        MySerialPort.AppendRunLog(Rich_RunLog, GetResourceString(5948) + ComPort.PortName + GetResourceString(6004) + ReceiveASignal, 2);
+                        if (RealReply.Contains(ExpectedReply_Start) && RealReply.Contains(ExpectedReply_End))//有指令返回
+                        {
+                            if (RealReply.IndexOf(ExpectedReply_Start, StringComparison.CurrentCulture) < RealReply.IndexOf(ExpectedReply_End, StringComparison.CurrentCulture))
+                            {
+                                IsSucecess = true;
+                                break;
+                            }
+                        }
+                        else if (RealReply.Contains(GetResourceString(11898)))
+                        {
+                            IsSucecess = true;
+                            break;
+                        }
+                    }
+                    else if (ExpectedReply_End == "")
+                    {
+                        IsSucecess = true;
+                        break;
+                    }
+                    #endregion
+                }
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);//错误存储
+
+                MessageBox.Show(ex.Message);
+                IsSucecess = false;
+            }
+
+            return (IsSucecess);
+        }
+        #endregion
+
+        #region 发送并返回公共HEX指令执行函数
+        public bool ExecuteCommand_HEX(byte[] ATCommand, string ExpectedReply, ref string RealReply, ref byte[] byRealReply, int AT_TimeOut)
+        {
+            bool IsSucecess = true;
+            byte[] byHex = new byte[ATCommand.Length];
+            byHex = ATCommand;
+            if (!ComPort.IsOpen)
+            {
+                return false;//串口未正常打开则直接结束命令执行
+            }
+            System.DateTime time11 = System.DateTime.Now;//本地当前时间
+            try
+            {
+                while (true) //循环至判断出现问题
+                {
+                    ComPort.Write(byHex, 0, byHex.Length);
+
+                    ArrayList bArr = new ArrayList(new byte[0]);//建立ArrayList备用
+
+                    for (int i = 0; i < byHex.Length; i++)//判断数据
+                    {
+                        bArr.Add(i);
+                        bArr[i] = byHex[i];
+                    }
+
+                    #region 超出时间要求判断
+                    System.DateTime time12 = System.DateTime.Now;//当前时间
+                    TimeSpan ts2 = time12 - time11;
+                    double diftime = ts2.TotalSeconds;
+                    if (ExpectedReply == "")
+                    {
+                        IsSucecess = true;
+                        break;
+                    }
+                    if (diftime > AT_TimeOut)
+                    {
+                        MessageBox.Show(GetResourceString(11926));
+                        IsSucecess = false;
+                        break;
+                    }
+                    #endregion
+
+                    Thread.Sleep(160);//线程等待
+                    Application.DoEvents();
+
+                    int bytesToRead = ComPort.BytesToRead;
+                    if (bytesToRead <= 0)
+                    {
+                        continue;
+                    }
+                    byte[] RealReplyb = new byte[bytesToRead];//开辟空间
+                    ComPort.Read(RealReplyb, 0, RealReplyb.Length);//把串口中数据存入到byte数组中
+
+                    ArrayList tempArr = new ArrayList(new byte[0]);
+                    for (int i = 0; i < RealReplyb.Length; i++)//读取串口中保存的数据
+                    {
+                        tempArr.Add(i);
+                        tempArr[i] = RealReplyb[i];
+                        if (i <= 0)
+                        {
+                            RealReply = RealReplyb[i].ToString("X2");//将存储的数据转化为字符串便于比较
+                        }
+                        else
+                        {
+                            RealReply = RealReply + GetResourceString(11912) + RealReplyb[i].ToString("X2");
+                        }
+                    }
+                    if (RealReply.Length <= 0)
+                    {
+                        continue;
+                    }
+                    MySerialPort.AppendRunLog(Rich_RunLog, GetResourceString(5948) + ComPort.PortName + GetResourceString(11948) + RealReply, 2);
+                    IsSucecess = true;
+                    break;
+                }
+            }
+            catch (Exception ex)//出现异常
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);   //异常报错log
+
+                Port_IsOpen = false;
+                MessageBox.Show(ex.Message);
+                IsSucecess = false;
+            }
+            return (IsSucecess);
+        }
+        #endregion
+
+        #region 查询并返回应答值
+        public bool SendCNoCmd()
+        {
+            string RealReply = string.Empty;
+            return ExecuteCommand("$GPCNoEncode\r\n", "$PCNOE", ref RealReply, 5);
+        }
+
+        #endregion
+
+        #region 查询并返回噪声补偿值
+        public string GetBiasValue()//查询命令
+        {
+            string NoteSender = "";
+            string firstStr = string.Empty;
+
+            try
+            {
+                bool iBiasOpen = OpenDebugModeandGetLoseValue(@"$GPSetSysBase,81\r\n", "$GPSetSysBase", 10000, ref NoteSender, true);
+                if (iBiasOpen)
+                {
+                    MySerialPort.WriteLog(fileName, NoteSender, 4);
+                    Regex regBaisValidAT = new Regex("<sys_base>[\\s\\S]*</sys_base>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    Match refexBaisAT = regBaisValidAT.Match(NoteSender);
+                    if (refexBaisAT.Success)
+                    {
+                        firstStr = refexBaisAT
+                            .Groups[1]
+                            .Captures[0]
+                            .Value;
+
+                        if (firstStr.Substring(firstStr.Length - 1, 1).Equals("\r\n"))
+                        {
+                            firstStr = firstStr.Substring(0, firstStr.Length - 1);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
+            }
+            return (firstStr);
+        }
+
+        #endregion
+        #region 关闭调试模式
+        /// <summary>
+        /// 关闭调试模式
+        /// </summary>
+        public bool CloseDebug()
+        {
+            string send = string.Empty;
+            bool IsExscute = OpenDebugModeandGetLoseValue("$GPSetSysBase,80,3\r\n", "$PSetSysBase", 10000, ref send, true);
+            if (!IsExscute)
+            {
+                return false;
+            }
+            MySerialPort.WriteLog(fileName, send, 4);
+            return true;
+        }
+        #endregion
+        #region 设置校正
+        /// <summary>
+        /// 命令发送，返回是否成功
+        /// </summary>
+        public bool SetBiasValue(string command)
+        {
+            isRun = false;
+            Thread.Sleep(500);
+            string RealReply = string.Empty;
+            try
+            {
+                bool b = OpenDebugModeandGetLoseValue(command, "$GPSetSysBase,255", 10000, ref RealReply, true);
+
+                if (!b)
+                {
+                    ComPort_Close();
+                    return false;
+                }
+                else
+                {
+                    MySerialPort.WriteLog(fileName, RealReply, 4);
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
+                return false;
+            }
+        }
+
+        #endregion
+        #region 保存加校正
+        public bool SaveSetBiasValue()
+        {
+            Thread.Sleep(500);
+            try
+            {
+                string RealReply = string.Empty;
+                bool b = OpenDebugModeandGetLoseValue("$GPSetSysBaseOk,80,3,\r\n", "$PSetSysBaseOk", 10000, ref RealReply, true);
+                if (!b)
+                {
+                    ComPort_Close();
+                    return false;
+                }
+                else
+                {
+                    MySerialPort.WriteLog(fileName, RealReply, 4);
+                    return true;
+                }
+            }
+            catch(Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
+                return false;
+            }
+        }
+        #endregion
+        #region 开启调试模式并检测丢包情况
+        /// <summary>
+        /// 开启debug模式并把接收到的卫星数据绘制到图表
+        /// </summary>
+        /// <param name="chart1">观察图表</param>
+        /// <param name="showtime">显示时间标签</param>
+        /// <returns>bool</returns>
+        public bool OpenDebugModeandGetLoseValue(Chart chart1, Label showtime)
+        {
+            count = 0;
+            string sSendMessage = string.Empty;
+            try
+            {
+            bool i1 = OpenDebugModeandGetLoseValue(@"$PSetSysBaseTest,1,255\r\n", "$PSetSysBase", 10000, ref sSendMessage, true);
+
+            if (i1)
+            {
+                MySerialPort.WriteLog(fileName, sSendMessage, 4);
+                isRun = true;
+                content_data = "";//初始化可用数据存储器
+                System.Threading.Thread.Sleep(500);
+                while (isRun)
+                {
+                    if (content_data != "")
+                    {
+                        MySerialPort.WriteLog(fileName, content_data, 4);//录入log文件
+                        STATEMENT_pass = content_data;
+                        content_data = string.Empty;
+
+                        Match matchGGA = regGPGGA.Match(STATEMENT_pass);
+                        Match matchGSV = regGPGSV.Match(STATEMENT_pass);
+                        if (matchGGA.Success && matchGSV.Success)
+                        {
+                            #region 读取图表所需原始信息打印图表
+                            PlotSignalChart(STATEMENT_pass, chart1, showtime);
+                            #endregion
+                        }
+                    }
+                }
+                if (!isRun)
+                {
+                    ComPort_Close();
+                }
+            }
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
+            }
+            return true;
+        }
+        #endregion
+        #region 读取串口发送过来的字符串并对其进行处理
+        private void PlotSignalChart(string sString, Chart chart1, Label showtime)//读取图表所需原始信息打印图表
+        {
+            System.EventHandler eventHandler = null;
+            MySerialPort.ChartBinder chartBinder = new MySerialPort.ChartBinder();
+            chartBinder.chart1 = chart1;
+            chartBinder.owner = this;
+            try
+            {
+                string sFormatString = sString;                        // 格式化存储数据字符串
+                string sSentence = string.Empty;                              //   声明缓冲寄存字符串
+                string[] as2 = Regex.Split(sFormatString, "\r\n");        // 按行将返回字符串分割成字符串数组
+                int num = 0;
+                string[] array;
+                string[] array2 = as2;
+                for (int i = 0; i < array2.Length; i++)
+                {
+                    string text = array2[i];                    //单独取出一行
+                    sSentence = text;
+                    Match match = regGPGGA.Match(sSentence);  //与GPGGA匹配
+                    Match match2 = regGPGSV.Match(sSentence); //与GPGSV匹配
+                    if (text.Contains("$GPGGA") && !text.StartsWith("$GPGGA"))
+                    {
+                        sSentence = "$GPGGA" + text.Split(new char[]
+                        {
+                            '$'
+                        })[1];
+                    }
+                    if (match.Success)        //与GPGGA匹配
+                    {
+                        num++;
+                        array = sSentence.Split(new char[]
+						{
+							',',
+							'*'
+						});
+                        tt = array[1];
+                        fixedResult = array[2];
+                    }
+                    else if (match2.Success && text.Contains("$GPGSV"))
+                    {
+                        num++;
+                        count++;                           //计数
+                        array = sSentence.Split(new char[]
+						{
+							',',
+							'*'
+						});
+                        Sig_Used = array[20];
+                        if (tt == array[3])
+                        {
+                            if (Sig_Used != "" && LocalClockErrUnit.Equals(Sig_Used))
+                            {
+                                count_UP++;                             //字符串相同则计数器加一
+                            }
+                            else
+                            {
+                                count_UP = 0;                            //字符串不同则计数器复位
+                            }
+
+                            LocalClockErrUnitShow.Add(count, Sig_Used);
+                            SigFixedUseShow.Add(count, tt);
+                            LocalClockErrUnit = Sig_Used;
+
+                        }
+                        if (LocalClockErrUnitShow.Count > 0)
+                        {
+                            try
+                            {
+                                Chart chart = chartBinder.chart1;
+                                if (eventHandler == null)
+                                {
+                                    eventHandler = new System.EventHandler(chartBinder.BindChartSeries);
+                                }
+                                chart.Invoke(eventHandler);
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    else
+                    {
+                        num++;
+                        continue;
+                    }
+                    if (sSentence.StartsWith("$GPGGA") && Regex.Match(sSentence, ggaPattern).Success && !(num < as2.Length))
+                    {
+                        break;                                   // 终止本次查找
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
+            }
+        }
+        #endregion
+        #region 发送调试指令并等待返回
+
+        private bool OpenDebugModeandGetLoseValue(string command, string command_Res, int timeout, ref string Result, bool matchRegex = false)
+        {
+            if (!command.ToLower().Equals(string.Empty))
+            {
+                cmd_bias = "";//将数据清除
+            }
+            try
+            {
+                if (ComPort.IsOpen)
+                {
+                    command += "\r";
+                    ComPort.DiscardInBuffer();
+                    ComPort.Write(command);          //发送指令
+                }
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
+                return false;
+            }
+            DateTime t2222 = System.DateTime.Now;//发送时间
+            try
+            {
+                while (ComPort.IsOpen)
+                {
+                    DateTime t = DateTime.Now;//当前时间
+                    this.cmd_bias = this.cmd_bias + this.ComPort.ReadExisting(); //存储着串口发送过来的内容
+                    if (matchRegex)
+                    {
+                        Regex regBaisValidAT = new Regex(command_Res, RegexOptions.IgnoreCase | RegexOptions.Singleline);//正则匹配
+                        Match refexBaisAT = regBaisValidAT.Match(this.cmd_bias);
+                        if (refexBaisAT.Success)
+                        {
+                            Result = refexBaisAT.Value.ToString();
+                            cmd_bias = string.Empty;
+                            return true;
+                        }
+                    }
+                    else if (this.cmd_bias.Contains(command_Res))//返回的数据中存在期待返回的指令
+                    {
+                        Result = command_Res;
+                        cmd_bias = string.Empty;
+                        return true;
+                    }
+                    TimeSpan t2 = t.Subtract(t2222).Duration();//两个时间的时间差
+                    double num = t2.TotalMilliseconds;//获取时间差总数
+                    if (num >= (double)timeout)
+                    {
+                        return false;
+                    }
+                }
+                return false;
+            }
+            catch (Exception ex)
+            {
+                MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
+                return false;
+            }
+        }
+
+        #endregion
+
+        #region 监控按钮
+        public void ShowTime()
+        {
+
+        }
+
+        #endregion
+
+        #region 辅助方法
+        internal static bool WriteLog(object fileName, object content, int level)
+        {
+            return global::RunLogging.RunLogger.TryWriteLog(fileName, content, level);
+        }
+
+        internal static void AppendRunLog(object richTextBox, object text, int level)
+        {
+            global::RunLogging.RunLogger.BindLogView(richTextBox, text, level);
+        }
+
+        internal static string GetResourceString(int id)
+        {
+            return (string)global::ResourceHost.ResourceLookup.tkKD7x1jET(id);
+        }
+        #endregion
+
+        private sealed class ChartBinder
+        {
+            public MySerialPort owner;
+            public Chart chart1;
+
+            public void BindChartSeries(object sender, EventArgs e)
+            {
+                chart1.Series[MySerialPort.GetResourceString(4166)].Points.DataBindXY(owner.SigFixedUseShow.Values, new IEnumerable[] { owner.LocalClockErrUnitShow.Values });
+            }
+        }
+    }
+}

@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Resources;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.IO;
+
+namespace CALMEVIK
+{
+    public partial class Main : Form
+    {
+        static Main()
+        {
+            RunInitialization();
+            isExit = false;
+            portname = (string)GetResourceString(5458);
+            baudrate = 9600;
+            platForm = MyEnum.GPSPlatform.UDF;
+            is_location = true;
+            threadflag = 0;
+            NMEA_Info = string.Empty;
+            endAnalyInfo = string.Empty;
+            errInfoFileName = string.Empty;
+        }
+
+        private void BuildErrorLogFileName()
+        {
+            DateTime curTime;
+            string title;
+            String[] strArrayForText;
+            string errorDirectoryPath = (string)GetCurrentDirectoryPath();
+            errorDirectoryPath = (string)ConcatStrings(errorDirectoryPath, GetResourceString(11380));
+            try
+            {
+                DirectoryInfo directoryInfoPath = new DirectoryInfo(errorDirectoryPath);
+                if (!directoryInfoPath.Exists)
+                {
+                    CreateDirectoryInfo(directoryInfoPath);
+                }
+                curTime = DateTime.Now;
+                title = curTime.ToString("yyyyMMddHHmmss");
+                strArrayForText = new String[6];
+                strArrayForText[0] = errorDirectoryPath;
+                strArrayForText[1] = @"\";
+                strArrayForText[2] = portname;
+                strArrayForText[3] = @"-";
+                strArrayForText[4] = title;
+                strArrayForText[5] = @"-errInfo.txt";
+                //记录错误信息
+                errInfoFileName = String.Concat(strArrayForText);
+            }
+            catch (Exception exception)
+            {
+                ShowMessageBox(GetExceptionMessage(exception));
+            }
+        }
+
+        private void OnStopThreadClicked(object sender, EventArgs e)
+        {
+            threadflag = 1;
+        }
+
+        private void OnConnectClicked(object sender, EventArgs e)
+        {
+            threadflag = 4;
+            if (myserialport != null && IsSerialPortOpen(myserialport.ComPort))
+            {
+                if (CloseSerialPort(myserialport))
+                {
+                    threadflag = 1;
+                }
+            }
+            if (biasInfo == null || IsControlDisposed(biasInfo))
+            {
+                biasInfo = new BIAS();
+            }
+            ApplyPortSettings(biasInfo, myserialport, portname, baudrate);//开始BIAS测试
+            SetFormMdiParent(biasInfo, this);
+            ShowControl(biasInfo);
+        }
+
+        private void OnDisconnectClicked(object sender, EventArgs e)
+        {
+            if (this.ttffInfo == null || IsControlDisposed(this.ttffInfo))
+            {
+                this.ttffInfo = new TtffForm();
+            }
+            SetFormMdiParent(this.ttffInfo, this);
+            SetDeviceValue(this.ttffInfo, portname, baudrate);
+            ShowControl(this.ttffInfo);
+        }
+
+        private void OnSettingsClicked(object sender, EventArgs e)  //TTFF Set--TTFF
+        {
+            TTFFSetting timeOutSeting = new TTFFSetting();
+            ShowFormDialog(timeOutSeting);
+            if (GetFormDialogResult(timeOutSeting) == DialogResult.OK)
+            {
+                this.errorCount = timeOutSeting.timeOut;
+                ApplyTimeout(this.ttffInfo, errorCount);
+            }
+        }
+
+        private void OnButtonClicked(object sender, EventArgs e)
+        {
+            ReleaseMemory();
+        }
+
+        private void OnFormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (ShowMessageBox(GetResourceString(11430), GetResourceString(11516),
+                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                isExit = true;
+                ExitApplication(0);
+                return;
+            }
+            SetCancelFlag(e, true);
+        }
+
+        private void BuildOutputFileName()
+        {
+            if (!EnsureDataDirectory())
+            {
+                return;
+            }
+            DateTime now = DateTime.Now;
+            string str2 = now.ToString((System.String)GetResourceString(1046));
+            this.LogFileName = String.Concat(new System.String[]
+            {
+              this.dataDirectory,
+              (System.String)GetResourceString(6472),
+              portname,
+              (System.String)GetResourceString(5376),
+              str2,
+              (System.String)GetResourceString(6478)
+            });
+        }
+
+        private bool EnsureDataDirectory()
+        {
+            dataDirectory = null;
+            LogFileName = null;
+            string str = (string)GetCurrentDirectoryPath();
+            dataDirectory = (string)ConcatStrings(str, GetResourceString(11358));
+            try
+            {
+                if (!DirectoryExists(dataDirectory))
+                {
+                    DirectoryInfo directoryInfo = new DirectoryInfo(dataDirectory);
+                    CreateDirectoryInfo(directoryInfo);
+                }
+            }
+            catch (Exception ex)
+            {
+                RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
+                ShowMessageBox(GetExceptionMessage(ex));
+                return false;
+            }
+            return true;
+        }
+
+        internal static void DisposeObject(object e)
+        {
+            ((IDisposable)e).Dispose();
+        }
+
+        internal static void DisposeForm(object e, bool o)
+        {
+            ((Main)e).DisposeBase(o);
+        }
+
+        private void DisposeBase(bool disposing)
+        {
+            base.Dispose(disposing);
+        }
+
+        internal static bool AlwaysTrue()
+        {
+            return true;
+        }
+
+        internal static bool AlwaysFalse()
+        {
+            return false;
+        }
+
+        internal static RuntimeTypeHandle GetTypeHandle(int token)
+        {
+            return TypeResolver.TypeHandleResolver.rUiet0iCnuRn6(token);
+        }
+
+        internal static Type GetTypeFromHandle(RuntimeTypeHandle e)
+        {
+            return Type.GetTypeFromHandle(e);
+        }
+
+        internal static void SuspendControlLayout(object e)
+        {
+            ((Control)e).SuspendLayout();
+        }
+
+        internal static void BeginInitialize(object e)
+        {
+            ((ISupportInitialize)e).BeginInit();
+        }
+
+        internal static void SuspendLayoutControl(object e)
+        {
+            ((Control)e).SuspendLayout();
+        }
+
+        internal static object GetResourceString(int e)
+        {
+            return ResourceHost.ResourceLookup.tkKD7x1jET(e);
+        }
+
+        internal static void SetControlFont(object e, object o)
+        {
+            ((Control)e).Font = (Font)o;
+        }
+
+        internal static object GetToolStripItems(object e)
+        {
+            return ((ToolStrip)e).Items;
+        }
+
+        internal static void AddToolStripItems(object e, object o)
+        {
+            ((ToolStripItemCollection)e).AddRange((ToolStripItem[])o);
+        }
+
+        internal static void SetControlLocation(object e, Point o)
+        {
+            ((Control)e).Location = o;
+        }
+
+        internal static void SetControlName(object e, object o)
+        {
+            ((Control)e).Name = (string)o;
+        }
+
+        internal static void SetControlSize(object e, Size o)
+        {
+            ((Control)e).Size = o;
+        }
+
+        internal static void SetControlTabIndex(object e, int o)
+        {
+            ((Control)e).TabIndex = o;
+        }
+
+        internal static void SetControlText(object e, object o)
+        {
+            ((Control)e).Text = (string)o;
+        }
+
+        internal static object GetDropDownItems(object e)
+        {
+            return ((ToolStripDropDownItem)e).DropDownItems;
+        }
+
+        internal static void SetToolStripItemName(object e, object o)
+        {
+            ((ToolStripItem)e).Name = (string)o;
+        }
+
+        internal static void SetToolStripItemSize(object e, Size o)
+        {
+            ((ToolStripItem)e).Size = o;
+        }
+
+        internal static void SetToolStripItemText(object e, object o)
+        {
+            ((ToolStripItem)e).Text = (string)o;
+        }
+
+        internal static void AddToolStripItemClick(object e, object o)
+        {
+            ((ToolStripItem)e).Click += (EventHandler)o;
+        }
+
+        internal static void SetToolStripItemVisible(object e, bool o)
+        {
+            ((ToolStripItem)e).Visible = o;
+        }
+
+        internal static void SetControlAutoSize(object e, bool o)
+        {
+            ((Control)e).AutoSize = o;
+        }
+
+        internal static void SetToolStripGripMargin(object e, Padding o)
+        {
+            ((ToolStrip)e).GripMargin = o;
+        }
+
+        internal static void SetToolStripImageScalingSize(object e, Size o)
+        {
+            ((ToolStrip)e).ImageScalingSize = o;
+        }
+
+        internal static void SetControlPadding(object e, Padding o)
+        {
+            ((Control)e).Padding = o;
+        }
+
+        internal static void SetToolStripItemFont(object e, object o)
+        {
+            ((ToolStripItem)e).Font = (Font)o;
+        }
+
+        internal static object GetResourceObject(object e, object o)
+        {
+            return ((ResourceManager)e).GetObject((string)o);
+        }
+
+        internal static void SetToolStripItemImage(object e, object o)
+        {
+            ((ToolStripItem)e).Image = (Image)o;
+        }
+
+        internal static Color GetMagentaColor()
+        {
+            return Color.Magenta;
+        }
+
+        internal static void SetToolStripItemImageTransparentColor(object e, Color o)
+        {
+            ((ToolStripItem)e).ImageTransparentColor = o;
+        }
+
+        internal static void SetToolStripItemMargin(object e, Padding o)
+        {
+            ((ToolStripItem)e).Margin = o;
+        }
+
+        internal static void SetToolStripItemAutoSize(object e, bool o)
+        {
+            ((ToolStripItem)e).AutoSize = o;
+        }
+
+        internal static Color GetWhiteSmokeColor()
+        {
+            return Color.WhiteSmoke;
+        }
+
+        internal static void SetToolStripItemBackColor(object e, Color o)
+        {
+            ((ToolStripItem)e).BackColor = o;
+        }
+
+        internal static void SetToolStripComboBoxDropDownStyle(object e, ComboBoxStyle o)
+        {
+            ((ToolStripComboBox)e).DropDownStyle = o;
+        }
+    }
+}

@@ -1,0 +1,900 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Threading;
+using System.IO;
+using System.IO.Ports;
+using System.Resources;
+
+namespace CALMEVIK
+{
+    public class BIAS : Form
+    {
+        #region 控件定义
+
+        private IContainer components = null;
+        private Button button_AutoSet;
+        private Button button_ReadValue;
+        private Button button_StartReadFault;
+        private Chart chart_BiasPanel;
+        private Panel panel_Chart;
+        private TextBox textBox_SetValue;
+        private RadioButton radioButton_Auto;
+        private RadioButton radioButton_Manual;
+        private GroupBox groupBox_Control;
+        private Label label_SetValue;
+        private Label label_ReadValue;
+        private TextBox Bias_Value;
+        private Label label_Port;
+        private Label SetComPort;
+        private Label label_Baudrate;
+        private Button button_SetValue;
+        private Label label_AxisUnit;
+        private Label SetComName;
+        private Label label_LoseRate;
+        private System.Windows.Forms.Timer timer_FaultTime;
+        private Label label_ChartTitle;
+        private System.Windows.Forms.Timer timer_ClearMemory;
+
+        #endregion
+
+        #region 串口工具变量定义
+
+        #region 串口全局变量定义
+        string portname = "";//串口名称
+        int baudrate = 9600;//波特率
+
+        bool isTimerStart = true;
+        bool isRead = false;
+
+        string rateNum = string.Empty;
+
+        string bV = string.Empty;
+
+        double faultRate = 0;
+
+        string bias = string.Empty;
+
+        MySerialPort debugSerial = new MySerialPort();
+        System.Threading.Thread setProcessThread = null;
+        #endregion
+
+
+        #region 时统故障检测变量
+        DateTime beginSynFaultTime;
+        DateTime curSynFaultTime;
+        TimeSpan timeDuration;
+        int hours = 0;//时
+        int minites = 0;//分
+        int seconds = 0;//秒
+        int flag = 0;
+        double curFaultRate = 0;
+        bool isWaitingSynFault = true;
+        #endregion
+
+        #endregion
+
+        #region 函数
+
+        public BIAS()
+        {
+            InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            ChartArea chartArea1 = new ChartArea();
+            Legend legend1 = new Legend();
+            Series series1 = new Series();
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(BIAS));
+            this.button_AutoSet = new Button();
+            this.button_ReadValue = new Button();
+            this.button_StartReadFault = new Button();
+            this.chart_BiasPanel = new Chart();
+            this.panel_Chart = new Panel();
+            this.label_ChartTitle = new Label();
+            this.label_LoseRate = new Label();
+            this.label_AxisUnit = new Label();
+            this.textBox_SetValue = new TextBox();
+            this.radioButton_Auto = new RadioButton();
+            this.radioButton_Manual = new RadioButton();
+            this.groupBox_Control = new GroupBox();
+            this.SetComName = new Label();
+            this.button_SetValue = new Button();
+            this.label_Baudrate = new Label();
+            this.SetComPort = new Label();
+            this.label_Port = new Label();
+            this.label_SetValue = new Label();
+            this.label_ReadValue = new Label();
+            this.Bias_Value = new TextBox();
+            this.timer_FaultTime = new System.Windows.Forms.Timer(this.components);
+            this.timer_ClearMemory = new System.Windows.Forms.Timer(this.components);
+            ((ISupportInitialize)(this.chart_BiasPanel)).BeginInit();
+            this.panel_Chart.SuspendLayout();
+            this.groupBox_Control.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // button_AutoSet
+            // 
+            this.button_AutoSet.Location = new Point(267, 19);
+            this.button_AutoSet.Name = LookUpString(4010);
+            this.button_AutoSet.Size = new Size(85, 23);
+            this.button_AutoSet.TabIndex = 0;
+            this.button_AutoSet.Text = LookUpString(4034);
+            this.button_AutoSet.UseVisualStyleBackColor = true;
+            this.button_AutoSet.Visible = false;
+            this.button_AutoSet.Click += new EventHandler(this.button_AutoSet_Click);
+            // 
+            // button_ReadValue
+            // 
+            this.button_ReadValue.Location = new Point(370, 19);
+            this.button_ReadValue.Name = LookUpString(4046);
+            this.button_ReadValue.Size = new Size(75, 23);
+            this.button_ReadValue.TabIndex = 1;
+            this.button_ReadValue.Text = LookUpString(4078);
+            this.button_ReadValue.UseVisualStyleBackColor = true;
+            this.button_ReadValue.Click += new EventHandler(this.button_ReadValue_Click);
+            // 
+            // button_StartReadFault
+            // 
+            this.button_StartReadFault.Location = new Point(267, 47);
+            this.button_StartReadFault.Name = LookUpString(4100);
+            this.button_StartReadFault.Size = new Size(85, 23);
+            this.button_StartReadFault.TabIndex = 2;
+            this.button_StartReadFault.Text = LookUpString(4138);
+            this.button_StartReadFault.UseVisualStyleBackColor = true;
+            this.button_StartReadFault.Click += new EventHandler(this.button_StartReadFault_Click);
+            // 
+            // chart_BiasPanel
+            // 
+            this.chart_BiasPanel.BackColor = Color.Transparent;
+            chartArea1.AxisX.MajorGrid.Enabled = false;
+            chartArea1.AxisY.MajorGrid.Enabled = false;
+            chartArea1.BackColor = Color.Transparent;
+            chartArea1.Name = LookUpString(3234);
+            chartArea1.Position.Auto = false;
+            chartArea1.Position.Height = 100F;
+            chartArea1.Position.Width = 100F;
+            this.chart_BiasPanel.ChartAreas.Add(chartArea1);
+            legend1.Alignment = StringAlignment.Center;
+            legend1.BackColor = Color.Transparent;
+            legend1.Docking = Docking.Bottom;
+            legend1.Name = LookUpString(3258);
+            legend1.Position.Auto = false;
+            legend1.Position.Height = 1F;
+            legend1.Position.Width = 12.96024F;
+            legend1.Position.X = 50F;
+            legend1.Position.Y = 99F;
+            this.chart_BiasPanel.Legends.Add(legend1);
+            this.chart_BiasPanel.Location = new Point(3, 33);
+            this.chart_BiasPanel.Name = LookUpString(3356);
+            series1.ChartArea = LookUpString(3234);
+            series1.ChartType = SeriesChartType.Spline;
+            series1.Legend = LookUpString(3258);
+            series1.Name = LookUpString(4166);
+            this.chart_BiasPanel.Series.Add(series1);
+            this.chart_BiasPanel.Size = new Size(645, 257);
+            this.chart_BiasPanel.TabIndex = 3;
+            this.chart_BiasPanel.Text = LookUpString(3356);
+            // 
+            // panel_Chart
+            // 
+            this.panel_Chart.Controls.Add(this.label_ChartTitle);
+            this.panel_Chart.Controls.Add(this.label_LoseRate);
+            this.panel_Chart.Controls.Add(this.label_AxisUnit);
+            this.panel_Chart.Controls.Add(this.chart_BiasPanel);
+            this.panel_Chart.Location = new Point(12, 95);
+            this.panel_Chart.Name = LookUpString(3372);
+            this.panel_Chart.Size = new Size(686, 310);
+            this.panel_Chart.TabIndex = 4;
+            // 
+            // label_ChartTitle
+            // 
+            this.label_ChartTitle.AutoSize = true;
+            this.label_ChartTitle.Location = new Point(22, 14);
+            this.label_ChartTitle.Name = LookUpString(3476);
+            this.label_ChartTitle.Size = new Size(15, 13);
+            this.label_ChartTitle.TabIndex = 6;
+            this.label_ChartTitle.Text = LookUpString(4178);
+            // 
+            // label_LoseRate
+            // 
+            this.label_LoseRate.Font = new Font(LookUpString(2276), 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.label_LoseRate.Location = new Point(563, 4);
+            this.label_LoseRate.Name = LookUpString(4184);
+            this.label_LoseRate.Size = new Size(120, 23);
+            this.label_LoseRate.TabIndex = 5;
+            this.label_LoseRate.Text = LookUpString(4214);
+            this.label_LoseRate.TextAlign = ContentAlignment.MiddleCenter;
+            // 
+            // label_AxisUnit
+            // 
+            this.label_AxisUnit.AutoSize = true;
+            this.label_AxisUnit.Location = new Point(649, 265);
+            this.label_AxisUnit.Name = LookUpString(3460);
+            this.label_AxisUnit.Size = new Size(30, 13);
+            this.label_AxisUnit.TabIndex = 4;
+            this.label_AxisUnit.Text = LookUpString(4234);
+            // 
+            // textBox_SetValue
+            // 
+            this.textBox_SetValue.Location = new Point(589, 48);
+            this.textBox_SetValue.Name = LookUpString(4246);
+            this.textBox_SetValue.Size = new Size(70, 20);
+            this.textBox_SetValue.TabIndex = 5;
+            // 
+            // radioButton_Auto
+            // 
+            this.radioButton_Auto.AutoSize = true;
+            this.radioButton_Auto.Location = new Point(169, 22);
+            this.radioButton_Auto.Name = LookUpString(4280);
+            this.radioButton_Auto.Size = new Size(47, 17);
+            this.radioButton_Auto.TabIndex = 6;
+            this.radioButton_Auto.TabStop = true;
+            this.radioButton_Auto.Text = LookUpString(4034);
+            this.radioButton_Auto.UseVisualStyleBackColor = true;
+            this.radioButton_Auto.Visible = false;
+            this.radioButton_Auto.CheckedChanged += new EventHandler(this.radioButton_Auto_CheckedChanged);
+            // 
+            // radioButton_Manual
+            // 
+            this.radioButton_Manual.AutoSize = true;
+            this.radioButton_Manual.Location = new Point(169, 50);
+            this.radioButton_Manual.Name = LookUpString(4314);
+            this.radioButton_Manual.Size = new Size(60, 17);
+            this.radioButton_Manual.TabIndex = 7;
+            this.radioButton_Manual.TabStop = true;
+            this.radioButton_Manual.Text = LookUpString(4352);
+            this.radioButton_Manual.UseVisualStyleBackColor = true;
+            this.radioButton_Manual.Visible = false;
+            // 
+            // groupBox_Control
+            // 
+            this.groupBox_Control.Controls.Add(this.SetComName);
+            this.groupBox_Control.Controls.Add(this.button_SetValue);
+            this.groupBox_Control.Controls.Add(this.label_Baudrate);
+            this.groupBox_Control.Controls.Add(this.SetComPort);
+            this.groupBox_Control.Controls.Add(this.button_StartReadFault);
+            this.groupBox_Control.Controls.Add(this.label_Port);
+            this.groupBox_Control.Controls.Add(this.button_ReadValue);
+            this.groupBox_Control.Controls.Add(this.label_SetValue);
+            this.groupBox_Control.Controls.Add(this.button_AutoSet);
+            this.groupBox_Control.Controls.Add(this.label_ReadValue);
+            this.groupBox_Control.Controls.Add(this.Bias_Value);
+            this.groupBox_Control.Controls.Add(this.textBox_SetValue);
+            this.groupBox_Control.Controls.Add(this.radioButton_Manual);
+            this.groupBox_Control.Controls.Add(this.radioButton_Auto);
+            this.groupBox_Control.Location = new Point(15, 12);
+            this.groupBox_Control.Name = LookUpString(2616);
+            this.groupBox_Control.Size = new Size(683, 77);
+            this.groupBox_Control.TabIndex = 8;
+            this.groupBox_Control.TabStop = false;
+            this.groupBox_Control.Text = LookUpString(4368);
+            // 
+            // SetComName
+            // 
+            this.SetComName.AutoSize = true;
+            this.SetComName.Location = new Point(72, 51);
+            this.SetComName.Name = LookUpString(2778);
+            this.SetComName.Size = new Size(10, 13);
+            this.SetComName.TabIndex = 16;
+            this.SetComName.Text = LookUpString(2808);
+            // 
+            // button_SetValue
+            // 
+            this.button_SetValue.Location = new Point(370, 47);
+            this.button_SetValue.Name = LookUpString(4394);
+            this.button_SetValue.Size = new Size(75, 23);
+            this.button_SetValue.TabIndex = 15;
+            this.button_SetValue.Text = LookUpString(4426);
+            this.button_SetValue.UseVisualStyleBackColor = true;
+            this.button_SetValue.Click += new EventHandler(this.button_SetValue_Click);
+            // 
+            // label_Baudrate
+            // 
+            this.label_Baudrate.AutoSize = true;
+            this.label_Baudrate.Location = new Point(15, 51);
+            this.label_Baudrate.Name = LookUpString(2586);
+            this.label_Baudrate.Size = new Size(55, 13);
+            this.label_Baudrate.TabIndex = 14;
+            this.label_Baudrate.Text = LookUpString(4448);
+            // 
+            // SetComPort
+            // 
+            this.SetComPort.AutoSize = true;
+            this.SetComPort.Location = new Point(72, 24);
+            this.SetComPort.Name = LookUpString(4468);
+            this.SetComPort.Size = new Size(10, 13);
+            this.SetComPort.TabIndex = 13;
+            this.SetComPort.Text = LookUpString(2808);
+            // 
+            // label_Port
+            // 
+            this.label_Port.AutoSize = true;
+            this.label_Port.Location = new Point(15, 24);
+            this.label_Port.Name = LookUpString(2548);
+            this.label_Port.Size = new Size(26, 13);
+            this.label_Port.TabIndex = 12;
+            this.label_Port.Text = LookUpString(4490);
+            // 
+            // label_SetValue
+            // 
+            this.label_SetValue.AutoSize = true;
+            this.label_SetValue.Location = new Point(531, 51);
+            this.label_SetValue.Name = LookUpString(2520);
+            this.label_SetValue.Size = new Size(56, 13);
+            this.label_SetValue.TabIndex = 11;
+            this.label_SetValue.Text = LookUpString(4502);
+            // 
+            // label_ReadValue
+            // 
+            this.label_ReadValue.AutoSize = true;
+            this.label_ReadValue.Location = new Point(531, 27);
+            this.label_ReadValue.Name = LookUpString(2490);
+            this.label_ReadValue.Size = new Size(50, 13);
+            this.label_ReadValue.TabIndex = 10;
+            this.label_ReadValue.Text = LookUpString(4524);
+            // 
+            // Bias_Value
+            // 
+            this.Bias_Value.Enabled = false;
+            this.Bias_Value.Location = new Point(589, 23);
+            this.Bias_Value.Name = LookUpString(4546);
+            this.Bias_Value.Size = new Size(70, 20);
+            this.Bias_Value.TabIndex = 9;
+            // 
+            // timer_FaultTime
+            // 
+            this.timer_FaultTime.Tick += new EventHandler(this.timer_FaultTime_Tick);
+            // 
+            // timer_ClearMemory
+            // 
+            this.timer_ClearMemory.Enabled = true;
+            this.timer_ClearMemory.Interval = 45000;
+            this.timer_ClearMemory.Tick += new EventHandler(this.timer_ClearMemory_Tick);
+            // 
+            // BIAS
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(734, 459);
+            this.Controls.Add(this.groupBox_Control);
+            this.Controls.Add(this.panel_Chart);
+            this.Icon = ((Icon)(resources.GetObject(LookUpString(812))));
+            this.Name = LookUpString(4166);
+            this.Text = LookUpString(4166);
+            this.FormClosing += new FormClosingEventHandler(this.BIASForm_FormClosing);
+            this.Load += new EventHandler(this.BiasForm_Load);
+            ((ISupportInitialize)(this.chart_BiasPanel)).EndInit();
+            this.panel_Chart.ResumeLayout(false);
+            this.panel_Chart.PerformLayout();
+            this.groupBox_Control.ResumeLayout(false);
+            this.groupBox_Control.PerformLayout();
+            this.ResumeLayout(false);
+        }
+
+        // 更新当前串口信息
+        public void SetValue(MySerialPort msp, string portname, int baudrate)
+        {
+            this.portname = portname;
+            this.baudrate = baudrate;
+
+            SetComPort.Text = this.portname;//SetComPort.Text表示串口名称
+            SetComName.Text = baudrate.ToString();//SetComName.Text表示显示当前串口波特率的文本框
+        }
+
+        private void radioButton_Auto_CheckedChanged(object sender, EventArgs e)
+        {
+            isTimerStart = radioButton_Auto.Checked;
+            UpdateButtonState();
+        }
+
+        private void UpdateButtonState()
+        {
+            if (isTimerStart)
+            {
+                button_AutoSet.Enabled = true;
+                button_ReadValue.Enabled = false;
+            }
+            else
+            {
+                button_AutoSet.Enabled = false;
+                button_ReadValue.Enabled = true;
+            }
+            button_StartReadFault.Enabled = false;
+            button_SetValue.Enabled = false;
+        }
+
+
+        #region 故障数据监控面板功能按钮事件
+
+        private void button_AutoSet_Click(object sender, EventArgs e)
+        {
+            InitLogFile();
+
+            setProcessThread = new Thread(new ThreadStart(AutoSetProcess));
+            setProcessThread.IsBackground = true;
+            setProcessThread.Start();
+        }
+
+        /// <summary>
+        /// 读按钮，从节点MCU中读取偏置值并显示在读取偏置值文本框中
+        /// </summary>
+        private void button_ReadValue_Click(object sender, EventArgs e)
+        {
+            InitLogFile();
+            WriteLog(bias, LookUpString(4586), 3);
+            flag = 1;
+
+            if (ReadBiasValue() == false)
+            {
+                return;
+            }
+
+            this.Invoke(new MethodInvoker(ShowReadValue));
+            button_StartReadFault.Enabled = true;
+        }
+
+        private void button_StartReadFault_Click(object sender, EventArgs e)
+        {
+            if (flag == 2 || flag == 3 || flag == 4)
+            {
+                MessageBox.Show(LookUpString(5276));
+                return;
+            }
+
+            WriteLog(bias, LookUpString(4618), 3);
+            button_SetValue.Enabled = true;
+            button_ReadValue.Enabled = false;
+            StartFaultTimer();
+
+            setProcessThread = new Thread(new ThreadStart(FaultReadProcess));
+            setProcessThread.IsBackground = true;
+            setProcessThread.Start();
+        }
+
+        /// <summary>
+        /// 置位按钮，从文本框读取数据，并向节点MCU置偏置值
+        /// </summary> 
+        private void button_SetValue_Click(object sender, EventArgs e)
+        {
+            if (textBox_SetValue.Text.Trim() == "")
+            {
+                WriteLog(bias, LookUpString(5294), 3);
+                MessageBox.Show(LookUpString(5294));
+                return;
+            }
+
+            bV = textBox_SetValue.Text;
+
+            double inputValue = 0;
+            try
+            {
+                inputValue = Convert.ToDouble(bV);
+            }
+            catch (Exception ex)
+            {
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                WriteLog(bias, ex.ToString(), 3);
+            }
+            WriteLog(bias, LookUpString(4650), 3);
+
+            Main.myserialport.isRun = false;
+            Thread.Sleep(600);
+
+            SetBiasValue(inputValue);
+
+            button_ReadValue.Enabled = true;
+        }
+
+        private void AutoSetProcess()
+        {
+            WriteLog(bias, LookUpString(4586), 3);
+
+            if (ReadBiasValue())
+            {
+                this.Invoke(new MethodInvoker(ShowReadValue));
+            }
+
+            WriteLog(bias, LookUpString(4618), 3);
+            OpenDebugAndReadBias();
+
+            if (textBox_SetValue.Text.Trim() != "")
+            {
+                this.Invoke(new MethodInvoker(CopyInputValue));
+            }
+
+            double inputValue = 0;
+            try
+            {
+                inputValue = Convert.ToDouble(bV);
+            }
+            catch (Exception ex)
+            {
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                WriteLog(bias, ex.ToString(), 3);
+            }
+            WriteLog(bias, LookUpString(4650), 3);
+
+            SetBiasValue(inputValue);
+        }
+
+        /// <summary>
+        /// 从节点MCU中读取偏置值
+        /// </summary>
+        private bool ReadBiasValue()
+        {
+            bool result;
+            try
+            {
+                Main.myserialport = new MySerialPort(portname, baudrate, 8, bias);
+                Main.myserialport.ComPort_Open();
+
+                rateNum = (string)Main.myserialport.GetBiasValue();
+                if (rateNum != "")
+                {
+                    rateNum = Math.Round((double)(decimal)Convert.ToDouble(rateNum), 1).ToString();
+                    Main.myserialport.ComPort_Close();
+                    result = true;
+                }
+                else
+                {
+                    MessageBox.Show(string.Format(LookUpString(4682)));
+                    Main.myserialport.ComPort_Close();
+                    result = false;
+                }
+            }
+            catch (Exception e)
+            {
+                WriteLog(Main.errInfoFileName, e.ToString(), 3);
+                MessageBox.Show(e.Message);
+                result = false;
+            }
+
+            return result;
+        }
+
+        private bool OpenDebugAndReadBias()
+        {
+            string command = LookUpString(4738);
+            string resultOfCommand = string.Empty;
+
+            Main.myserialport = new MySerialPort(portname, baudrate, 8, bias);
+            if (Main.myserialport.ComPort_Open() == false)
+            {
+                return false;
+            }
+
+            if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
+            {
+                MessageBox.Show(string.Format(LookUpString(4776)));
+                return false;
+            }
+            Main.myserialport.ComPort_Close();
+
+            //切换波特率
+            Main.myserialport = new MySerialPort(portname, 921600, 8, bias);
+            Main.myserialport.ComPort_Open();
+            Main.myserialport.OpenDebugModeandGetLoseValue(chart_BiasPanel, label_LoseRate);
+
+            rateNum = (string)Main.myserialport.GetBiasValue();
+            if (rateNum != "")
+            {
+                rateNum = Math.Round((double)(decimal)Convert.ToDouble(rateNum), 1).ToString();
+                Main.myserialport.ComPort_Close();
+                return true;
+            }
+
+            MessageBox.Show(string.Format(LookUpString(4830)));
+            Main.myserialport.ComPort_Close();
+            return false;
+        }
+
+        private void FaultReadProcess()
+        {
+            string command = LookUpString(4738);
+            string resultOfCommand = string.Empty;
+
+            Main.myserialport = new MySerialPort(portname, baudrate, 8, bias);
+            if (Main.myserialport.ComPort_Open() == false)
+            {
+                return;
+            }
+
+            if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
+            {
+                MessageBox.Show(string.Format(LookUpString(4776)));
+                return;
+            }
+
+            flag = 2;
+            Main.myserialport.ComPort_Close();
+
+            //切换波特率
+            Main.myserialport = new MySerialPort(portname, 921600, 8, bias);
+            Main.myserialport.ComPort_Open();
+
+            flag = 3;
+            Main.myserialport.OpenDebugModeandGetLoseValue(chart_BiasPanel, label_LoseRate);
+        }
+
+        /// <summary>
+        /// 向节点MCU置偏置值
+        /// </summary>
+        private bool SetBiasValue(double inputValue)
+        {
+            Thread.Sleep(500);
+
+            string command = LookUpString(4884);
+            string resultOfCommand = string.Empty;
+
+            if (Main.myserialport.ComPort.IsOpen == false)
+            {
+                Main.myserialport.ComPort_Open();
+            }
+
+            if (Main.myserialport.CloseDebug() == false)
+            {
+                WriteLog(bias, LookUpString(4922), 3);
+                return false;
+            }
+            flag = 5;
+
+            if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
+            {
+                MessageBox.Show(string.Format(LookUpString(4776)));
+                return false;
+            }
+            flag = 6;
+            Main.myserialport.ComPort_Close();
+
+            if (Main.myserialport.ComPort.IsOpen)
+            {
+                Main.myserialport.ComPort_Close();
+            }
+
+            //切换波特率
+            Main.myserialport = new MySerialPort(portname, 115200, 8, bias);
+            Main.myserialport.ComPort_Open();
+
+            command = LookUpString(4982) + inputValue.ToString();
+            if (Main.myserialport.SetBiasValue(command) == false)
+            {
+                WriteLog(bias, LookUpString(5012), 3);
+                MessageBox.Show(string.Format(LookUpString(5012)));
+                return false;
+            }
+
+            WriteLog(bias, LookUpString(5070), 3);
+            MessageBox.Show(string.Format(LookUpString(5070)));
+
+            if (Main.myserialport.SaveSetBiasValue() == false)
+            {
+                WriteLog(bias, LookUpString(5142), 3);
+                return false;
+            }
+
+            WriteLog(bias, LookUpString(5202), 3);
+            Main.myserialport.ComPort_Close();
+            return true;
+        }
+
+        #endregion
+
+
+        #region 工具类函数
+
+        private void InitLogFile()
+        {
+            string currentDir = Directory.GetCurrentDirectory();  //获取当前路径
+            string targetDir = currentDir + LookUpString(5352);//获取目标文件夹路径
+
+            try
+            {
+                //如果当前log文件所在地的文件夹不存在，则创建该目录
+                if (Directory.Exists(targetDir) == false)
+                {
+                    (new DirectoryInfo(targetDir)).Create();
+                }
+
+                bias = targetDir + portname + LookUpString(5376) + DateTime.Now.ToString(LookUpString(5382)) + LookUpString(5414);
+            }
+            catch (Exception ex)
+            {
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.ToString());
+            }
+        }
+
+        private void StartFaultTimer()
+        {
+            timer_FaultTime.Tick += new EventHandler(timer_FaultTime_Tick);
+            timer_FaultTime.Interval = 600;
+            timer_FaultTime.Enabled = true;
+            timer_FaultTime.Start();
+        }
+
+        /// <summary>
+        /// 时统故障持续时间统计并显示
+        /// </summary>
+        private void timer_FaultTime_Tick(object sender, EventArgs e)
+        {
+            if (isWaitingSynFault && Main.myserialport.fixedResult.Equals(LookUpString(5426)))
+            {
+                isWaitingSynFault = false;
+                beginSynFaultTime = DateTime.Now;
+                hours = 0;
+                seconds = 0;
+                minites = 0;
+            }
+
+            if (!Main.myserialport.fixedResult.Equals(LookUpString(5426)))
+            {
+                isWaitingSynFault = true;
+                return;
+            }
+
+            curSynFaultTime = DateTime.Now;
+            timeDuration = curSynFaultTime - beginSynFaultTime;
+            curFaultRate = Math.Ceiling(timeDuration.TotalSeconds);//当前时统故障值=当前时间-start时间
+
+            hours = (int)Math.Floor(curFaultRate / 3600);//当前时统故障值的小时数
+            minites = (int)Math.Floor((curFaultRate % 3600) / 60);//当前时统故障值的分钟数
+            seconds = (int)Math.Floor((curFaultRate % 3600) % 60);//当前时统故障值的秒数
+
+            label_LoseRate.Text = string.Format(LookUpString(5432), hours, minites, seconds);
+        }
+
+        private void ShowReadValue()
+        {
+            this.Bias_Value.Text = rateNum;
+        }
+
+        private void CopyInputValue()
+        {
+            bV = textBox_SetValue.Text;
+        }
+
+        private static string LookUpString(int id)
+        {
+            return (string)global::ResourceHost.ResourceLookup.GetString(id);
+        }
+
+        private static bool WriteLog(string logFileName, string messageInfo, int level)
+        {
+            return global::RunLogging.RunLogger.TryWriteLog(logFileName, messageInfo, level);
+        }
+
+        #endregion
+
+
+        #region GUI界面事件处理函数
+
+        /// <summary>
+        /// 打开窗口，初始化图表与按钮状态
+        /// </summary>
+        private void BiasForm_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                Dictionary<string, string> x = new Dictionary<string, string>();
+                x.Add("实时时统偏差", LookUpString(4580));
+
+                this.chart_BiasPanel.Series[LookUpString(4166)].Points.DataBindXY(x.Keys, x.Values);
+                Application.DoEvents();
+
+                radioButton_Manual.Checked = true;
+                isTimerStart = false;
+                UpdateButtonState();
+
+                Main.threadflag = 4;
+            }
+            catch (Exception ex)
+            {
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 关闭窗口，释放资源，并根据当前状态恢复串口
+        /// </summary>
+        private void BIASForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            try
+            {
+                switch (flag)
+                {
+                    case 2:
+                    case 5:
+                        RestoreNormalMode();
+                        break;
+                    case 3:
+                        if (Main.myserialport.ComPort.IsOpen == false)
+                        {
+                            if (Main.myserialport.ComPort_Open() == false)
+                            {
+                                break;
+                            }
+                        }
+                        if (Main.myserialport.CloseDebug() == false)
+                        {
+                            WriteLog(bias, LookUpString(4922), 3);
+                        }
+                        RestoreNormalMode();
+                        break;
+                    default:
+                        break;
+                }
+
+                if (Main.myserialport != null)
+                {
+                    if (Main.myserialport.ComPort.IsOpen)
+                    {
+                        Main.myserialport.ComPort_Close();
+                    }
+                }
+            }
+            catch
+            {
+            }
+            finally
+            {
+                Main.threadflag = 1;
+
+                String[] names = SerialPort.GetPortNames();
+
+                if (names.Contains(Main.myserialport.ComPort_name))
+                {
+                    if (!Main.myserialport.Port_IsOpen)
+                    {
+                        Main.myserialport.ComPort_Open();
+                        Main.is_location = true;
+                    }
+                }
+            }
+        }
+
+        private void RestoreNormalMode()
+        {
+            string resultOfCommand = "";
+
+            if (Main.myserialport.ExecuteCommand(LookUpString(4884), "", ref resultOfCommand, 4) == false)//执行命令
+            {
+                WriteLog(bias, LookUpString(4776), 3);
+                MessageBox.Show(string.Format(LookUpString(4776)));
+            }
+            Main.myserialport.ComPort_Close();
+
+            //切换波特率
+            Main.myserialport = new MySerialPort(portname, 115200, 8, bias);
+            Main.myserialport.ComPort_Open();
+
+            WriteLog(bias, resultOfCommand, 4);
+        }
+
+        private void timer_ClearMemory_Tick(object sender, EventArgs e)
+        {
+            GarbageCollection.ClearMemory();
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

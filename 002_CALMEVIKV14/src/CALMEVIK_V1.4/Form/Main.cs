@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO.Ports;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace CALMEVIK
+{
+    public partial class Main : Form
+    {
+        #region<监听串口状态>
+        private bool IsPortOpen//串口事件接口
+        {
+            get { return isPortOpen; }
+            set
+            {
+                if (value == isPortOpen) return;
+                isPortOpen = value;
+
+                TriggerValueChangeCheck();
+            }
+        }
+        public void MonitorPortStatus()
+        {
+            if (myserialport != null)
+            {
+                IsPortOpen = myserialport.Port_IsOpen;
+            }
+        }
+        #endregion
+
+        #region<自定义事件模型>
+        public static event MyValueChanged OnMyValueChanged
+        {
+            add { myValueChanged += value; }
+            remove { myValueChanged -= value; }
+        }
+        public static void WhenMyValueChange()
+        {
+            if (myValueChanged != null)
+                myValueChanged(null, null);
+        }
+        #endregion
+        public Main()
+        {
+            components = null;
+            DataPath = string.Empty;
+            StatusMessages = new List<string>();
+            ErrorCodes = new List<int>();
+            elevationList = new List<int>();
+            vSEPRBA2Mx = new List<string>();
+            SignalCodes = new List<int>();
+            TZ9Pcco5ro = new List<int>();
+            SentenceTypes = new Dictionary<int, string>();
+            snrByPrn = new Dictionary<int, double>();
+            carrierPhaseByPrn = new Dictionary<int, double>();
+            CarrierTable = new Dictionary<int, double>();
+            elevationByPrn = new Dictionary<int, double>();
+            azimuthByPrn = new Dictionary<int, double>();
+            pseudorangeByPrn = new Dictionary<int, double>();
+            dopplerByPrn = new Dictionary<int, double>();
+            HeadingTable = new Dictionary<int, double>();
+            AltitudeTable = new Dictionary<int, double>();
+            SpeedTable = new Dictionary<int, double>();
+            RangeTable = new Dictionary<int, double>();
+            PhaseTable = new Dictionary<int, double>();
+            SentenceNames = new Dictionary<int, string>();
+            PseudorangeTable = new Dictionary<int, double>();
+            DelayTable = new Dictionary<int, double>();
+            offsetY = 0;
+            offsetX = 0;
+            ChannelStatus = new int[6];
+            autoReconnect = true;
+            errorCount = 200;
+            ErrorCount = 0;
+            lastCommand = (string)MyEnums.GetEnumDescription((MyEnum.GPGLL)0);
+            analysisBuffer = string.Empty;
+            nmeaBuffer = string.Empty;
+            hintText = (string)MyEnums.GetEnumDescription((MyEnum.GPGLL)4);
+            LogFileName = string.Empty;
+            dataDirectory = string.Empty;
+            isPortOpen = false;
+            InitializeComponent();
+        }
+
+        #region<窗体初始化函数>
+        private void RefreshPortConnection(object sender, EventArgs e)
+        {
+            try
+            {
+                if (myserialport == null)
+                {
+                    NPHiveV6nQ.Text = "Connect";
+                    return;
+                }
+
+                string[] portNames = SerialPort.GetPortNames();
+                if (!portNames.Contains(portname))
+                {
+                    if (myserialport.Port_IsOpen) return;
+
+                    CloseSerialPort(myserialport);
+                    threadflag = 0;
+                    myserialport = null;
+                    NPHiveV6nQ.Text = "Connect";
+                    is_location = false;
+                }
+                else if (myserialport.Port_IsOpen)
+                {
+                    NPHiveV6nQ.Text = "Disconnect";
+                }
+                else
+                {
+                    CloseSerialPort(myserialport);
+                    NPHiveV6nQ.Text = "Connect";
+                }
+            }
+            catch (Exception e1)
+            {
+                RunDeviceCommand(errInfoFileName, e1.ToString(), 3);
+                MessageBox.Show(e1.Message);
+            }
+        }
+
+        private void ShowAboutDialog(object sender, EventArgs e)
+        {
+            About f_About = new About();
+            try
+            {
+                f_About.ShowDialog();
+            }
+            finally
+            {
+                if (f_About != null) f_About.Dispose();
+            }
+        }
+
+        private void MainForm_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                this.Text = About.version;
+                BuildErrorLogFileName();
+                currentSettings = new SetInfo();//配置页面实例化
+                portInfo = new PortInfo();//串口列表下拉菜单窗体实例化
+                signal = new Signal();//实时抓取搜星页面
+                track = new Track();
+                nmea_analysis = new NMEA_Analysis();//NMEA文件解析
+                ttffInfo = new TtffForm();//首次定位分析窗口
+                download = new Download();
+
+                signal.MdiParent = this;
+                portInfo.MdiParent = this;//给端口列表页面一个父级
+                track.MdiParent = this;
+                nmea_analysis.MdiParent = this;//让NEMA文件解析的窗体变成主窗的子窗体
+                ttffInfo.MdiParent = this;//给TTFF页面一个父级
+                download.MdiParent = this;
+
+                offsetX = (portInfo.MdiParent.Width) / 2 - 12;
+                offsetY = (portInfo.MdiParent.Height) / 2 - 49;
+
+                OnMyValueChanged += new MyValueChanged(RefreshPortConnection);
+            }
+            catch (Exception e12)
+            {
+                MessageBox.Show(e12.Message);
+                RunDeviceCommand(errInfoFileName, e12.ToString(), 3);
+            }
+        }
+
+        private void OnIdleTick(object sender, EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region<工具栏按钮事件模型>
+
+        private void OnPortInfoRefresh(object sender, EventArgs e)
+        {
+            if (portInfo == null || portInfo.IsDisposed)
+            {
+                portInfo = new PortInfo();
+                portInfo.MdiParent = this;
+                portInfo.Location = new Point(0, 0);
+                portInfo.Width = offsetX;
+                portInfo.Height = offsetY;
+                portInfo.Show();
+                SetPortInfoValues(portInfo, portname, baudrate, platForm, DataPath);
+            }
+            else
+            {
+                portInfo.Location = new Point(0, 0);
+                portInfo.Width = offsetX;
+                portInfo.Height = offsetY;
+                portInfo.Show();
+                portInfo.Activate();
+                portInfo.WindowState = FormWindowState.Normal;
+                SetPortInfoValues(portInfo, portname, baudrate, platForm, DataPath);
+            }
+        }
+
+
+        private void OnNmeaRefresh(object sender, EventArgs e)
+        {
+            if (nmea_analysis == null || nmea_analysis.IsDisposed)
+            {
+                nmea_analysis = new NMEA_Analysis();
+                nmea_analysis.MdiParent = this;
+                nmea_analysis.Location = new Point(offsetX + 1, offsetY + 1);
+                nmea_analysis.Width = offsetX;
+                nmea_analysis.Height = offsetY;
+                nmea_analysis.Show();
+            }
+            else
+            {
+                nmea_analysis.Location = new Point(offsetX + 1, offsetY + 1);
+                nmea_analysis.Width = offsetX;
+                nmea_analysis.Height = offsetY;
+                nmea_analysis.Show();
+                nmea_analysis.Activate();
+                nmea_analysis.WindowState = FormWindowState.Normal;
+            }
+        }
+        #endregion
+    }
+}

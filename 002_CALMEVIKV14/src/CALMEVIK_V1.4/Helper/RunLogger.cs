@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace RunLogging;
+
+internal class RunLogger
+{
+    public static object SyncRoot;
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void BindLogView(object control, object logInfo, int type)
+    {
+        LogState state = new LogState();
+        state.rich_showRunlog = (RichTextBox)control;
+        state.LogInfo = (string)logInfo;
+        state.Type = type;
+        bool lockTaken = false;
+        try
+        {
+            Monitor.Enter(SyncRoot, ref lockTaken);
+            RichTextBox rich_showRunlog = state.rich_showRunlog;
+            EventHandler method = new EventHandler(state.AppendLogEntry);
+            rich_showRunlog.Invoke((Delegate)method);
+        }
+        finally
+        {
+            if (lockTaken)
+            {
+                Monitor.Exit(SyncRoot);
+            }
+        }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static bool TryWriteLog(object filePath, object logInfo, int type)
+    {
+        bool result;
+        bool lockTaken = false;
+        try
+        {
+            Monitor.Enter(SyncRoot, ref lockTaken);
+            DateTime now = DateTime.Now;
+            try
+            {
+                string path = (string)filePath;
+                string text = (string)logInfo;
+                bool exists = File.Exists(path);
+                if (type == 1)
+                {
+                    Thread.Sleep(1);
+                    File.AppendAllText(path, LookupText(5948) + now.ToString() + LookupText(12612) + text, Encoding.Default);
+                }
+                else if (type == 2)
+                {
+                    Thread.Sleep(1);
+                    if (exists)
+                    {
+                        File.AppendAllText(path, LookupText(5948) + now.ToString() + LookupText(12630) + text, Encoding.Default);
+                    }
+                    else
+                    {
+                        File.AppendAllText(path, LookupText(5948) + now.ToString() + LookupText(12630) + text + LookupText(6014), Encoding.Default);
+                    }
+                }
+                else if (type == 3)
+                {
+                    Thread.Sleep(1);
+                    File.AppendAllText(path, LookupText(5948) + now.ToString(LookupText(5954)) + LookupText(11948) + text + LookupText(6014), Encoding.Default);
+                }
+                else if (type == 4)
+                {
+                    Thread.Sleep(1);
+                    File.AppendAllText(path, text, Encoding.Default);
+                }
+                result = true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                result = false;
+            }
+        }
+        finally
+        {
+            if (lockTaken)
+            {
+                Monitor.Exit(SyncRoot);
+            }
+        }
+        return result;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static RunLogger()
+    {
+        AppStartup.StartupRunner.heXet0Tzs5yfQ();
+        SyncRoot = new object();
+    }
+
+    internal static string LookupText(int id)
+    {
+        return (string)ResourceHost.ResourceLookup.tkKD7x1jET(id);
+    }
+
+    private sealed class LogState
+    {
+        public RichTextBox rich_showRunlog;
+
+        public string LogInfo;
+
+        public int Type;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void AppendLogEntry(object sender, EventArgs e)
+        {
+            DateTime now = DateTime.Now;
+            if (Type == 1)
+            {
+                rich_showRunlog.AppendText(LookupText(5948) + now.ToString() + LookupText(12612) + LogInfo + LookupText(13746));
+            }
+            else if (Type == 2)
+            {
+                rich_showRunlog.AppendText(LookupText(5948) + now.ToString() + LookupText(13756) + LogInfo + LookupText(13746));
+            }
+            else if (Type == 3)
+            {
+                rich_showRunlog.AppendText(LookupText(5948) + now.ToString(LookupText(5954)) + LookupText(11948) + LogInfo + LookupText(13746));
+            }
+            else if (Type == 4)
+            {
+                rich_showRunlog.AppendText(LogInfo + LookupText(6014));
+            }
+            else if (Type == 99)
+            {
+                rich_showRunlog.Clear();
+            }
+            rich_showRunlog.Select(rich_showRunlog.TextLength, 0);
+            rich_showRunlog.ScrollToCaret();
+        }
+    }
+}

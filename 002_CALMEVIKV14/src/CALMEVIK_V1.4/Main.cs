@@ -1,0 +1,203 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using CALMEVIK;
+
+namespace CALMEVIK
+{
+    //主窗体类
+    public partial class Main : Form
+    {
+        private void OnSignalViewRefresh(System.Object e, System.EventArgs o)
+        {
+                if (signal != null && !signal.IsDisposed)
+                {
+                    signal.Location = new Point(this.offsetX + 1, 0);
+                    signal.Width = this.offsetX;
+                    signal.Height = this.offsetY;
+                    signal.Show();
+                    signal.Activate();
+                    signal.WindowState = FormWindowState.Normal;
+                }
+                else
+                {
+                    signal = new Signal();
+                    signal.MdiParent = this;
+                    signal.Location = new Point(this.offsetX + 1, 0);
+                    signal.Width = this.offsetX;
+                    signal.Height = this.offsetY;
+                    signal.Show();
+                }
+        }
+       
+        private void OnTrackViewRefresh(object e, System.EventArgs o)
+        {
+                if (track != null && !track.IsDisposed)
+                {
+                    track.Location = new Point(0, this.offsetY + 1);
+                    track.Width = this.offsetX;
+                    track.Height = this.offsetY;
+                    track.Show();
+                    track.Activate();
+                    track.WindowState = FormWindowState.Normal;
+                }
+                else
+                {
+                    track = new Track();
+                    track.MdiParent = this;
+                    track.Location = new Point(0, this.offsetY + 1);
+                    track.Width = this.offsetX;
+                    track.Height = this.offsetY;
+                    track.Show();
+                }
+        }
+        private void OnCloseAllClicked(System.Object e, System.EventArgs o)
+        {
+                this.ArrangeChildWindows();
+        }
+        private void OnPlaceholderClick(System.Object e, System.EventArgs o)
+        {
+           
+        }
+        private void OnNmeaWindowOpened(System.Object e, System.EventArgs o)
+        {
+            nmea_analysis.StartPosition = FormStartPosition.Manual;
+        }
+        private void OnSettingsWindowRefresh(System.Object e, System.EventArgs o)
+        {
+            if (currentSettings != null && !currentSettings.IsDisposed)
+            {
+                currentSettings.Activate();
+                return;
+            }
+            currentSettings = new SetInfo();
+            currentSettings.Show();
+            currentSettings.Width = this.offsetX;
+            currentSettings.Height = this.offsetY;
+        }
+        private void OnOpenPortClicked(System.Object e, System.EventArgs o)
+        {
+            currentSettings = new SetInfo();
+            bool s = currentSettings.ShowDialog() == System.Windows.Forms.DialogResult.Yes;
+            if (!s)
+            {
+                // cancel connect 
+                return;
+            }
+            portname = ((string)(SetInfo.portname));
+            baudrate = SetInfo.baudrate;
+            platForm = SetInfo.m_GPSPlatForm;
+            this.DataPath = ((string)(SetInfo.scriptname));
+            s = platForm != MyEnum.GPSPlatform.BROADCOM;
+            if (s)
+            {
+                openPortMenuItem.Visible = false;
+            }
+            else
+            {
+                openPortMenuItem.Visible = true;
+            }
+            this.ArrangeChildWindows();
+            portInfo.newuartconnection(portname, baudrate, platForm, DataPath);
+        }
+        private void OnQuitClicked(System.Object e, System.EventArgs o)
+        {
+            this.ToggleSerialPort();
+        }
+        private bool ArrangeChildWindows()
+        {
+            try
+            {
+                if (this.portInfo != null && !this.portInfo.IsDisposed)
+                {
+                    this.portInfo.Location = new Point(0, 0);
+                    this.portInfo.Width = this.offsetX;
+                    this.portInfo.Height = this.offsetY;
+                    this.portInfo.WindowState = FormWindowState.Normal;
+                    this.portInfo.Show();
+                }
+                else
+                {
+                    this.portInfo = new PortInfo();
+                    this.portInfo.MdiParent = this;
+                    this.portInfo.Location = new Point(0, 0);
+                    this.portInfo.Width = this.offsetX;
+                    this.portInfo.Height = this.offsetY;
+                    this.portInfo.Show();
+                }
+
+                if (signal != null && !signal.IsDisposed)
+                {
+                    signal.Location = new Point(this.offsetX + 1, 0);
+                    signal.Width = this.offsetX;
+                    signal.Height = this.offsetY;
+                    signal.WindowState = FormWindowState.Normal;
+                    signal.Show();
+                }
+                else
+                {
+                    signal = new Signal();
+                    signal.MdiParent = this;
+                    signal.Location = new Point(this.offsetX + 1, 0);
+                    signal.Width = this.offsetX;
+                    signal.Height = this.offsetY;
+                    signal.Show();
+                }
+
+                if (this.track != null && !this.track.IsDisposed)
+                {
+                    this.track.Location = new Point(0, this.offsetY + 1);
+                    this.track.Width = this.offsetX;
+                    this.track.Height = this.offsetY;
+                    this.track.WindowState = FormWindowState.Normal;
+                    this.track.Show();
+                }
+                else
+                {
+                    this.track = new Track();
+                    this.track.MdiParent = this;
+                    this.track.Location = new Point(0, this.offsetY + 1);
+                    this.track.Width = this.offsetX;
+                    this.track.Height = this.offsetY;
+                    this.track.Show();
+                }
+
+                if (nmea_analysis != null && !nmea_analysis.IsDisposed)
+                {
+                    nmea_analysis.Location = new Point(this.offsetX + 1, this.offsetY + 1);
+                    nmea_analysis.Width = this.offsetX;
+                    nmea_analysis.Height = this.offsetY;
+                    nmea_analysis.WindowState = FormWindowState.Normal;
+                    nmea_analysis.Show();
+                }
+                else
+                {
+                    nmea_analysis = new NMEA_Analysis();
+                    nmea_analysis.MdiParent = this;
+                    nmea_analysis.Location = new Point(this.offsetX + 1, this.offsetY + 1);
+                    nmea_analysis.Width = this.offsetX;
+                    nmea_analysis.Height = this.offsetY;
+                    nmea_analysis.Show();
+                }
+            }
+            catch (System.Exception e)
+            {
+                Functions.WriteLog(Main.errInfoFileName, e.ToString(),3);
+                Functions.ShowErrInfo(e.ToString());
+                return false;
+            }
+            return true;
+        }
+        private void OnDownloadClicked(System.Object e, System.EventArgs o)
+        {
+            threadflag = 3;
+            if (download == null || download.IsDisposed)
+            {
+                download = new Download();
+            }
+            SetDownloadValues(download, portname, baudrate);
+            download.MdiParent = this;
+            download.Show();
+        }
+    }
+}

@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using System.Threading;
+using System.IO.Ports;
+
+namespace CALMEVIK
+{
+    public partial class TtffForm : Form
+    {
+        public TtffForm()
+        {
+            portName = (string)GetResourceString(5458);
+            commandText = (string)GetResourceString(5470);
+            dataFile = (string)GetResourceString(5518);
+            InitializeComponent();
+        }
+
+        MyEnum.GPSPlatform platform = MyEnum.GPSPlatform.UDF;
+        string PendingCommand = string.Empty;
+        int AttemptCount = 0;
+        int warmCount = 0;
+        int LoopCount = 0;
+        double elevationAngle = 0;
+        List<string> satelliteIds = new List<string>();
+        List<int> cnoValues = new List<int>();
+        List<int> cnoL5Values = new List<int>();
+        List<string> knownSatelliteIds = new List<string>();
+        List<int> TimeToFirstFixCS = new List<int>();
+        List<double> SampleValues = new List<double>();
+        public static Boolean is_location = false;
+        Thread NMEA_Thread;
+        Boolean IsRestarting = false;
+        int MaxAttempts = 0;
+        Location_Info LocationInfo;
+        Sattlelite_Info satelliteInfo;
+        public Boolean is_start_time = false;
+        double MaxValue = 0.0;
+        double MinValue = 0;
+        double AverageValue = 0.0;
+        DateTime StartTime = new DateTime();
+        DateTime CurrentTime = new DateTime();
+        TimeSpan Elapsed = new TimeSpan();
+        double CurrentTtff = 0.0;
+        int bufferSize = 200;
+        int TimeoutLimit = 200;
+        int SampleLimit = 20;
+        MySerialPort myserialport;
+        Main main = new Main();
+        Signal signal;
+        NMEA_Analysis nmeaAnalysis;
+        int StatusFlag = 0;
+        int[] channelValues = new int[6];
+        string nmeaFileName = string.Empty;
+        public static string NMEA_Info;
+        public static string endAnalyInfo;
+        private string sentenceBuffer = string.Empty;
+        public static string TTFFRunFileName;
+        string commandLinePi = string.Empty;
+        string portName;
+        int baudRate = 0;
+        string commandText;
+        string dataFile;
+
+        private System.ComponentModel.IContainer components = null;
+        private Button ActionButton;
+        private RadioButton radioMode1;
+        private RadioButton radioMode2;
+        private RadioButton radioMode3;
+        private GroupBox groupPlatform;
+        private GroupBox groupMode;
+        private RadioButton ModeOptionA;
+        private RadioButton ModeOptionB;
+        private RadioButton ModeOptionC;
+        private Button stopButton;
+        private RadioButton ModeOptionD;
+        private RadioButton ModeOptionE;
+        private TextBox timeoutTextBox;
+        private GroupBox groupTimeout;
+        private TextBox fileTextBox;
+        private Button browseButton;
+        private GroupBox groupStatus;
+        private Label AverageLabel;
+        private Label labelFixStatus;
+        private Label MaxLabel;
+        private Label labelPosition;
+        private Label MinLabel;
+        private Label labelHeading;
+        private Label labelResult;
+        private Label labelHdop;
+        private Label PercentLabel;
+        private Label labelClock;
+        private Label PendingLabel;
+        private Label labelCarrier;
+        private Label SatelliteLabel;
+        private Label labelElevation;
+        private StatusStrip statusStrip;
+        private ToolStripStatusLabel StatusLabel;
+        private ToolStripStatusLabel statusLabelState;
+        private ToolStripProgressBar progressBar;
+        private System.Windows.Forms.Timer pollTimer;
+
+        /// <param name="timeout">
+        /// 超时时间
+        /// </param>
+        public void GetTimeout(int timeout)
+        {
+            this.TimeoutLimit = timeout;
+        }
+
+        public void setValue(string portName, int baudRate)
+        {
+            this.portName = portName;
+            this.baudRate = baudRate;
+        }
+
+        private void LoadPlatformSelection(object sender, EventArgs e)
+        {
+            platform = Main.platForm;
+            stopButton.Enabled = false;
+            radioMode2.Checked = true;
+            ModeOptionB.Checked = true;
+        }
+
+        private void UpdatePlatformStatus()
+        {
+            if (platform == MyEnum.GPSPlatform.BROADCOM)
+            {
+                if (radioMode1.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5564);
+                }
+                else if (radioMode2.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5582);
+                }
+                else if (radioMode3.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5600);
+                }
+                else
+                {
+                    PendingCommand = "";
+                }
+            }
+            if (platform == MyEnum.GPSPlatform.ST)
+            {
+                if (radioMode1.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5616);
+                }
+                else if (radioMode2.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5638);
+                }
+                else if (radioMode3.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5660);
+                }
+                else
+                {
+                    PendingCommand = "";
+                }
+            }
+        }
+
+        private Boolean ValidateTimeoutInput()
+        {
+            Boolean result = false;
+            if (ModeOptionB.Checked)
+            {
+                MaxAttempts = 10;
+            }
+            else if (ModeOptionC.Checked)
+            {
+                MaxAttempts = 20;
+            }
+            else if (ModeOptionA.Checked)
+            {
+                MaxAttempts = 50;
+            }
+            else if (ModeOptionE.Checked)
+            {
+                MaxAttempts = 100;
+            }
+            else if (ModeOptionD.Checked)
+            {
+                MaxAttempts = 1000;
+            }
+            else
+            {
+                try
+                {
+                    MaxAttempts = Convert.ToInt32(timeoutTextBox.Text);
+                }
+                catch (System.Exception ex)
+                {
+                    Main.WriteErrorLog(Main.errInfoFileName, ex.ToString(), 3);
+                    MessageBox.Show(ex.ToString());
+                    result = false;
+                    return result;
+                }
+            }
+
+            result = true;
+            return result;
+        }
+
+        private void OnStartClicked2(object sender, EventArgs e)
+        {
+            try
+            {
+                if (Main.myserialport == null)
+                {
+                    MessageBox.Show((string)GetResourceString(1344));
+                }
+                else if (!Main.myserialport.Port_IsOpen)
+                {
+                    MessageBox.Show((string)GetResourceString(1344));
+                }
+                else
+                {
+                    ResetDisplay();
+                    UpdatePlatformStatus();
+                    if (!ValidateTimeoutInput())
+                    {
+                        SetRunningState(true);
+                        return;
+                    }
+                    Thread.Sleep(1000);
+                    Main.threadflag = 2;
+                    NMEA_Thread = new Thread(new ThreadStart(RunTtffTest));
+                    NMEA_Thread.IsBackground = true;
+                    NMEA_Thread.Start();
+                }
+            }
+            catch (System.Exception t)
+            {
+                Main.WriteErrorLog(Main.errInfoFileName, t.ToString(), 3);
+                MessageBox.Show(t.ToString());
+                Main.threadflag = 1;
+            }
+        }
+
+        private void ResetDisplay()
+        {
+            MaxAttempts = 0;
+            warmCount = 0;
+            LoopCount = 0;
+            elevationAngle = 0;
+            SampleValues.Clear();
+            SetButtonEnabled(stopButton, true);
+            SetRunningState(false);
+            SatelliteLabel.Text = (string)GetResourceString(2808);
+            PendingLabel.Text = (string)GetResourceString(2808);
+            PercentLabel.Text = (string)GetResourceString(2808);
+            AverageLabel.Text = (string)GetResourceString(2808);
+            MinLabel.Text = (string)GetResourceString(2808);
+            MaxLabel.Text = (string)GetResourceString(2808);
+            labelResult.Text = (string)GetResourceString(2808);
+            commandLinePi = string.Empty;
+            TTFFRunFileName = string.Empty;
+            AttemptCount = 0;
+            CurrentTtff = 0;
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+
+namespace CALMEVIK
+{
+    public partial class TtffForm:Form
+    {
+        private void CollectSatelliteData()
+        {
+            satelliteIds.Clear();
+            cnoValues.Clear();
+            cnoL5Values.Clear();
+            VXn6K1EVIT.Clear();
+            if (LocationInfo.satelliteSCID.Count <= 0)
+            {
+                return;
+            }
+            bool flag;
+            int i;
+            int index = 0;
+            foreach (var item in LocationInfo.satelliteSCID)
+            {
+                satelliteIds.Add(item.Value.satelliteSCID);
+                cnoValues.Add(item.Value.satelliteSCID_CNO);
+                cnoL5Values.Add(item.Value.satelliteSCID_CNOL5);
+                for (i = 0; i < knownSatelliteIds.Count; i++)
+                {
+                    flag = item.Value.satelliteSCID != knownSatelliteIds[i];
+                    if (!flag)
+                    {
+                        VXn6K1EVIT.Add(index);
+                    }
+                }
+                index++;
+            }
+        }
+        private void UpdateSatelliteView()
+        {
+            bool flag = StatusFlag == 0;
+            if (flag)
+            {
+                return;
+            }
+            CollectSatelliteData();
+            LocationInfo.Location_ViewSattleliteNumb = channelValues[0];
+            LocationInfo.Location_ViewSattleliteNumb += channelValues[1];
+            LocationInfo.Location_ViewSattleliteNumb += channelValues[2];
+            LocationInfo.Location_ViewSattleliteNumb += channelValues[3];
+            LocationInfo.Location_ViewSattleliteNumb += channelValues[4];
+            LocationInfo.Location_ViewSattleliteNumb += channelValues[5];
+            Thread.Sleep(5);
+            signal.setValue(satelliteIds, cnoValues, VXn6K1EVIT);
+            Thread.Sleep(5);
+            SetAnalysisValue(nmeaAnalysis, nmeaFileName, LocationInfo);
+        }
+        private void ResetLocationInfo()
+        {
+            LocationInfo.Location_UsedSattleliteNumb = 0;
+            knownSatelliteIds.Clear();
+            LocationInfo.RMC_Location_Mode = string.Empty;
+            LocationInfo.VTG_Magnetic_North_Groud_Heading = string.Empty;
+            LocationInfo.RMC_Location_Longitude = string.Empty;
+            LocationInfo.GGA_Location_HDOP = 0.0;
+            LocationInfo.VTG_Ground_Rate_Nautical = -1.0;
+            LocationInfo.GGA_Differential_Time = string.Empty;
+            LocationInfo.GSA_Location_Mode = string.Empty;
+            LocationInfo.RMC_Location_Latitude_Numb = string.Empty;
+            satelliteIds.Clear();
+            LocationInfo.RMC_Location_UTC = string.Empty;
+            LocationInfo.GGA_Location_Altitude = -1.0;
+            nmeaFileName = string.Empty;
+            LocationInfo.VTG_Ground_Rate_Kilometer = -1.0;
+            LocationInfo.satelliteSCID.Clear();
+            LocationInfo.RMC_Location_Latitude = string.Empty;
+            LocationInfo.GGA_Location_Latitude = string.Empty;
+            LocationInfo.GGA_Location_Latitude_Numb = string.Empty;
+            LocationInfo.GSA_Location_PDOP = 0.0;
+            LocationInfo.RMC_Location_Form = 0;
+            LocationInfo.Location_ViewSattleliteNumb = 0;
+            LocationInfo.VTG_True_North_Groud_Heading = string.Empty;
+            LocationInfo.GGA_Location_Longitude_Numb = string.Empty;
+            LocationInfo.GSA_Location_Form = -1;
+            LocationInfo.RMC_Location_Longitude_Numb = string.Empty;
+            LocationInfo.RMC_Location_Mode_Indication = string.Empty;
+            LocationInfo.GSA_Location_HDOP = 0.0;
+            LocationInfo.GGA_Location_UTC = string.Empty;
+            LocationInfo.GGA_Location_Longitude = string.Empty;
+            LocationInfo.GGA_Location_SV_Number = 0;
+            LocationInfo.GGA_Location_Mode_Indication = string.Empty;
+            LocationInfo.RMC_Location_Status = string.Empty;
+            LocationInfo.VTG_Location_Mode_Indication = string.Empty;
+            cnoValues.Clear();
+            cnoL5Values.Clear();
+            LocationInfo.GSA_Location_VDOP = 0.0;
+            LocationInfo.GGA_Location_Level = -1.0;
+        }
+        private void PushSignalUpdate()
+        {
+            base.Invoke(new MethodInvoker(UpdateElapsedTime));
+            Thread.Sleep(2);
+            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, VXn6K1EVIT);
+            SetAnalysisValue(Main.nmea_analysis, nmeaFileName, LocationInfo);
+        }
+        private void RefreshSatelliteCount()
+        {
+            CollectSatelliteData();
+            LocationInfo.Location_ViewSattleliteNumb = LocationInfo.satelliteSCID.Count<KeyValuePair<string, Sattlelite_Info>>();
+            Thread.Sleep(2);
+            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, VXn6K1EVIT);
+            SetAnalysisValue(Main.nmea_analysis, nmeaFileName, LocationInfo);
+        }
+
+        private void UpdateUiSafely()
+        {
+            try
+            {
+                Invoke(new MethodInvoker(UpdateStatistics), null);
+            }
+            catch { }
+        }
+        private void SetButtonEnabled(Button btn, bool isabled)
+        {
+            ButtonEnableState state = new ButtonEnableState();
+            state.btn = btn;
+            state.isabled = isabled;
+            try
+            {
+                base.Invoke(new MethodInvoker(state.Apply), null);
+            }
+            catch { }
+        }
+        private void SetRunningState(bool isabled)
+        {
+            RunState state = new RunState();
+            state.isabled = isabled;
+            state.owner = this;
+            try
+            {
+                base.Invoke(new MethodInvoker(state.ApplyStates), new object[0]);
+            }
+            catch { }
+        }
+        private bool EnsureWorkDirectory()
+        {
+            string filepath;
+
+            sentenceBuffer = string.Empty;
+            TTFFRunFileName = string.Empty;
+            filepath = (string)GetCurrentDirectory();
+            this.sentenceBuffer = filepath + (string)GetResourceString(6448);
+            try
+            {
+                if (!Directory.Exists(this.sentenceBuffer))
+                {
+                    new DirectoryInfo(this.sentenceBuffer).Create();
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                CompareAt(Main.errInfoFileName, ex.ToString(), 3);
+                ShowMessage(ex.Message);
+            }
+            return false;
+        }
+        private void BuildLogFileName()
+        {
+            DateTime time;
+            string timenow;
+
+            bool flag = !EnsureWorkDirectory();
+            if (flag)
+            {
+                return;
+            }
+            Thread.Sleep(10);
+            time = DateTime.Now;
+            timenow = time.ToString((string)GetResourceString(1046));
+            TTFFRunFileName = this.sentenceBuffer + (string)GetResourceString(6472) + Main.portname + (string)GetResourceString(5376) + timenow + (string)GetResourceString(6478);
+            this.JB6NilejaW = this.sentenceBuffer + (string)GetResourceString(6472) + Main.portname + (string)GetResourceString(5376) + timenow + (string)GetResourceString(6500);
+        }
+        private void OnStartClicked(object sender, EventArgs e)
+        {
+            Main.threadflag = 1;
+            SetButtonEnabled(ActionButton, true);
+            SetRunningState(true);
+        }
+        private void OnFormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (Main.isExit)
+            {
+                return;
+            }
+            if (Main.threadflag == 2)
+            {
+                Main.threadflag = 1;
+            }
+            if (NRc6gArvta == null)
+            {
+                return;
+            }
+            Thread.Sleep(500);
+            if (NRc6gArvta.ThreadState != ThreadState.Aborted || NRc6gArvta.ThreadState != ThreadState.Stopped)
+            {
+                NRc6gArvta.Abort();
+            }
+        }
+        private void OnModeRadioChanged(object sender, EventArgs e)
+        {
+            prjNouy87x.Checked = false;
+            this.ModeOptionC.Checked = false;
+            this.ModeOptionA.Checked = false;
+            this.ModeOptionE.Checked = false;
+            this.ModeOptionD.Checked = false;
+        }
+
+    }
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Threading;
+using System.Media;
+namespace CALMEVIK
+{
+    public partial class Main : Form
+    {  
+        #region 方法
+        private void UpdateStatusMessages(object e, EventArgs o)
+        {
+            StatusMessages.Add((string)DecryptString(11188));
+            ErrorCodes.Add(23);
+            StatusMessages.Add((string)DecryptString(11202));
+            ErrorCodes.Add(26);
+            StatusMessages.Add((string)DecryptString(11212));
+            ErrorCodes.Add(36);
+            StatusMessages.Add((string)DecryptString(11222));
+            ErrorCodes.Add(28);
+            StatusMessages.Add((string)DecryptString(11236));
+            ErrorCodes.Add(12);
+            StatusMessages.Add((string)DecryptString(11250));
+            ErrorCodes.Add(28);
+            StatusMessages.Add((string)DecryptString(11258));
+            ErrorCodes.Add(46);
+            StatusMessages.Add((string)DecryptString(11212));
+            ErrorCodes.Add(36);
+            StatusMessages.Add((string)DecryptString(11268));
+            ErrorCodes.Add(58);
+            StatusMessages.Add((string)DecryptString(11282));
+            ErrorCodes.Add(10);
+            StatusMessages.Add((string)DecryptString(11296));
+            ErrorCodes.Add(23);
+            StatusMessages.Add((string)DecryptString(11304));
+            ErrorCodes.Add(26);
+            StatusMessages.Add((string)DecryptString(11316));
+            ErrorCodes.Add(36);
+            signal.setValue(StatusMessages, ErrorCodes, SignalCodes);
+        }
+
+        private void RecalculateOffsets(object e, EventArgs o)
+        {
+            try
+            {
+                this.offsetX = GetControlWidth(GetFormMdiParent(this.portInfo)) / 2 - 12;
+                this.offsetY = GetControlHeight(GetFormMdiParent(this.portInfo)) / 2 - 49;
+                this.ApplyOffsets();
+            }
+            catch
+            {
+            }
+        }
+
+        private void ToggleSerialPort()
+        {
+            try
+            {
+                bool flag = !(myserialport == null);
+                if (!flag)
+                {
+                    //open
+                    myserialport = new MySerialPort(portname, baudrate, 8, NMEA_Analysis.richRunlog);
+                }
+                flag = myserialport.Port_IsOpen;
+                if (!flag)
+                {
+                    flag = OpenSerialPort(myserialport);
+                }
+                if (!flag)
+                {
+                    myserialport = null;
+                    SetToolStripItemText(this.openPortButton, DecryptString(10544));
+                    is_location = false;
+                    return;
+                }
+                SetToolStripItemText(this.openPortButton, DecryptString(11164));
+                this.ErrorCount = 0;
+                ClearIntStringDictionary(SentenceTypes);
+                ClearIntDoubleDictionary(snrByPrn);
+                ClearIntDoubleDictionary(elevationByPrn);
+                ClearIntDoubleDictionary(azimuthByPrn);
+                ClearIntDoubleDictionary(dopplerByPrn);
+                ClearIntDoubleDictionary(pseudorangeByPrn);
+                ClearIntDoubleDictionary(carrierPhaseByPrn);
+                ClearIntDoubleDictionary(AltitudeTable);
+                ClearIntStringDictionary(SentenceNames);
+                ClearIntDoubleDictionary(SpeedTable);
+                ClearIntDoubleDictionary(HeadingTable);
+                ClearIntDoubleDictionary(RangeTable);
+                ClearIntDoubleDictionary(CarrierTable);
+                ClearIntDoubleDictionary(PhaseTable);
+                ClearIntDoubleDictionary(PseudorangeTable);
+                ClearIntDoubleDictionary(DelayTable);
+                BuildOutputFileName();
+                this.ChannelStatus = new int[6];
+                is_location = true;
+                threadflag = 1;
+                LocationThread = new Thread(new ThreadStart(dele_Location));
+                SetThreadIsBackground(LocationThread, true);
+                SetThreadName(LocationThread, DecryptString(11326));
+                StartThread(LocationThread);
+            }
+            catch (Exception ex)
+            {
+                RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
+                ShowMessageBox(ex.ToString());
+                myserialport = null;
+                SetToolStripItemText(this.openPortButton, DecryptString(10544));
+                is_location = false;
+                return;
+            }
+        }
+
+        public void dele_Location()
+        {
+            try
+            {
+                this.locationInfo = new Location_Info();
+                this.locationInfo.satelliteSCID = new Dictionary<string, Sattlelite_Info>();
+                while (is_location)
+                {
+                    if (threadflag != 1)
+                    {
+                        SleepThread(1000);
+                        continue;
+                    }
+                    SleepThread(100);
+                    if (myserialport == null)
+                    {
+                        continue;
+                    }
+                    if (!IsStringNotEqual(myserialport.content_data, string.Empty))
+                    {
+                        continue;
+                    }
+                    RunDeviceCommand(LogFileName, myserialport.content_data, 4);
+                    NMEA_Info = (string)ConcatStrings(endAnalyInfo, myserialport.content_data);
+                    myserialport.content_data = string.Empty;
+                    endAnalyInfo = string.Empty;
+                    string nMEA_Info = NMEA_Info;
+                    if (StringContains(NMEA_Info, DecryptString(5732)))
+                    {
+                        nMEA_Info = (string)GetSubstring(NMEA_Info, GetStringIndexOf(NMEA_Info, DecryptString(5732)), GetStringLength(NMEA_Info) - GetStringIndexOf(NMEA_Info, DecryptString(5732)) - 1);
+                        NMEA_Info = string.Empty;
+                    }
+                    ParseNmeaSentence(nMEA_Info);
+                }
+            }
+            catch (Exception e)
+            {
+                RunDeviceCommand(errInfoFileName, e.ToString(), 3);
+                ShowMessageBox(GetExceptionMessage(e));
+            }
+        }
+        #endregion      
+    }
+}

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.IO.Ports;
+using System.Threading;
+namespace CALMEVIK
+{
+    public partial class Main : System.Windows.Forms.Form
+    {//定义一个Main类
+
+        //成员变量
+        private System.ComponentModel.IContainer components;
+
+        private MenuStrip menuStrip;
+        private ToolStripMenuItem fileMenuItem;
+        private ToolStripMenuItem portMenuItem;
+        private ToolStripMenuItem helpMenuItem;
+        private ToolStripMenuItem connectMenuItem;
+        private ToolStripMenuItem disconnectMenuItem;
+        private ToolStripMenuItem languageMenuItem;
+        private ToolStripMenuItem viewMenuItem;
+        private ToolStripMenuItem logMenuItem;
+        private ToolStripMenuItem saveLogMenuItem;
+        private PictureBox logoBox;
+        private ToolStripMenuItem aboutMenuItem;
+        private ToolStripMenuItem exitMenuItem;
+        private ToolStrip toolStrip;
+        private ToolStripButton openButton;
+        private ToolStripButton connectButton;
+        private ToolStripButton stopButton;
+        private ToolStripProgressBar progressBar;
+        private ToolStripButton saveButton;
+        private ToolStripButton clearButton;
+        private ToolStripButton helpButton;
+        private ToolStripSeparator separator1;
+        private ToolStripSeparator separator2;
+        private ToolStripMenuItem openPortMenuItem;
+        private ToolStripMenuItem optionsMenuItem;
+        private ToolStripMenuItem toolsMenuItem;
+        private Panel chartPanel;
+        private ToolStripComboBox portComboBox;
+        private ToolStripComboBox baudRateComboBox;
+        private ToolStripSeparator separator3;
+        private ToolStripSeparator separator4;
+        #region 声明组件
+
+        private System.Windows.Forms.Timer refreshTimer;
+
+        private int offsetX;
+        private int offsetY;
+
+        public static bool isExit;//退出标志
+
+        #endregion
+
+        #region 成员变量
+
+        private SetInfo currentSettings;
+
+        public static NMEA_Analysis nmea_analysis;
+
+        public static Signal signal;
+
+        private Track track;
+
+        private PortInfo portInfo;
+
+        private TtffForm ttffInfo;
+
+        private Download download;
+
+        private BIAS biasInfo;
+        #endregion
+
+
+        public static string portname;
+        public static int baudrate;
+        public static MyEnum.GPSPlatform platForm;
+        private string DataPath;
+
+        public static MySerialPort myserialport;
+
+        public RichTextBox runlog;
+
+        private List<string> StatusMessages;
+        private List<int> ErrorCodes;
+        private List<int> elevationList;
+        private List<string> signalNames;
+        private List<int> SignalCodes;
+        private List<int> frequencyList;
+        private Dictionary<int, string> SentenceTypes;
+        private Dictionary<int, double> snrByPrn;
+        private Dictionary<int, double> elevationByPrn;
+        private Dictionary<int, double> azimuthByPrn;
+        private Dictionary<int, double> dopplerByPrn;
+        private Dictionary<int, double> pseudorangeByPrn;
+        private Dictionary<int, double> carrierPhaseByPrn;
+        private Dictionary<int, double> AltitudeTable;
+        private Dictionary<int, string> SentenceNames;
+        private Dictionary<int, double> SpeedTable;
+        private Dictionary<int, double> HeadingTable;
+        private Dictionary<int, double> RangeTable;
+        private Dictionary<int, double> CarrierTable;
+        private Dictionary<int, double> PhaseTable;
+        private Dictionary<int, double> PseudorangeTable;
+        private Dictionary<int, double> DelayTable;
+
+        private int ErrorCount;
+        private int errorCount;
+
+        private int[] ChannelStatus;
+        public static Thread LocationThread;
+        public static Thread WorkerThread;
+
+        public static bool is_location;
+        public static int threadflag;
+        private Location_Info locationInfo;
+        private Sattlelite_Info satelliteInfo;
+        public static string NMEA_Info;
+        public static string endAnalyInfo;
+
+        private string nmeaBuffer;
+        private string analysisBuffer;
+
+        private bool autoReconnect;
+
+        public static string errInfoFileName;
+
+        private string dataDirectory;
+        private string LogFileName;
+        private string lastCommand;
+        private string hintText;
+        private bool isPortOpen;
+        private static Main.MyValueChanged myValueChanged;
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

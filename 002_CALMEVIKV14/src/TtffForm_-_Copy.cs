@@ -1,0 +1,35 @@
+using System;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+
+
+namespace CALMEVIK
+{
+    public partial class TtffForm : Form
+    {
+        private void OnLoadSettings(object sender, EventArgs e)
+        {
+            TTFFSetting config = new TTFFSetting();
+            config.GetSetting();
+            if (config.ShowDialog() == DialogResult.OK)
+            {
+                TimeoutLimit = config.timeOut;
+                SampleLimit = config.restartDelay;
+            }
+        }
+
+        private void OnRestartRequested(object sender, EventArgs e)
+        {
+            ClearMemory();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
