@@ -7,6 +7,7 @@ using System.Threading;
 using System.Runtime;
 using System.Runtime.InteropServices;
 using SysFileDll;
+using CALMEVIK;
 
 namespace LC79_L89Program
 {

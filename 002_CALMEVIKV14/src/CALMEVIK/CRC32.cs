@@ -7,6 +7,19 @@ namespace CALMEVIK
     {
         private static uint[] crcTable;
 
+        static CRC32()
+        {
+            // reflected Ethernet polynomial 0x04C11DB7
+            crcTable = new uint[256];
+            for (uint n = 0U; n < 256U; n++)
+            {
+                uint c = n;
+                for (int k = 0; k < 8; k++)
+                    c = (c & 1U) != 0U ? 0xEDB88320U ^ (c >> 1) : c >> 1;
+                crcTable[n] = c;
+            }
+        }
+
         public static uint calculate_ether_crc32(uint crc32val, byte[] s, int len)
         {
             if (s == null)
