@@ -88,6 +88,7 @@ namespace CALMEVIK
         private List<string> signalNames;
         private List<int> SignalCodes;
         private List<int> frequencyList;
+        private List<string> usedSatelliteIds = new List<string>();
         private Dictionary<int, string> SentenceTypes;
         private Dictionary<int, double> snrByPrn;
         private Dictionary<int, double> elevationByPrn;
@@ -132,6 +133,51 @@ namespace CALMEVIK
         private string hintText;
         private bool isPortOpen;
         private static Main.MyValueChanged myValueChanged;
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.connectMenuItem = new ToolStripMenuItem(GetString(10544), null, this.ConnectReceiver);
+            this.optionsMenuItem = new ToolStripMenuItem("设置", null, this.OnOpenPortClicked);
+            this.openPortMenuItem = new ToolStripMenuItem("串口设置窗口", null, this.OnSettingsWindowRefresh);
+            this.languageMenuItem = new ToolStripMenuItem("语言", null, this.OnPlaceholderClick);
+            this.exitMenuItem = new ToolStripMenuItem("退出", null, (sender, e) => this.Close());
+            this.fileMenuItem = new ToolStripMenuItem("文件", null, new ToolStripItem[] { this.connectMenuItem, this.optionsMenuItem, this.openPortMenuItem, this.languageMenuItem, this.exitMenuItem });
+            this.portMenuItem = new ToolStripMenuItem("串口信息", null, this.OnPortInfoRefresh);
+            this.logMenuItem = new ToolStripMenuItem("NMEA解析", null, this.OnNmeaWindowOpened);
+            this.logMenuItem.Click += this.OnNmeaRefresh;
+            this.viewMenuItem = new ToolStripMenuItem("视图", null, new ToolStripItem[] { this.portMenuItem,
+                new ToolStripMenuItem("信号", null, this.OnSignalViewRefresh), new ToolStripMenuItem("轨迹", null, this.OnTrackViewRefresh),
+                this.logMenuItem, new ToolStripMenuItem("排列窗口", null, this.OnCloseAllClicked) });
+            this.toolsMenuItem = new ToolStripMenuItem("工具", null, new ToolStripItem[] {
+                new ToolStripMenuItem("BIAS", null, this.OnConnectClicked), new ToolStripMenuItem("TTFF", null, this.OnDisconnectClicked),
+                new ToolStripMenuItem("TTFF设置", null, this.OnSettingsClicked), new ToolStripMenuItem("固件下载", null, this.OnDownloadClicked),
+                new ToolStripMenuItem("信号测试", null, this.UpdateStatusMessages), new ToolStripMenuItem("释放内存", null, this.OnButtonClicked) });
+            this.aboutMenuItem = new ToolStripMenuItem("关于", null, this.ShowAboutDialog);
+            this.helpMenuItem = new ToolStripMenuItem("帮助", null, new ToolStripItem[] { this.aboutMenuItem });
+            this.menuStrip = new MenuStrip();
+            this.menuStrip.Items.AddRange(new ToolStripItem[] { this.fileMenuItem, this.viewMenuItem, this.toolsMenuItem, this.helpMenuItem });
+            this.connectButton = new ToolStripButton("串口连接", null, this.OnQuitClicked);
+            this.stopButton = new ToolStripButton("停止", null, this.OnStopThreadClicked);
+            this.toolStrip = new ToolStrip();
+            this.toolStrip.Items.AddRange(new ToolStripItem[] { this.connectButton, this.stopButton });
+            this.refreshTimer = new System.Windows.Forms.Timer(this.components);
+            this.refreshTimer.Tick += this.OnIdleTick;
+            // 
+            // Main
+            // 
+            this.ClientSize = new System.Drawing.Size(1000, 700);
+            this.Controls.Add(this.toolStrip);
+            this.Controls.Add(this.menuStrip);
+            this.IsMdiContainer = true;
+            this.MainMenuStrip = this.menuStrip;
+            this.Name = "Main";
+            this.WindowState = FormWindowState.Maximized;
+            this.FormClosing += this.OnFormClosing;
+            this.Load += this.MainForm_Load;
+            this.Resize += this.RecalculateOffsets;
+            this.Shown += this.RecalculateOffsets;
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {

@@ -83,7 +83,7 @@ namespace CALMEVIK
 
             public void BindSeriesData()
             {
-                TrackForm.altitudeChart.Series[(string)LookupString(6750)].Points.DataBindXY(location_RMCUTC.Values, location_Altitude.Values);
+                TrackForm.chartFirst.Series[(string)LookupString(6750)].Points.DataBindXY(location_RMCUTC.Values, location_Altitude.Values);
                 TrackForm.chartSecond.Series[(string)LookupString(8618)].Points.DataBindXY(location_RMCUTC.Values, location_Speed.Values);
                 TrackForm.PrimaryChart.Series[(string)LookupString(8638)].Points.DataBindXY(location_RMCUTC.Values, location_ViewSattleliteNumb.Values);
                 TrackForm.PrimaryChart.Series[(string)LookupString(9186)].Points.DataBindXY(location_RMCUTC.Values, location_UsedSattleliteNumb.Values);

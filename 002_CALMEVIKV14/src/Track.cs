@@ -93,7 +93,7 @@ namespace CALMEVIK
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RunStartup()
 		{
-			AppStartup.StartupRunner.heXet0Tzs5yfQ();
+			InitSupport.ModuleInitializer.Initialize();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -207,13 +207,13 @@ namespace CALMEVIK
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DisposeForm(object e, bool o)
 		{
-			((Form)e).Dispose(o);
+			((Track)e).Dispose(o);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static RuntimeTypeHandle ResolveTypeHandle(int token)
 		{
-			return TypeResolver.TypeHandleResolver.rUiet0iCnuRn6(token);
+			return TokenSupport.MetadataTokenResolver.ResolveTypeHandle(token);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

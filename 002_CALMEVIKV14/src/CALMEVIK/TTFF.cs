@@ -20,6 +20,12 @@ namespace CALMEVIK
 
         private void TTFFSetting_Load(object sender, EventArgs e) { }
 
+        public void GetSetting()
+        {
+            txtTimeout.Text = timeOut.ToString();
+            txtRestartDelay.Text = restartDelay.ToString();
+        }
+
         private void btnApply_Click(object sender, EventArgs e)
         {
             if (txtTimeout.Text.Trim() != "")

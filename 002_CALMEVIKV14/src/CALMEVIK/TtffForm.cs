@@ -37,8 +37,8 @@ namespace CALMEVIK
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public void ApplyStates()
 			{
-				SetControlEnabled(owner.stateControl1, isabled);
-				SetControlEnabled(owner.stateControl2, isabled);
+				SetControlEnabled(owner.ModeOptionB, isabled);
+				SetControlEnabled(owner.modeTextBox, isabled);
 				SetControlEnabled(owner.ModeOptionC, isabled);
 				SetControlEnabled(owner.ModeOptionA, isabled);
 				SetControlEnabled(owner.ModeOptionE, isabled);

@@ -73,10 +73,10 @@ namespace CALMEVIK
         private RadioButton ModeOptionA;
         private RadioButton ModeOptionB;
         private RadioButton ModeOptionC;
-        private Button stopButton;
+        private Button StartButton;
         private RadioButton ModeOptionD;
         private RadioButton ModeOptionE;
-        private TextBox timeoutTextBox;
+        private TextBox modeTextBox;
         private GroupBox groupTimeout;
         private TextBox fileTextBox;
         private Button browseButton;
@@ -87,7 +87,7 @@ namespace CALMEVIK
         private Label labelPosition;
         private Label MinLabel;
         private Label labelHeading;
-        private Label labelResult;
+        private Label hdopValueLabel;
         private Label labelHdop;
         private Label PercentLabel;
         private Label labelClock;
@@ -118,7 +118,7 @@ namespace CALMEVIK
         private void LoadPlatformSelection(object sender, EventArgs e)
         {
             platform = Main.platForm;
-            stopButton.Enabled = false;
+            StartButton.Enabled = false;
             radioMode2.Checked = true;
             ModeOptionB.Checked = true;
         }
@@ -192,7 +192,7 @@ namespace CALMEVIK
             {
                 try
                 {
-                    MaxAttempts = Convert.ToInt32(timeoutTextBox.Text);
+                    MaxAttempts = Convert.ToInt32(modeTextBox.Text);
                 }
                 catch (System.Exception ex)
                 {
@@ -250,7 +250,7 @@ namespace CALMEVIK
             LoopCount = 0;
             elevationAngle = 0;
             SampleValues.Clear();
-            SetButtonEnabled(stopButton, true);
+            SetButtonEnabled(StartButton, true);
             SetRunningState(false);
             SatelliteLabel.Text = (string)GetResourceString(2808);
             PendingLabel.Text = (string)GetResourceString(2808);
@@ -258,11 +258,92 @@ namespace CALMEVIK
             AverageLabel.Text = (string)GetResourceString(2808);
             MinLabel.Text = (string)GetResourceString(2808);
             MaxLabel.Text = (string)GetResourceString(2808);
-            labelResult.Text = (string)GetResourceString(2808);
+            hdopValueLabel.Text = (string)GetResourceString(2808);
             commandLinePi = string.Empty;
             TTFFRunFileName = string.Empty;
             AttemptCount = 0;
             CurrentTtff = 0;
+        }
+
+        /// <summary>
+        /// TTFF测试：每次发送重启命令，读取并解析NMEA直到定位或超时，记录并统计
+        /// </summary>
+        private void RunTtffTest()
+        {
+            try
+            {
+                LocationInfo = new Location_Info();
+                LocationInfo.satelliteSCID = new Dictionary<string, Sattlelite_Info>();
+                BuildLogFileName();
+                SetButtonEnabled(ActionButton, false);
+                while (AttemptCount < MaxAttempts && Main.threadflag == 2)
+                {
+                    AttemptCount++;
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        UpdateStatus();
+                        progressBar.Maximum = MaxAttempts;
+                        progressBar.Value = AttemptCount;
+                    }));
+                    ResetLocationInfo();
+                    StatusFlag = 0;
+                    endAnalyInfo = string.Empty;
+                    string reply = string.Empty;
+                    Main.myserialport.ExecuteCommand(PendingCommand, "", ref reply, 4);
+                    Main.myserialport.content_data = string.Empty;
+                    StartTime = GetNow();
+                    bool isFixed = false;
+                    while (!isFixed && Main.threadflag == 2 && SubtractTimes(GetNow(), StartTime).TotalSeconds < TimeoutLimit)
+                    {
+                        SleepThread(100);
+                        if (Main.myserialport.content_data == string.Empty)
+                        {
+                            continue;
+                        }
+                        CompareAt(TTFFRunFileName, Main.myserialport.content_data, 4);
+                        NMEA_Info = (string)ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
+                        Main.myserialport.content_data = string.Empty;
+                        endAnalyInfo = string.Empty;
+                        if (StringContains(NMEA_Info, GetResourceString(5732)))
+                        {
+                            ParseNmeaLog(NMEA_Info.Substring(StringIndexOf(NMEA_Info, GetResourceString(5732))));
+                        }
+                        isFixed = StringMatches(LocationInfo.RMC_Location_Status, GetResourceString(5426));
+                    }
+                    if (Main.threadflag != 2)
+                    {
+                        break;
+                    }
+                    if (isFixed)
+                    {
+                        warmCount++;
+                        SampleValues.Add(CurrentTtff);
+                        CompareAt(commandLinePi, string.Format("第{0}次：定位成功，TTFF {1}秒", AttemptCount, CurrentTtff), 3);
+                    }
+                    else
+                    {
+                        LoopCount++;
+                        CompareAt(commandLinePi, string.Format("第{0}次：定位超时", AttemptCount), 3);
+                    }
+                    UpdateUiSafely();
+                    if (!isFixed)
+                    {
+                        for (int i = 0; i < SampleLimit * 10 && Main.threadflag == 2; i++)
+                        {
+                            SleepThread(100);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                CompareAt(Main.errInfoFileName, ex.ToString(), 3);
+                ShowMessage(ex.Message);
+            }
+            Main.threadflag = 1;
+            SetButtonEnabled(ActionButton, true);
+            SetButtonEnabled(StartButton, false);
+            SetRunningState(true);
         }
     }
 }

@@ -120,13 +120,12 @@ namespace CALMEVIK
             , Dictionary<int,double> location_UsedSattleliteNumb
             )
         {
-            MethodInvoker methodInvokerDelegate = delegate ()
+            MethodInvoker methodInvokerDelegate = new LocationUpdate
             {
-                chartSecond.Series[0].Points.DataBindXY(location_Altitude.Keys, location_Altitude.Values);
-                PrimaryChart.Series[0].Points.DataBindXY(location_Speed.Keys, location_Speed.Values);
-                SecondaryChart.Series[0].Points.DataBindXY(location_VDOP.Keys, location_VDOP.Values);
-                chartFirst.Series[0].Points.DataBindXY(location_HDOP.Keys, location_HDOP.Values);
-            };
+                TrackForm = this, location_RMCUTC = location_RMCUTC, location_Altitude = location_Altitude, location_Speed = location_Speed,
+                location_PDOP = location_PDOP, location_HDOP = location_HDOP, location_VDOP = location_VDOP,
+                location_ViewSattleliteNumb = location_ViewSattleliteNumb, location_UsedSattleliteNumb = location_UsedSattleliteNumb
+            }.BindSeriesData;
 
             try
             {
@@ -197,6 +196,80 @@ namespace CALMEVIK
 
             mainTabs.Location = new System.Drawing.Point(0, 0);
         } 
+
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.mainTabs = new TabControl();
+            this.tabPageOne = new TabPage();
+            this.tabPageTwo = new TabPage();
+            this.tabPageThree = new TabPage();
+            this.tabPageFour = new TabPage();
+            this.chartFirst = NewChart(this.tabPageOne, "高度", (string)LookupString(6750), System.Drawing.Color.Red);
+            this.chartSecond = NewChart(this.tabPageTwo, "速度", (string)LookupString(8618), System.Drawing.Color.Red);
+            this.PrimaryChart = NewChart(this.tabPageThree, "卫星数", (string)LookupString(8638), System.Drawing.Color.Red);
+            AddSeries(this.PrimaryChart, (string)LookupString(9186), System.Drawing.Color.Blue);
+            this.SecondaryChart = NewChart(this.tabPageFour, "DOP", (string)LookupString(280), System.Drawing.Color.Red);
+            AddSeries(this.SecondaryChart, (string)LookupString(292), System.Drawing.Color.Blue);
+            AddSeries(this.SecondaryChart, (string)LookupString(304), System.Drawing.Color.Green);
+            this.FirstOptionBox = NewOptionBox(this.tabPageThree, (string)LookupString(8638), 0, new EventHandler(this.RefreshAltitudeChart));
+            this.SecondOptionBox = NewOptionBox(this.tabPageThree, (string)LookupString(9186), 1, new EventHandler(this.RefreshSpeedChart));
+            this.ThirdOptionBox = NewOptionBox(this.tabPageFour, (string)LookupString(280), 0, new EventHandler(this.RefreshPdopChart));
+            this.FourthOptionBox = NewOptionBox(this.tabPageFour, (string)LookupString(304), 2, new EventHandler(this.RefreshVdopChart));
+            this.FifthOptionBox = NewOptionBox(this.tabPageFour, (string)LookupString(292), 1, new EventHandler(this.RefreshHdopChart));
+            this.refreshTimer = new Timer(this.components);
+            // 
+            // mainTabs
+            // 
+            this.mainTabs.Controls.AddRange(new Control[] { this.tabPageOne, this.tabPageTwo, this.tabPageThree, this.tabPageFour });
+            this.mainTabs.Location = new System.Drawing.Point(0, 0);
+            this.mainTabs.Name = "mainTabs";
+            this.mainTabs.SelectedIndex = 0;
+            this.mainTabs.Size = new System.Drawing.Size(584, 341);
+            // 
+            // refreshTimer
+            // 
+            this.refreshTimer.Enabled = true;
+            this.refreshTimer.Interval = 60000;
+            this.refreshTimer.Tick += new EventHandler(this.OnResetClick);
+            // 
+            // Track
+            // 
+            this.ClientSize = new System.Drawing.Size(584, 341);
+            this.Controls.Add(this.mainTabs);
+            this.Name = "Track";
+            this.StartPosition = FormStartPosition.Manual;
+            this.Text = "Track";
+            this.FormClosing += new FormClosingEventHandler(this.OnFormClosing);
+            this.Load += new EventHandler(this.BindChartData);
+            this.Resize += new EventHandler(this.OnTabLayoutChanged);
+        }
+
+        private static Chart NewChart(TabPage page, string title, string seriesName, System.Drawing.Color color)
+        {
+            Chart chart = new Chart();
+            chart.ChartAreas.Add(new ChartArea());
+            AddSeries(chart, seriesName, color);
+            chart.Dock = DockStyle.Fill;
+            page.Text = title;
+            page.Controls.Add(chart);
+            return chart;
+        }
+
+        private static void AddSeries(Chart chart, string name, System.Drawing.Color color)
+        {
+            chart.Series.Add(new Series { Name = name, ChartType = SeriesChartType.Line, Color = color });
+        }
+
+        private static CheckBox NewOptionBox(TabPage page, string text, int index, EventHandler handler)
+        {
+            CheckBox box = new CheckBox { Text = text, Checked = true, AutoSize = true, Location = new System.Drawing.Point(60 + index * 110, 4) };
+            box.CheckedChanged += handler;
+            page.Controls.Add(box);
+            box.BringToFront();
+            return box;
+        }
 
     }
 }

@@ -15,7 +15,7 @@ namespace CALMEVIK
             satelliteIds.Clear();
             cnoValues.Clear();
             cnoL5Values.Clear();
-            VXn6K1EVIT.Clear();
+            TimeToFirstFixCS.Clear();
             if (LocationInfo.satelliteSCID.Count <= 0)
             {
                 return;
@@ -33,7 +33,7 @@ namespace CALMEVIK
                     flag = item.Value.satelliteSCID != knownSatelliteIds[i];
                     if (!flag)
                     {
-                        VXn6K1EVIT.Add(index);
+                        TimeToFirstFixCS.Add(index);
                     }
                 }
                 index++;
@@ -54,7 +54,7 @@ namespace CALMEVIK
             LocationInfo.Location_ViewSattleliteNumb += channelValues[4];
             LocationInfo.Location_ViewSattleliteNumb += channelValues[5];
             Thread.Sleep(5);
-            signal.setValue(satelliteIds, cnoValues, VXn6K1EVIT);
+            signal.setValue(satelliteIds, cnoValues, TimeToFirstFixCS);
             Thread.Sleep(5);
             SetAnalysisValue(nmeaAnalysis, nmeaFileName, LocationInfo);
         }
@@ -103,7 +103,7 @@ namespace CALMEVIK
         {
             base.Invoke(new MethodInvoker(UpdateElapsedTime));
             Thread.Sleep(2);
-            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, VXn6K1EVIT);
+            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, TimeToFirstFixCS);
             SetAnalysisValue(Main.nmea_analysis, nmeaFileName, LocationInfo);
         }
         private void RefreshSatelliteCount()
@@ -111,7 +111,7 @@ namespace CALMEVIK
             CollectSatelliteData();
             LocationInfo.Location_ViewSattleliteNumb = LocationInfo.satelliteSCID.Count<KeyValuePair<string, Sattlelite_Info>>();
             Thread.Sleep(2);
-            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, VXn6K1EVIT);
+            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, TimeToFirstFixCS);
             SetAnalysisValue(Main.nmea_analysis, nmeaFileName, LocationInfo);
         }
 
@@ -182,7 +182,7 @@ namespace CALMEVIK
             time = DateTime.Now;
             timenow = time.ToString((string)GetResourceString(1046));
             TTFFRunFileName = this.sentenceBuffer + (string)GetResourceString(6472) + Main.portname + (string)GetResourceString(5376) + timenow + (string)GetResourceString(6478);
-            this.JB6NilejaW = this.sentenceBuffer + (string)GetResourceString(6472) + Main.portname + (string)GetResourceString(5376) + timenow + (string)GetResourceString(6500);
+            this.commandLinePi = this.sentenceBuffer + (string)GetResourceString(6472) + Main.portname + (string)GetResourceString(5376) + timenow + (string)GetResourceString(6500);
         }
         private void OnStartClicked(object sender, EventArgs e)
         {
@@ -200,19 +200,19 @@ namespace CALMEVIK
             {
                 Main.threadflag = 1;
             }
-            if (NRc6gArvta == null)
+            if (NMEA_Thread == null)
             {
                 return;
             }
             Thread.Sleep(500);
-            if (NRc6gArvta.ThreadState != ThreadState.Aborted || NRc6gArvta.ThreadState != ThreadState.Stopped)
+            if (NMEA_Thread.ThreadState != ThreadState.Aborted || NMEA_Thread.ThreadState != ThreadState.Stopped)
             {
-                NRc6gArvta.Abort();
+                NMEA_Thread.Abort();
             }
         }
         private void OnModeRadioChanged(object sender, EventArgs e)
         {
-            prjNouy87x.Checked = false;
+            ModeOptionB.Checked = false;
             this.ModeOptionC.Checked = false;
             this.ModeOptionA.Checked = false;
             this.ModeOptionE.Checked = false;

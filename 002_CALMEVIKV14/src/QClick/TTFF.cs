@@ -25,7 +25,7 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeSession()
         {
-            AppStartup.StartupRunner.heXet0Tzs5yfQ();
+            InitSupport.ModuleInitializer.Initialize();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace CALMEVIK
             }
             CollectSatelliteData();
             LocationInfo.Location_ViewSattleliteNumb = System.Linq.Enumerable.Count(LocationInfo.satelliteSCID);
-            SetControlText(FOTN0Grqn6, ConcatStrings(CurrentTtff.ToString(), GetResourceString(7756)));
+            SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetResourceString(7756)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -63,7 +63,7 @@ namespace CALMEVIK
         {
             if (StringMatches(LocationInfo.RMC_Location_Status, GetResourceString(5426)))
             {
-                SetControlText(FOTN0Grqn6, ConcatStrings(CurrentTtff.ToString(), GetResourceString(7756)));
+                SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetResourceString(7756)));
                 double[] samples = (double[])ToDoubleArray(SampleValues);
                 MinValue = samples.Min();
                 MaxValue = samples.Max();
@@ -73,8 +73,8 @@ namespace CALMEVIK
                 SetControlText(MaxLabel, ConcatStrings(MaxValue.ToString(), GetResourceString(5912)));
             }
             SetControlText(PendingLabel, LoopCount.ToString());
-            SetControlText(SatelliteLabel, qe465SUMYD.ToString());
-            SetControlText(PercentLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(qe465SUMYD), ToDecimal(qe465SUMYD + LoopCount)), new decimal(100)), 3).ToString(), GetResourceString(7764)));
+            SetControlText(SatelliteLabel, warmCount.ToString());
+            SetControlText(PercentLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(warmCount), ToDecimal(warmCount + LoopCount)), new decimal(100)), 3).ToString(), GetResourceString(7764)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -309,7 +309,7 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static RuntimeTypeHandle GetTypeHandle(int token)
         {
-            return TypeResolver.TypeHandleResolver.rUiet0iCnuRn6(token);
+            return TokenSupport.MetadataTokenResolver.ResolveTypeHandle(token);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -103,7 +103,7 @@ namespace CALMEVIK
                                         text6 = DecryptString(3538) + text3.Substring(0, 1);
                                     }
                                 }
-                                locationInfo.RMC_UTC_Date = DecryptString(6060) + text4 + text5 + text6;
+                                locationInfo.RMC_UTC_Date = string.Format(DecryptString(6060), text4, text5, text6);
                             }
                             else
                             {

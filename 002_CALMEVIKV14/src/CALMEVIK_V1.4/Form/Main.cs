@@ -18,7 +18,7 @@ namespace CALMEVIK
                 if (value == isPortOpen) return;
                 isPortOpen = value;
 
-                TriggerValueChangeCheck();
+                WhenMyValueChange();
             }
         }
         public void MonitorPortStatus()
@@ -49,9 +49,9 @@ namespace CALMEVIK
             StatusMessages = new List<string>();
             ErrorCodes = new List<int>();
             elevationList = new List<int>();
-            vSEPRBA2Mx = new List<string>();
+            signalNames = new List<string>();
             SignalCodes = new List<int>();
-            TZ9Pcco5ro = new List<int>();
+            frequencyList = new List<int>();
             SentenceTypes = new Dictionary<int, string>();
             snrByPrn = new Dictionary<int, double>();
             carrierPhaseByPrn = new Dictionary<int, double>();
@@ -91,7 +91,7 @@ namespace CALMEVIK
             {
                 if (myserialport == null)
                 {
-                    NPHiveV6nQ.Text = "Connect";
+                    connectMenuItem.Text = "Connect";
                     return;
                 }
 
@@ -103,17 +103,17 @@ namespace CALMEVIK
                     CloseSerialPort(myserialport);
                     threadflag = 0;
                     myserialport = null;
-                    NPHiveV6nQ.Text = "Connect";
+                    connectMenuItem.Text = "Connect";
                     is_location = false;
                 }
                 else if (myserialport.Port_IsOpen)
                 {
-                    NPHiveV6nQ.Text = "Disconnect";
+                    connectMenuItem.Text = "Disconnect";
                 }
                 else
                 {
                     CloseSerialPort(myserialport);
-                    NPHiveV6nQ.Text = "Connect";
+                    connectMenuItem.Text = "Connect";
                 }
             }
             catch (Exception e1)

@@ -97,7 +97,7 @@ internal class RunLogger
     [MethodImpl(MethodImplOptions.NoInlining)]
     static RunLogger()
     {
-        AppStartup.StartupRunner.heXet0Tzs5yfQ();
+        InitSupport.ModuleInitializer.Initialize();
         SyncRoot = new object();
     }
 

@@ -20,7 +20,7 @@ namespace CALMEVIK
                 int galaxyCNO = 0;
 
                 String endInfoText = (string)ReplaceText(enpodInfo, GetResourceString(5934), string.Empty);
-                String[] endInfo = (string[])SplitLines(endInfoText, GetResourceString(5940));
+                String[] endInfo = (string[])RegexSplit(endInfoText, GetResourceString(5940));
 
                 for (int index = 0; index < endInfo.Length; index++)
                 {

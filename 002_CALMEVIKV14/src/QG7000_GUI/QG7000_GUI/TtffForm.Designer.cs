@@ -169,7 +169,7 @@ namespace CALMEVIK
             ModeOptionB.Size = new System.Drawing.Size(37, 17);
             ModeOptionB.TabIndex = 1;
             ModeOptionB.TabStop = true;
-            ModeOptionB.Text = "900";
+            ModeOptionB.Text = "10";
             ModeOptionB.UseVisualStyleBackColor = true;
             // 
             // ModeOptionC
@@ -180,7 +180,7 @@ namespace CALMEVIK
             ModeOptionC.Size = new System.Drawing.Size(37, 17);
             ModeOptionC.TabIndex = 2;
             ModeOptionC.TabStop = true;
-            ModeOptionC.Text = "1800";
+            ModeOptionC.Text = "20";
             ModeOptionC.UseVisualStyleBackColor = true;
             // 
             // StartButton

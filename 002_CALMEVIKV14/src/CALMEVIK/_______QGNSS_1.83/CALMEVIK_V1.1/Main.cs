@@ -189,7 +189,7 @@ namespace CALMEVIK
 
         internal static RuntimeTypeHandle GetTypeHandle(int token)
         {
-            return TypeResolver.TypeHandleResolver.rUiet0iCnuRn6(token);
+            return TokenSupport.MetadataTokenResolver.ResolveTypeHandle(token);
         }
 
         internal static Type GetTypeFromHandle(RuntimeTypeHandle e)
@@ -355,6 +355,216 @@ namespace CALMEVIK
         internal static void SetToolStripComboBoxDropDownStyle(object e, ComboBoxStyle o)
         {
             ((ToolStripComboBox)e).DropDownStyle = o;
+        }
+
+        internal static void RunInitialization()
+        {
+            InitSupport.ModuleInitializer.Initialize();
+        }
+
+        internal static string DecryptString(int e)
+        {
+            return ResourceHost.ResourceLookup.tkKD7x1jET(e);
+        }
+
+        internal static string GetString(int e)
+        {
+            return ResourceHost.ResourceLookup.GetString(e);
+        }
+
+        internal static bool RunDeviceCommand(object e, object o, int s)
+        {
+            return RunLogging.RunLogger.TryWriteLog(e, o, s);
+        }
+
+        internal static bool WriteErrorLog(object e, object o, int s)
+        {
+            return RunLogging.RunLogger.TryWriteLog(e, o, s);
+        }
+
+        internal static bool OpenSerialPort(object e)
+        {
+            return ((MySerialPort)e).ComPort_Open();
+        }
+
+        internal static bool CloseSerialPort(object e)
+        {
+            return ((MySerialPort)e).ComPort_Close();
+        }
+
+        internal static void ClearIntDoubleDictionary(object e)
+        {
+            ((Dictionary<int, double>)e).Clear();
+        }
+
+        internal static void ClearIntStringDictionary(object e)
+        {
+            ((Dictionary<int, string>)e).Clear();
+        }
+
+        internal static object ConcatStrings(object e, object o)
+        {
+            return (string)e + (string)o;
+        }
+
+        internal static void SleepThread(int e)
+        {
+            System.Threading.Thread.Sleep(e);
+        }
+
+        internal static void StartThread(object e)
+        {
+            ((System.Threading.Thread)e).Start();
+        }
+
+        internal static void SetThreadName(object e, object o)
+        {
+            ((System.Threading.Thread)e).Name = (string)o;
+        }
+
+        internal static void SetThreadIsBackground(object e, bool o)
+        {
+            ((System.Threading.Thread)e).IsBackground = o;
+        }
+
+        internal static bool StringContains(object e, object o)
+        {
+            return ((string)e).Contains((string)o);
+        }
+
+        internal static bool StringEquals(object e, object o)
+        {
+            return (string)e == (string)o;
+        }
+
+        internal static bool IsStringNotEqual(object e, object o)
+        {
+            return (string)e != (string)o;
+        }
+
+        internal static int GetStringIndexOf(object e, object o)
+        {
+            return ((string)e).IndexOf((string)o);
+        }
+
+        internal static int GetStringLength(object e)
+        {
+            return ((string)e).Length;
+        }
+
+        internal static object GetSubstring(object e, int o, int s)
+        {
+            return ((string)e).Substring(o, s);
+        }
+
+        internal static object GetExceptionMessage(object e)
+        {
+            return ((Exception)e).Message;
+        }
+
+        internal static DialogResult ShowMessageBox(object e)
+        {
+            return MessageBox.Show((string)e);
+        }
+
+        internal static DialogResult ShowFormDialog(object e)
+        {
+            return ((Form)e).ShowDialog();
+        }
+
+        internal static DialogResult GetFormDialogResult(object e)
+        {
+            return ((Form)e).DialogResult;
+        }
+
+        internal static void ShowControl(object e)
+        {
+            ((Control)e).Show();
+        }
+
+        internal static void SetFormMdiParent(object e, object o)
+        {
+            ((Form)e).MdiParent = (Form)o;
+        }
+
+        internal static object GetFormMdiParent(object e)
+        {
+            return ((Form)e).MdiParent;
+        }
+
+        internal static bool IsControlDisposed(object e)
+        {
+            return ((Control)e).IsDisposed;
+        }
+
+        internal static int GetControlWidth(object e)
+        {
+            return ((Control)e).Width;
+        }
+
+        internal static int GetControlHeight(object e)
+        {
+            return ((Control)e).Height;
+        }
+
+        internal static object GetToolStripItemText(object e)
+        {
+            return ((ToolStripItem)e).Text;
+        }
+
+        internal static object GetCurrentDirectoryPath()
+        {
+            return Directory.GetCurrentDirectory();
+        }
+
+        internal static bool DirectoryExists(object e)
+        {
+            return Directory.Exists((string)e);
+        }
+
+        internal static void CreateDirectoryInfo(object e)
+        {
+            ((DirectoryInfo)e).Create();
+        }
+
+        internal static void SetPortInfoValues(object e, object o, int s, MyEnum.GPSPlatform p, object d)
+        {
+            ((PortInfo)e).newuartconnection((string)o, s, p, (string)d);
+        }
+
+        internal static void SetPortInfoValue(object e, object o)
+        {
+            ((PortInfo)e).setValue((string)o);
+        }
+
+        internal static void SetNmeaAnalysisValue(object e, object o, object s)
+        {
+            ((NMEA_Analysis)e).setValue((string)o, (Location_Info)s);
+        }
+
+        internal static void SetDownloadValues(object e, object o, int s)
+        {
+            ((Download)e).setValue((string)o, s);
+        }
+
+        internal static object GetSetInfoPortName(object e)
+        {
+            return SetInfo.portname;
+        }
+
+        internal static int GetSetInfoBaudRate(object e)
+        {
+            return SetInfo.baudrate;
+        }
+
+        internal static MyEnum.GPSPlatform GetSetInfoPlatform(object e)
+        {
+            return SetInfo.m_GPSPlatForm;
+        }
+
+        internal static object GetSetInfoDataPath(object e)
+        {
+            return SetInfo.scriptname;
         }
     }
 }

@@ -46,7 +46,7 @@ namespace CALMEVIK
             {
                 this.offsetX = GetControlWidth(GetFormMdiParent(this.portInfo)) / 2 - 12;
                 this.offsetY = GetControlHeight(GetFormMdiParent(this.portInfo)) / 2 - 49;
-                this.ApplyOffsets();
+                this.ArrangeChildWindows();
             }
             catch
             {
@@ -71,11 +71,11 @@ namespace CALMEVIK
                 if (!flag)
                 {
                     myserialport = null;
-                    SetToolStripItemText(this.openPortButton, DecryptString(10544));
+                    SetToolStripItemText(this.connectMenuItem, DecryptString(10544));
                     is_location = false;
                     return;
                 }
-                SetToolStripItemText(this.openPortButton, DecryptString(11164));
+                SetToolStripItemText(this.connectMenuItem, DecryptString(11164));
                 this.ErrorCount = 0;
                 ClearIntStringDictionary(SentenceTypes);
                 ClearIntDoubleDictionary(snrByPrn);
@@ -107,7 +107,7 @@ namespace CALMEVIK
                 RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(ex.ToString());
                 myserialport = null;
-                SetToolStripItemText(this.openPortButton, DecryptString(10544));
+                SetToolStripItemText(this.connectMenuItem, DecryptString(10544));
                 is_location = false;
                 return;
             }

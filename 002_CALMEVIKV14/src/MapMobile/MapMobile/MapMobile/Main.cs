@@ -19,18 +19,18 @@ namespace CALMEVIK
             this.ErrorCodes.Clear();
             this.elevationList.Clear();
             this.SignalCodes.Clear();
-            if (this.Gdata.satelliteSCID.Count <= 0)
+            if (this.locationInfo.satelliteSCID.Count <= 0)
                 return;
-            foreach (KeyValuePair<string, Sattlelite_Info> SCID_pair in this.Gdata.satelliteSCID)    //列出字典中每個資料的內容
+            foreach (KeyValuePair<string, Sattlelite_Info> SCID_pair in this.locationInfo.satelliteSCID)    //列出字典中每個資料的內容
             {
                 Sattlelite_Info math = SCID_pair.Value;
                 this.StatusMessages.Add(math.satelliteSCID);
                 this.ErrorCodes.Add(math.satelliteSCID_CNO);
                 this.elevationList.Add(math.satelliteSCID_CNOL5);
 
-                for (int j = 0; j < this.SCID.Count; j++)
+                for (int j = 0; j < this.usedSatelliteIds.Count; j++)
                 {
-                    if (math.satelliteSCID == this.SCID[j])
+                    if (math.satelliteSCID == this.usedSatelliteIds[j])
                     {
                         this.SignalCodes.Add(i);
                     }
@@ -47,27 +47,27 @@ namespace CALMEVIK
                     return;
 
                 CollectSatelliteLists();
-                this.Gdata.Location_ViewSattleliteNumb = this.Gdata.satelliteSCID.Count();
+                this.locationInfo.Location_ViewSattleliteNumb = this.locationInfo.satelliteSCID.Count();
 
-                this.SentenceTypes.Add(this.ErrorCount, this.Gdata.RMC_Location_UTC);
-                this.snrByPrn.Add(this.ErrorCount, this.Gdata.GGA_Location_Altitude);
-                this.elevationByPrn.Add(this.ErrorCount, this.Gdata.RMC_Location_Speed);
-                this.azimuthByPrn.Add(this.ErrorCount, this.Gdata.GSA_Location_PDOP);
-                this.dopplerByPrn.Add(this.ErrorCount, this.Gdata.GSA_Location_HDOP);
-                this.pseudorangeByPrn.Add(this.ErrorCount, this.Gdata.GSA_Location_VDOP);
-                this.carrierPhaseByPrn.Add(this.ErrorCount, (double)this.Gdata.Location_ViewSattleliteNumb);
-                this.AltitudeTable.Add(this.ErrorCount, (double)this.Gdata.Location_UsedSattleliteNumb);
+                this.SentenceTypes.Add(this.ErrorCount, this.locationInfo.RMC_Location_UTC);
+                this.snrByPrn.Add(this.ErrorCount, this.locationInfo.GGA_Location_Altitude);
+                this.elevationByPrn.Add(this.ErrorCount, this.locationInfo.RMC_Location_Speed);
+                this.azimuthByPrn.Add(this.ErrorCount, this.locationInfo.GSA_Location_PDOP);
+                this.dopplerByPrn.Add(this.ErrorCount, this.locationInfo.GSA_Location_HDOP);
+                this.pseudorangeByPrn.Add(this.ErrorCount, this.locationInfo.GSA_Location_VDOP);
+                this.carrierPhaseByPrn.Add(this.ErrorCount, (double)this.locationInfo.Location_ViewSattleliteNumb);
+                this.AltitudeTable.Add(this.ErrorCount, (double)this.locationInfo.Location_UsedSattleliteNumb);
 
                 if (this.ErrorCount < 1000 || this.ErrorCount % 500 != 0)
                 {
-                    this.SentenceNames.Add(this.ErrorCount, this.Gdata.RMC_Location_UTC);
-                    this.SpeedTable.Add(this.ErrorCount, this.Gdata.GGA_Location_Altitude);
-                    this.HeadingTable.Add(this.ErrorCount, this.Gdata.RMC_Location_Speed);
-                    this.RangeTable.Add(this.ErrorCount, this.Gdata.GSA_Location_PDOP);
-                    this.CarrierTable.Add(this.ErrorCount, this.Gdata.GSA_Location_HDOP);
-                    this.PhaseTable.Add(this.ErrorCount, this.Gdata.GSA_Location_VDOP);
-                    this.PseudorangeTable.Add(this.ErrorCount, (double)this.Gdata.Location_ViewSattleliteNumb);
-                    this.DelayTable.Add(this.ErrorCount, (double)this.Gdata.Location_UsedSattleliteNumb);
+                    this.SentenceNames.Add(this.ErrorCount, this.locationInfo.RMC_Location_UTC);
+                    this.SpeedTable.Add(this.ErrorCount, this.locationInfo.GGA_Location_Altitude);
+                    this.HeadingTable.Add(this.ErrorCount, this.locationInfo.RMC_Location_Speed);
+                    this.RangeTable.Add(this.ErrorCount, this.locationInfo.GSA_Location_PDOP);
+                    this.CarrierTable.Add(this.ErrorCount, this.locationInfo.GSA_Location_HDOP);
+                    this.PhaseTable.Add(this.ErrorCount, this.locationInfo.GSA_Location_VDOP);
+                    this.PseudorangeTable.Add(this.ErrorCount, (double)this.locationInfo.Location_ViewSattleliteNumb);
+                    this.DelayTable.Add(this.ErrorCount, (double)this.locationInfo.Location_UsedSattleliteNumb);
                 }
                 else
                 {
@@ -75,9 +75,9 @@ namespace CALMEVIK
                 }
 
                 SetPortInfoValue(this.portInfo, this.analysisBuffer);
-                this.signal.setValue(this.StatusMessages, this.ErrorCodes, this.elevationList, this.SignalCodes);
+                signal.setValue(this.StatusMessages, this.ErrorCodes, this.elevationList, this.SignalCodes);
                 Thread.Sleep(10);
-                SetNmeaAnalysisValue(this.nmea_analysis, this.nmeaBuffer, this.Gdata);
+                SetNmeaAnalysisValue(nmea_analysis, this.nmeaBuffer, this.locationInfo);
                 Thread.Sleep(10);
                 this.track.setValue(this.SentenceNames, this.SpeedTable, this.HeadingTable,
                                 this.RangeTable,
@@ -130,41 +130,41 @@ namespace CALMEVIK
             this.elevationList.Clear();
             this.nmeaBuffer = string.Empty;
             this.analysisBuffer = string.Empty;
-            this.SCID.Clear();
-            this.Gdata.RMC_Location_Form = 0;
-            this.Gdata.RMC_Location_Latitude = string.Empty;
-            this.Gdata.RMC_Location_Latitude_Numb = string.Empty;
-            this.Gdata.RMC_Location_Longitude = string.Empty;
-            this.Gdata.RMC_Location_Longitude_Numb = string.Empty;
-            this.Gdata.RMC_Location_Mode = string.Empty;
-            this.Gdata.RMC_Location_Mode_Indication = string.Empty;
-            this.Gdata.RMC_Location_Status = string.Empty;
-            this.Gdata.RMC_Location_UTC = string.Empty;
-            this.Gdata.RMC_UTC_Date = string.Empty;
-            this.Gdata.GGA_Differential_Time = string.Empty;
-            this.Gdata.GGA_Location_Altitude = -1;
-            this.Gdata.GGA_Location_HDOP = 0;
-            this.Gdata.GGA_Location_Latitude = string.Empty;
-            this.Gdata.GGA_Location_Latitude_Numb = string.Empty;
-            this.Gdata.GGA_Location_Level = -1;
-            this.Gdata.GGA_Location_Longitude = string.Empty;
-            this.Gdata.GGA_Location_Longitude_Numb = string.Empty;
-            this.Gdata.GGA_Location_Mode_Indication = string.Empty;
-            this.Gdata.GGA_Location_SV_Number = 0;
-            this.Gdata.GGA_Location_UTC = string.Empty;
-            this.Gdata.GSA_Location_Form = -1;
-            this.Gdata.GSA_Location_HDOP = 0;
-            this.Gdata.GSA_Location_Mode = string.Empty;
-            this.Gdata.GSA_Location_PDOP = 0;
-            this.Gdata.GSA_Location_VDOP = 0;
-            this.Gdata.VTG_Ground_Rate_Kilometer = -1;
-            this.Gdata.VTG_Ground_Rate_Nautical = -1;
-            this.Gdata.VTG_Location_Mode_Indication = string.Empty;
-            this.Gdata.VTG_Magnetic_North_Groud_Heading = string.Empty;
-            this.Gdata.VTG_True_North_Groud_Heading = string.Empty;
-            this.Gdata.Location_UsedSattleliteNumb = 0;
-            this.Gdata.Location_ViewSattleliteNumb = 0;
-            this.Gdata.satelliteSCID.Clear();
+            this.usedSatelliteIds.Clear();
+            this.locationInfo.RMC_Location_Form = 0;
+            this.locationInfo.RMC_Location_Latitude = string.Empty;
+            this.locationInfo.RMC_Location_Latitude_Numb = string.Empty;
+            this.locationInfo.RMC_Location_Longitude = string.Empty;
+            this.locationInfo.RMC_Location_Longitude_Numb = string.Empty;
+            this.locationInfo.RMC_Location_Mode = string.Empty;
+            this.locationInfo.RMC_Location_Mode_Indication = string.Empty;
+            this.locationInfo.RMC_Location_Status = string.Empty;
+            this.locationInfo.RMC_Location_UTC = string.Empty;
+            this.locationInfo.RMC_UTC_Date = string.Empty;
+            this.locationInfo.GGA_Differential_Time = string.Empty;
+            this.locationInfo.GGA_Location_Altitude = -1;
+            this.locationInfo.GGA_Location_HDOP = 0;
+            this.locationInfo.GGA_Location_Latitude = string.Empty;
+            this.locationInfo.GGA_Location_Latitude_Numb = string.Empty;
+            this.locationInfo.GGA_Location_Level = -1;
+            this.locationInfo.GGA_Location_Longitude = string.Empty;
+            this.locationInfo.GGA_Location_Longitude_Numb = string.Empty;
+            this.locationInfo.GGA_Location_Mode_Indication = string.Empty;
+            this.locationInfo.GGA_Location_SV_Number = 0;
+            this.locationInfo.GGA_Location_UTC = string.Empty;
+            this.locationInfo.GSA_Location_Form = -1;
+            this.locationInfo.GSA_Location_HDOP = 0;
+            this.locationInfo.GSA_Location_Mode = string.Empty;
+            this.locationInfo.GSA_Location_PDOP = 0;
+            this.locationInfo.GSA_Location_VDOP = 0;
+            this.locationInfo.VTG_Ground_Rate_Kilometer = -1;
+            this.locationInfo.VTG_Ground_Rate_Nautical = -1;
+            this.locationInfo.VTG_Location_Mode_Indication = string.Empty;
+            this.locationInfo.VTG_Magnetic_North_Groud_Heading = string.Empty;
+            this.locationInfo.VTG_True_North_Groud_Heading = string.Empty;
+            this.locationInfo.Location_UsedSattleliteNumb = 0;
+            this.locationInfo.Location_ViewSattleliteNumb = 0;
+            this.locationInfo.satelliteSCID.Clear();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ConnectReceiver(object sender, EventArgs e)
@@ -180,37 +180,37 @@ namespace CALMEVIK
                             return;
                     }
 
-                    this.portname = (string)GetSetInfoPortName(this.currentSettings);
-                    this.baudrate = GetSetInfoBaudRate(this.currentSettings);
-                    this.platForm = GetSetInfoPlatform(this.currentSettings);
+                    portname = (string)GetSetInfoPortName(this.currentSettings);
+                    baudrate = GetSetInfoBaudRate(this.currentSettings);
+                    platForm = GetSetInfoPlatform(this.currentSettings);
                     this.DataPath = (string)GetSetInfoDataPath(this.currentSettings);
 
-                    if (this.platForm == MyEnum.GPSPlatform.BROADCOM)
+                    if (platForm == MyEnum.GPSPlatform.BROADCOM)
                         SetToolStripItemVisible(this.openPortMenuItem, true);
                     else
                         SetToolStripItemVisible(this.openPortMenuItem, false);
 
-                    InitializePort();
-                    SetPortInfoValues(this.portInfo, this.portname, this.baudrate, this.platForm, this.DataPath);
+                    ArrangeChildWindows();
+                    SetPortInfoValues(this.portInfo, portname, baudrate, platForm, this.DataPath);
                     ToggleSerialPort();
                 }
                 else
                 {
-                    if (this.myserialport == null)
+                    if (myserialport == null)
                     {
                         SetToolStripItemText(this.connectMenuItem, GetString(10544));
                         return;
                     }
 
-                    if (this.myserialport.Port_IsOpen)
+                    if (myserialport.Port_IsOpen)
                     {
-                        CloseSerialPort(this.myserialport);
-                        this.threadflag = 0;
-                        this.myserialport = null;
+                        CloseSerialPort(myserialport);
+                        threadflag = 0;
+                        myserialport = null;
                     }
 
                     SetToolStripItemText(this.connectMenuItem, GetString(10544));
-                    this.is_location = false;
+                    is_location = false;
                 }
             }
             catch (Exception ex)
@@ -218,8 +218,8 @@ namespace CALMEVIK
                 RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(ex.ToString());
                 SetToolStripItemText(this.connectMenuItem, GetString(10544));
-                this.threadflag = 0;
-                this.is_location = false;
+                threadflag = 0;
+                is_location = false;
             }
         }
 
