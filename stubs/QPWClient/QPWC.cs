@@ -1,5 +1,5 @@
 // Stand-in for the factory's QPWClient library (client of the QPW credentials server).
-// Only the members ClassServer calls. It asks the server (stubs/qpw_server.py) for one server
+// Only the members ClassServer calls. It asks the server (stubs/servers/qpw_server.py) for one server
 // type with a plain TCP line "<type>\n" and reads back "ip,port,account,password\n".
 using System;
 using System.IO;

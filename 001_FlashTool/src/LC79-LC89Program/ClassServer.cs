@@ -101,7 +101,7 @@ namespace LC79_L89Program
                                     if (serverFtpFirmware[t] == strFacInfo.ToLower())
                                     {
                                         serverConnFtpPath = "Firmware/" + serverFtpFirmware[t] + "/";
-                                        myLogTpList.Add(ClassLogInfo.LogInfoToString(LogInfoType.Log_GetFactInfoSucess, mylogLangTp));
+                                        myLogTpList.Add(ClassLogInfo.LogInfoToString(LogInfoType.Log_GetFactInfoSucess, mylogLangTp) + serverConnFtpPath);
                                         getFactInfoEn = true;
                                     }
                                 }
@@ -406,9 +406,9 @@ namespace LC79_L89Program
                 if (serverInfo.serverConnInfoEn[(int)ServerConnType.Conn_Ftp])
                 {
                     // 创建FTP连接
-                    FtpWebRequest ftpWebRequest = (FtpWebRequest)FtpWebRequest.Create(new Uri("ftp://" + serverInfo.serverConnInfo[(int)ServerConnType.Conn_Ftp].IP +  serverConnFtpPath));
+                    FtpWebRequest ftpWebRequest = (FtpWebRequest)FtpWebRequest.Create(new Uri("ftp://" + serverInfo.serverConnInfo[(int)ServerConnType.Conn_Ftp].IP + "/" + serverConnFtpPath));
                     // 登录方法为ListDirectoryDetails
-                    ftpWebRequest.Method = WebRequestMethods.Ftp.ListDirectoryDetails;
+                    ftpWebRequest.Method = WebRequestMethods.Ftp.ListDirectory;
                     // 配置超时
                     ftpWebRequest.Timeout = 2000;
 
@@ -509,7 +509,7 @@ namespace LC79_L89Program
                         {
                             // 创建FTP连接
                             ftpWebRequest = (FtpWebRequest)FtpWebRequest.Create(new Uri("ftp://" + serverInfo.serverConnInfo[(int)ServerConnType.Conn_Ftp].IP
-                                                                                            +  serverConnFtpPath
+                                                                                            + "/" + serverConnFtpPath
                                                                                             + checkFtpFileList[i]));
                             // 登录方法为DownloadFile
                             ftpWebRequest.Method = WebRequestMethods.Ftp.DownloadFile;
