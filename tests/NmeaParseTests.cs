@@ -15,10 +15,10 @@ public static class Nmea
     }
 
     /// <summary>One second of a receiver with a fix: RMC, GGA, GSA, GSV (GPS), VTG.</summary>
-    public static string Burst(string time)
+    public static string Burst(string time, string alt = "45.3")
     {
         return Sentence("GNRMC," + time + ",A,3150.7815,N,11711.9279,E,0.25,45.0,101226,,,A")
-            + Sentence("GNGGA," + time + ",3150.7815,N,11711.9279,E,1,08,0.9,45.3,M,-3.2,M,,")
+            + Sentence("GNGGA," + time + ",3150.7815,N,11711.9279,E,1,08,0.9," + alt + ",M,-3.2,M,,")
             + Sentence("GNGSA,A,3,01,03,08,,,,,,,,,,1.6,0.9,1.3,1")
             + Sentence("GPGSV,2,1,05,01,45,120,40,03,30,200,38,08,60,045,42,11,10,300,25,1")
             + Sentence("GPGSV,2,2,05,14,05,090,20,1")

@@ -47,6 +47,7 @@ internal class RunLogger
             try
             {
                 string path = (string)filePath;
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 string text = (string)logInfo;
                 bool exists = File.Exists(path);
                 if (type == 1)

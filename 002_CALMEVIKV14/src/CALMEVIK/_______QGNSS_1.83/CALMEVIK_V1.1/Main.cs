@@ -43,7 +43,7 @@ namespace CALMEVIK
                 title = curTime.ToString("yyyyMMddHHmmss");
                 strArrayForText = new String[6];
                 strArrayForText[0] = errorDirectoryPath;
-                strArrayForText[1] = @"\";
+                strArrayForText[1] = "/";
                 strArrayForText[2] = portname;
                 strArrayForText[3] = @"-";
                 strArrayForText[4] = title;

@@ -142,7 +142,7 @@ namespace CALMEVIK
                     string nMEA_Info = NMEA_Info;
                     if (StringContains(NMEA_Info, DecryptString(5732)))
                     {
-                        nMEA_Info = (string)GetSubstring(NMEA_Info, GetStringIndexOf(NMEA_Info, DecryptString(5732)), GetStringLength(NMEA_Info) - GetStringIndexOf(NMEA_Info, DecryptString(5732)) - 1);
+                        nMEA_Info = (string)GetSubstring(NMEA_Info, GetStringIndexOf(NMEA_Info, DecryptString(5732)), GetStringLength(NMEA_Info) - GetStringIndexOf(NMEA_Info, DecryptString(5732)));
                         NMEA_Info = string.Empty;
                     }
                     ParseNmeaSentence(nMEA_Info);

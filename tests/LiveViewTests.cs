@@ -1,0 +1,103 @@
+extern alias Calmevik;
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Calmevik::CALMEVIK;
+using Xunit;
+
+/// <summary>
+/// Main's own path: bytes on the port → MySerialPort.content_data → dele_Location → ParseNmeaSentence
+/// → Location_Info and the windows it feeds.
+/// </summary>
+[Collection("forms")]
+public class LiveViewTests
+{
+    private readonly Ui ui;
+
+    public LiveViewTests(Ui ui)
+    {
+        this.ui = ui;
+    }
+
+    private Main Connect(Pty pty)
+    {
+        Main main = ui.Run(() => { Main form = new Main(); form.Show(); return form; });
+        Main.portname = pty.SlavePath;
+        Main.baudrate = 9600;
+        ui.Run(() => Nmea.Call(main, "ToggleSerialPort"));
+        Assert.True(Main.myserialport.Port_IsOpen);
+        return main;
+    }
+
+    private void Disconnect(Main main)
+    {
+        ui.Run(() => Nmea.Call(main, "ConnectReceiver", null, EventArgs.Empty));
+        Assert.Null(Main.myserialport);
+        Assert.False(Main.is_location);
+        ui.Run(main.Dispose);
+    }
+
+    private static T Control<T>(Form form, string name) => (T)Nmea.Field(form, name);
+
+    [Fact]
+    public void BytesOnThePortReachTheViewsAndTheDataLog()
+    {
+        using (Pty pty = new Pty())
+        {
+            Main main = Connect(pty);
+            string data = Nmea.Burst("082400.00") + Nmea.Burst("082401.00") + Nmea.Burst("082402.00");
+            try
+            {
+                pty.Write(data);
+                ListView location = Control<ListView>(Main.nmea_analysis, "listView_Location");
+                Chart altitude = Control<Chart>((Form)Nmea.Field(main, "track"), "chartFirst");
+                // cycles 1 and 2 are handed on at the RMC of the cycle after them
+                Ui.WaitFor(() => ui.Run(() => altitude.Series[0].Points.Count == 2));
+                ui.Run(() =>
+                {
+                    Assert.Equal(new[] { 45.3, 45.3 }, altitude.Series[0].Points.Select(p => p.YValues[0]));
+                    Assert.Equal("A", location.Items[0].SubItems[2].Text);
+                    Assert.Equal("2026-12-10", location.Items[2].SubItems[2].Text);
+                    Assert.Equal("1.6", location.Items[15].SubItems[2].Text);
+                    Assert.Equal(5, Control<ListView>(Main.nmea_analysis, "listView_Satellite").Items.Count);
+                    Assert.Equal(new double[] { 40, 38, 42, 25, 20 }, Main.signal.chart_Signal.Series["L1"].Points.Select(p => p.YValues[0]));
+                    Assert.Contains("$GNGSA,A,3,01,03,08", ((PortInfo)Nmea.Field(main, "portInfo")).richTextBox_ParseLog.Text);
+                });
+            }
+            finally
+            {
+                Disconnect(main);
+            }
+            string log = Directory.GetFiles(Path.Combine(ui.Folder, "NMEAData"), "*-NMEA.txt", SearchOption.AllDirectories).Single();
+            Assert.Equal(data, File.ReadAllText(log));
+            Directory.Delete(Path.Combine(ui.Folder, "NMEAData"), true);
+        }
+    }
+
+    [Fact]
+    public void SentenceCutAcrossTwoReadsIsJoined()
+    {
+        using (Pty pty = new Pty())
+        {
+            Main main = Connect(pty);
+            try
+            {
+                string second = Nmea.Burst("082401.00", "46.7");
+                int cut = second.IndexOf("46.7") + 2;
+                pty.Write(Nmea.Burst("082400.00") + second.Substring(0, cut));
+                Ui.WaitFor(() => Main.endAnalyInfo.EndsWith(",46"));
+                pty.Write(second.Substring(cut));
+                Ui.WaitFor(() => ((Location_Info)Nmea.Field(main, "locationInfo")).VTG_Ground_Rate_Kilometer == 0.46);
+                Location_Info info = (Location_Info)Nmea.Field(main, "locationInfo");
+                Assert.Equal("082401.00", info.GGA_Location_UTC);
+                Assert.Equal(46.7, info.GGA_Location_Altitude);
+            }
+            finally
+            {
+                Disconnect(main);
+            }
+        }
+    }
+}
