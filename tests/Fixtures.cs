@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -100,5 +101,38 @@ public sealed class Pty : IDisposable
     {
         close(slave);
         close(master);
+    }
+}
+
+/// <summary>
+/// The receiver stand-in of stubs/receiver on /dev/ttyUSB&lt;index&gt;, its report lines in a file.
+/// </summary>
+public sealed class Receiver : IDisposable
+{
+    public readonly string Port;
+    private readonly string output = Path.GetTempFileName();
+    private readonly Process process;
+
+    public Receiver(int index, params string[] flags)
+    {
+        string script = Path.GetDirectoryName(typeof(Receiver).Assembly.Location);
+        while (!File.Exists(Path.Combine(script, "stubs", "receiver", "receiver.py")))
+            script = Path.GetDirectoryName(script.TrimEnd(Path.DirectorySeparatorChar));
+        script = Path.Combine(script, "stubs", "receiver", "receiver.py");
+        Port = "/dev/ttyUSB" + index;
+        string args = string.Join(" ", flags);
+        process = Process.Start(new ProcessStartInfo("sh", "-c \"exec python3 '" + script + "' --index " + index + " " + args + " >'" + output + "' 2>&1\"") { UseShellExecute = false });
+        Ui.WaitFor(() => Lines.Any(l => l.StartsWith("READY")), 10);
+    }
+
+    /// <summary>What the receiver reported so far.</summary>
+    public string[] Lines => File.ReadAllLines(output);
+
+    public void Dispose()
+    {
+        process.Kill();
+        process.WaitForExit();
+        File.Delete(Port);
+        File.Delete(output);
     }
 }

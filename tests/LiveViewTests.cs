@@ -21,38 +21,18 @@ public class LiveViewTests
         this.ui = ui;
     }
 
-    private Main Connect(Pty pty)
-    {
-        Main main = ui.Run(() => { Main form = new Main(); form.Show(); return form; });
-        Main.portname = pty.SlavePath;
-        Main.baudrate = 9600;
-        ui.Run(() => Nmea.Call(main, "ToggleSerialPort"));
-        Assert.True(Main.myserialport.Port_IsOpen);
-        return main;
-    }
-
-    private void Disconnect(Main main)
-    {
-        ui.Run(() => Nmea.Call(main, "ConnectReceiver", null, EventArgs.Empty));
-        Assert.Null(Main.myserialport);
-        Assert.False(Main.is_location);
-        ui.Run(main.Dispose);
-    }
-
-    private static T Control<T>(Form form, string name) => (T)Nmea.Field(form, name);
-
     [Fact]
     public void BytesOnThePortReachTheViewsAndTheDataLog()
     {
         using (Pty pty = new Pty())
         {
-            Main main = Connect(pty);
+            Main main = Live.Connect(ui, pty.SlavePath);
             string data = Nmea.Burst("082400.00") + Nmea.Burst("082401.00") + Nmea.Burst("082402.00");
             try
             {
                 pty.Write(data);
-                ListView location = Control<ListView>(Main.nmea_analysis, "listView_Location");
-                Chart altitude = Control<Chart>((Form)Nmea.Field(main, "track"), "chartFirst");
+                ListView location = Nmea.Field<ListView>(Main.nmea_analysis, "listView_Location");
+                Chart altitude = Nmea.Field<Chart>((Form)Nmea.Field(main, "track"), "chartFirst");
                 // cycles 1 and 2 are handed on at the RMC of the cycle after them
                 Ui.WaitFor(() => ui.Run(() => altitude.Series[0].Points.Count == 2));
                 ui.Run(() =>
@@ -61,14 +41,14 @@ public class LiveViewTests
                     Assert.Equal("A", location.Items[0].SubItems[2].Text);
                     Assert.Equal("2026-12-10", location.Items[2].SubItems[2].Text);
                     Assert.Equal("1.6", location.Items[15].SubItems[2].Text);
-                    Assert.Equal(5, Control<ListView>(Main.nmea_analysis, "listView_Satellite").Items.Count);
+                    Assert.Equal(5, Nmea.Field<ListView>(Main.nmea_analysis, "listView_Satellite").Items.Count);
                     Assert.Equal(new double[] { 40, 38, 42, 25, 20 }, Main.signal.chart_Signal.Series["L1"].Points.Select(p => p.YValues[0]));
                     Assert.Contains("$GNGSA,A,3,01,03,08", ((PortInfo)Nmea.Field(main, "portInfo")).richTextBox_ParseLog.Text);
                 });
             }
             finally
             {
-                Disconnect(main);
+                Live.Disconnect(ui, main);
             }
             string log = Directory.GetFiles(Path.Combine(ui.Folder, "NMEAData"), "*-NMEA.txt", SearchOption.AllDirectories).Single();
             Assert.Equal(data, File.ReadAllText(log));
@@ -81,7 +61,7 @@ public class LiveViewTests
     {
         using (Pty pty = new Pty())
         {
-            Main main = Connect(pty);
+            Main main = Live.Connect(ui, pty.SlavePath);
             try
             {
                 string second = Nmea.Burst("082401.00", "46.7");
@@ -96,7 +76,7 @@ public class LiveViewTests
             }
             finally
             {
-                Disconnect(main);
+                Live.Disconnect(ui, main);
             }
         }
     }

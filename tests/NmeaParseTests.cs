@@ -1,4 +1,5 @@
 extern alias Calmevik;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -25,6 +26,8 @@ public static class Nmea
             + Sentence("GNVTG,45.0,T,,M,0.25,N,0.46,K,A");
     }
 
+    public static T Field<T>(object target, string name) => (T)Field(target, name);
+
     public static object Field(object target, string name)
     {
         return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
@@ -38,6 +41,32 @@ public static class Nmea
     public static void Call(object target, string name, params object[] args)
     {
         target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+    }
+}
+
+/// <summary>Main connected to a port as its own connect path does it (ToggleSerialPort), and disconnected.</summary>
+public static class Live
+{
+    public static Main Connect(Ui ui, string port, MyEnum.GPSPlatform platform = MyEnum.GPSPlatform.UDF)
+    {
+        Main main = ui.Run(() => { Main form = new Main(); form.Show(); return form; });
+        Main.portname = port;
+        Main.baudrate = 9600;
+        Main.platForm = platform;
+        ui.Run(() => Nmea.Call(main, "ToggleSerialPort"));
+        Assert.True(Main.myserialport.Port_IsOpen);
+        return main;
+    }
+
+    public static void Disconnect(Ui ui, Main main)
+    {
+        ui.Run(() => Nmea.Call(main, "ConnectReceiver", null, EventArgs.Empty));
+        Assert.Null(Main.myserialport);
+        Assert.False(Main.is_location);
+        ui.Run(main.Dispose);
+        // the live thread and the port's reading thread end within their sleeps
+        Ui.WaitFor(() => !Main.LocationThread.IsAlive);
+        System.Threading.Thread.Sleep(600);
     }
 }
 

@@ -24,7 +24,7 @@ public class FactoryServers : IDisposable
 
     public FactoryServers()
     {
-        serverDir = AppDomain.CurrentDomain.BaseDirectory;
+        serverDir = Path.GetDirectoryName(typeof(FactoryServers).Assembly.Location);
         while (!File.Exists(Path.Combine(serverDir, "stubs", "servers", "qpw_server.py")))
             serverDir = Path.GetDirectoryName(serverDir.TrimEnd(Path.DirectorySeparatorChar));
         serverDir = Path.Combine(serverDir, "stubs", "servers");

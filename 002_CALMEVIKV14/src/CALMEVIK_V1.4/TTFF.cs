@@ -326,7 +326,7 @@ namespace CALMEVIK
                         CompareAt(commandLinePi, string.Format("第{0}次：定位超时", AttemptCount), 3);
                     }
                     UpdateUiSafely();
-                    if (!isFixed)
+                    if (!isFixed && AttemptCount < MaxAttempts)
                     {
                         for (int i = 0; i < SampleLimit * 10 && Main.threadflag == 2; i++)
                         {
