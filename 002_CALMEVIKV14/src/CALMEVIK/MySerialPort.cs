@@ -684,11 +684,11 @@ namespace CALMEVIK
 
             try
             {
-                bool iBiasOpen = OpenDebugModeandGetLoseValue(@"$GPSetSysBase,81\r\n", "$GPSetSysBase", 10000, ref NoteSender, true);
+                bool iBiasOpen = OpenDebugModeandGetLoseValue(@"$GPSetSysBase,81\r\n", @"\$GPSetSysBase[\s\S]*</sys_base>", 10000, ref NoteSender, true);
                 if (iBiasOpen)
                 {
                     MySerialPort.WriteLog(fileName, NoteSender, 4);
-                    Regex regBaisValidAT = new Regex("<sys_base>[\\s\\S]*</sys_base>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    Regex regBaisValidAT = new Regex("<sys_base>([\\s\\S]*)</sys_base>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     Match refexBaisAT = regBaisValidAT.Match(NoteSender);
                     if (refexBaisAT.Success)
                     {
@@ -720,7 +720,7 @@ namespace CALMEVIK
         public bool CloseDebug()
         {
             string send = string.Empty;
-            bool IsExscute = OpenDebugModeandGetLoseValue("$GPSetSysBase,80,3\r\n", "$PSetSysBase", 10000, ref send, true);
+            bool IsExscute = OpenDebugModeandGetLoseValue("$GPSetSysBase,80,3\r\n", @"\$PSetSysBase", 10000, ref send, true);
             if (!IsExscute)
             {
                 return false;
@@ -740,7 +740,7 @@ namespace CALMEVIK
             string RealReply = string.Empty;
             try
             {
-                bool b = OpenDebugModeandGetLoseValue(command, "$GPSetSysBase,255", 10000, ref RealReply, true);
+                bool b = OpenDebugModeandGetLoseValue(command, @"\$GPSetSysBase,255", 10000, ref RealReply, true);
 
                 if (!b)
                 {
@@ -769,7 +769,7 @@ namespace CALMEVIK
             try
             {
                 string RealReply = string.Empty;
-                bool b = OpenDebugModeandGetLoseValue("$GPSetSysBaseOk,80,3,\r\n", "$PSetSysBaseOk", 10000, ref RealReply, true);
+                bool b = OpenDebugModeandGetLoseValue("$GPSetSysBaseOk,80,3,\r\n", @"\$PSetSysBaseOk", 10000, ref RealReply, true);
                 if (!b)
                 {
                     ComPort_Close();
@@ -802,7 +802,7 @@ namespace CALMEVIK
             string sSendMessage = string.Empty;
             try
             {
-            bool i1 = OpenDebugModeandGetLoseValue(@"$PSetSysBaseTest,1,255\r\n", "$PSetSysBase", 10000, ref sSendMessage, true);
+            bool i1 = OpenDebugModeandGetLoseValue(@"$PSetSysBaseTest,1,255\r\n", @"\$PSetSysBase", 10000, ref sSendMessage, true);
 
             if (i1)
             {
