@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -39,6 +40,19 @@ public sealed class Ui : IDisposable
     public T Run<T>(Func<T> work) => (T)invoker.Invoke(work);
 
     public void Run(Action work) => invoker.Invoke(work);
+
+    /// <summary>Starts work on the UI thread without waiting for it (it may open a modal box).</summary>
+    public void Post(Action work) => invoker.BeginInvoke(work);
+
+    /// <summary>Waits for the program's message box, closes it and returns its text.</summary>
+    public string CloseMessageBox(int seconds = 60)
+    {
+        Form box = null;
+        WaitFor(() => (box = Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"))) != null, seconds);
+        string text = Run(() => (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+        Post(box.Close);
+        return text;
+    }
 
     /// <summary>Waits until the condition, checked on the UI thread, holds.</summary>
     public static void WaitFor(Func<bool> condition, int seconds = 15)

@@ -303,7 +303,7 @@ namespace CALMEVIK
                         try
                         {
                             listening = true;
-                            ReceiveData = ComPort.ReadExisting(); //读取数据
+                            ReceiveData = ComPort.BytesToRead > 0 ? ComPort.ReadExisting() : string.Empty; //读取数据（Mono 的 ReadExisting 在无数据时会阻塞）
                             content_data += ReceiveData;
                             return;
 

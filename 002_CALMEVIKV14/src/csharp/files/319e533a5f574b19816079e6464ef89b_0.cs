@@ -211,7 +211,7 @@ namespace CALMEVIK {
                 Cursor = Cursors.WaitCursor;
                 UpdateStatus(GetString(1382), 2);
                 if (!Main.myserialport.ExecuteCommand(GetString(1448), GetString(1484), ref reply, 4)) {
-                    if (reply.Equals(GetString(1526))) {
+                    if (reply.Contains(GetString(1526))) {
                         Cursor = Cursors.Default;
                         MessageBox.Show(GetString(1568));
                         UpdateStatus(GetString(1568), 20);
