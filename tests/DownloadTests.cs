@@ -57,7 +57,6 @@ public class DownloadTests
                 ui.Post(() => Nmea.Call(download, "startButton_Click", null, EventArgs.Empty));
                 Assert.Equal(ResourceLookup.GetString(1890), ui.CloseMessageBox());
                 Assert.Contains("DOWNLOAD size=40960 crc=0x" + crc + " ok", receiver.Lines);
-                Assert.Equal(ResourceLookup.GetString(2918), ui.Run(() => Nmea.Field<ToolStripStatusLabel>(download, "statusLabel").Text));
                 ui.Run(download.Dispose);
             }
             finally

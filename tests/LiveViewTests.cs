@@ -26,6 +26,8 @@ public class LiveViewTests
     {
         using (Pty pty = new Pty())
         {
+            string logs = Path.Combine(ui.Folder, "NMEAData");
+            string[] earlier = Directory.Exists(logs) ? Directory.GetFiles(logs, "*", SearchOption.AllDirectories) : new string[0];
             Main main = Live.Connect(ui, pty.SlavePath);
             string data = Nmea.Burst("082400.00") + Nmea.Burst("082401.00") + Nmea.Burst("082402.00");
             try
@@ -50,9 +52,8 @@ public class LiveViewTests
             {
                 Live.Disconnect(ui, main);
             }
-            string log = Directory.GetFiles(Path.Combine(ui.Folder, "NMEAData"), "*-NMEA.txt", SearchOption.AllDirectories).Single();
+            string log = Directory.GetFiles(logs, "*-NMEA.txt", SearchOption.AllDirectories).Except(earlier).Single();
             Assert.Equal(data, File.ReadAllText(log));
-            Directory.Delete(Path.Combine(ui.Folder, "NMEAData"), true);
         }
     }
 

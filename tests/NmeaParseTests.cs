@@ -53,6 +53,7 @@ public static class Live
         Main.portname = port;
         Main.baudrate = 9600;
         Main.platForm = platform;
+        Main.endAnalyInfo = string.Empty; // static: the tail an earlier test's connection left
         ui.Run(() => Nmea.Call(main, "ToggleSerialPort"));
         Assert.True(Main.myserialport.Port_IsOpen);
         return main;
