@@ -21,7 +21,7 @@ namespace LC79_L89Program
 			this.strSucess = "End to Send SubFile";
 			this.strError = "End to Send SubFile With Error";
 			this.strCatchError = "DLClassLc79D With Catch Error";
-			this.cmdFilePath = AppDomain.CurrentDomain.BaseDirectory + "AppxPrograme\\GNSSDownLoad";
+			this.cmdFilePath = AppDomain.CurrentDomain.BaseDirectory + "AppxPrograme/GNSSDownLoad/";
 			this.lc79dExeFileName = "lc79D.exe";
 			this.strOutList = new List<string>();
 			this.strBinPath = myBinFile;
@@ -46,7 +46,7 @@ namespace LC79_L89Program
 					File.Copy(this.strBinPath, this.cmdFilePath + Path.GetFileName(this.strBinPath), true);
 				}
 				string contents = "@START /wait " + this.lc79dExeFileName + " PORT=\\\\.\\" + myPortNo + " RATE=" + myPortRate + " FILE=" + Path.GetFileName(this.strBinPath);
-				string path = this.cmdFilePath + "\\DownloadCMDTemp_Ch" + iChannelNo.ToString() + ".bat";
+				string path = this.cmdFilePath + "DownloadCMDTemp_Ch" + iChannelNo.ToString() + ".bat";
 				StreamWriter streamWriter = new StreamWriter(path, false);
 				streamWriter.Write(contents);
 				streamWriter.Close();
@@ -62,7 +62,7 @@ namespace LC79_L89Program
 				}
 				for (int i = 0; i < this.strOutList.Count; i++)
 				{
-					if (this.strOutList[i].Contains(this.strSucess))
+					if (this.strOutList[i].Contains(this.strSucess) && !this.strOutList[i].Contains(this.strError))
 					{
 						myOutList.AddRange(this.strOutList.ToArray());
 						myOutList.Add(this.strSucess);
