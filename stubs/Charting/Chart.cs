@@ -1,7 +1,7 @@
 // Stand-in for System.Windows.Forms.DataVisualization.Charting (Mono ships empty shells that throw):
 // only the members CALMEVIK calls; it keeps the points and paints them plainly.
 // The Chart control: keeps its chart areas, series and legends, and paints each series' points as
-// lines, dots or columns, scaled to the points (or to the axes' Minimum/Maximum when set).
+// lines, dots or columns, scaled to the points.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -246,10 +246,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             if (xMax == xMin) { xMin -= 1; xMax += 1; }
             if (yMax == yMin) { yMin -= 1; yMax += 1; }
             double yStep = NiceStep((yMax - yMin) / 5);
-            yMin = double.IsNaN(area.AxisY.Minimum) ? Math.Floor(yMin / yStep) * yStep : area.AxisY.Minimum;
-            yMax = double.IsNaN(area.AxisY.Maximum) ? Math.Ceiling(yMax / yStep) * yStep : area.AxisY.Maximum;
-            if (!double.IsNaN(area.AxisX.Minimum)) xMin = area.AxisX.Minimum;
-            if (!double.IsNaN(area.AxisX.Maximum)) xMax = area.AxisX.Maximum;
+            yMin = Math.Floor(yMin / yStep) * yStep;
+            yMax = Math.Ceiling(yMax / yStep) * yStep;
             if (!(xMax > xMin) || !(yMax > yMin))
                 return;
 
@@ -366,14 +364,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         break;
                 }
 
-                using (var text = new SolidBrush(ForeColor))
-                    for (int i = 0; i < points.Count; i++)
-                        if (kept[i].IsValueShownAsLabel)
-                        {
-                            string label = Format(kept[i].YValues[0]);
-                            var size = g.MeasureString(label, Font);
-                            g.DrawString(label, Font, text, points[i].X - size.Width / 2, points[i].Y - size.Height - 1);
-                        }
             }
             g.Restore(state);
         }

@@ -55,13 +55,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
     /// <summary>An axis of a chart area.</summary>
     public class Axis
     {
-        private readonly ChartNamedElement owner;
-        private double minimum = double.NaN;
-        private double maximum = double.NaN;
-
         internal Axis(ChartNamedElement owner)
         {
-            this.owner = owner;
             MajorGrid = new Grid(owner, true);
             MinorGrid = new Grid(owner, false);
         }
@@ -72,20 +67,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         /// <summary>Stored only.</summary>
         public bool IsLabelAutoFit { get; set; } = true;
-
-        /// <summary>Lowest value shown; NaN (the default) means taken from the points.</summary>
-        public double Minimum
-        {
-            get => minimum;
-            set { minimum = value; owner.Invalidate(); }
-        }
-
-        /// <summary>Highest value shown; NaN (the default) means taken from the points.</summary>
-        public double Maximum
-        {
-            get => maximum;
-            set { maximum = value; owner.Invalidate(); }
-        }
     }
 
     /// <summary>Grid lines of an axis.</summary>

@@ -12,7 +12,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class DataPointCustomProperties : ChartNamedElement
     {
         private Color color = Color.Empty;
-        private bool isValueShownAsLabel;
 
         /// <summary>Color of the series, or of one point; empty means the series' (or the palette's) color.</summary>
         public virtual Color Color
@@ -29,13 +28,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         /// <summary>Whether the series gets an entry in its legend.</summary>
         public bool IsVisibleInLegend { get; set; } = true;
-
-        /// <summary>Whether the Y value is written above the point.</summary>
-        public virtual bool IsValueShownAsLabel
-        {
-            get => isValueShownAsLabel;
-            set { isValueShownAsLabel = value; Invalidate(); }
-        }
     }
 
     /// <summary>A series of data points, drawn in one chart area.</summary>
@@ -83,7 +75,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class DataPoint : DataPointCustomProperties
     {
         private Color color = Color.Empty;
-        private bool? isValueShownAsLabel;
 
         internal DataPoint(Series series)
         {
@@ -105,13 +96,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             get => color.IsEmpty && Series != null ? Series.Color : color;
             set { color = value; Series?.Invalidate(); }
-        }
-
-        /// <summary>The point's own setting, or else its series' one.</summary>
-        public override bool IsValueShownAsLabel
-        {
-            get => isValueShownAsLabel ?? (Series != null && Series.IsValueShownAsLabel);
-            set { isValueShownAsLabel = value; Series?.Invalidate(); }
         }
     }
 
