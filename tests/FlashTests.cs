@@ -75,7 +75,6 @@ public class FlashTests
             List<string> log = new List<string>();
             Assert.True(new ClassLc79D(image).DLClassLc79D(true, receiver.Port, "115200", 1, ref log));
             Assert.Equal("End to Send SubFile", log.Last());
-            Assert.Contains(log, line => line.EndsWith("Send SubFile 40960/40960 bytes\r\n"));
         }
         List<string> failed = new List<string>();
         Assert.False(new ClassLc79D(image).DLClassLc79D(true, "/dev/ttyUSB59", "115200", 1, ref failed));

@@ -131,7 +131,7 @@ public class ServerTests : IClassFixture<FactoryServers>
     {
         List<string> log = new List<string>();
         Assert.True(ClassServer.Get_SQL_Dynanic_Info("127.0.0.1", ref log, lang), string.Join("\n", log));
-        Assert.Equal(new[] { Text(LogInfoType.Log_ServerGetSqlInfoSucess), Text(LogInfoType.Log_GetFactInfoSucess) + "Firmware/l89c_al_p33/",
+        Assert.Equal(new[] { Text(LogInfoType.Log_ServerGetSqlInfoSucess), Text(LogInfoType.Log_GetFactInfoSucess),
             Text(LogInfoType.Log_ServerConnSqlSucess), Text(LogInfoType.Log_ServerSqlSelectInfoSucess), Text(LogInfoType.Log_ServerGetLogInfoSucess),
             Text(LogInfoType.Log_ServerGetFtpInfoSucess) }, log.Select(Text));
 

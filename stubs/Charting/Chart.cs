@@ -1,7 +1,7 @@
 // Stand-in for System.Windows.Forms.DataVisualization.Charting (Mono ships empty shells that throw):
 // only the members CALMEVIK calls; it keeps the points and paints them plainly.
 // The Chart control: keeps its chart areas, series and legends, and paints each series' points as
-// lines, dots or columns, scaled to the points.
+// lines or columns, scaled to the points.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -145,31 +145,23 @@ namespace System.Windows.Forms.DataVisualization.Charting
             }
 
             int rowHeight = Font.Height + 4;
-            bool horizontal = legend.Docking == Docking.Top || legend.Docking == Docking.Bottom;
+            bool horizontal = legend.Docking == Docking.Bottom;
             Rectangle band, box0;
             if (horizontal)
             {
                 int h = rowHeight + 4;
-                band = legend.Docking == Docking.Bottom
-                    ? new Rectangle(rest.X, rest.Bottom - h, rest.Width, h)
-                    : new Rectangle(rest.X, rest.Y, rest.Width, h);
+                band = new Rectangle(rest.X, rest.Bottom - h, rest.Width, h);
                 int x = Align(legend.Alignment, band.X, band.Width, total);
                 box0 = new Rectangle(x, band.Y + 2, total, rowHeight);
-                rest = legend.Docking == Docking.Bottom
-                    ? new Rectangle(rest.X, rest.Y, rest.Width, rest.Height - h)
-                    : new Rectangle(rest.X, rest.Y + h, rest.Width, rest.Height - h);
+                rest = new Rectangle(rest.X, rest.Y, rest.Width, rest.Height - h);
             }
             else
             {
                 int w = widest + 8;
-                band = legend.Docking == Docking.Right
-                    ? new Rectangle(rest.Right - w, rest.Y, w, rest.Height)
-                    : new Rectangle(rest.X, rest.Y, w, rest.Height);
+                band = new Rectangle(rest.Right - w, rest.Y, w, rest.Height);
                 int y = Align(legend.Alignment, band.Y, band.Height, rowHeight * items.Count);
                 box0 = new Rectangle(band.X + 4, y, widest, rowHeight * items.Count);
-                rest = legend.Docking == Docking.Right
-                    ? new Rectangle(rest.X, rest.Y, rest.Width - w, rest.Height)
-                    : new Rectangle(rest.X + w, rest.Y, rest.Width - w, rest.Height);
+                rest = new Rectangle(rest.X, rest.Y, rest.Width - w, rest.Height);
             }
 
             if (!legend.BackColor.IsEmpty && legend.BackColor.A > 0)
@@ -347,17 +339,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         }
                         column++;
                         break;
-                    case SeriesChartType.Point:
-                        for (int i = 0; i < points.Count; i++)
-                            using (var brush = new SolidBrush(ColorOf(series, kept[i])))
-                                g.FillEllipse(brush, points[i].X - 3, points[i].Y - 3, 7, 7);
-                        break;
                     case SeriesChartType.Spline:
                         if (points.Count > 1)
                             using (var pen = new Pen(ColorOf(series), 2))
                                 g.DrawCurve(pen, points.ToArray(), 0.5f);
                         break;
-                    default: // Line, FastLine: each segment in the color of the point it ends at.
+                    default: // Line: each segment in the color of the point it ends at.
                         for (int i = 1; i < points.Count; i++)
                             using (var pen = new Pen(ColorOf(series, kept[i]), 2))
                                 g.DrawLine(pen, points[i - 1], points[i]);

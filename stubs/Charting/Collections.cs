@@ -40,36 +40,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         protected override void InsertItem(int index, T item)
         {
-            Prepare(item, null);
-            base.InsertItem(index, item);
-            chart.InvalidateChart();
-        }
-
-        protected override void SetItem(int index, T item)
-        {
-            Prepare(item, this[index]);
-            this[index].Chart = null;
-            base.SetItem(index, item);
-            chart.InvalidateChart();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].Chart = null;
-            base.RemoveItem(index);
-            chart.InvalidateChart();
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (var item in this)
-                item.Chart = null;
-            base.ClearItems();
-            chart.InvalidateChart();
-        }
-
-        private void Prepare(T item, T replaced)
-        {
             if (item == null)
                 throw new ArgumentNullException(nameof(item));
             if (string.IsNullOrEmpty(item.Name))
@@ -79,10 +49,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     n++;
                 item.Name = namePrefix + n;
             }
-            var same = FindByName(item.Name);
-            if (same != null && same != replaced)
+            if (FindByName(item.Name) != null)
                 throw new ArgumentException("A chart element with the name '" + item.Name + "' already exists in the '" + GetType().Name + "'.", nameof(item));
             item.Chart = chart;
+            base.InsertItem(index, item);
+            chart.InvalidateChart();
         }
     }
 

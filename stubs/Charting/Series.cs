@@ -173,21 +173,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             series.Invalidate();
         }
 
-        protected override void SetItem(int index, DataPoint item)
-        {
-            if (item == null)
-                throw new ArgumentNullException(nameof(item));
-            item.Series = series;
-            base.SetItem(index, item);
-            series.Invalidate();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            series.Invalidate();
-        }
-
         protected override void ClearItems()
         {
             base.ClearItems();

@@ -7,10 +7,6 @@ namespace LC79_L89Program
     {
         public static byte[] ObjectToByteArray(object obj, int size)
         {
-            if (obj == null)
-            {
-                return null;
-            }
             byte[] bytes = new byte[size];
             IntPtr buffer = Marshal.AllocHGlobal(size);
             Marshal.StructureToPtr(obj, buffer, true);

@@ -101,7 +101,7 @@ namespace LC79_L89Program
                                     if (serverFtpFirmware[t] == strFacInfo.ToLower())
                                     {
                                         serverConnFtpPath = "Firmware/" + serverFtpFirmware[t] + "/";
-                                        myLogTpList.Add(ClassLogInfo.LogInfoToString(LogInfoType.Log_GetFactInfoSucess, mylogLangTp) + serverConnFtpPath);
+                                        myLogTpList.Add(ClassLogInfo.LogInfoToString(LogInfoType.Log_GetFactInfoSucess, mylogLangTp));
                                         getFactInfoEn = true;
                                     }
                                 }

@@ -265,7 +265,26 @@ namespace CALMEVIK
                         ComPort.NewLine = System.DateTime.MinValue.ToString();
                         ComPort.Open();
                         // Mono 不触发 DataReceived：有数据等待时调用同一处理函数
-                        new Thread(() => { try { while (ComPort.IsOpen) { if (ComPort.BytesToRead > 0) DataReceived(ComPort, null); Thread.Sleep(50); } } catch { } }) { IsBackground = true }.Start();
+                        if (Type.GetType("Mono.Runtime") != null)
+                        {
+                            new Thread(() =>
+                            {
+                                try
+                                {
+                                    while (ComPort.IsOpen)
+                                    {
+                                        if (ComPort.BytesToRead > 0)
+                                        {
+                                            DataReceived(ComPort, null);
+                                        }
+                                        Thread.Sleep(50);
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                            }) { IsBackground = true }.Start();
+                        }
                         Port_IsOpen0 = ComPort.IsOpen;
                         ComPort_SettingError = string.Format("串口打开异常，请检查是否被占用。或上述设置正确后,请断开数据连接线,然后重新插拔USB线或者关闭退出程序重新执行原操作", ComPort.PortName);
                         StartStatusTimer();

@@ -859,7 +859,7 @@ namespace CALMEVIK
 
                 String[] names = SerialPort.GetPortNames();
 
-                if (names.Contains(Main.myserialport.ComPort_name))
+                if (Main.myserialport != null && names.Contains(Main.myserialport.ComPort_name))
                 {
                     if (!Main.myserialport.Port_IsOpen)
                     {
