@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using LC79_L89Program;
 using Xunit;
 
@@ -55,6 +58,57 @@ public class FlashTests
     }
 
     [Fact]
+    public void UpgradeCommandsGoOutAsPlainSentences()
+    {
+        using (Pty pty = new Pty())
+        {
+            SerialPort port = new SerialPort();
+            try
+            {
+                ClassLc79DUg upgrade = new ClassLc79DUg(image, port, pty.SlavePath, new[] { 9600 }, new ClassBaseInfoType()); // NMEA rate "自动选择"
+                List<string> log = new List<string>();
+                bool answered = false;
+                Thread host = new Thread(() => answered = upgrade.CheckNMEABaudRate(ref log) && upgrade.SendFWUpgradeCommand(ref log)) { IsBackground = true };
+                host.Start();
+                Assert.Equal("$PMTK010,002*2D\r\n", Read(pty, 17));
+                pty.Write("$PMTK011,MTKGPS*08\r\n");
+                Assert.Equal("$PCAS10,3*17\r\n", Read(pty, 14));
+                pty.Write(Nmea.Sentence("PCAS,ACK,5"));
+                Assert.True(host.Join(10000) && answered);
+            }
+            finally
+            {
+                port.Close();
+            }
+        }
+    }
+
+    private static string Read(Pty pty, int count) => new string(Enumerable.Range(0, count).Select(i => (char)pty.ReadByte()).ToArray());
+
+    [Fact]
+    public void UpgradeOfAnUnreadableImageStopsBeforeTheReceiverIsTouched()
+    {
+        File.Delete(image);
+        using (Receiver receiver = new Receiver(53))
+        {
+            Form1 form = ui.Run(() =>
+            {
+                Form1 window = new Form1();
+                window.Show();
+                window.comboPort.SelectedItem = receiver.Port;
+                window.comboMode.SelectedItem = DLOrUpgrateType.SetUpgrate.ToString();
+                window.textBin.Text = image;
+                window.buttonStart.PerformClick();
+                return window;
+            });
+            Ui.WaitFor(() => ui.Run(() => form.buttonStart.Enabled), 60);
+            Assert.Contains("获取升级固件的CRC失败", ui.Run(() => form.textLog.Text));
+            Assert.DoesNotContain(receiver.Lines, line => line.StartsWith("CMD"));
+            ui.Run(form.Dispose);
+        }
+    }
+
+    [Fact]
     public void ReceiverThatStopsAnsweringMidImageEndsInTheBlockTimeout()
     {
         using (Receiver receiver = new Receiver(51, "--stall-after", "20000"))
@@ -70,14 +124,23 @@ public class FlashTests
     {
         // the downloader's folder as ClassLc79D names it (FlashTool's build makes it beside FlashTool.exe)
         Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "AppxPrograme/GNSSDownLoad/");
+        ClassLc79D downloader = new ClassLc79D(image);
         using (Receiver receiver = new Receiver(52))
         {
             List<string> log = new List<string>();
-            Assert.True(new ClassLc79D(image).DLClassLc79D(true, receiver.Port, "115200", 1, ref log));
+            Assert.True(downloader.DLClassLc79D(true, receiver.Port, "115200", 1, ref log));
             Assert.Equal("End to Send SubFile", log.Last());
+            // the same folder of a program installed in a path with a space
+            string spaced = Path.Combine(Path.GetTempPath(), "Flash Tool " + Guid.NewGuid().ToString("N"), "AppxPrograme", "GNSSDownLoad") + "/";
+            Directory.CreateDirectory(spaced);
+            ClassLc79D installed = new ClassLc79D(image);
+            typeof(ClassLc79D).GetField("cmdFilePath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(installed, spaced);
+            List<string> spacedLog = new List<string>();
+            Assert.True(installed.DLClassLc79D(true, receiver.Port, "115200", 1, ref spacedLog));
         }
+        // the same downloader again: its earlier success does not count for this run
         List<string> failed = new List<string>();
-        Assert.False(new ClassLc79D(image).DLClassLc79D(true, "/dev/ttyUSB59", "115200", 1, ref failed));
+        Assert.False(downloader.DLClassLc79D(true, "/dev/ttyUSB59", "115200", 1, ref failed));
         Assert.Equal("End to Send SubFile With Error", failed.Last());
     }
 }

@@ -9,7 +9,7 @@ namespace LC79_L89Program
         {
             byte[] bytes = new byte[size];
             IntPtr buffer = Marshal.AllocHGlobal(size);
-            Marshal.StructureToPtr(obj, buffer, true);
+            Marshal.StructureToPtr(obj, buffer, false);
             Marshal.Copy(buffer, bytes, 0, size);
             Marshal.FreeHGlobal(buffer);
             return bytes;

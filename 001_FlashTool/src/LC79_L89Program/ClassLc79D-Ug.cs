@@ -65,7 +65,10 @@ namespace LC79_L89Program
             mWriter = new BinaryWriter(mSerialPort.BaseStream);
             mReader = new BinaryReader(mSerialPort.BaseStream);
             GetUpgrateFirmImage(Convert.ToBoolean(myBaseInfo.infoEraseLTO), Convert.ToBoolean(myBaseInfo.infoEraseNVM), ref imageOptions);
-            GetUpgrateFirmCRC(myFirmPath, ref imageOptions.firmwareSize, ref imageOptions.firmwareCRC);
+            if (!GetUpgrateFirmCRC(myFirmPath, ref imageOptions.firmwareSize, ref imageOptions.firmwareCRC))
+            {
+                throw new IOException("获取升级固件的CRC失败：" + myFirmPath);
+            }
         }
 
         private bool GetUpgrateFirmImage(bool bEraseLTO, bool bEraseNVM, ref ImageOptions myImageOp) 
@@ -165,7 +168,7 @@ namespace LC79_L89Program
                         mSerialPort.BaudRate = mNMEARateArray[iNMEARatel - 1];
                         Thread.Sleep(100);
                         mSerialPort.DiscardInBuffer();
-                        mWriter.Write("$PMTK010,002*2D\r\n");
+                        mSerialPort.Write("$PMTK010,002*2D\r\n");
                         for (int i = 0; i < 500; i++)
                         {
                             strReadTemp = mSerialPort.ReadExisting();
@@ -203,7 +206,7 @@ namespace LC79_L89Program
         {
             myLogTpList.Add(System.DateTime.Now.ToString(SysFileDll.s_formatTime) + "正在发送升级指令($PCAS10,3)...");
             mSerialPort.ReadTimeout = 1000;
-            mWriter.Write("$PCAS10,3*17\r\n");
+            mSerialPort.Write("$PCAS10,3*17\r\n");
             string strRead = "";
             int iTime = 20;
             do

@@ -180,7 +180,7 @@ namespace LC79_L89Program
 					this.iChannelSelectList = new List<int>();
 					for (int i = 0; i < this.setFileSectionArray[(int)mySetListIndex].Length && i < this.setChannelNum; i++)
 					{
-						if (this.setFileSectionArray[(int)mySetListIndex][i] != "")
+						if (!string.IsNullOrEmpty(this.setFileSectionArray[(int)mySetListIndex][i]))
 						{
 							this.iChannelSelectList.Add(i + 1);
 						}

@@ -35,6 +35,7 @@ namespace LC79_L89Program
 			bool result;
 			try
 			{
+				this.strOutList.Clear();
 				if (!IsSafeCmdArg(myPortNo) || !IsSafeCmdArg(myPortRate) || !IsSafeCmdArg(Path.GetFileName(this.strBinPath)))
 				{
 					myOutList.Add(this.strError);
@@ -97,7 +98,7 @@ namespace LC79_L89Program
 			{
 				process.OutputDataReceived += new DataReceivedEventHandler(this.process_OutputDataReceived);
 				process.ErrorDataReceived += new DataReceivedEventHandler(this.process_ErrorDataReceived);
-				process.StandardInput.WriteLine(myBatFile);
+				process.StandardInput.WriteLine("\"" + myBatFile + "\"");
 				process.StandardInput.WriteLine("EXIT");
 				process.BeginOutputReadLine();
 				process.BeginErrorReadLine();
@@ -127,14 +128,20 @@ namespace LC79_L89Program
 		{
 			if (null != e.Data)
 			{
-				this.strOutList.Add(DateTime.Now.ToString("'['yyyy'-'MM'-'dd' 'HH':'mm':'ss']'") + e.Data + "\r\n");
+				lock (this.strOutList)
+				{
+					this.strOutList.Add(DateTime.Now.ToString("'['yyyy'-'MM'-'dd' 'HH':'mm':'ss']'") + e.Data + "\r\n");
+				}
 			}
 		}
 		private void process_OutputDataReceived(object sender, DataReceivedEventArgs e)
 		{
 			if (null != e.Data)
 			{
-				this.strOutList.Add(DateTime.Now.ToString("'['yyyy'-'MM'-'dd' 'HH':'mm':'ss']'") + e.Data + "\r\n");
+				lock (this.strOutList)
+				{
+					this.strOutList.Add(DateTime.Now.ToString("'['yyyy'-'MM'-'dd' 'HH':'mm':'ss']'") + e.Data + "\r\n");
+				}
 			}
 		}
 	}
