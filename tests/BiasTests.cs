@@ -1,6 +1,7 @@
 extern alias Calmevik;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Calmevik::CALMEVIK;
@@ -16,6 +17,15 @@ public class BiasTests
     {
         this.ui = ui;
     }
+
+    /// <summary>The BIAS window's chart, its series named as the form names it.</summary>
+    private Chart BiasChart() => ui.Run(() =>
+    {
+        Chart control = new Chart();
+        control.Series.Add(new Series { Name = ResourceLookup.GetString(4166) });
+        System.IntPtr handle = control.Handle;
+        return control;
+    });
 
     [Fact]
     public void BiasValueIsReadSetSavedAndReadAgain()
@@ -42,6 +52,63 @@ public class BiasTests
     }
 
     [Fact]
+    public void FaultMonitorSwitchesTheReceiverToItsDebugOutput()
+    {
+        Chart chart = BiasChart();
+        Label faultTime = ui.Run(() => new Label());
+        using (Receiver receiver = new Receiver(31))
+        {
+            MySerialPort port = new MySerialPort(receiver.Port, 921600, 8, Path.Combine(ui.Folder, "monitor.txt"));
+            Assert.True(port.ComPort_Open());
+            Thread monitor = new Thread(() => port.OpenDebugModeandGetLoseValue(chart, faultTime)) { IsBackground = true };
+            monitor.Start();
+            try
+            {
+                Ui.WaitFor(() => ui.Run(() => chart.Series[0].Points.Count) >= 2, 20);
+            }
+            finally
+            {
+                port.isRun = false;
+                monitor.Join(5000);
+                port.ComPort_Close();
+            }
+            Assert.Contains("CMD $PSetSysBaseTest,1,255", receiver.Lines);
+        }
+    }
+
+    [Fact]
+    public void NonNumericSetValueIsRefusedAndNothingIsSent()
+    {
+        using (Receiver receiver = new Receiver(32))
+        {
+            Main main = ui.Run(() => { Main form = new Main(); form.Show(); return form; });
+            BIAS bias = ui.Run(() => { BIAS form = new BIAS(); form.SetValue(null, receiver.Port, 115200); form.MdiParent = main; form.Show(); return form; });
+            // the port as the fault monitor leaves it before the value is set
+            Main.myserialport = new MySerialPort(receiver.Port, 115200, 8, Path.Combine(ui.Folder, "set.txt"));
+            try
+            {
+                Assert.True(Main.myserialport.ComPort_Open());
+                ui.Run(() =>
+                {
+                    Nmea.Call(bias, "InitLogFile");
+                    Nmea.Field<TextBox>(bias, "textBox_SetValue").Text = "abc";
+                });
+                ui.Post(() => Nmea.Call(bias, "button_SetValue_Click", null, System.EventArgs.Empty));
+                Assert.Equal(ResourceLookup.GetString(5294), ui.CloseMessageBox());
+                Assert.DoesNotContain(receiver.Lines, line => line.StartsWith("CMD"));
+            }
+            finally
+            {
+                Main.myserialport.ComPort_Close();
+                Main.myserialport = null;
+                ui.Run(bias.Dispose);
+                ui.Run(main.Dispose);
+                Thread.Sleep(600); // the port's reading thread ends within its sleep
+            }
+        }
+    }
+
+    [Fact]
     public void DebugBurstPlotsTheClockErrorAgainstTime()
     {
         string burst = "";
@@ -50,13 +117,7 @@ public class BiasTests
             burst += Nmea.Sentence("GPGGA," + second.Item1 + "," + second.Item2 + ",0,0,0,0,0,0,0,0,0,0,0,0")
                 + Nmea.Sentence("GPGSV,1,1," + second.Item1 + ",02,62,040,44,05,48,300,41,12,35,120,38,15,71,210,45," + second.Item3);
         }
-        Chart chart = ui.Run(() =>
-        {
-            Chart control = new Chart();
-            control.Series.Add(new Series { Name = ResourceLookup.GetString(4166) });
-            System.IntPtr handle = control.Handle;
-            return control;
-        });
+        Chart chart = BiasChart();
         Label faultTime = ui.Run(() => new Label());
         MySerialPort port = new MySerialPort();
         Nmea.Call(port, "PlotSignalChart", burst, chart, faultTime);

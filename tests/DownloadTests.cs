@@ -32,7 +32,8 @@ public class DownloadTests
     [Fact]
     public void FirmwareFromTheUrlIsSentToTheReceiver()
     {
-        byte[] image = Enumerable.Range(0, 40960).Select(i => (byte)(i * 31 + i / 256)).ToArray();
+        // more than 14 blocks of 16 KB: more blocks than the progress bar has steps
+        byte[] image = Enumerable.Range(0, 250000).Select(i => (byte)(i * 31 + i / 256)).ToArray();
         string folder = Path.Combine(ui.Folder, "web");
         Directory.CreateDirectory(folder);
         File.WriteAllBytes(Path.Combine(folder, "firmware.bin"), image);
@@ -51,12 +52,12 @@ public class DownloadTests
                     catch (SocketException) { return false; }
                 });
                 ui.Run(() => Nmea.Call(download, "downloadButton_Click", null, EventArgs.Empty));
-                Assert.Equal("40960", ui.Run(() => Nmea.Field<TextBox>(download, "fileSizeTextBox").Text));
+                Assert.Equal("250000", ui.Run(() => Nmea.Field<TextBox>(download, "fileSizeTextBox").Text));
                 string crc = ui.Run(() => Nmea.Field<TextBox>(download, "checksumTextBox").Text);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(ui.Folder, "Download", "Firm.bin")), image);
                 ui.Post(() => Nmea.Call(download, "startButton_Click", null, EventArgs.Empty));
                 Assert.Equal(ResourceLookup.GetString(1890), ui.CloseMessageBox());
-                Assert.Contains("DOWNLOAD size=40960 crc=0x" + crc + " ok", receiver.Lines);
+                Assert.Contains("DOWNLOAD size=250000 crc=0x" + crc + " ok", receiver.Lines);
                 ui.Run(download.Dispose);
             }
             finally

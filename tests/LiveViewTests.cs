@@ -2,6 +2,7 @@ extern alias Calmevik;
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Calmevik::CALMEVIK;
@@ -55,6 +56,38 @@ public class LiveViewTests
             string log = Directory.GetFiles(logs, "*-NMEA.txt", SearchOption.AllDirectories).Except(earlier).Single();
             Assert.Equal(data, File.ReadAllText(log));
         }
+    }
+
+    [Fact]
+    public void RunLogFromAReadingThreadDoesNotBlockTheWindowsOwnLogWrites()
+    {
+        string path = Path.Combine(ui.Folder, "ErrorLog", "runlog.txt");
+        bool written = false;
+        Thread window = new Thread(() =>
+        {
+            RichTextBox runLog = new RichTextBox();
+            IntPtr handle = runLog.Handle;
+            new Thread(() => MySerialPort.AppendRunLog(runLog, "received", 4)) { IsBackground = true }.Start();
+            Thread.Sleep(500);
+            try
+            {
+                written = MySerialPort.WriteLog(path, "error", 4);
+            }
+            catch (ThreadInterruptedException)
+            {
+            }
+            Thread.Sleep(500);
+            Application.DoEvents();
+        }) { IsBackground = true };
+        window.SetApartmentState(ApartmentState.STA);
+        window.Start();
+        bool ended = window.Join(10000);
+        if (!ended)
+        {
+            window.Interrupt(); // frees the log lock for the other tests
+            window.Join(5000);
+        }
+        Assert.True(ended && written);
     }
 
     [Fact]

@@ -88,6 +88,7 @@ public class NmeaParseTests
         Assert.Equal("A", info.RMC_Location_Status);
         Assert.Equal("082400.00", info.RMC_Location_UTC);
         Assert.Equal("2026-12-10", info.RMC_UTC_Date);
+        Assert.Equal(0.25, info.RMC_Location_Speed); // knots, as the RMC gives it and NMEA_Analysis shows it (节)
         Assert.Equal("3150.7815", info.GGA_Location_Longitude_Numb);
         Assert.Equal("11711.9279", info.GGA_Location_Latitude_Numb);
         Assert.Equal(45.3, info.GGA_Location_Altitude);
@@ -96,6 +97,16 @@ public class NmeaParseTests
         Assert.Equal(new[] { "G1", "G3", "G8", "G11", "G14" }, info.satelliteSCID.Keys.ToArray());
         Assert.Equal(42, info.satelliteSCID["G8"].satelliteSCID_CNO);
         Assert.Equal(0.46, info.VTG_Ground_Rate_Kilometer);
+    }
+
+    [Fact]
+    public void QzssCountAndBothGalileoBandsAreKept()
+    {
+        Main main = new Main();
+        Location_Info info = Parse(main, Nmea.Sentence("GQGSV,1,1,02,02,40,100,35,07,30,200,33,1")
+            + Nmea.Sentence("GAGSV,1,1,01,05,50,120,30,1") + Nmea.Sentence("GAGSV,1,1,01,05,50,120,41,6"));
+        Assert.Equal(2, Nmea.Field<int[]>(main, "ChannelStatus")[5]);
+        Assert.Equal(new[] { 41, 30 }, new[] { info.satelliteSCID["GA5"].satelliteSCID_CNO, info.satelliteSCID["GA5"].satelliteSCID_CNOL5 });
     }
 
     [Fact]

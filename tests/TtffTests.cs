@@ -73,6 +73,29 @@ public class TtffTests
     }
 
     [Fact]
+    public void ParserKeepsTheSpeedTheCombinedCountAndBothQzssBands()
+    {
+        Main main = ui.Run(() => { Main form = new Main(); form.Show(); return form; });
+        TtffForm ttff = ui.Run(() => { TtffForm form = new TtffForm(); form.MdiParent = main; form.Show(); return form; });
+        try
+        {
+            Nmea.SetField(ttff, "LocationInfo", new Location_Info { satelliteSCID = new Dictionary<string, Sattlelite_Info>() });
+            Nmea.Call(ttff, "ParseNmeaLog", Nmea.Sentence("GNRMC,082400.00,A,3150.7815,N,11711.9279,E,12.50,45.0,101226,,,A")
+                + Nmea.Sentence("GQGSV,1,1,01,02,40,100,35,1") + Nmea.Sentence("GQGSV,1,1,01,02,40,100,38,6")
+                + Nmea.Sentence("GNGSV,1,1,03,01,45,120,40,03,30,200,38,08,60,045,42,1"));
+            Location_Info info = Nmea.Field<Location_Info>(ttff, "LocationInfo");
+            Assert.Equal(12.5, info.RMC_Location_Speed); // knots
+            Assert.Equal(3, Nmea.Field<int[]>(ttff, "channelValues")[5]);
+            Assert.Equal(new[] { 38, 35 }, new[] { info.satelliteSCID["Q2"].satelliteSCID_CNO, info.satelliteSCID["Q2"].satelliteSCID_CNOL5 });
+        }
+        finally
+        {
+            ui.Run(ttff.Dispose);
+            ui.Run(main.Dispose);
+        }
+    }
+
+    [Fact]
     public void RunWithoutFixInTheTimeoutCountsAsFailure()
     {
         using (Receiver receiver = new Receiver(21, "--cold", "30"))

@@ -16,6 +16,7 @@ namespace CALMEVIK
                 TimeoutLimit = config.timeOut;
                 SampleLimit = config.restartDelay;
             }
+            config.Dispose();
         }
 
         private void OnRestartRequested(object sender, EventArgs e)

@@ -129,9 +129,8 @@ class Receiver:
                 return
             line = self.buf[:min(ends)].decode("latin-1")
             del self.buf[:min(ends) + 1]
-            if "$" in line:  # BinaryWriter.Write(string) puts a length byte before the text;
-                line = line[line.index("$"):]  # the C# verbatim strings @"...\r\n" send a literal \r\n
-                self.command(line.replace("\\r", "").replace("\\n", "").strip())
+            if "$" in line:  # bytes before the "$" are skipped, as an NMEA parser does
+                self.command(line[line.index("$"):].strip())
 
     def command(self, line):
         """Answers one command line; unknown lines are ignored."""

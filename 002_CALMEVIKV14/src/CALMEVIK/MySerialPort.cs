@@ -13,7 +13,7 @@ namespace CALMEVIK
     public class MySerialPort
     {
         #region 变量设置
-        private object syncObject;
+        public object syncObject;
         public SerialPort ComPort;
         public RichTextBox Rich_RunLog;
         public string fileName;
@@ -88,6 +88,7 @@ namespace CALMEVIK
         }
         private void StartStatusTimer()
         {
+            statusTimer.Tick -= new EventHandler(StatusTimer_Tick);
             statusTimer.Tick += new EventHandler(StatusTimer_Tick);
             statusTimer.Enabled = true;
             statusTimer.Interval = 1000;
@@ -261,6 +262,7 @@ namespace CALMEVIK
                     {
                         ComPort.Encoding = System.Text.Encoding.GetEncoding("GB2312");
 
+                        ComPort.DataReceived -= new SerialDataReceivedEventHandler(DataReceived);
                         ComPort.DataReceived += new SerialDataReceivedEventHandler(DataReceived);
                         ComPort.NewLine = System.DateTime.MinValue.ToString();
                         ComPort.Open();
@@ -323,7 +325,10 @@ namespace CALMEVIK
                         {
                             listening = true;
                             ReceiveData = ComPort.BytesToRead > 0 ? ComPort.ReadExisting() : string.Empty; //读取数据（Mono 的 ReadExisting 在无数据时会阻塞）
-                            content_data += ReceiveData;
+                            lock (syncObject)
+                            {
+                                content_data += ReceiveData;
+                            }
                             return;
 
                         }
@@ -334,7 +339,7 @@ namespace CALMEVIK
                             MessageBox.Show(ex.Message);
                             Port_IsOpen0 = false;
                             ComPort.Dispose();
-
+                            return;
                         }
                         finally {
                             listening = false; }//设置标记，说明我已经处理完数据，可以关闭串口
@@ -375,7 +380,7 @@ namespace CALMEVIK
                     ComPort.Close();//关闭串口
 
                     //置连接状态
-                    Port_IsOpen0 = Port_IsOpen;
+                    Port_IsOpen0 = ComPort.IsOpen;
 
                     ComPort_CloseError = string.Format("串口关闭异常，请检查是否被占用。或上述设置正确后,请断开数据连接线,然后重新插拔USB线或者关闭退出程序重新执行原操作", ComPort.PortName);
                  }
@@ -495,6 +500,7 @@ namespace CALMEVIK
             {
                 MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
 
+                listening1 = false;
                 Port_IsOpen0 = false;
                 MessageBox.Show(ex.Message);
                 status = false;
@@ -574,7 +580,7 @@ namespace CALMEVIK
                         }
                         else if (RealReply.Contains(GetResourceString(11898)))
                         {
-                            IsSucecess = true;
+                            IsSucecess = false;
                             break;
                         }
                     }
@@ -703,7 +709,7 @@ namespace CALMEVIK
 
             try
             {
-                bool iBiasOpen = OpenDebugModeandGetLoseValue(@"$GPSetSysBase,81\r\n", @"\$GPSetSysBase[\s\S]*</sys_base>", 10000, ref NoteSender, true);
+                bool iBiasOpen = OpenDebugModeandGetLoseValue("$GPSetSysBase,81\r\n", @"\$GPSetSysBase[\s\S]*</sys_base>", 10000, ref NoteSender, true);
                 if (iBiasOpen)
                 {
                     MySerialPort.WriteLog(fileName, NoteSender, 4);
@@ -716,9 +722,9 @@ namespace CALMEVIK
                             .Captures[0]
                             .Value;
 
-                        if (firstStr.Substring(firstStr.Length - 1, 1).Equals("\r\n"))
+                        if (firstStr.EndsWith("\r\n"))
                         {
-                            firstStr = firstStr.Substring(0, firstStr.Length - 1);
+                            firstStr = firstStr.Substring(0, firstStr.Length - 2);
                         }
                     }
                 }
@@ -818,10 +824,12 @@ namespace CALMEVIK
         public bool OpenDebugModeandGetLoseValue(Chart chart1, Label showtime)
         {
             count = 0;
+            LocalClockErrUnitShow.Clear();
+            SigFixedUseShow.Clear();
             string sSendMessage = string.Empty;
             try
             {
-            bool i1 = OpenDebugModeandGetLoseValue(@"$PSetSysBaseTest,1,255\r\n", @"\$PSetSysBase", 10000, ref sSendMessage, true);
+            bool i1 = OpenDebugModeandGetLoseValue("$PSetSysBaseTest,1,255\r\n", @"\$PSetSysBase", 10000, ref sSendMessage, true);
 
             if (i1)
             {
@@ -833,9 +841,12 @@ namespace CALMEVIK
                 {
                     if (content_data != "")
                     {
-                        MySerialPort.WriteLog(fileName, content_data, 4);//录入log文件
-                        STATEMENT_pass = content_data;
-                        content_data = string.Empty;
+                        lock (syncObject)
+                        {
+                            MySerialPort.WriteLog(fileName, content_data, 4);//录入log文件
+                            STATEMENT_pass = content_data;
+                            content_data = string.Empty;
+                        }
 
                         Match matchGGA = regGPGGA.Match(STATEMENT_pass);
                         Match matchGSV = regGPGSV.Match(STATEMENT_pass);
@@ -986,6 +997,7 @@ namespace CALMEVIK
             DateTime t2222 = System.DateTime.Now;//发送时间
             try
             {
+                listening1 = true;//等待应答时接收事件不读取串口
                 while (ComPort.IsOpen)
                 {
                     DateTime t = DateTime.Now;//当前时间
@@ -1021,6 +1033,10 @@ namespace CALMEVIK
                 MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 MessageBox.Show(ex.Message);
                 return false;
+            }
+            finally
+            {
+                listening1 = false;
             }
         }
 

@@ -300,9 +300,12 @@ namespace CALMEVIK
                         {
                             continue;
                         }
-                        CompareAt(TTFFRunFileName, Main.myserialport.content_data, 4);
-                        NMEA_Info = (string)ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
-                        Main.myserialport.content_data = string.Empty;
+                        lock (Main.myserialport.syncObject)
+                        {
+                            CompareAt(TTFFRunFileName, Main.myserialport.content_data, 4);
+                            NMEA_Info = (string)ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
+                            Main.myserialport.content_data = string.Empty;
+                        }
                         endAnalyInfo = string.Empty;
                         if (StringContains(NMEA_Info, GetResourceString(5732)))
                         {

@@ -205,7 +205,7 @@ namespace CALMEVIK
                 return;
             }
             Thread.Sleep(500);
-            if (NMEA_Thread.ThreadState != ThreadState.Aborted || NMEA_Thread.ThreadState != ThreadState.Stopped)
+            if (NMEA_Thread.ThreadState != ThreadState.Aborted && NMEA_Thread.ThreadState != ThreadState.Stopped)
             {
                 NMEA_Thread.Abort();
             }

@@ -511,13 +511,13 @@ namespace CALMEVIK
                                 case 4: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNOL5.ToString()); break;
                                 case 5: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNO.ToString()); break;
                                 case 6: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNOL5.ToString()); break;
-                                case 7: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNO.ToString() + "(" + satelliteinfo.Value.satelliteSCID_CNOL5.ToString()); break;
+                                case 7: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNO.ToString() + "(" + satelliteinfo.Value.satelliteSCID_CNOL5.ToString() + ")"); break;
                                 default: break;
                             }
                         }
-                        else { }
+                        else { item.SubItems.Add(string.Empty); }
                     }
-                    else { }
+                    else { item.SubItems.Add(string.Empty); }
                     if (satelliteinfo.Value.satelliteSCID_Elevation_Angle != 0)
                     {
                         item.SubItems.Add(satelliteinfo.Value.satelliteSCID_Elevation_Angle.ToString());

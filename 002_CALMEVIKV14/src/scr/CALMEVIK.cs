@@ -76,7 +76,7 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                locationInfo.RMC_Location_Speed = Math.Round(Convert.ToDouble(array3[7]) * 0.277778, 2);
+                                locationInfo.RMC_Location_Speed = Math.Round(Convert.ToDouble(array3[7]), 2);
                             }
                             catch (Exception)
                             {
@@ -174,7 +174,7 @@ namespace CALMEVIK
                                     }
                                     catch (Exception)
                                     {
-                                        return;
+                                        continue;
                                     }
                                     satelliteInfo = new Sattlelite_Info();
                                     satelliteInfo.satelliteSCIDNumb = num2;
@@ -366,7 +366,7 @@ namespace CALMEVIK
                                             }
                                             catch (Exception)
                                             {
-                                                return;
+                                                continue;
                                             }
                                             satelliteInfo = new Sattlelite_Info();
                                             satelliteInfo.satelliteSCIDNumb = num2;
@@ -483,7 +483,7 @@ namespace CALMEVIK
                                                 }
                                                 catch (Exception)
                                                 {
-                                                    return;
+                                                    continue;
                                                 }
                                                 satelliteInfo = new Sattlelite_Info();
                                                 satelliteInfo.satelliteSCIDNumb = num2;
@@ -578,7 +578,7 @@ namespace CALMEVIK
                                                     }
                                                     catch (Exception)
                                                     {
-                                                        return;
+                                                        continue;
                                                     }
                                                     satelliteInfo = new Sattlelite_Info();
                                                     satelliteInfo.satelliteSCIDNumb = num2;
@@ -602,7 +602,7 @@ namespace CALMEVIK
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                                 satelliteInfo.satelliteSCID_CNO = num3;
-                                                                satelliteInfo.satelliteSCID_CNOL5 = 0;
+                                                                satelliteInfo.satelliteSCID_CNOL5 = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNOL5;
                                                             }
                                                         }
                                                         locationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
@@ -645,7 +645,7 @@ namespace CALMEVIK
                                                 {
                                                     try
                                                     {
-                                                        num = Convert.ToInt32(array3[2]);
+                                                        num = Convert.ToInt32(array3[3]);
                                                         ChannelStatus[5] = num;
                                                     }
                                                     catch (Exception)
@@ -695,7 +695,7 @@ namespace CALMEVIK
                                                         }
                                                         catch (Exception)
                                                         {
-                                                            return;
+                                                            continue;
                                                         }
                                                         satelliteInfo = new Sattlelite_Info();
                                                         satelliteInfo.satelliteSCIDNumb = num2;
@@ -779,7 +779,7 @@ namespace CALMEVIK
                                                             }
                                                             catch (Exception)
                                                             {
-                                                                return;
+                                                                continue;
                                                             }
                                                             for (int k = 3; k <= 14; k++)
                                                             {

@@ -491,6 +491,8 @@ namespace CALMEVIK
             {
                 WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 WriteLog(bias, ex.ToString(), 3);
+                MessageBox.Show(LookUpString(5294));
+                return;
             }
             WriteLog(bias, LookUpString(4650), 3);
 
@@ -528,6 +530,8 @@ namespace CALMEVIK
             {
                 WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 WriteLog(bias, ex.ToString(), 3);
+                MessageBox.Show(LookUpString(5294));
+                return;
             }
             WriteLog(bias, LookUpString(4650), 3);
 
@@ -563,6 +567,7 @@ namespace CALMEVIK
             {
                 WriteLog(Main.errInfoFileName, e.ToString(), 3);
                 MessageBox.Show(e.Message);
+                Main.myserialport.ComPort_Close();
                 result = false;
             }
 
@@ -583,6 +588,7 @@ namespace CALMEVIK
             if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
             {
                 MessageBox.Show(string.Format(LookUpString(4776)));
+                Main.myserialport.ComPort_Close();
                 return false;
             }
             Main.myserialport.ComPort_Close();
@@ -619,6 +625,7 @@ namespace CALMEVIK
             if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
             {
                 MessageBox.Show(string.Format(LookUpString(4776)));
+                Main.myserialport.ComPort_Close();
                 return;
             }
 

@@ -24,7 +24,7 @@ internal class RunLogger
             Monitor.Enter(SyncRoot, ref lockTaken);
             RichTextBox rich_showRunlog = state.rich_showRunlog;
             EventHandler method = new EventHandler(state.AppendLogEntry);
-            rich_showRunlog.Invoke((Delegate)method);
+            rich_showRunlog.BeginInvoke((Delegate)method);
         }
         finally
         {

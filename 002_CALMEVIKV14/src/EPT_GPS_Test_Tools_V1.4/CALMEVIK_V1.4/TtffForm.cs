@@ -89,7 +89,7 @@ namespace CALMEVIK
 
                             try
                             {
-                                LocationInfo.RMC_Location_Speed = Math.Round((ParseDouble(SubStr_Tmp2[7]) * 0.277778), 2);
+                                LocationInfo.RMC_Location_Speed = Math.Round(ParseDouble(SubStr_Tmp2[7]), 2);
                             }
                             catch (Exception)
                             {
@@ -183,7 +183,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
@@ -357,7 +357,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
@@ -460,7 +460,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
@@ -547,7 +547,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
@@ -570,7 +570,7 @@ namespace CALMEVIK
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = CNO;
-                                        satelliteInfo.satelliteSCID_CNOL5 = 0;
+                                        satelliteInfo.satelliteSCID_CNOL5 = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNOL5;
                                     }
                                     LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                 }
@@ -606,7 +606,7 @@ namespace CALMEVIK
                         {
                             try
                             {
-                                newGnss = Convert.ToInt32(galaxyInfo[2]);
+                                newGnss = Convert.ToInt32(galaxyInfo[3]);
                                 channelValues[5] = newGnss;
                             }
                             catch { continue; }
@@ -650,7 +650,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
@@ -726,7 +726,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
                                 for (int i = 3; i < 15; i++)
                                 {

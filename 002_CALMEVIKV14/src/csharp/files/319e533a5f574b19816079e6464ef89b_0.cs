@@ -282,7 +282,7 @@ namespace CALMEVIK {
             }
             byte[] bytes = new byte[size];
             IntPtr buffer = Marshal.AllocHGlobal(size);
-            Marshal.StructureToPtr(obj, buffer, true);
+            Marshal.StructureToPtr(obj, buffer, false);
             Marshal.Copy(buffer, bytes, 0, size);
             Marshal.FreeHGlobal(buffer);
             return bytes;
@@ -305,17 +305,20 @@ namespace CALMEVIK {
             int blockCount = 0;
             byte[] buffer = new byte[16384];
             firmwareStream = new FileStream(firmwarePath, FileMode.Open, FileAccess.Read);
-            blockCount = (int)Math.Ceiling(firmwareStream.Length / 16384d);
-            for (int block = 1; block <= blockCount; block++) {
-                UpdateStatus(GetString(2190), 6 + block);
-                read = firmwareStream.Read(buffer, 0, 16384);
-                serialWriter.Write(buffer, 0, read);
-                WaitForAck(2000, GetString(2076));
+            try {
+                blockCount = (int)Math.Ceiling(firmwareStream.Length / 16384d);
+                for (int block = 1; block <= blockCount; block++) {
+                    UpdateStatus(GetString(2190), Math.Min(6 + block, progress));
+                    read = firmwareStream.Read(buffer, 0, 16384);
+                    serialWriter.Write(buffer, 0, read);
+                    WaitForAck(2000, GetString(2076));
+                }
+                isSending = true;
+                UpdateStatus(GetString(2240), Math.Min(6 + blockCount, progress));
+                WaitForAck(5000, GetString(2140));
+            } finally {
+                firmwareStream.Close();
             }
-            isSending = true;
-            UpdateStatus(GetString(2240), 6 + blockCount);
-            WaitForAck(5000, GetString(2140));
-            firmwareStream.Close();
         }
 
         private void UpdateStatus(string info, int contentvalue) {

@@ -101,6 +101,7 @@ namespace CALMEVIK
                 this.errorCount = timeOutSeting.timeOut;
                 ApplyTimeout(this.ttffInfo, errorCount);
             }
+            DisposeObject(timeOutSeting);
         }
 
         private void OnButtonClicked(object sender, EventArgs e)

@@ -135,9 +135,12 @@ namespace CALMEVIK
                     {
                         continue;
                     }
-                    RunDeviceCommand(LogFileName, myserialport.content_data, 4);
-                    NMEA_Info = (string)ConcatStrings(endAnalyInfo, myserialport.content_data);
-                    myserialport.content_data = string.Empty;
+                    lock (myserialport.syncObject)
+                    {
+                        RunDeviceCommand(LogFileName, myserialport.content_data, 4);
+                        NMEA_Info = (string)ConcatStrings(endAnalyInfo, myserialport.content_data);
+                        myserialport.content_data = string.Empty;
+                    }
                     endAnalyInfo = string.Empty;
                     string nMEA_Info = NMEA_Info;
                     if (StringContains(NMEA_Info, DecryptString(5732)))

@@ -102,7 +102,7 @@ namespace CALMEVIK
                             //speed
                             try
                             {
-                                LocationInfo.RMC_Location_Speed = Math.Round(Convert.ToDouble(gpsRMCInfo[7]) * 0.277778, 2);
+                                LocationInfo.RMC_Location_Speed = Math.Round(Convert.ToDouble(gpsRMCInfo[7]), 2);
                             }
                             catch
                             {
@@ -207,7 +207,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
@@ -406,7 +406,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
@@ -520,7 +520,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
@@ -618,7 +618,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
@@ -640,7 +640,7 @@ namespace CALMEVIK
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = cno;
-                                        satelliteInfo.satelliteSCID_CNOL5 = 0;
+                                        satelliteInfo.satelliteSCID_CNOL5 = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNOL5;
                                     }
                                     LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                 }
@@ -684,7 +684,7 @@ namespace CALMEVIK
                             //satellite number 
                             try
                             {
-                                rmcVisibleSatNum = ToInt(gpsGsvInfo[2]);
+                                rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
                                 channelValues[5] = rmcVisibleSatNum;
                             }
                             catch
@@ -733,7 +733,7 @@ namespace CALMEVIK
                                 }
                                 catch
                                 {
-                                    return;
+                                    continue;
                                 }
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
@@ -813,7 +813,7 @@ namespace CALMEVIK
                                 }
                                 catch (Exception)
                                 {
-                                    return;
+                                    continue;
                                 }
 
                                 for (int i = 3; i < 15; i++)
