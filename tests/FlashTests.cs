@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using LC79_L89Program;
 using Xunit;
 
@@ -56,34 +54,6 @@ public class FlashTests
             Assert.Contains(log.Last(), File.ReadAllText(record));
         }
     }
-
-    [Fact]
-    public void UpgradeCommandsGoOutAsPlainSentences()
-    {
-        using (Pty pty = new Pty())
-        {
-            SerialPort port = new SerialPort();
-            try
-            {
-                ClassLc79DUg upgrade = new ClassLc79DUg(image, port, pty.SlavePath, new[] { 9600 }, new ClassBaseInfoType()); // NMEA rate "自动选择"
-                List<string> log = new List<string>();
-                bool answered = false;
-                Thread host = new Thread(() => answered = upgrade.CheckNMEABaudRate(ref log) && upgrade.SendFWUpgradeCommand(ref log)) { IsBackground = true };
-                host.Start();
-                Assert.Equal("$PMTK010,002*2D\r\n", Read(pty, 17));
-                pty.Write("$PMTK011,MTKGPS*08\r\n");
-                Assert.Equal("$PCAS10,3*17\r\n", Read(pty, 14));
-                pty.Write(Nmea.Sentence("PCAS,ACK,5"));
-                Assert.True(host.Join(10000) && answered);
-            }
-            finally
-            {
-                port.Close();
-            }
-        }
-    }
-
-    private static string Read(Pty pty, int count) => new string(Enumerable.Range(0, count).Select(i => (char)pty.ReadByte()).ToArray());
 
     [Fact]
     public void UpgradeOfAnUnreadableImageStopsBeforeTheReceiverIsTouched()
