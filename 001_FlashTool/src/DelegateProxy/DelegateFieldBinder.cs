@@ -17,13 +17,12 @@ namespace DelegateProxy
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void BindDelegateFields(int typemdt)
         {
-            Type T_0 = manifestModule.ResolveType(0x02000000 + typemdt);
-            FieldInfo[] fields = T_0.GetFields();
-            MethodInfo method;
+            Type delegateType = manifestModule.ResolveType(0x02000000 + typemdt);
+            FieldInfo[] fields = delegateType.GetFields();
             for (int i = 0; i < fields.Length; i++)
             {
-                method = (MethodInfo)manifestModule.ResolveMethod(fields[i].MetadataToken + 0x06000000);
-                fields[i].SetValue(null, Delegate.CreateDelegate(T_0, method));
+                MethodInfo method = (MethodInfo)manifestModule.ResolveMethod(fields[i].MetadataToken + 0x06000000);
+                fields[i].SetValue(null, Delegate.CreateDelegate(delegateType, method));
             }
         }
         internal delegate void ObjectAction(object o);

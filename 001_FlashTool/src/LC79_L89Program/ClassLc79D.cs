@@ -17,13 +17,11 @@ namespace LC79_L89Program
 		public ClassLc79D(string myBinFile)
 		{
 			this.strOutList = new List<string>();
-			this.strBinPath = "";
 			this.strSucess = "End to Send SubFile";
 			this.strError = "End to Send SubFile With Error";
 			this.strCatchError = "DLClassLc79D With Catch Error";
 			this.cmdFilePath = AppDomain.CurrentDomain.BaseDirectory + "AppxPrograme/GNSSDownLoad/";
 			this.lc79dExeFileName = "lc79D.exe";
-			this.strOutList = new List<string>();
 			this.strBinPath = myBinFile;
 		}
 		private static bool IsSafeCmdArg(string myArg)
@@ -32,15 +30,13 @@ namespace LC79_L89Program
 		}
 		public bool DLClassLc79D(bool bWin10, string myPortNo, string myPortRate, int iChannelNo, ref List<string> myOutList)
 		{
-			bool result;
 			try
 			{
 				this.strOutList.Clear();
 				if (!IsSafeCmdArg(myPortNo) || !IsSafeCmdArg(myPortRate) || !IsSafeCmdArg(Path.GetFileName(this.strBinPath)))
 				{
 					myOutList.Add(this.strError);
-					result = false;
-					return result;
+					return false;
 				}
 				if (this.strBinPath != this.cmdFilePath + Path.GetFileName(this.strBinPath))
 				{
@@ -58,8 +54,7 @@ namespace LC79_L89Program
 				else
 				{
 					this.ProcessExe(this.cmdFilePath, path);
-					result = true;
-					return result;
+					return true;
 				}
 				for (int i = 0; i < this.strOutList.Count; i++)
 				{
@@ -67,20 +62,18 @@ namespace LC79_L89Program
 					{
 						myOutList.AddRange(this.strOutList.ToArray());
 						myOutList.Add(this.strSucess);
-						result = true;
-						return result;
+						return true;
 					}
 				}
 				myOutList.AddRange(this.strOutList.ToArray());
 				myOutList.Add(this.strError);
-				result = false;
+				return false;
 			}
 			catch
 			{
 				myOutList.Add(this.strCatchError);
-				result = false;
+				return false;
 			}
-			return result;
 		}
 		public void PorcessCmdExe(string myCmdExe, string myBatFile)
 		{
@@ -110,7 +103,7 @@ namespace LC79_L89Program
 			{
 				if (process != null)
 				{
-					((IDisposable)process).Dispose();
+					process.Dispose();
 				}
 			}
 		}
@@ -119,7 +112,7 @@ namespace LC79_L89Program
 			Process process = new Process();
 			process.StartInfo.WorkingDirectory = Path.GetDirectoryName(myCmdExe);
 			process.StartInfo.FileName = myFileName;
-			process.StartInfo.Arguments = string.Format("", new object[0]);
+			process.StartInfo.Arguments = "";
 			process.Start();
 			process.WaitForExit();
 			process.Close();

@@ -129,12 +129,12 @@ namespace LC79_L89Program
                 mStrFirmPath = myFirmPath;
                 stream = new FileStream(myFirmPath, FileMode.Open, FileAccess.Read);
                 stream.Seek(0, SeekOrigin.Begin);
-                uint num = (uint)stream.Length;
-                uint value = CRC32.calculate_ether_crc32(0, num);
-                value = CRC32.calculate_ether_crc32(value, stream);
+                uint imageSize = (uint)stream.Length;
+                uint crc = CRC32.calculate_ether_crc32(0, imageSize);
+                crc = CRC32.calculate_ether_crc32(crc, stream);
 
-                iImageSize = (int)num;
-                iCRC = value;
+                iImageSize = (int)imageSize;
+                iCRC = crc;
                 stream.Close();
                 return true;
             }
@@ -260,13 +260,13 @@ namespace LC79_L89Program
 
                     for (int i = 0; i < mSerialPort.BytesToRead && findTo < syncArray.Length; i++)
                     {
-                        if (syncArray[findTo] == (byte)mReader.ReadByte())
+                        if (syncArray[findTo] == mReader.ReadByte())
                         {
                             findTo++;
                         }
                         else
                         {
-                            findTo = (byte)0;
+                            findTo = 0;
                         }
                     }
                     if (findTo == syncArray.Length)
@@ -299,9 +299,8 @@ namespace LC79_L89Program
         public bool WriteImageOptions(ref List<string> myLogTpList) 
         {
             int ImageOptionsSize = Marshal.SizeOf(imageOptions);
-            byte[] bImageOptions = new byte[ImageOptionsSize];
             myLogTpList.Add(System.DateTime.Now.ToString(SysFileDll.s_formatTime) + "正在写入升级参数...");
-            bImageOptions = ClassTypeConversion.ObjectToByteArray(imageOptions, ImageOptionsSize);
+            byte[] bImageOptions = ClassTypeConversion.ObjectToByteArray(imageOptions, ImageOptionsSize);
             mWriter.Write(bImageOptions);
 
             //等接收机完成必须的ImageOptions
@@ -315,7 +314,6 @@ namespace LC79_L89Program
             int i = 10;
             do 
             {
-                byte[] check_OP = new byte[] { 0x4A};
                 mWriter.Write((byte)0x4A);//连续发送后重复接收"J"字符检测
                 Thread.Sleep(100);
                 if (WaitForResponse(1000))
@@ -460,12 +458,10 @@ namespace LC79_L89Program
 
         private bool WaitForResponse(int timeout) 
         {
-            byte rCode = 0x00;
             mSerialPort.ReadTimeout = timeout;
             try
             {
-                rCode = (byte)mReader.ReadByte();
-                if (rCode == (byte)0xCC)
+                if (mReader.ReadByte() == 0xCC)
                 {
                     return true;
                 }

@@ -37,9 +37,7 @@ namespace LC79_L89Program
 
         public static string LogInfoToString(LogInfoType myLogTp, LangageType mylogLangTp) {
             try {
-                string strLogInfo = "";
-                strLogInfo = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss: ") + strLogInfoListCh_En[(int)myLogTp, (int)mylogLangTp];
-                return strLogInfo;
+                return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss: ") + strLogInfoListCh_En[(int)myLogTp, (int)mylogLangTp];
             } catch {
                 return "";
             }

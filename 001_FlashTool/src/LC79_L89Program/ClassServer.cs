@@ -270,7 +270,7 @@ namespace LC79_L89Program
                     // 添加更新列数据
                     sda.Fill(myServerData);
 
-                    SqlDataReader sdr = cmd.ExecuteReader();
+                    cmd.ExecuteReader();
 
                     myLogTpList.Add(ClassLogInfo.LogInfoToString(LogInfoType.Log_ServerConnSqlSucess, mylogLangTp));
 
@@ -356,10 +356,9 @@ namespace LC79_L89Program
 
                     // 写服务器SQL数据
                     SqlCommand cmd = new SqlCommand(strCmd, connection);
-                    SqlDataAdapter sda = new SqlDataAdapter(cmd);
 
                     // 添加更新列数据
-                    SqlDataReader sdr = cmd.ExecuteReader();
+                    cmd.ExecuteReader();
 
                     myLogTpList.Add(ClassLogInfo.LogInfoToString(LogInfoType.Log_ServerConnSqlSucess, mylogLangTp));
                     myLogTpList.Add(ClassLogInfo.LogInfoToString(LogInfoType.Log_ServerSqlInsertInfoSucess, mylogLangTp));
@@ -531,7 +530,6 @@ namespace LC79_L89Program
 
                             writeStream = new FileStream(myLoadFileName[i], FileMode.Create);
 
-                            long totalDownloadedByte = ftpWebResponse.ContentLength;
                             int bufferSize = 2048 * 32;
                             int readCount;
                             byte[] buffer = new byte[bufferSize];
