@@ -1,160 +1,352 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
+
+using System.Threading;
+using System.IO.Ports;
 
 namespace CALMEVIK
 {
-	public partial class TtffForm : Form
-	{
-		private sealed class ButtonEnableState
-		{
-			public Button btn;
+    public partial class TtffForm : Form
+    {
+        public TtffForm()
+        {
+            portName = (string)GetResourceString(5458);
+            commandText = (string)GetResourceString(5470);
+            dataFile = (string)GetResourceString(5518);
+            InitializeComponent();
+        }
 
-			public bool isabled;
+        MyEnum.GPSPlatform platform = MyEnum.GPSPlatform.UDF;
+        string PendingCommand = string.Empty;
+        int AttemptCount = 0;
+        int warmCount = 0;
+        int LoopCount = 0;
+        double elevationAngle = 0;
+        List<string> satelliteIds = new List<string>();
+        List<int> cnoValues = new List<int>();
+        List<int> cnoL5Values = new List<int>();
+        List<string> knownSatelliteIds = new List<string>();
+        List<int> TimeToFirstFixCS = new List<int>();
+        List<double> SampleValues = new List<double>();
+        public static Boolean is_location = false;
+        Thread NMEA_Thread;
+        Boolean IsRestarting = false;
+        int MaxAttempts = 0;
+        Location_Info LocationInfo;
+        Sattlelite_Info satelliteInfo;
+        public Boolean is_start_time = false;
+        double MaxValue = 0.0;
+        double MinValue = 0;
+        double AverageValue = 0.0;
+        DateTime StartTime = new DateTime();
+        DateTime CurrentTime = new DateTime();
+        TimeSpan Elapsed = new TimeSpan();
+        double CurrentTtff = 0.0;
+        int bufferSize = 200;
+        int TimeoutLimit = 200;
+        int SampleLimit = 20;
+        MySerialPort myserialport;
+        Main main = new Main();
+        Signal signal;
+        NMEA_Analysis nmeaAnalysis;
+        int StatusFlag = 0;
+        int[] channelValues = new int[6];
+        string nmeaFileName = string.Empty;
+        public static string NMEA_Info;
+        public static string endAnalyInfo;
+        private string sentenceBuffer = string.Empty;
+        public static string TTFFRunFileName;
+        string commandLinePi = string.Empty;
+        string portName;
+        int baudRate = 0;
+        string commandText;
+        string dataFile;
 
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public void Apply()
-			{
-				SetControlEnabled(btn, isabled);
-			}
+        private System.ComponentModel.IContainer components = null;
+        private Button ActionButton;
+        private RadioButton radioMode1;
+        private RadioButton radioMode2;
+        private RadioButton radioMode3;
+        private GroupBox groupPlatform;
+        private GroupBox groupMode;
+        private RadioButton ModeOptionA;
+        private RadioButton ModeOptionB;
+        private RadioButton ModeOptionC;
+        private Button StartButton;
+        private RadioButton ModeOptionD;
+        private RadioButton ModeOptionE;
+        private TextBox modeTextBox;
+        private GroupBox groupTimeout;
+        private TextBox fileTextBox;
+        private Button browseButton;
+        private GroupBox groupStatus;
+        private Label AverageLabel;
+        private Label labelFixStatus;
+        private Label MaxLabel;
+        private Label labelPosition;
+        private Label MinLabel;
+        private Label labelHeading;
+        private Label hdopValueLabel;
+        private Label labelHdop;
+        private Label PercentLabel;
+        private Label labelClock;
+        private Label PendingLabel;
+        private Label labelCarrier;
+        private Label SatelliteLabel;
+        private Label labelElevation;
+        private StatusStrip statusStrip;
+        private ToolStripStatusLabel StatusLabel;
+        private ToolStripStatusLabel statusLabelState;
+        private ToolStripProgressBar progressBar;
+        private System.Windows.Forms.Timer pollTimer;
 
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal static void SetControlEnabled(object control, bool enabled)
-			{
-				((Control)control).Enabled = enabled;
-			}
-		}
+        /// <param name="timeout">
+        /// 超时时间
+        /// </param>
+        public void GetTimeout(int timeout)
+        {
+            this.TimeoutLimit = timeout;
+        }
 
-		private sealed class RunState
-		{
-			public TtffForm owner;
+        public void setValue(string portName, int baudRate)
+        {
+            this.portName = portName;
+            this.baudRate = baudRate;
+        }
 
-			public bool isabled;
+        private void LoadPlatformSelection(object sender, EventArgs e)
+        {
+            platform = Main.platForm;
+            StartButton.Enabled = false;
+            radioMode2.Checked = true;
+            ModeOptionB.Checked = true;
+        }
 
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public void ApplyStates()
-			{
-				SetControlEnabled(owner.ModeOptionB, isabled);
-				SetControlEnabled(owner.modeTextBox, isabled);
-				SetControlEnabled(owner.ModeOptionC, isabled);
-				SetControlEnabled(owner.ModeOptionA, isabled);
-				SetControlEnabled(owner.ModeOptionE, isabled);
-				SetControlEnabled(owner.ModeOptionD, isabled);
-				SetControlEnabled(owner.radioMode1, isabled);
-				SetControlEnabled(owner.radioMode2, isabled);
-				SetControlEnabled(owner.radioMode3, isabled);
-			}
+        private void UpdatePlatformStatus()
+        {
+            if (platform == MyEnum.GPSPlatform.BROADCOM)
+            {
+                if (radioMode1.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5564);
+                }
+                else if (radioMode2.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5582);
+                }
+                else if (radioMode3.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5600);
+                }
+                else
+                {
+                    PendingCommand = "";
+                }
+            }
+            if (platform == MyEnum.GPSPlatform.ST)
+            {
+                if (radioMode1.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5616);
+                }
+                else if (radioMode2.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5638);
+                }
+                else if (radioMode3.Checked)
+                {
+                    PendingCommand = (string)GetResourceString(5660);
+                }
+                else
+                {
+                    PendingCommand = "";
+                }
+            }
+        }
 
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal static void SetControlEnabled(object control, bool enabled)
-			{
-				((Control)control).Enabled = enabled;
-			}
-		}
+        private Boolean ValidateTimeoutInput()
+        {
+            Boolean result = false;
+            if (ModeOptionB.Checked)
+            {
+                MaxAttempts = 10;
+            }
+            else if (ModeOptionC.Checked)
+            {
+                MaxAttempts = 20;
+            }
+            else if (ModeOptionA.Checked)
+            {
+                MaxAttempts = 50;
+            }
+            else if (ModeOptionE.Checked)
+            {
+                MaxAttempts = 100;
+            }
+            else if (ModeOptionD.Checked)
+            {
+                MaxAttempts = 1000;
+            }
+            else
+            {
+                try
+                {
+                    MaxAttempts = Convert.ToInt32(modeTextBox.Text);
+                }
+                catch (System.Exception ex)
+                {
+                    Main.WriteErrorLog(Main.errInfoFileName, ex.ToString(), 3);
+                    MessageBox.Show(ex.ToString());
+                    result = false;
+                    return result;
+                }
+            }
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void SetClientSize(object form, Size size)
-		{
-			((Form)form).ClientSize = size;
-		}
+            result = true;
+            return result;
+        }
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object GetControls2(object control)
-		{
-			return ((Control)control).Controls;
-		}
+        private void OnStartClicked2(object sender, EventArgs e)
+        {
+            try
+            {
+                if (Main.myserialport == null)
+                {
+                    MessageBox.Show((string)GetResourceString(1344));
+                }
+                else if (!Main.myserialport.Port_IsOpen)
+                {
+                    MessageBox.Show((string)GetResourceString(1344));
+                }
+                else
+                {
+                    ResetDisplay();
+                    UpdatePlatformStatus();
+                    if (!ValidateTimeoutInput())
+                    {
+                        SetRunningState(true);
+                        return;
+                    }
+                    Thread.Sleep(1000);
+                    Main.threadflag = 2;
+                    NMEA_Thread = new Thread(new ThreadStart(RunTtffTest));
+                    NMEA_Thread.IsBackground = true;
+                    NMEA_Thread.Start();
+                }
+            }
+            catch (System.Exception t)
+            {
+                Main.WriteErrorLog(Main.errInfoFileName, t.ToString(), 3);
+                MessageBox.Show(t.ToString());
+                Main.threadflag = 1;
+            }
+        }
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object GetResourceObject(object resourceManager, object name)
-		{
-			return ((System.Resources.ResourceManager)resourceManager).GetObject((string)name);
-		}
+        private void ResetDisplay()
+        {
+            MaxAttempts = 0;
+            warmCount = 0;
+            LoopCount = 0;
+            elevationAngle = 0;
+            SampleValues.Clear();
+            SetButtonEnabled(StartButton, true);
+            SetRunningState(false);
+            SatelliteLabel.Text = (string)GetResourceString(2808);
+            PendingLabel.Text = (string)GetResourceString(2808);
+            PercentLabel.Text = (string)GetResourceString(2808);
+            AverageLabel.Text = (string)GetResourceString(2808);
+            MinLabel.Text = (string)GetResourceString(2808);
+            MaxLabel.Text = (string)GetResourceString(2808);
+            hdopValueLabel.Text = (string)GetResourceString(2808);
+            commandLinePi = string.Empty;
+            TTFFRunFileName = string.Empty;
+            AttemptCount = 0;
+            CurrentTtff = 0;
+        }
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void SetIcon(object form, object icon)
-		{
-			((Form)form).Icon = (Icon)icon;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void SetControlName(object control, object name)
-		{
-			((Control)control).Name = (string)name;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void AddFormClosingHandler(object form, object handler)
-		{
-			((Form)form).FormClosing += (FormClosingEventHandler)handler;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void AddLoadHandler(object form, object handler)
-		{
-			((Form)form).Load += (EventHandler)handler;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void ResumeLayoutWithFlag(object control, bool performLayout)
-		{
-			((Control)control).ResumeLayout(performLayout);
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PerformLayoutOnControl(object control)
-		{
-			((Control)control).PerformLayout();
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void ResumeLayoutOnControl(object control, bool performLayout)
-		{
-			((Control)control).ResumeLayout(performLayout);
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PerformControlLayout(object control)
-		{
-			((Control)control).PerformLayout();
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static double FloorValue(double value)
-		{
-			return System.Math.Floor(value);
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object ToDoubleArray(object list)
-		{
-			return ((List<double>)list).ToArray();
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static decimal ToDecimal(int value)
-		{
-			return (decimal)value;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static decimal DivideDecimal(decimal left, decimal right)
-		{
-			return left / right;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static decimal MultiplyDecimal(decimal left, decimal right)
-		{
-			return left * right;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static decimal RoundDecimal(decimal value, int decimals)
-		{
-			return System.Math.Round(value, decimals);
-		}
-	}
+        /// <summary>
+        /// TTFF测试：每次发送重启命令，读取并解析NMEA直到定位或超时，记录并统计
+        /// </summary>
+        private void RunTtffTest()
+        {
+            try
+            {
+                LocationInfo = new Location_Info();
+                LocationInfo.satelliteSCID = new Dictionary<string, Sattlelite_Info>();
+                BuildLogFileName();
+                SetButtonEnabled(ActionButton, false);
+                while (AttemptCount < MaxAttempts && Main.threadflag == 2)
+                {
+                    AttemptCount++;
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        UpdateStatus();
+                        progressBar.Maximum = MaxAttempts;
+                        progressBar.Value = AttemptCount;
+                    }));
+                    ResetLocationInfo();
+                    StatusFlag = 0;
+                    endAnalyInfo = string.Empty;
+                    string reply = string.Empty;
+                    Main.myserialport.ExecuteCommand(PendingCommand, "", ref reply, 4);
+                    Main.myserialport.content_data = string.Empty;
+                    StartTime = GetNow();
+                    bool isFixed = false;
+                    while (!isFixed && Main.threadflag == 2 && SubtractTimes(GetNow(), StartTime).TotalSeconds < TimeoutLimit)
+                    {
+                        SleepThread(100);
+                        if (Main.myserialport.content_data == string.Empty)
+                        {
+                            continue;
+                        }
+                        lock (Main.myserialport.syncObject)
+                        {
+                            CompareAt(TTFFRunFileName, Main.myserialport.content_data, 4);
+                            NMEA_Info = (string)ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
+                            Main.myserialport.content_data = string.Empty;
+                        }
+                        endAnalyInfo = string.Empty;
+                        if (StringContains(NMEA_Info, GetResourceString(5732)))
+                        {
+                            ParseNmeaLog(NMEA_Info.Substring(StringIndexOf(NMEA_Info, GetResourceString(5732))));
+                        }
+                        isFixed = StringMatches(LocationInfo.RMC_Location_Status, GetResourceString(5426));
+                    }
+                    if (Main.threadflag != 2)
+                    {
+                        break;
+                    }
+                    if (isFixed)
+                    {
+                        warmCount++;
+                        SampleValues.Add(CurrentTtff);
+                        CompareAt(commandLinePi, string.Format("第{0}次：定位成功，TTFF {1}秒", AttemptCount, CurrentTtff), 3);
+                    }
+                    else
+                    {
+                        LoopCount++;
+                        CompareAt(commandLinePi, string.Format("第{0}次：定位超时", AttemptCount), 3);
+                    }
+                    UpdateUiSafely();
+                    if (!isFixed && AttemptCount < MaxAttempts)
+                    {
+                        for (int i = 0; i < SampleLimit * 10 && Main.threadflag == 2; i++)
+                        {
+                            SleepThread(100);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                CompareAt(Main.errInfoFileName, ex.ToString(), 3);
+                ShowMessage(ex.Message);
+            }
+            Main.threadflag = 1;
+            SetButtonEnabled(ActionButton, true);
+            SetButtonEnabled(StartButton, false);
+            SetRunningState(true);
+        }
+    }
 }

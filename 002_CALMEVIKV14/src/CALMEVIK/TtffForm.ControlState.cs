@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+
+namespace CALMEVIK
+{
+	public partial class TtffForm : Form
+	{
+		private sealed class ButtonEnableState
+		{
+			public Button btn;
+
+			public bool isabled;
+
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			public void Apply()
+			{
+				SetControlEnabled(btn, isabled);
+			}
+
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			internal static void SetControlEnabled(object control, bool enabled)
+			{
+				((Control)control).Enabled = enabled;
+			}
+		}
+
+		private sealed class RunState
+		{
+			public TtffForm owner;
+
+			public bool isabled;
+
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			public void ApplyStates()
+			{
+				SetControlEnabled(owner.ModeOptionB, isabled);
+				SetControlEnabled(owner.modeTextBox, isabled);
+				SetControlEnabled(owner.ModeOptionC, isabled);
+				SetControlEnabled(owner.ModeOptionA, isabled);
+				SetControlEnabled(owner.ModeOptionE, isabled);
+				SetControlEnabled(owner.ModeOptionD, isabled);
+				SetControlEnabled(owner.radioMode1, isabled);
+				SetControlEnabled(owner.radioMode2, isabled);
+				SetControlEnabled(owner.radioMode3, isabled);
+			}
+
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+			internal static void SetControlEnabled(object control, bool enabled)
+			{
+				((Control)control).Enabled = enabled;
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void SetClientSize(object form, Size size)
+		{
+			((Form)form).ClientSize = size;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static object GetControls2(object control)
+		{
+			return ((Control)control).Controls;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static object GetResourceObject(object resourceManager, object name)
+		{
+			return ((System.Resources.ResourceManager)resourceManager).GetObject((string)name);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void SetIcon(object form, object icon)
+		{
+			((Form)form).Icon = (Icon)icon;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void SetControlName(object control, object name)
+		{
+			((Control)control).Name = (string)name;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void AddFormClosingHandler(object form, object handler)
+		{
+			((Form)form).FormClosing += (FormClosingEventHandler)handler;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void AddLoadHandler(object form, object handler)
+		{
+			((Form)form).Load += (EventHandler)handler;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void ResumeLayoutWithFlag(object control, bool performLayout)
+		{
+			((Control)control).ResumeLayout(performLayout);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void PerformLayoutOnControl(object control)
+		{
+			((Control)control).PerformLayout();
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void ResumeLayoutOnControl(object control, bool performLayout)
+		{
+			((Control)control).ResumeLayout(performLayout);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void PerformControlLayout(object control)
+		{
+			((Control)control).PerformLayout();
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static double FloorValue(double value)
+		{
+			return System.Math.Floor(value);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static object ToDoubleArray(object list)
+		{
+			return ((List<double>)list).ToArray();
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static decimal ToDecimal(int value)
+		{
+			return (decimal)value;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static decimal DivideDecimal(decimal left, decimal right)
+		{
+			return left / right;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static decimal MultiplyDecimal(decimal left, decimal right)
+		{
+			return left * right;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static decimal RoundDecimal(decimal value, int decimals)
+		{
+			return System.Math.Round(value, decimals);
+		}
+	}
+}
