@@ -132,10 +132,10 @@ namespace CALMEVIK
             // button_AutoSet
             // 
             this.button_AutoSet.Location = new Point(267, 19);
-            this.button_AutoSet.Name = LookUpString(4010);
+            this.button_AutoSet.Name = GetString(4010);
             this.button_AutoSet.Size = new Size(85, 23);
             this.button_AutoSet.TabIndex = 0;
-            this.button_AutoSet.Text = LookUpString(4034);
+            this.button_AutoSet.Text = GetString(4034);
             this.button_AutoSet.UseVisualStyleBackColor = true;
             this.button_AutoSet.Visible = false;
             this.button_AutoSet.Click += new EventHandler(this.button_AutoSet_Click);
@@ -143,20 +143,20 @@ namespace CALMEVIK
             // button_ReadValue
             // 
             this.button_ReadValue.Location = new Point(370, 19);
-            this.button_ReadValue.Name = LookUpString(4046);
+            this.button_ReadValue.Name = GetString(4046);
             this.button_ReadValue.Size = new Size(75, 23);
             this.button_ReadValue.TabIndex = 1;
-            this.button_ReadValue.Text = LookUpString(4078);
+            this.button_ReadValue.Text = GetString(4078);
             this.button_ReadValue.UseVisualStyleBackColor = true;
             this.button_ReadValue.Click += new EventHandler(this.button_ReadValue_Click);
             // 
             // button_StartReadFault
             // 
             this.button_StartReadFault.Location = new Point(267, 47);
-            this.button_StartReadFault.Name = LookUpString(4100);
+            this.button_StartReadFault.Name = GetString(4100);
             this.button_StartReadFault.Size = new Size(85, 23);
             this.button_StartReadFault.TabIndex = 2;
-            this.button_StartReadFault.Text = LookUpString(4138);
+            this.button_StartReadFault.Text = GetString(4138);
             this.button_StartReadFault.UseVisualStyleBackColor = true;
             this.button_StartReadFault.Click += new EventHandler(this.button_StartReadFault_Click);
             // 
@@ -166,7 +166,7 @@ namespace CALMEVIK
             chartArea1.AxisX.MajorGrid.Enabled = false;
             chartArea1.AxisY.MajorGrid.Enabled = false;
             chartArea1.BackColor = Color.Transparent;
-            chartArea1.Name = LookUpString(3234);
+            chartArea1.Name = GetString(3234);
             chartArea1.Position.Auto = false;
             chartArea1.Position.Height = 100F;
             chartArea1.Position.Width = 100F;
@@ -174,7 +174,7 @@ namespace CALMEVIK
             legend1.Alignment = StringAlignment.Center;
             legend1.BackColor = Color.Transparent;
             legend1.Docking = Docking.Bottom;
-            legend1.Name = LookUpString(3258);
+            legend1.Name = GetString(3258);
             legend1.Position.Auto = false;
             legend1.Position.Height = 1F;
             legend1.Position.Width = 12.96024F;
@@ -182,15 +182,15 @@ namespace CALMEVIK
             legend1.Position.Y = 99F;
             this.chart_BiasPanel.Legends.Add(legend1);
             this.chart_BiasPanel.Location = new Point(3, 33);
-            this.chart_BiasPanel.Name = LookUpString(3356);
-            series1.ChartArea = LookUpString(3234);
+            this.chart_BiasPanel.Name = GetString(3356);
+            series1.ChartArea = GetString(3234);
             series1.ChartType = SeriesChartType.Spline;
-            series1.Legend = LookUpString(3258);
-            series1.Name = LookUpString(4166);
+            series1.Legend = GetString(3258);
+            series1.Name = GetString(4166);
             this.chart_BiasPanel.Series.Add(series1);
             this.chart_BiasPanel.Size = new Size(645, 257);
             this.chart_BiasPanel.TabIndex = 3;
-            this.chart_BiasPanel.Text = LookUpString(3356);
+            this.chart_BiasPanel.Text = GetString(3356);
             // 
             // panel_Chart
             // 
@@ -199,7 +199,7 @@ namespace CALMEVIK
             this.panel_Chart.Controls.Add(this.label_AxisUnit);
             this.panel_Chart.Controls.Add(this.chart_BiasPanel);
             this.panel_Chart.Location = new Point(12, 95);
-            this.panel_Chart.Name = LookUpString(3372);
+            this.panel_Chart.Name = GetString(3372);
             this.panel_Chart.Size = new Size(686, 310);
             this.panel_Chart.TabIndex = 4;
             // 
@@ -207,34 +207,34 @@ namespace CALMEVIK
             // 
             this.label_ChartTitle.AutoSize = true;
             this.label_ChartTitle.Location = new Point(22, 14);
-            this.label_ChartTitle.Name = LookUpString(3476);
+            this.label_ChartTitle.Name = GetString(3476);
             this.label_ChartTitle.Size = new Size(15, 13);
             this.label_ChartTitle.TabIndex = 6;
-            this.label_ChartTitle.Text = LookUpString(4178);
+            this.label_ChartTitle.Text = GetString(4178);
             // 
             // label_LoseRate
             // 
-            this.label_LoseRate.Font = new Font(LookUpString(2276), 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.label_LoseRate.Font = new Font(GetString(2276), 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
             this.label_LoseRate.Location = new Point(563, 4);
-            this.label_LoseRate.Name = LookUpString(4184);
+            this.label_LoseRate.Name = GetString(4184);
             this.label_LoseRate.Size = new Size(120, 23);
             this.label_LoseRate.TabIndex = 5;
-            this.label_LoseRate.Text = LookUpString(4214);
+            this.label_LoseRate.Text = GetString(4214);
             this.label_LoseRate.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // label_AxisUnit
             // 
             this.label_AxisUnit.AutoSize = true;
             this.label_AxisUnit.Location = new Point(649, 265);
-            this.label_AxisUnit.Name = LookUpString(3460);
+            this.label_AxisUnit.Name = GetString(3460);
             this.label_AxisUnit.Size = new Size(30, 13);
             this.label_AxisUnit.TabIndex = 4;
-            this.label_AxisUnit.Text = LookUpString(4234);
+            this.label_AxisUnit.Text = GetString(4234);
             // 
             // textBox_SetValue
             // 
             this.textBox_SetValue.Location = new Point(589, 48);
-            this.textBox_SetValue.Name = LookUpString(4246);
+            this.textBox_SetValue.Name = GetString(4246);
             this.textBox_SetValue.Size = new Size(70, 20);
             this.textBox_SetValue.TabIndex = 5;
             // 
@@ -242,11 +242,11 @@ namespace CALMEVIK
             // 
             this.radioButton_Auto.AutoSize = true;
             this.radioButton_Auto.Location = new Point(169, 22);
-            this.radioButton_Auto.Name = LookUpString(4280);
+            this.radioButton_Auto.Name = GetString(4280);
             this.radioButton_Auto.Size = new Size(47, 17);
             this.radioButton_Auto.TabIndex = 6;
             this.radioButton_Auto.TabStop = true;
-            this.radioButton_Auto.Text = LookUpString(4034);
+            this.radioButton_Auto.Text = GetString(4034);
             this.radioButton_Auto.UseVisualStyleBackColor = true;
             this.radioButton_Auto.Visible = false;
             this.radioButton_Auto.CheckedChanged += new EventHandler(this.radioButton_Auto_CheckedChanged);
@@ -255,11 +255,11 @@ namespace CALMEVIK
             // 
             this.radioButton_Manual.AutoSize = true;
             this.radioButton_Manual.Location = new Point(169, 50);
-            this.radioButton_Manual.Name = LookUpString(4314);
+            this.radioButton_Manual.Name = GetString(4314);
             this.radioButton_Manual.Size = new Size(60, 17);
             this.radioButton_Manual.TabIndex = 7;
             this.radioButton_Manual.TabStop = true;
-            this.radioButton_Manual.Text = LookUpString(4352);
+            this.radioButton_Manual.Text = GetString(4352);
             this.radioButton_Manual.UseVisualStyleBackColor = true;
             this.radioButton_Manual.Visible = false;
             // 
@@ -280,28 +280,28 @@ namespace CALMEVIK
             this.groupBox_Control.Controls.Add(this.radioButton_Manual);
             this.groupBox_Control.Controls.Add(this.radioButton_Auto);
             this.groupBox_Control.Location = new Point(15, 12);
-            this.groupBox_Control.Name = LookUpString(2616);
+            this.groupBox_Control.Name = GetString(2616);
             this.groupBox_Control.Size = new Size(683, 77);
             this.groupBox_Control.TabIndex = 8;
             this.groupBox_Control.TabStop = false;
-            this.groupBox_Control.Text = LookUpString(4368);
+            this.groupBox_Control.Text = GetString(4368);
             // 
             // SetComName
             // 
             this.SetComName.AutoSize = true;
             this.SetComName.Location = new Point(72, 51);
-            this.SetComName.Name = LookUpString(2778);
+            this.SetComName.Name = GetString(2778);
             this.SetComName.Size = new Size(10, 13);
             this.SetComName.TabIndex = 16;
-            this.SetComName.Text = LookUpString(2808);
+            this.SetComName.Text = GetString(2808);
             // 
             // button_SetValue
             // 
             this.button_SetValue.Location = new Point(370, 47);
-            this.button_SetValue.Name = LookUpString(4394);
+            this.button_SetValue.Name = GetString(4394);
             this.button_SetValue.Size = new Size(75, 23);
             this.button_SetValue.TabIndex = 15;
-            this.button_SetValue.Text = LookUpString(4426);
+            this.button_SetValue.Text = GetString(4426);
             this.button_SetValue.UseVisualStyleBackColor = true;
             this.button_SetValue.Click += new EventHandler(this.button_SetValue_Click);
             // 
@@ -309,52 +309,52 @@ namespace CALMEVIK
             // 
             this.label_Baudrate.AutoSize = true;
             this.label_Baudrate.Location = new Point(15, 51);
-            this.label_Baudrate.Name = LookUpString(2586);
+            this.label_Baudrate.Name = GetString(2586);
             this.label_Baudrate.Size = new Size(55, 13);
             this.label_Baudrate.TabIndex = 14;
-            this.label_Baudrate.Text = LookUpString(4448);
+            this.label_Baudrate.Text = GetString(4448);
             // 
             // SetComPort
             // 
             this.SetComPort.AutoSize = true;
             this.SetComPort.Location = new Point(72, 24);
-            this.SetComPort.Name = LookUpString(4468);
+            this.SetComPort.Name = GetString(4468);
             this.SetComPort.Size = new Size(10, 13);
             this.SetComPort.TabIndex = 13;
-            this.SetComPort.Text = LookUpString(2808);
+            this.SetComPort.Text = GetString(2808);
             // 
             // label_Port
             // 
             this.label_Port.AutoSize = true;
             this.label_Port.Location = new Point(15, 24);
-            this.label_Port.Name = LookUpString(2548);
+            this.label_Port.Name = GetString(2548);
             this.label_Port.Size = new Size(26, 13);
             this.label_Port.TabIndex = 12;
-            this.label_Port.Text = LookUpString(4490);
+            this.label_Port.Text = GetString(4490);
             // 
             // label_SetValue
             // 
             this.label_SetValue.AutoSize = true;
             this.label_SetValue.Location = new Point(531, 51);
-            this.label_SetValue.Name = LookUpString(2520);
+            this.label_SetValue.Name = GetString(2520);
             this.label_SetValue.Size = new Size(56, 13);
             this.label_SetValue.TabIndex = 11;
-            this.label_SetValue.Text = LookUpString(4502);
+            this.label_SetValue.Text = GetString(4502);
             // 
             // label_ReadValue
             // 
             this.label_ReadValue.AutoSize = true;
             this.label_ReadValue.Location = new Point(531, 27);
-            this.label_ReadValue.Name = LookUpString(2490);
+            this.label_ReadValue.Name = GetString(2490);
             this.label_ReadValue.Size = new Size(50, 13);
             this.label_ReadValue.TabIndex = 10;
-            this.label_ReadValue.Text = LookUpString(4524);
+            this.label_ReadValue.Text = GetString(4524);
             // 
             // Bias_Value
             // 
             this.Bias_Value.Enabled = false;
             this.Bias_Value.Location = new Point(589, 23);
-            this.Bias_Value.Name = LookUpString(4546);
+            this.Bias_Value.Name = GetString(4546);
             this.Bias_Value.Size = new Size(70, 20);
             this.Bias_Value.TabIndex = 9;
             // 
@@ -375,9 +375,9 @@ namespace CALMEVIK
             this.ClientSize = new Size(734, 459);
             this.Controls.Add(this.groupBox_Control);
             this.Controls.Add(this.panel_Chart);
-            this.Icon = ((Icon)(resources.GetObject(LookUpString(812))));
-            this.Name = LookUpString(4166);
-            this.Text = LookUpString(4166);
+            this.Icon = ((Icon)(resources.GetObject(GetString(812))));
+            this.Name = GetString(4166);
+            this.Text = GetString(4166);
             this.FormClosing += new FormClosingEventHandler(this.BIASForm_FormClosing);
             this.Load += new EventHandler(this.BiasForm_Load);
             ((ISupportInitialize)(this.chart_BiasPanel)).EndInit();
@@ -438,7 +438,7 @@ namespace CALMEVIK
         private void button_ReadValue_Click(object sender, EventArgs e)
         {
             InitLogFile();
-            WriteLog(bias, LookUpString(4586), 3);
+            WriteLog(bias, GetString(4586), 3);
             flag = 1;
 
             if (ReadBiasValue() == false)
@@ -454,11 +454,11 @@ namespace CALMEVIK
         {
             if (flag == 2 || flag == 3 || flag == 4)
             {
-                MessageBox.Show(LookUpString(5276));
+                MessageBox.Show(GetString(5276));
                 return;
             }
 
-            WriteLog(bias, LookUpString(4618), 3);
+            WriteLog(bias, GetString(4618), 3);
             button_SetValue.Enabled = true;
             button_ReadValue.Enabled = false;
             StartFaultTimer();
@@ -475,8 +475,8 @@ namespace CALMEVIK
         {
             if (textBox_SetValue.Text.Trim() == "")
             {
-                WriteLog(bias, LookUpString(5294), 3);
-                MessageBox.Show(LookUpString(5294));
+                WriteLog(bias, GetString(5294), 3);
+                MessageBox.Show(GetString(5294));
                 return;
             }
 
@@ -491,10 +491,10 @@ namespace CALMEVIK
             {
                 WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 WriteLog(bias, ex.ToString(), 3);
-                MessageBox.Show(LookUpString(5294));
+                MessageBox.Show(GetString(5294));
                 return;
             }
-            WriteLog(bias, LookUpString(4650), 3);
+            WriteLog(bias, GetString(4650), 3);
 
             Main.myserialport.isRun = false;
             Thread.Sleep(600);
@@ -506,14 +506,14 @@ namespace CALMEVIK
 
         private void AutoSetProcess()
         {
-            WriteLog(bias, LookUpString(4586), 3);
+            WriteLog(bias, GetString(4586), 3);
 
             if (ReadBiasValue())
             {
                 this.Invoke(new MethodInvoker(ShowReadValue));
             }
 
-            WriteLog(bias, LookUpString(4618), 3);
+            WriteLog(bias, GetString(4618), 3);
             OpenDebugAndReadBias();
 
             if (textBox_SetValue.Text.Trim() != "")
@@ -530,10 +530,10 @@ namespace CALMEVIK
             {
                 WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 WriteLog(bias, ex.ToString(), 3);
-                MessageBox.Show(LookUpString(5294));
+                MessageBox.Show(GetString(5294));
                 return;
             }
-            WriteLog(bias, LookUpString(4650), 3);
+            WriteLog(bias, GetString(4650), 3);
 
             SetBiasValue(inputValue);
         }
@@ -558,7 +558,7 @@ namespace CALMEVIK
                 }
                 else
                 {
-                    MessageBox.Show(string.Format(LookUpString(4682)));
+                    MessageBox.Show(string.Format(GetString(4682)));
                     Main.myserialport.ComPort_Close();
                     result = false;
                 }
@@ -576,7 +576,7 @@ namespace CALMEVIK
 
         private bool OpenDebugAndReadBias()
         {
-            string command = LookUpString(4738);
+            string command = GetString(4738);
             string resultOfCommand = string.Empty;
 
             Main.myserialport = new MySerialPort(portname, baudrate, 8, bias);
@@ -587,7 +587,7 @@ namespace CALMEVIK
 
             if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
             {
-                MessageBox.Show(string.Format(LookUpString(4776)));
+                MessageBox.Show(string.Format(GetString(4776)));
                 Main.myserialport.ComPort_Close();
                 return false;
             }
@@ -606,14 +606,14 @@ namespace CALMEVIK
                 return true;
             }
 
-            MessageBox.Show(string.Format(LookUpString(4830)));
+            MessageBox.Show(string.Format(GetString(4830)));
             Main.myserialport.ComPort_Close();
             return false;
         }
 
         private void FaultReadProcess()
         {
-            string command = LookUpString(4738);
+            string command = GetString(4738);
             string resultOfCommand = string.Empty;
 
             Main.myserialport = new MySerialPort(portname, baudrate, 8, bias);
@@ -624,7 +624,7 @@ namespace CALMEVIK
 
             if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
             {
-                MessageBox.Show(string.Format(LookUpString(4776)));
+                MessageBox.Show(string.Format(GetString(4776)));
                 Main.myserialport.ComPort_Close();
                 return;
             }
@@ -647,7 +647,7 @@ namespace CALMEVIK
         {
             Thread.Sleep(500);
 
-            string command = LookUpString(4884);
+            string command = GetString(4884);
             string resultOfCommand = string.Empty;
 
             if (Main.myserialport.ComPort.IsOpen == false)
@@ -657,14 +657,14 @@ namespace CALMEVIK
 
             if (Main.myserialport.CloseDebug() == false)
             {
-                WriteLog(bias, LookUpString(4922), 3);
+                WriteLog(bias, GetString(4922), 3);
                 return false;
             }
             flag = 5;
 
             if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
             {
-                MessageBox.Show(string.Format(LookUpString(4776)));
+                MessageBox.Show(string.Format(GetString(4776)));
                 return false;
             }
             flag = 6;
@@ -679,24 +679,24 @@ namespace CALMEVIK
             Main.myserialport = new MySerialPort(portname, 115200, 8, bias);
             Main.myserialport.ComPort_Open();
 
-            command = LookUpString(4982) + inputValue.ToString();
+            command = GetString(4982) + inputValue.ToString();
             if (Main.myserialport.SetBiasValue(command) == false)
             {
-                WriteLog(bias, LookUpString(5012), 3);
-                MessageBox.Show(string.Format(LookUpString(5012)));
+                WriteLog(bias, GetString(5012), 3);
+                MessageBox.Show(string.Format(GetString(5012)));
                 return false;
             }
 
-            WriteLog(bias, LookUpString(5070), 3);
-            MessageBox.Show(string.Format(LookUpString(5070)));
+            WriteLog(bias, GetString(5070), 3);
+            MessageBox.Show(string.Format(GetString(5070)));
 
             if (Main.myserialport.SaveSetBiasValue() == false)
             {
-                WriteLog(bias, LookUpString(5142), 3);
+                WriteLog(bias, GetString(5142), 3);
                 return false;
             }
 
-            WriteLog(bias, LookUpString(5202), 3);
+            WriteLog(bias, GetString(5202), 3);
             Main.myserialport.ComPort_Close();
             return true;
         }
@@ -709,7 +709,7 @@ namespace CALMEVIK
         private void InitLogFile()
         {
             string currentDir = Directory.GetCurrentDirectory();  //获取当前路径
-            string targetDir = currentDir + LookUpString(5352);//获取目标文件夹路径
+            string targetDir = currentDir + GetString(5352);//获取目标文件夹路径
 
             try
             {
@@ -719,7 +719,7 @@ namespace CALMEVIK
                     (new DirectoryInfo(targetDir)).Create();
                 }
 
-                bias = targetDir + portname + LookUpString(5376) + DateTime.Now.ToString(LookUpString(5382)) + LookUpString(5414);
+                bias = targetDir + portname + GetString(5376) + DateTime.Now.ToString(GetString(5382)) + GetString(5414);
             }
             catch (Exception ex)
             {
@@ -741,7 +741,7 @@ namespace CALMEVIK
         /// </summary>
         private void timer_FaultTime_Tick(object sender, EventArgs e)
         {
-            if (isWaitingSynFault && Main.myserialport.fixedResult.Equals(LookUpString(5426)))
+            if (isWaitingSynFault && Main.myserialport.fixedResult.Equals(GetString(5426)))
             {
                 isWaitingSynFault = false;
                 beginSynFaultTime = DateTime.Now;
@@ -750,7 +750,7 @@ namespace CALMEVIK
                 minites = 0;
             }
 
-            if (!Main.myserialport.fixedResult.Equals(LookUpString(5426)))
+            if (!Main.myserialport.fixedResult.Equals(GetString(5426)))
             {
                 isWaitingSynFault = true;
                 return;
@@ -764,7 +764,7 @@ namespace CALMEVIK
             minites = (int)Math.Floor((curFaultRate % 3600) / 60);//当前时统故障值的分钟数
             seconds = (int)Math.Floor((curFaultRate % 3600) % 60);//当前时统故障值的秒数
 
-            label_LoseRate.Text = string.Format(LookUpString(5432), hours, minites, seconds);
+            label_LoseRate.Text = string.Format(GetString(5432), hours, minites, seconds);
         }
 
         private void ShowReadValue()
@@ -777,9 +777,9 @@ namespace CALMEVIK
             bV = textBox_SetValue.Text;
         }
 
-        private static string LookUpString(int id)
+        private static string GetString(int id)
         {
-            return (string)global::ResourceHost.ResourceLookup.GetString(id);
+            return global::ResourceHost.ResourceLookup.GetString(id);
         }
 
         private static bool WriteLog(string logFileName, string messageInfo, int level)
@@ -800,9 +800,9 @@ namespace CALMEVIK
             try
             {
                 Dictionary<string, string> x = new Dictionary<string, string>();
-                x.Add("实时时统偏差", LookUpString(4580));
+                x.Add("实时时统偏差", GetString(4580));
 
-                this.chart_BiasPanel.Series[LookUpString(4166)].Points.DataBindXY(x.Keys, x.Values);
+                this.chart_BiasPanel.Series[GetString(4166)].Points.DataBindXY(x.Keys, x.Values);
                 Application.DoEvents();
 
                 radioButton_Manual.Checked = true;
@@ -841,7 +841,7 @@ namespace CALMEVIK
                         }
                         if (Main.myserialport.CloseDebug() == false)
                         {
-                            WriteLog(bias, LookUpString(4922), 3);
+                            WriteLog(bias, GetString(4922), 3);
                         }
                         RestoreNormalMode();
                         break;
@@ -881,10 +881,10 @@ namespace CALMEVIK
         {
             string resultOfCommand = "";
 
-            if (Main.myserialport.ExecuteCommand(LookUpString(4884), "", ref resultOfCommand, 4) == false)//执行命令
+            if (Main.myserialport.ExecuteCommand(GetString(4884), "", ref resultOfCommand, 4) == false)//执行命令
             {
-                WriteLog(bias, LookUpString(4776), 3);
-                MessageBox.Show(string.Format(LookUpString(4776)));
+                WriteLog(bias, GetString(4776), 3);
+                MessageBox.Show(string.Format(GetString(4776)));
             }
             Main.myserialport.ComPort_Close();
 

@@ -54,7 +54,7 @@ namespace CALMEVIK {
         }
 
         private static string GetString(int id) {
-            return (string)ResourceHost.ResourceLookup.GetString(id);
+            return ResourceHost.ResourceLookup.GetString(id);
         }
 
         private void downloadButton_Click(object sender, EventArgs e) {

@@ -16,8 +16,8 @@ namespace CALMEVIK
         {
             try
             {
-                string text = e.Replace(DecryptString(5934), string.Empty);
-                string[] array = Regex.Split(text, DecryptString(5940));
+                string text = e.Replace(GetString(5934), string.Empty);
+                string[] array = Regex.Split(text, GetString(5940));
                 int num = 0;
                 int num2 = 0;
                 int num3 = 0;
@@ -46,15 +46,15 @@ namespace CALMEVIK
                             {
                                 locationInfo.RMC_Location_UTC = array3[1];
                             }
-                            if (array3[2] == DecryptString(5426) || array3[2] == DecryptString(6022))
+                            if (array3[2] == GetString(5426) || array3[2] == GetString(6022))
                             {
                                 locationInfo.RMC_Location_Status = array3[2];
                             }
-                            if (array3[4] == DecryptString(6028) || array3[4] == DecryptString(6034))
+                            if (array3[4] == GetString(6028) || array3[4] == GetString(6034))
                             {
                                 locationInfo.RMC_Location_Longitude = array3[4];
                             }
-                            if (array3[6] == DecryptString(6040) || array3[6] == DecryptString(6046))
+                            if (array3[6] == GetString(6040) || array3[6] == GetString(6046))
                             {
                                 locationInfo.RMC_Location_Latitude = array3[6];
                             }
@@ -90,7 +90,7 @@ namespace CALMEVIK
                                 string text6 = string.Empty;
                                 if (text3.Length == 6)
                                 {
-                                    text4 = DecryptString(6052) + text3.Substring(4, 2);
+                                    text4 = GetString(6052) + text3.Substring(4, 2);
                                     text5 = text3.Substring(2, 2);
                                     text6 = text3.Substring(0, 2);
                                 }
@@ -98,12 +98,12 @@ namespace CALMEVIK
                                 {
                                     if (text3.Length == 5)
                                     {
-                                        text4 = DecryptString(6052) + text3.Substring(3, 2);
+                                        text4 = GetString(6052) + text3.Substring(3, 2);
                                         text5 = text3.Substring(1, 2);
-                                        text6 = DecryptString(3538) + text3.Substring(0, 1);
+                                        text6 = GetString(3538) + text3.Substring(0, 1);
                                     }
                                 }
-                                locationInfo.RMC_UTC_Date = string.Format(DecryptString(6060), text4, text5, text6);
+                                locationInfo.RMC_UTC_Date = string.Format(GetString(6060), text4, text5, text6);
                             }
                             else
                             {
@@ -114,7 +114,7 @@ namespace CALMEVIK
                     }
                     else
                     {
-                        if (text2.StartsWith(DecryptString(6086)))
+                        if (text2.StartsWith(GetString(6086)))
                         {
                             nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                             analysisBuffer += text2 + ":Parse---";
@@ -178,13 +178,13 @@ namespace CALMEVIK
                                     }
                                     satelliteInfo = new Sattlelite_Info();
                                     satelliteInfo.satelliteSCIDNumb = num2;
-                                    satelliteInfo.satelliteSCID = DecryptString(6102) + num2;
-                                    satelliteInfo.satelliteSCID_Galaxy = DecryptString(6108);
+                                    satelliteInfo.satelliteSCID = GetString(6102) + num2;
+                                    satelliteInfo.satelliteSCID_Galaxy = GetString(6108);
                                     if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                     {
                                         if (num9 == 1)
                                         {
-                                            satelliteInfo.satelliteSCID_Baud = DecryptString(6118);
+                                            satelliteInfo.satelliteSCID_Baud = GetString(6118);
                                             satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                             satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                             satelliteInfo.satelliteSCID_CNO = num3;
@@ -194,7 +194,7 @@ namespace CALMEVIK
                                         {
                                             if (num9 == 8)
                                             {
-                                                satelliteInfo.satelliteSCID_Baud = DecryptString(6126);
+                                                satelliteInfo.satelliteSCID_Baud = GetString(6126);
                                                 satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                 satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -207,7 +207,7 @@ namespace CALMEVIK
                                     {
                                         if (num9 == 1)
                                         {
-                                            satelliteInfo.satelliteSCID_Baud = DecryptString(6118);
+                                            satelliteInfo.satelliteSCID_Baud = GetString(6118);
                                             satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                             satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                             satelliteInfo.satelliteSCID_CNO = num3;
@@ -217,7 +217,7 @@ namespace CALMEVIK
                                         {
                                             if (num9 == 8)
                                             {
-                                                satelliteInfo.satelliteSCID_Baud = DecryptString(6126);
+                                                satelliteInfo.satelliteSCID_Baud = GetString(6126);
                                                 satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                 satelliteInfo.satelliteSCID_CNO = 0;
@@ -231,7 +231,7 @@ namespace CALMEVIK
                         }
                         else
                         {
-                            if (text2.StartsWith(DecryptString(6140)) || text2.StartsWith(DecryptString(6156)) || text2.StartsWith(DecryptString(6172)))
+                            if (text2.StartsWith(GetString(6140)) || text2.StartsWith(GetString(6156)) || text2.StartsWith(GetString(6172)))
                             {
                                 nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                                 analysisBuffer += text2 + ":Parse---";
@@ -287,8 +287,8 @@ namespace CALMEVIK
                                         satelliteInfo = new Sattlelite_Info();
                                         satelliteInfo.satelliteSCID_Baud = "Data service";
                                         satelliteInfo.satelliteSCIDNumb = num2;
-                                        satelliteInfo.satelliteSCID = DecryptString(6196) + num2;
-                                        satelliteInfo.satelliteSCID_Galaxy = DecryptString(6204);
+                                        satelliteInfo.satelliteSCID = GetString(6196) + num2;
+                                        satelliteInfo.satelliteSCID_Galaxy = GetString(6204);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -306,7 +306,7 @@ namespace CALMEVIK
                             }
                             else
                             {
-                                if (text2.StartsWith(DecryptString(6218)) || text2.StartsWith(DecryptString(6234)))
+                                if (text2.StartsWith(GetString(6218)) || text2.StartsWith(GetString(6234)))
                                 {
                                     nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                                     analysisBuffer += text2 + ":Parse---";
@@ -370,13 +370,13 @@ namespace CALMEVIK
                                             }
                                             satelliteInfo = new Sattlelite_Info();
                                             satelliteInfo.satelliteSCIDNumb = num2;
-                                            satelliteInfo.satelliteSCID = DecryptString(6250) + num2;
-                                            satelliteInfo.satelliteSCID_Galaxy = DecryptString(6256);
+                                            satelliteInfo.satelliteSCID = GetString(6250) + num2;
+                                            satelliteInfo.satelliteSCID_Galaxy = GetString(6256);
                                             if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                             {
                                                 if (num9 == 1)
                                                 {
-                                                    satelliteInfo.satelliteSCID_Baud = DecryptString(6266);
+                                                    satelliteInfo.satelliteSCID_Baud = GetString(6266);
                                                     satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                     satelliteInfo.satelliteSCID_CNO = num3;
@@ -386,7 +386,7 @@ namespace CALMEVIK
                                                 {
                                                     if (num9 == 8)
                                                     {
-                                                        satelliteInfo.satelliteSCID_Baud = DecryptString(6274);
+                                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                         satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -399,7 +399,7 @@ namespace CALMEVIK
                                             {
                                                 if (num9 == 1)
                                                 {
-                                                    satelliteInfo.satelliteSCID_Baud = DecryptString(6266);
+                                                    satelliteInfo.satelliteSCID_Baud = GetString(6266);
                                                     satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                     satelliteInfo.satelliteSCID_CNO = num3;
@@ -409,7 +409,7 @@ namespace CALMEVIK
                                                 {
                                                     if (num9 == 8)
                                                     {
-                                                        satelliteInfo.satelliteSCID_Baud = DecryptString(6274);
+                                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -423,7 +423,7 @@ namespace CALMEVIK
                                 }
                                 else
                                 {
-                                    if (text2.StartsWith(DecryptString(6288)))
+                                    if (text2.StartsWith(GetString(6288)))
                                     {
                                         nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                                         analysisBuffer += text2 + ":Parse---";
@@ -487,13 +487,13 @@ namespace CALMEVIK
                                                 }
                                                 satelliteInfo = new Sattlelite_Info();
                                                 satelliteInfo.satelliteSCIDNumb = num2;
-                                                satelliteInfo.satelliteSCID = DecryptString(6304) + num2;
-                                                satelliteInfo.satelliteSCID_Galaxy = DecryptString(6312);
+                                                satelliteInfo.satelliteSCID = GetString(6304) + num2;
+                                                satelliteInfo.satelliteSCID_Galaxy = GetString(6312);
                                                 if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                                 {
                                                     if (num9 == 1)
                                                     {
-                                                        satelliteInfo.satelliteSCID_Baud = DecryptString(6118);
+                                                        satelliteInfo.satelliteSCID_Baud = GetString(6118);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                         satelliteInfo.satelliteSCID_CNO = num3;
@@ -505,7 +505,7 @@ namespace CALMEVIK
                                                 {
                                                     if (num9 == 1)
                                                     {
-                                                        satelliteInfo.satelliteSCID_Baud = DecryptString(6118);
+                                                        satelliteInfo.satelliteSCID_Baud = GetString(6118);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                         satelliteInfo.satelliteSCID_CNO = num3;
@@ -518,7 +518,7 @@ namespace CALMEVIK
                                     }
                                     else
                                     {
-                                        if (text2.StartsWith(DecryptString(6330)))
+                                        if (text2.StartsWith(GetString(6330)))
                                         {
                                             nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                                             analysisBuffer += text2 + ":Parse---";
@@ -582,13 +582,13 @@ namespace CALMEVIK
                                                     }
                                                     satelliteInfo = new Sattlelite_Info();
                                                     satelliteInfo.satelliteSCIDNumb = num2;
-                                                    satelliteInfo.satelliteSCID = DecryptString(6346) + num2;
-                                                    satelliteInfo.satelliteSCID_Galaxy = DecryptString(6354);
+                                                    satelliteInfo.satelliteSCID = GetString(6346) + num2;
+                                                    satelliteInfo.satelliteSCID_Galaxy = GetString(6354);
                                                     if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                                     {
                                                         if (num9 == 1)
                                                         {
-                                                            satelliteInfo.satelliteSCID_Baud = DecryptString(6372);
+                                                            satelliteInfo.satelliteSCID_Baud = GetString(6372);
                                                             satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                             satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                             satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -598,7 +598,7 @@ namespace CALMEVIK
                                                         {
                                                             if (num9 == 6)
                                                             {
-                                                                satelliteInfo.satelliteSCID_Baud = DecryptString(6388);
+                                                                satelliteInfo.satelliteSCID_Baud = GetString(6388);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                                 satelliteInfo.satelliteSCID_CNO = num3;
@@ -611,7 +611,7 @@ namespace CALMEVIK
                                                     {
                                                         if (num9 == 1)
                                                         {
-                                                            satelliteInfo.satelliteSCID_Baud = DecryptString(6372);
+                                                            satelliteInfo.satelliteSCID_Baud = GetString(6372);
                                                             satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                             satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                             satelliteInfo.satelliteSCID_CNO = 0;
@@ -621,7 +621,7 @@ namespace CALMEVIK
                                                         {
                                                             if (num9 == 6)
                                                             {
-                                                                satelliteInfo.satelliteSCID_Baud = DecryptString(6388);
+                                                                satelliteInfo.satelliteSCID_Baud = GetString(6388);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                                 satelliteInfo.satelliteSCID_CNO = num3;
@@ -635,7 +635,7 @@ namespace CALMEVIK
                                         }
                                         else
                                         {
-                                            if (text2.StartsWith(DecryptString(6396)) || text2.StartsWith(DecryptString(6412)))
+                                            if (text2.StartsWith(GetString(6396)) || text2.StartsWith(GetString(6412)))
                                             {
                                                 nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                                                 analysisBuffer += text2 + ":Parse---";
@@ -699,13 +699,13 @@ namespace CALMEVIK
                                                         }
                                                         satelliteInfo = new Sattlelite_Info();
                                                         satelliteInfo.satelliteSCIDNumb = num2;
-                                                        satelliteInfo.satelliteSCID = DecryptString(6428) + num2;
-                                                        satelliteInfo.satelliteSCID_Galaxy = DecryptString(6436);
+                                                        satelliteInfo.satelliteSCID = GetString(6428) + num2;
+                                                        satelliteInfo.satelliteSCID_Galaxy = GetString(6436);
                                                         if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                                         {
                                                             if (num9 == 1)
                                                             {
-                                                                satelliteInfo.satelliteSCID_Baud = DecryptString(6118);
+                                                                satelliteInfo.satelliteSCID_Baud = GetString(6118);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                                 satelliteInfo.satelliteSCID_CNO = num3;
@@ -715,7 +715,7 @@ namespace CALMEVIK
                                                             {
                                                                 if (num9 == 8)
                                                                 {
-                                                                    satelliteInfo.satelliteSCID_Baud = DecryptString(6126);
+                                                                    satelliteInfo.satelliteSCID_Baud = GetString(6126);
                                                                     satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                                     satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -728,7 +728,7 @@ namespace CALMEVIK
                                                         {
                                                             if (num9 == 1)
                                                             {
-                                                                satelliteInfo.satelliteSCID_Baud = DecryptString(6118);
+                                                                satelliteInfo.satelliteSCID_Baud = GetString(6118);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                                 satelliteInfo.satelliteSCID_CNO = num3;
@@ -738,7 +738,7 @@ namespace CALMEVIK
                                                             {
                                                                 if (num9 == 8)
                                                                 {
-                                                                    satelliteInfo.satelliteSCID_Baud = DecryptString(6126);
+                                                                    satelliteInfo.satelliteSCID_Baud = GetString(6126);
                                                                     satelliteInfo.satelliteSCID_Elevation_Angle = num4;
                                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
                                                                     satelliteInfo.satelliteSCID_CNO = 0;
@@ -752,7 +752,7 @@ namespace CALMEVIK
                                             }
                                             else
                                             {
-                                                if (text2.Contains(DecryptString(228)))
+                                                if (text2.Contains(GetString(228)))
                                                 {
                                                     nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                                                     analysisBuffer += text2 + ":Parse---";
@@ -789,22 +789,22 @@ namespace CALMEVIK
                                                                     switch (num10)
                                                                     {
                                                                         case 1:
-                                                                            text7 = DecryptString(6102) + num2;
+                                                                            text7 = GetString(6102) + num2;
                                                                             break;
                                                                         case 2:
-                                                                            text7 = DecryptString(6304) + num2;
+                                                                            text7 = GetString(6304) + num2;
                                                                             break;
                                                                         case 3:
-                                                                            text7 = DecryptString(6346) + num2;
+                                                                            text7 = GetString(6346) + num2;
                                                                             break;
                                                                         case 4:
-                                                                            text7 = DecryptString(6250) + num2;
+                                                                            text7 = GetString(6250) + num2;
                                                                             break;
                                                                         case 5:
-                                                                            text7 = DecryptString(6428) + num2;
+                                                                            text7 = GetString(6428) + num2;
                                                                             break;
                                                                         case 6:
-                                                                            text7 = DecryptString(6196) + num2;
+                                                                            text7 = GetString(6196) + num2;
                                                                             break;
                                                                     }
                                                                 }
@@ -851,7 +851,7 @@ namespace CALMEVIK
                                                 }
                                                 else
                                                 {
-                                                    if (text2.Contains(DecryptString(146)))
+                                                    if (text2.Contains(GetString(146)))
                                                     {
                                                         nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                                                         analysisBuffer += text2 + ":Parse---";
@@ -953,7 +953,7 @@ namespace CALMEVIK
                                                     }
                                                     else
                                                     {
-                                                        if (text2.Contains(DecryptString(352)))
+                                                        if (text2.Contains(GetString(352)))
                                                         {
                                                             nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
                                                             analysisBuffer += text2 + ":Parse---";

@@ -11,31 +11,31 @@ namespace CALMEVIK
         #region 方法
         private void UpdateStatusMessages(object e, EventArgs o)
         {
-            StatusMessages.Add((string)DecryptString(11188));
+            StatusMessages.Add(GetString(11188));
             ErrorCodes.Add(23);
-            StatusMessages.Add((string)DecryptString(11202));
+            StatusMessages.Add(GetString(11202));
             ErrorCodes.Add(26);
-            StatusMessages.Add((string)DecryptString(11212));
+            StatusMessages.Add(GetString(11212));
             ErrorCodes.Add(36);
-            StatusMessages.Add((string)DecryptString(11222));
+            StatusMessages.Add(GetString(11222));
             ErrorCodes.Add(28);
-            StatusMessages.Add((string)DecryptString(11236));
+            StatusMessages.Add(GetString(11236));
             ErrorCodes.Add(12);
-            StatusMessages.Add((string)DecryptString(11250));
+            StatusMessages.Add(GetString(11250));
             ErrorCodes.Add(28);
-            StatusMessages.Add((string)DecryptString(11258));
+            StatusMessages.Add(GetString(11258));
             ErrorCodes.Add(46);
-            StatusMessages.Add((string)DecryptString(11212));
+            StatusMessages.Add(GetString(11212));
             ErrorCodes.Add(36);
-            StatusMessages.Add((string)DecryptString(11268));
+            StatusMessages.Add(GetString(11268));
             ErrorCodes.Add(58);
-            StatusMessages.Add((string)DecryptString(11282));
+            StatusMessages.Add(GetString(11282));
             ErrorCodes.Add(10);
-            StatusMessages.Add((string)DecryptString(11296));
+            StatusMessages.Add(GetString(11296));
             ErrorCodes.Add(23);
-            StatusMessages.Add((string)DecryptString(11304));
+            StatusMessages.Add(GetString(11304));
             ErrorCodes.Add(26);
-            StatusMessages.Add((string)DecryptString(11316));
+            StatusMessages.Add(GetString(11316));
             ErrorCodes.Add(36);
             signal.setValue(StatusMessages, ErrorCodes, SignalCodes);
         }
@@ -71,11 +71,11 @@ namespace CALMEVIK
                 if (!flag)
                 {
                     myserialport = null;
-                    SetToolStripItemText(this.connectMenuItem, DecryptString(10544));
+                    SetToolStripItemText(this.connectMenuItem, GetString(10544));
                     is_location = false;
                     return;
                 }
-                SetToolStripItemText(this.connectMenuItem, DecryptString(11164));
+                SetToolStripItemText(this.connectMenuItem, GetString(11164));
                 this.ErrorCount = 0;
                 ClearIntStringDictionary(SentenceTypes);
                 ClearIntDoubleDictionary(snrByPrn);
@@ -99,7 +99,7 @@ namespace CALMEVIK
                 threadflag = 1;
                 LocationThread = new Thread(new ThreadStart(dele_Location));
                 SetThreadIsBackground(LocationThread, true);
-                SetThreadName(LocationThread, DecryptString(11326));
+                SetThreadName(LocationThread, GetString(11326));
                 StartThread(LocationThread);
             }
             catch (Exception ex)
@@ -107,7 +107,7 @@ namespace CALMEVIK
                 RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(ex.ToString());
                 myserialport = null;
-                SetToolStripItemText(this.connectMenuItem, DecryptString(10544));
+                SetToolStripItemText(this.connectMenuItem, GetString(10544));
                 is_location = false;
                 return;
             }
@@ -143,9 +143,9 @@ namespace CALMEVIK
                     }
                     endAnalyInfo = string.Empty;
                     string nMEA_Info = NMEA_Info;
-                    if (StringContains(NMEA_Info, DecryptString(5732)))
+                    if (StringContains(NMEA_Info, GetString(5732)))
                     {
-                        nMEA_Info = (string)GetSubstring(NMEA_Info, GetStringIndexOf(NMEA_Info, DecryptString(5732)), GetStringLength(NMEA_Info) - GetStringIndexOf(NMEA_Info, DecryptString(5732)));
+                        nMEA_Info = (string)GetSubstring(NMEA_Info, GetStringIndexOf(NMEA_Info, GetString(5732)), GetStringLength(NMEA_Info) - GetStringIndexOf(NMEA_Info, GetString(5732)));
                         NMEA_Info = string.Empty;
                     }
                     ParseNmeaSentence(nMEA_Info);

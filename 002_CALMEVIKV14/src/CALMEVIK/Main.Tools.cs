@@ -15,7 +15,7 @@ namespace CALMEVIK
         {
             RunInitialization();
             isExit = false;
-            portname = (string)GetResourceString(5458);
+            portname = GetString(5458);
             baudrate = 9600;
             platForm = MyEnum.GPSPlatform.UDF;
             is_location = true;
@@ -31,7 +31,7 @@ namespace CALMEVIK
             string title;
             String[] strArrayForText;
             string errorDirectoryPath = (string)GetCurrentDirectoryPath();
-            errorDirectoryPath = (string)ConcatStrings(errorDirectoryPath, GetResourceString(11380));
+            errorDirectoryPath = (string)ConcatStrings(errorDirectoryPath, GetString(11380));
             try
             {
                 DirectoryInfo directoryInfoPath = new DirectoryInfo(errorDirectoryPath);
@@ -111,7 +111,7 @@ namespace CALMEVIK
 
         private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
-            if (ShowMessageBox(GetResourceString(11430), GetResourceString(11516),
+            if (ShowMessageBox(GetString(11430), GetString(11516),
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 isExit = true;
@@ -128,15 +128,15 @@ namespace CALMEVIK
                 return;
             }
             DateTime now = DateTime.Now;
-            string str2 = now.ToString((System.String)GetResourceString(1046));
+            string str2 = now.ToString(GetString(1046));
             this.LogFileName = String.Concat(new System.String[]
             {
               this.dataDirectory,
-              (System.String)GetResourceString(6472),
+              GetString(6472),
               portname,
-              (System.String)GetResourceString(5376),
+              GetString(5376),
               str2,
-              (System.String)GetResourceString(6478)
+              GetString(6478)
             });
         }
 
@@ -145,7 +145,7 @@ namespace CALMEVIK
             dataDirectory = null;
             LogFileName = null;
             string str = (string)GetCurrentDirectoryPath();
-            dataDirectory = (string)ConcatStrings(str, GetResourceString(11358));
+            dataDirectory = (string)ConcatStrings(str, GetString(11358));
             try
             {
                 if (!DirectoryExists(dataDirectory))
@@ -211,11 +211,6 @@ namespace CALMEVIK
         internal static void SuspendLayoutControl(object e)
         {
             ((Control)e).SuspendLayout();
-        }
-
-        internal static object GetResourceString(int e)
-        {
-            return ResourceHost.ResourceLookup.tkKD7x1jET(e);
         }
 
         internal static void SetControlFont(object e, object o)
@@ -361,11 +356,6 @@ namespace CALMEVIK
         internal static void RunInitialization()
         {
             InitSupport.ModuleInitializer.Initialize();
-        }
-
-        internal static string DecryptString(int e)
-        {
-            return ResourceHost.ResourceLookup.tkKD7x1jET(e);
         }
 
         internal static string GetString(int e)

@@ -126,7 +126,7 @@ namespace CALMEVIK
             IsConsistent1 = false;
             regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            ggaPattern = GetResourceString(5470);
+            ggaPattern = GetString(5470);
             isRun = false;
             Thisclass = new Main();
             statusTimer = new System.Windows.Forms.Timer();
@@ -153,7 +153,7 @@ namespace CALMEVIK
             IsConsistent1 = false;
             regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            ggaPattern = GetResourceString(5470);
+            ggaPattern = GetString(5470);
             isRun = false;
             Thisclass = new Main();
             statusTimer = new System.Windows.Forms.Timer();
@@ -186,7 +186,7 @@ namespace CALMEVIK
             IsConsistent1 = false;
             regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            ggaPattern = GetResourceString(5470);
+            ggaPattern = GetString(5470);
             isRun = false;
             Thisclass = new Main();
             statusTimer = new System.Windows.Forms.Timer();
@@ -219,7 +219,7 @@ namespace CALMEVIK
             IsConsistent1 = false;
             regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            ggaPattern = GetResourceString(5470);
+            ggaPattern = GetString(5470);
             isRun = false;
             Thisclass = new Main();
             statusTimer = new System.Windows.Forms.Timer();
@@ -478,7 +478,7 @@ namespace CALMEVIK
                             status = true;
                             break;
                         }
-                        if (RealReply.Contains(GetResourceString(11898)))
+                        if (RealReply.Contains(GetString(11898)))
                         {
                             listening1 = false;
                             status = false;
@@ -542,7 +542,7 @@ namespace CALMEVIK
                     ATCommand += "\r";//加入结束符
                     ComPort.DiscardInBuffer();
                     ComPort.Write(ATCommand);//发送指令
-                    MySerialPort.AppendRunLog(Rich_RunLog, GetResourceString(5948) + ComPort.PortName + GetResourceString(6004) + ATCommand, 1);
+                    MySerialPort.AppendRunLog(Rich_RunLog, GetString(5948) + ComPort.PortName + GetString(6004) + ATCommand, 1);
                 }
 
                 System.DateTime time11 = System.DateTime.Now;//本地当前时间
@@ -569,7 +569,7 @@ namespace CALMEVIK
                     if (ReceiveASignal != "")
                     {
                         RealReply = RealReply + ReceiveASignal;
-                        MySerialPort.AppendRunLog(Rich_RunLog, GetResourceString(5948) + ComPort.PortName + GetResourceString(6004) + ReceiveASignal, 2);
+                        MySerialPort.AppendRunLog(Rich_RunLog, GetString(5948) + ComPort.PortName + GetString(6004) + ReceiveASignal, 2);
                         if (RealReply.Contains(ExpectedReply_Start) && RealReply.Contains(ExpectedReply_End))//有指令返回
                         {
                             if (RealReply.IndexOf(ExpectedReply_Start, StringComparison.CurrentCulture) < RealReply.IndexOf(ExpectedReply_End, StringComparison.CurrentCulture))
@@ -578,7 +578,7 @@ namespace CALMEVIK
                                 break;
                             }
                         }
-                        else if (RealReply.Contains(GetResourceString(11898)))
+                        else if (RealReply.Contains(GetString(11898)))
                         {
                             IsSucecess = false;
                             break;
@@ -640,7 +640,7 @@ namespace CALMEVIK
                     }
                     if (diftime > AT_TimeOut)
                     {
-                        MessageBox.Show(GetResourceString(11926));
+                        MessageBox.Show(GetString(11926));
                         IsSucecess = false;
                         break;
                     }
@@ -668,14 +668,14 @@ namespace CALMEVIK
                         }
                         else
                         {
-                            RealReply = RealReply + GetResourceString(11912) + RealReplyb[i].ToString("X2");
+                            RealReply = RealReply + GetString(11912) + RealReplyb[i].ToString("X2");
                         }
                     }
                     if (RealReply.Length <= 0)
                     {
                         continue;
                     }
-                    MySerialPort.AppendRunLog(Rich_RunLog, GetResourceString(5948) + ComPort.PortName + GetResourceString(11948) + RealReply, 2);
+                    MySerialPort.AppendRunLog(Rich_RunLog, GetString(5948) + ComPort.PortName + GetString(11948) + RealReply, 2);
                     IsSucecess = true;
                     break;
                 }
@@ -1061,9 +1061,9 @@ namespace CALMEVIK
             global::RunLogging.RunLogger.BindLogView(richTextBox, text, level);
         }
 
-        internal static string GetResourceString(int id)
+        internal static string GetString(int id)
         {
-            return (string)global::ResourceHost.ResourceLookup.tkKD7x1jET(id);
+            return global::ResourceHost.ResourceLookup.GetString(id);
         }
         #endregion
 
@@ -1074,7 +1074,7 @@ namespace CALMEVIK
 
             public void BindChartSeries(object sender, EventArgs e)
             {
-                chart1.Series[MySerialPort.GetResourceString(4166)].Points.DataBindXY(owner.SigFixedUseShow.Values, new IEnumerable[] { owner.LocalClockErrUnitShow.Values });
+                chart1.Series[MySerialPort.GetString(4166)].Points.DataBindXY(owner.SigFixedUseShow.Values, new IEnumerable[] { owner.LocalClockErrUnitShow.Values });
             }
         }
     }

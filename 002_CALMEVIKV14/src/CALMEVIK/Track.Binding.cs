@@ -83,18 +83,13 @@ namespace CALMEVIK
 
             public void BindSeriesData()
             {
-                TrackForm.chartFirst.Series[(string)LookupString(6750)].Points.DataBindXY(location_RMCUTC.Values, location_Altitude.Values);
-                TrackForm.chartSecond.Series[(string)LookupString(8618)].Points.DataBindXY(location_RMCUTC.Values, location_Speed.Values);
-                TrackForm.PrimaryChart.Series[(string)LookupString(8638)].Points.DataBindXY(location_RMCUTC.Values, location_ViewSattleliteNumb.Values);
-                TrackForm.PrimaryChart.Series[(string)LookupString(9186)].Points.DataBindXY(location_RMCUTC.Values, location_UsedSattleliteNumb.Values);
-                TrackForm.SecondaryChart.Series[(string)LookupString(280)].Points.DataBindXY(location_RMCUTC.Values, location_PDOP.Values);
-                TrackForm.SecondaryChart.Series[(string)LookupString(292)].Points.DataBindXY(location_RMCUTC.Values, location_HDOP.Values);
-                TrackForm.SecondaryChart.Series[(string)LookupString(304)].Points.DataBindXY(location_RMCUTC.Values, location_VDOP.Values);
-            }
-
-            private static object LookupString(int id)
-            {
-                return ResourceHost.ResourceLookup.GetString(id);
+                TrackForm.chartFirst.Series[GetString(6750)].Points.DataBindXY(location_RMCUTC.Values, location_Altitude.Values);
+                TrackForm.chartSecond.Series[GetString(8618)].Points.DataBindXY(location_RMCUTC.Values, location_Speed.Values);
+                TrackForm.PrimaryChart.Series[GetString(8638)].Points.DataBindXY(location_RMCUTC.Values, location_ViewSattleliteNumb.Values);
+                TrackForm.PrimaryChart.Series[GetString(9186)].Points.DataBindXY(location_RMCUTC.Values, location_UsedSattleliteNumb.Values);
+                TrackForm.SecondaryChart.Series[GetString(280)].Points.DataBindXY(location_RMCUTC.Values, location_PDOP.Values);
+                TrackForm.SecondaryChart.Series[GetString(292)].Points.DataBindXY(location_RMCUTC.Values, location_HDOP.Values);
+                TrackForm.SecondaryChart.Series[GetString(304)].Points.DataBindXY(location_RMCUTC.Values, location_VDOP.Values);
             }
         }
     }

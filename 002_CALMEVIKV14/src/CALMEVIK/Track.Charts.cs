@@ -17,11 +17,11 @@ namespace CALMEVIK
 				bool flag = !this.FirstOptionBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[(string)Track.LookupString(8638)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[Track.GetString(8638)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[(string)Track.LookupString(8638)], Track.GetRedColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[Track.GetString(8638)], Track.GetRedColor());
 				}
 			}
 		}
@@ -33,11 +33,11 @@ namespace CALMEVIK
 				bool flag = !this.SecondOptionBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[(string)Track.LookupString(9186)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[Track.GetString(9186)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[(string)Track.LookupString(9186)], Track.GetBlueColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[Track.GetString(9186)], Track.GetBlueColor());
 				}
 			}
 		}
@@ -49,11 +49,11 @@ namespace CALMEVIK
 				bool flag = !this.ThirdOptionBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[(string)Track.LookupString(280)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(280)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[(string)Track.LookupString(280)], Track.GetRedColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(280)], Track.GetRedColor());
 				}
 			}
 		}
@@ -65,11 +65,11 @@ namespace CALMEVIK
 				bool flag = !this.FifthOptionBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[(string)Track.LookupString(292)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(292)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[(string)Track.LookupString(292)], Track.GetBlueColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(292)], Track.GetBlueColor());
 				}
 			}
 		}
@@ -81,11 +81,11 @@ namespace CALMEVIK
 				bool flag = !this.FourthOptionBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[(string)Track.LookupString(304)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(304)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[(string)Track.LookupString(304)], Track.GetGreenColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(304)], Track.GetGreenColor());
 				}
 			}
 		}
@@ -109,9 +109,9 @@ namespace CALMEVIK
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object LookupString(int e)
+		internal static string GetString(int e)
 		{
-			return ResourceHost.ResourceLookup.tkKD7x1jET(e);
+			return ResourceHost.ResourceLookup.GetString(e);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

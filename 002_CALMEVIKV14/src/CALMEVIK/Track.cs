@@ -206,18 +206,18 @@ namespace CALMEVIK
             this.tabPageTwo = new TabPage();
             this.tabPageThree = new TabPage();
             this.tabPageFour = new TabPage();
-            this.chartFirst = NewChart(this.tabPageOne, "高度", (string)LookupString(6750), System.Drawing.Color.Red);
-            this.chartSecond = NewChart(this.tabPageTwo, "速度", (string)LookupString(8618), System.Drawing.Color.Red);
-            this.PrimaryChart = NewChart(this.tabPageThree, "卫星数", (string)LookupString(8638), System.Drawing.Color.Red);
-            AddSeries(this.PrimaryChart, (string)LookupString(9186), System.Drawing.Color.Blue);
-            this.SecondaryChart = NewChart(this.tabPageFour, "DOP", (string)LookupString(280), System.Drawing.Color.Red);
-            AddSeries(this.SecondaryChart, (string)LookupString(292), System.Drawing.Color.Blue);
-            AddSeries(this.SecondaryChart, (string)LookupString(304), System.Drawing.Color.Green);
-            this.FirstOptionBox = NewOptionBox(this.tabPageThree, (string)LookupString(8638), 0, new EventHandler(this.RefreshAltitudeChart));
-            this.SecondOptionBox = NewOptionBox(this.tabPageThree, (string)LookupString(9186), 1, new EventHandler(this.RefreshSpeedChart));
-            this.ThirdOptionBox = NewOptionBox(this.tabPageFour, (string)LookupString(280), 0, new EventHandler(this.RefreshPdopChart));
-            this.FourthOptionBox = NewOptionBox(this.tabPageFour, (string)LookupString(304), 2, new EventHandler(this.RefreshVdopChart));
-            this.FifthOptionBox = NewOptionBox(this.tabPageFour, (string)LookupString(292), 1, new EventHandler(this.RefreshHdopChart));
+            this.chartFirst = NewChart(this.tabPageOne, "高度", GetString(6750), System.Drawing.Color.Red);
+            this.chartSecond = NewChart(this.tabPageTwo, "速度", GetString(8618), System.Drawing.Color.Red);
+            this.PrimaryChart = NewChart(this.tabPageThree, "卫星数", GetString(8638), System.Drawing.Color.Red);
+            AddSeries(this.PrimaryChart, GetString(9186), System.Drawing.Color.Blue);
+            this.SecondaryChart = NewChart(this.tabPageFour, "DOP", GetString(280), System.Drawing.Color.Red);
+            AddSeries(this.SecondaryChart, GetString(292), System.Drawing.Color.Blue);
+            AddSeries(this.SecondaryChart, GetString(304), System.Drawing.Color.Green);
+            this.FirstOptionBox = NewOptionBox(this.tabPageThree, GetString(8638), 0, new EventHandler(this.RefreshAltitudeChart));
+            this.SecondOptionBox = NewOptionBox(this.tabPageThree, GetString(9186), 1, new EventHandler(this.RefreshSpeedChart));
+            this.ThirdOptionBox = NewOptionBox(this.tabPageFour, GetString(280), 0, new EventHandler(this.RefreshPdopChart));
+            this.FourthOptionBox = NewOptionBox(this.tabPageFour, GetString(304), 2, new EventHandler(this.RefreshVdopChart));
+            this.FifthOptionBox = NewOptionBox(this.tabPageFour, GetString(292), 1, new EventHandler(this.RefreshHdopChart));
             this.refreshTimer = new Timer(this.components);
             // 
             // mainTabs

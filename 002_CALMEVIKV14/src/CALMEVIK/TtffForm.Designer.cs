@@ -51,12 +51,12 @@ namespace CALMEVIK
             // 
             // ActionButton
             // 
-            ActionButton.Font = new System.Drawing.Font((string)GetResourceString(2276), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            ActionButton.Font = new System.Drawing.Font(GetString(2276), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             ActionButton.Location = new System.Drawing.Point(467, 39);
-            ActionButton.Name = (string)GetResourceString(6526);
+            ActionButton.Name = GetString(6526);
             ActionButton.Size = new System.Drawing.Size(80, 40);
             ActionButton.TabIndex = 0;
-            ActionButton.Text = (string)GetResourceString(6552);
+            ActionButton.Text = GetString(6552);
             ActionButton.UseVisualStyleBackColor = true;
             ActionButton.Click += new System.EventHandler(OnStartClicked2);
             // 
@@ -64,33 +64,33 @@ namespace CALMEVIK
             // 
             radioMode1.AutoSize = true;
             radioMode1.Location = new System.Drawing.Point(107, 19);
-            radioMode1.Name = (string)GetResourceString(6566);
+            radioMode1.Name = GetString(6566);
             radioMode1.Size = new System.Drawing.Size(53, 17);
             radioMode1.TabIndex = 1;
             radioMode1.TabStop = true;
-            radioMode1.Text = (string)GetResourceString(6600);
+            radioMode1.Text = GetString(6600);
             radioMode1.UseVisualStyleBackColor = true;
             // 
             // radioMode2
             // 
             radioMode2.AutoSize = true;
             radioMode2.Location = new System.Drawing.Point(13, 19);
-            radioMode2.Name = (string)GetResourceString(6612);
+            radioMode2.Name = GetString(6612);
             radioMode2.Size = new System.Drawing.Size(46, 17);
             radioMode2.TabIndex = 2;
             radioMode2.TabStop = true;
-            radioMode2.Text = (string)GetResourceString(6646);
+            radioMode2.Text = GetString(6646);
             radioMode2.UseVisualStyleBackColor = true;
             // 
             // radioMode3
             // 
             radioMode3.AutoSize = true;
             radioMode3.Location = new System.Drawing.Point(211, 19);
-            radioMode3.Name = (string)GetResourceString(6658);
+            radioMode3.Name = GetString(6658);
             radioMode3.Size = new System.Drawing.Size(42, 17);
             radioMode3.TabIndex = 3;
             radioMode3.TabStop = true;
-            radioMode3.Text = (string)GetResourceString(6690);
+            radioMode3.Text = GetString(6690);
             radioMode3.UseVisualStyleBackColor = true;
             // 
             // groupPlatform
@@ -99,11 +99,11 @@ namespace CALMEVIK
             groupPlatform.Controls.Add(radioMode1);
             groupPlatform.Controls.Add(radioMode2);
             groupPlatform.Location = new System.Drawing.Point(34, 33);
-            groupPlatform.Name = (string)GetResourceString(2616);
+            groupPlatform.Name = GetString(2616);
             groupPlatform.Size = new System.Drawing.Size(403, 50);
             groupPlatform.TabIndex = 4;
             groupPlatform.TabStop = false;
-            groupPlatform.Text = (string)GetResourceString(6700);
+            groupPlatform.Text = GetString(6700);
             // 
             // groupMode
             // 
@@ -118,12 +118,12 @@ namespace CALMEVIK
             groupMode.Size = new System.Drawing.Size(628, 50);
             groupMode.TabIndex = 5;
             groupMode.TabStop = false;
-            groupMode.Text = (string)GetResourceString(6750);
+            groupMode.Text = GetString(6750);
             // 
             // modeTextBox
             // 
             modeTextBox.Location = new System.Drawing.Point(522, 18);
-            modeTextBox.Name = (string)GetResourceString(6764);
+            modeTextBox.Name = GetString(6764);
             modeTextBox.Size = new System.Drawing.Size(87, 20);
             modeTextBox.TabIndex = 6;
             modeTextBox.Click += new System.EventHandler(OnModeRadioChanged);
@@ -132,33 +132,33 @@ namespace CALMEVIK
             // 
             ModeOptionD.AutoSize = true;
             ModeOptionD.Location = new System.Drawing.Point(409, 19);
-            ModeOptionD.Name = (string)GetResourceString(6800);
+            ModeOptionD.Name = GetString(6800);
             ModeOptionD.Size = new System.Drawing.Size(49, 17);
             ModeOptionD.TabIndex = 5;
             ModeOptionD.TabStop = true;
-            ModeOptionD.Text = (string)GetResourceString(6846);
+            ModeOptionD.Text = GetString(6846);
             ModeOptionD.UseVisualStyleBackColor = true;
             // 
             // ModeOptionE
             // 
             ModeOptionE.AutoSize = true;
             ModeOptionE.Location = new System.Drawing.Point(302, 19);
-            ModeOptionE.Name = (string)GetResourceString(6858);
+            ModeOptionE.Name = GetString(6858);
             ModeOptionE.Size = new System.Drawing.Size(43, 17);
             ModeOptionE.TabIndex = 4;
             ModeOptionE.TabStop = true;
-            ModeOptionE.Text = (string)GetResourceString(6904);
+            ModeOptionE.Text = GetString(6904);
             ModeOptionE.UseVisualStyleBackColor = true;
             // 
             // ModeOptionA
             // 
             ModeOptionA.AutoSize = true;
             ModeOptionA.Location = new System.Drawing.Point(211, 19);
-            ModeOptionA.Name = (string)GetResourceString(6914);
+            ModeOptionA.Name = GetString(6914);
             ModeOptionA.Size = new System.Drawing.Size(37, 17);
             ModeOptionA.TabIndex = 3;
             ModeOptionA.TabStop = true;
-            ModeOptionA.Text = (string)GetResourceString(6960);
+            ModeOptionA.Text = GetString(6960);
             ModeOptionA.UseVisualStyleBackColor = true;
             // 
             // ModeOptionB
@@ -185,12 +185,12 @@ namespace CALMEVIK
             // 
             // StartButton
             // 
-            StartButton.Font = new System.Drawing.Font((string)GetResourceString(2276), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            StartButton.Font = new System.Drawing.Font(GetString(2276), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             StartButton.Location = new System.Drawing.Point(581, 40);
-            StartButton.Name = (string)GetResourceString(7068);
+            StartButton.Name = GetString(7068);
             StartButton.Size = new System.Drawing.Size(80, 40);
             StartButton.TabIndex = 6;
-            StartButton.Text = (string)GetResourceString(7092);
+            StartButton.Text = GetString(7092);
             StartButton.UseVisualStyleBackColor = true;
             StartButton.Click += new System.EventHandler(OnStartClicked);
             // 
@@ -199,28 +199,28 @@ namespace CALMEVIK
             groupTimeout.Controls.Add(browseButton);
             groupTimeout.Controls.Add(fileTextBox);
             groupTimeout.Location = new System.Drawing.Point(34, 307);
-            groupTimeout.Name = (string)GetResourceString(7104);
+            groupTimeout.Name = GetString(7104);
             groupTimeout.Size = new System.Drawing.Size(627, 63);
             groupTimeout.TabIndex = 7;
             groupTimeout.TabStop = false;
-            groupTimeout.Text = (string)GetResourceString(7126);
+            groupTimeout.Text = GetString(7126);
             groupTimeout.Visible = false;
             // 
             // browseButton
             // 
-            browseButton.Font = new System.Drawing.Font((string)GetResourceString(2276), 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            browseButton.Font = new System.Drawing.Font(GetString(2276), 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             browseButton.Location = new System.Drawing.Point(528, 27);
-            browseButton.Name = (string)GetResourceString(7148);
+            browseButton.Name = GetString(7148);
             browseButton.Size = new System.Drawing.Size(80, 23);
             browseButton.TabIndex = 8;
-            browseButton.Text = (string)GetResourceString(7176);
+            browseButton.Text = GetString(7176);
             browseButton.UseVisualStyleBackColor = true;
             // 
             // fileTextBox
             // 
-            fileTextBox.Font = new System.Drawing.Font((string)GetResourceString(2276), 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            fileTextBox.Font = new System.Drawing.Font(GetString(2276), 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             fileTextBox.Location = new System.Drawing.Point(6, 27);
-            fileTextBox.Name = (string)GetResourceString(7194);
+            fileTextBox.Name = GetString(7194);
             fileTextBox.Size = new System.Drawing.Size(507, 23);
             fileTextBox.TabIndex = 0;
             // 
@@ -241,11 +241,11 @@ namespace CALMEVIK
             groupStatus.Controls.Add(SatelliteLabel);
             groupStatus.Controls.Add(labelElevation);
             groupStatus.Location = new System.Drawing.Point(34, 145);
-            groupStatus.Name = (string)GetResourceString(7214);
+            groupStatus.Name = GetString(7214);
             groupStatus.Size = new System.Drawing.Size(627, 139);
             groupStatus.TabIndex = 8;
             groupStatus.TabStop = false;
-            groupStatus.Text = (string)GetResourceString(7236);
+            groupStatus.Text = GetString(7236);
             // 
             // AverageLabel
             // 
@@ -254,16 +254,16 @@ namespace CALMEVIK
             AverageLabel.Name = "label5";
             AverageLabel.Size = new System.Drawing.Size(10, 13);
             AverageLabel.TabIndex = 13;
-            AverageLabel.Text = (string)GetResourceString(2808);
+            AverageLabel.Text = GetString(2808);
             // 
             // labelFixStatus
             // 
             labelFixStatus.AutoSize = true;
             labelFixStatus.Location = new System.Drawing.Point(17, 62);
-            labelFixStatus.Name = (string)GetResourceString(7306);
+            labelFixStatus.Name = GetString(7306);
             labelFixStatus.Size = new System.Drawing.Size(49, 13);
             labelFixStatus.TabIndex = 12;
-            labelFixStatus.Text = (string)GetResourceString(7324);
+            labelFixStatus.Text = GetString(7324);
             // 
             // MaxLabel
             // 
@@ -272,7 +272,7 @@ namespace CALMEVIK
             MaxLabel.Name = "label8";
             MaxLabel.Size = new System.Drawing.Size(10, 13);
             MaxLabel.TabIndex = 11;
-            MaxLabel.Text = (string)GetResourceString(2808);
+            MaxLabel.Text = GetString(2808);
             // 
             // labelPosition
             // 
@@ -281,25 +281,25 @@ namespace CALMEVIK
             labelPosition.Name = "label7";
             labelPosition.Size = new System.Drawing.Size(42, 13);
             labelPosition.TabIndex = 10;
-            labelPosition.Text = (string)GetResourceString(7386);
+            labelPosition.Text = GetString(7386);
             // 
             // MinLabel
             // 
             MinLabel.AutoSize = true;
             MinLabel.Location = new System.Drawing.Point(299, 62);
-            MinLabel.Name = (string)GetResourceString(7400);
+            MinLabel.Name = GetString(7400);
             MinLabel.Size = new System.Drawing.Size(10, 13);
             MinLabel.TabIndex = 9;
-            MinLabel.Text = (string)GetResourceString(2808);
+            MinLabel.Text = GetString(2808);
             // 
             // labelHeading
             // 
             labelHeading.AutoSize = true;
             labelHeading.Location = new System.Drawing.Point(218, 62);
-            labelHeading.Name = (string)GetResourceString(7430);
+            labelHeading.Name = GetString(7430);
             labelHeading.Size = new System.Drawing.Size(41, 13);
             labelHeading.TabIndex = 8;
-            labelHeading.Text = (string)GetResourceString(7446);
+            labelHeading.Text = GetString(7446);
             // 
             // hdopValueLabel
             // 
@@ -308,16 +308,16 @@ namespace CALMEVIK
             hdopValueLabel.Name = "label6";
             hdopValueLabel.Size = new System.Drawing.Size(10, 13);
             hdopValueLabel.TabIndex = 7;
-            hdopValueLabel.Text = (string)GetResourceString(2808);
+            hdopValueLabel.Text = GetString(2808);
             // 
             // labelHdop
             // 
             labelHdop.AutoSize = true;
             labelHdop.Location = new System.Drawing.Point(18, 101);
-            labelHdop.Name = (string)GetResourceString(3492);
+            labelHdop.Name = GetString(3492);
             labelHdop.Size = new System.Drawing.Size(41, 13);
             labelHdop.TabIndex = 6;
-            labelHdop.Text = (string)GetResourceString(7494);
+            labelHdop.Text = GetString(7494);
             // 
             // PercentLabel
             // 
@@ -326,52 +326,52 @@ namespace CALMEVIK
             PercentLabel.Name = "label4";
             PercentLabel.Size = new System.Drawing.Size(10, 13);
             PercentLabel.TabIndex = 5;
-            PercentLabel.Text = (string)GetResourceString(2808);
+            PercentLabel.Text = GetString(2808);
             // 
             // labelClock
             // 
             labelClock.AutoSize = true;
             labelClock.Location = new System.Drawing.Point(444, 26);
-            labelClock.Name = (string)GetResourceString(3460);
+            labelClock.Name = GetString(3460);
             labelClock.Size = new System.Drawing.Size(39, 13);
             labelClock.TabIndex = 4;
-            labelClock.Text = (string)GetResourceString(7532);
+            labelClock.Text = GetString(7532);
             // 
             // PendingLabel
             // 
             PendingLabel.AutoSize = true;
             PendingLabel.Location = new System.Drawing.Point(299, 26);
-            PendingLabel.Name = (string)GetResourceString(7544);
+            PendingLabel.Name = GetString(7544);
             PendingLabel.Size = new System.Drawing.Size(10, 13);
             PendingLabel.TabIndex = 3;
-            PendingLabel.Text = (string)GetResourceString(2808);
+            PendingLabel.Text = GetString(2808);
             // 
             // labelCarrier
             // 
             labelCarrier.AutoSize = true;
             labelCarrier.Location = new System.Drawing.Point(218, 26);
-            labelCarrier.Name = (string)GetResourceString(2548);
+            labelCarrier.Name = GetString(2548);
             labelCarrier.Size = new System.Drawing.Size(72, 13);
             labelCarrier.TabIndex = 2;
-            labelCarrier.Text = (string)GetResourceString(7574);
+            labelCarrier.Text = GetString(7574);
             // 
             // SatelliteLabel
             // 
             SatelliteLabel.AutoSize = true;
             SatelliteLabel.Location = new System.Drawing.Point(94, 26);
-            SatelliteLabel.Name = (string)GetResourceString(7598);
+            SatelliteLabel.Name = GetString(7598);
             SatelliteLabel.Size = new System.Drawing.Size(10, 13);
             SatelliteLabel.TabIndex = 1;
-            SatelliteLabel.Text = (string)GetResourceString(2808);
+            SatelliteLabel.Text = GetString(2808);
             // 
             // labelElevation
             // 
             labelElevation.AutoSize = true;
             labelElevation.Location = new System.Drawing.Point(18, 26);
-            labelElevation.Name = (string)GetResourceString(2490);
+            labelElevation.Name = GetString(2490);
             labelElevation.Size = new System.Drawing.Size(78, 13);
             labelElevation.TabIndex = 0;
-            labelElevation.Text = (string)GetResourceString(7628);
+            labelElevation.Text = GetString(7628);
             // 
             // statusStrip
             // 
@@ -391,7 +391,7 @@ namespace CALMEVIK
             // 
             statusLabelState.Name = "toolStripStatusLabel2";
             statusLabelState.Size = new System.Drawing.Size(15, 17);
-            statusLabelState.Text = (string)GetResourceString(7690);
+            statusLabelState.Text = GetString(7690);
             // 
             // progressBar
             // 

@@ -19,12 +19,12 @@ namespace CALMEVIK
                 int AZMAngle = 0;
                 int galaxyCNO = 0;
 
-                String endInfoText = (string)ReplaceText(enpodInfo, GetResourceString(5934), string.Empty);
-                String[] endInfo = (string[])RegexSplit(endInfoText, GetResourceString(5940));
+                String endInfoText = (string)ReplaceText(enpodInfo, GetString(5934), string.Empty);
+                String[] endInfo = (string[])RegexSplit(endInfoText, GetString(5940));
 
                 for (int index = 0; index < endInfo.Length; index++)
                 {
-                    if (!endInfo[index].StartsWith((string)GetResourceString(5732)) || !Regex.Match(endInfo[index], commandText).Success)
+                    if (!endInfo[index].StartsWith(GetString(5732)) || !Regex.Match(endInfo[index], commandText).Success)
                     {
                         endAnalyInfo = endInfo[index];
                         return;
@@ -45,7 +45,7 @@ namespace CALMEVIK
                         PushSignalUpdate();
                         ResetLocationInfo();
 
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
 
                         if (SubStr_Tmp2.Length > 12)
@@ -114,7 +114,7 @@ namespace CALMEVIK
                                     mm = n.Substring(1, 2);
                                     dd = "0" + n.Substring(0, 1);
                                 }
-                                LocationInfo.RMC_UTC_Date = string.Format((string)GetResourceString(6060), yy, mm, dd);
+                                LocationInfo.RMC_UTC_Date = string.Format(GetString(6060), yy, mm, dd);
                             }
                             else
                             {
@@ -128,7 +128,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith("$GAGSV"))
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = galaxyInfo.Length;
                         if (galaxyCNO > 5)
@@ -237,7 +237,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith("$BDGSV") || endInfo[index].StartsWith("$BEGSV") || endInfo[index].StartsWith("$BGGSV"))
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] bdsInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = bdsInfo.Length;
                         if (galaxyCNO > 5)
@@ -304,9 +304,9 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (endInfo[index].StartsWith("$GLGSV") || endInfo[index].StartsWith((string)GetResourceString(6234)))//Glonass
+                    else if (endInfo[index].StartsWith("$GLGSV") || endInfo[index].StartsWith(GetString(6234)))//Glonass
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] glosInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = glosInfo.Length;
                         if (galaxyCNO > 5)
@@ -376,7 +376,7 @@ namespace CALMEVIK
                                     }
                                     else if (SignalIDNumb == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = (string)GetResourceString(6274);
+                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -396,7 +396,7 @@ namespace CALMEVIK
                                     }
                                     else if (SignalIDNumb == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = (string)GetResourceString(6274);
+                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -407,9 +407,9 @@ namespace CALMEVIK
                             }
                         }
                     }
-                    else if (endInfo[index].StartsWith((string)GetResourceString(6288)))
+                    else if (endInfo[index].StartsWith(GetString(6288)))
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] jrdInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = jrdInfo.Length;
                         if (galaxyCNO > 5)
@@ -465,8 +465,8 @@ namespace CALMEVIK
 
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = SatelliteID;
-                                satelliteInfo.satelliteSCID = Convert.ToString((string)GetResourceString(6304) + SatelliteID);
-                                satelliteInfo.satelliteSCID_Galaxy = (string)GetResourceString(6312);
+                                satelliteInfo.satelliteSCID = Convert.ToString(GetString(6304) + SatelliteID);
+                                satelliteInfo.satelliteSCID_Galaxy = GetString(6312);
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
                                     if (SignalIDNumb == 1)
@@ -496,7 +496,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith("$GQGSV"))//Qzss
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = galaxyInfo.Length;
                         if (galaxyCNO > 5)
@@ -597,9 +597,9 @@ namespace CALMEVIK
                             }
                         }
                     }
-                    else if (endInfo[index].StartsWith("$GNGSV") || endInfo[index].StartsWith((string)GetResourceString(6412)))
+                    else if (endInfo[index].StartsWith("$GNGSV") || endInfo[index].StartsWith(GetString(6412)))
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = galaxyInfo.Length;
                         if (galaxyCNO > 5)
@@ -655,8 +655,8 @@ namespace CALMEVIK
 
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = SatelliteID;
-                                satelliteInfo.satelliteSCID = Convert.ToString((string)GetResourceString(6428) + SatelliteID);
-                                satelliteInfo.satelliteSCID_Galaxy = (string)GetResourceString(6436);
+                                satelliteInfo.satelliteSCID = Convert.ToString(GetString(6428) + SatelliteID);
+                                satelliteInfo.satelliteSCID_Galaxy = GetString(6436);
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
                                     if (SignalIDNumb == 1)
@@ -702,7 +702,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].Contains("$GNGSA"))
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] gnssInfoNew = endInfo[index].Split(new Char[] { ',', '*' });
 
                         if (gnssInfoNew.Length > 14)
@@ -740,7 +740,7 @@ namespace CALMEVIK
                                                 tmp_NumbWithGnssType = Convert.ToString("E" + SatelliteID);
                                                 break;
                                             case 2:
-                                                tmp_NumbWithGnssType = Convert.ToString((string)GetResourceString(6304) + SatelliteID);
+                                                tmp_NumbWithGnssType = Convert.ToString(GetString(6304) + SatelliteID);
                                                 break;
                                             case 3:
                                                 tmp_NumbWithGnssType = Convert.ToString("Q" + SatelliteID);
@@ -749,7 +749,7 @@ namespace CALMEVIK
                                                 tmp_NumbWithGnssType = Convert.ToString("R" + SatelliteID);
                                                 break;
                                             case 5:
-                                                tmp_NumbWithGnssType = Convert.ToString((string)GetResourceString(6428) + SatelliteID);
+                                                tmp_NumbWithGnssType = Convert.ToString(GetString(6428) + SatelliteID);
                                                 break;
                                             case 6:
                                                 tmp_NumbWithGnssType = Convert.ToString("B" + SatelliteID);
@@ -803,7 +803,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].Contains("$GPGGA"))
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
 
                         if (SubStr_Tmp2.Length > 14)
@@ -886,7 +886,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].Contains("$GPVTG"))
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
 
                         if (SubStr_Tmp2.Length > 5)
@@ -931,7 +931,7 @@ namespace CALMEVIK
                     }
                     else
                     {
-                        nmeaFileName = nmeaFileName + (string)GetResourceString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + (string)GetResourceString(6014);
+                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                     }
                 }
             }

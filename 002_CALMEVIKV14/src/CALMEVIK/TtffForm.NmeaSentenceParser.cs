@@ -13,7 +13,7 @@ namespace CALMEVIK
         {
             try
             {
-                string[] infoStrArr = infoStr.Replace((string)GetResourceString(5934), string.Empty).Split('\n');
+                string[] infoStrArr = infoStr.Replace(GetString(5934), string.Empty).Split('\n');
                 int rmcVisibleSatNum = 0;
                 int satelliteId = 0;
                 int cno = 0;
@@ -34,7 +34,7 @@ namespace CALMEVIK
                         RefreshSatelliteCount();
                         ResetLocationInfo();
                         //display position information
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                  + "：" + singleInfo + "\r\n";
                         String[] gpsRMCInfo = singleInfo.Split(new Char[] { ',', '*' });
                         if (gpsRMCInfo.Length > 12)
@@ -133,7 +133,7 @@ namespace CALMEVIK
                                             break;
                                         }
                                 }
-                                LocationInfo.RMC_UTC_Date = string.Format((string)GetResourceString(6060), year, month, day);
+                                LocationInfo.RMC_UTC_Date = string.Format(GetString(6060), year, month, day);
                             }
                             else
                             {
@@ -148,9 +148,9 @@ namespace CALMEVIK
                         }
 
                     }
-                    else if (singleInfo.StartsWith((string)GetResourceString(6086)))
+                    else if (singleInfo.StartsWith(GetString(6086)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "：" + singleInfo + "\r\n";
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "：" + singleInfo + "\r\n";
                         //display satelite ofrmation
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
                         int GSVInfoLen = gpsGsvInfo.Length;
@@ -264,11 +264,11 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith((string)GetResourceString(6140))
-                        || singleInfo.StartsWith((string)GetResourceString(6156))
-                        || singleInfo.StartsWith((string)GetResourceString(6172)))
+                    else if (singleInfo.StartsWith(GetString(6140))
+                        || singleInfo.StartsWith(GetString(6156))
+                        || singleInfo.StartsWith(GetString(6172)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //display satelite ofrmation
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -321,7 +321,7 @@ namespace CALMEVIK
                                     azimuth = 0;
                                 }
                                 satelliteInfo = new Sattlelite_Info();
-                                satelliteInfo.satelliteSCID_Baud = (string)GetResourceString(6188);
+                                satelliteInfo.satelliteSCID_Baud = GetString(6188);
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
                                 satelliteInfo.satelliteSCID = "BD-" + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = "BD";
@@ -344,10 +344,10 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith((string)GetResourceString(6218))
-                        || singleInfo.StartsWith((string)GetResourceString(6234)))
+                    else if (singleInfo.StartsWith(GetString(6218))
+                        || singleInfo.StartsWith(GetString(6234)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //display satelite ofrmation
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -410,13 +410,13 @@ namespace CALMEVIK
                                 }
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
-                                satelliteInfo.satelliteSCID = (string)GetResourceString(6250) + satelliteId;
-                                satelliteInfo.satelliteSCID_Galaxy = (string)GetResourceString(6256);
+                                satelliteInfo.satelliteSCID = GetString(6250) + satelliteId;
+                                satelliteInfo.satelliteSCID_Galaxy = GetString(6256);
                                 if (LocationInfo.satelliteSCID.ContainsKey(satelliteInfo.satelliteSCID))
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = (string)GetResourceString(6266);
+                                        satelliteInfo.satelliteSCID_Baud = GetString(6266);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -424,7 +424,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = (string)GetResourceString(6274);
+                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -436,7 +436,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = (string)GetResourceString(6266);
+                                        satelliteInfo.satelliteSCID_Baud = GetString(6266);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -444,7 +444,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = (string)GetResourceString(6274);
+                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -459,9 +459,9 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith((string)GetResourceString(6288)))
+                    else if (singleInfo.StartsWith(GetString(6288)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //satelite number
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -524,8 +524,8 @@ namespace CALMEVIK
                                 }
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
-                                satelliteInfo.satelliteSCID = (string)GetResourceString(6304) + satelliteId;
-                                satelliteInfo.satelliteSCID_Galaxy = (string)GetResourceString(6312);
+                                satelliteInfo.satelliteSCID = GetString(6304) + satelliteId;
+                                satelliteInfo.satelliteSCID_Galaxy = GetString(6312);
                                 if (LocationInfo.satelliteSCID.ContainsKey(satelliteInfo.satelliteSCID))
                                 {
                                     if (signalId == 1)
@@ -557,9 +557,9 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith((string)GetResourceString(6330)))
+                    else if (singleInfo.StartsWith(GetString(6330)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //satelite number
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -671,10 +671,10 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith((string)GetResourceString(6396))
-                        || singleInfo.StartsWith((string)GetResourceString(6412)))
+                    else if (singleInfo.StartsWith(GetString(6396))
+                        || singleInfo.StartsWith(GetString(6412)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //satellite number
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -787,9 +787,9 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.Contains((string)GetResourceString(228)))
+                    else if (singleInfo.Contains(GetString(228)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
 
                         String[] gsaTempInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -828,7 +828,7 @@ namespace CALMEVIK
                                                 break;
 
                                             case 2:
-                                                temStr = (string)GetResourceString(6304) + satelliteId;
+                                                temStr = GetString(6304) + satelliteId;
                                                 break;
 
                                             case 3:
@@ -836,7 +836,7 @@ namespace CALMEVIK
                                                 break;
 
                                             case 4:
-                                                temStr = (string)GetResourceString(6250) + satelliteId;
+                                                temStr = GetString(6250) + satelliteId;
                                                 break;
 
                                             case 5:
@@ -894,9 +894,9 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.Contains((string)GetResourceString(146)))
+                    else if (singleInfo.Contains(GetString(146)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         String[] gpsGgaInfo = singleInfo.Split(new Char[] { ',', '*' });
                         if (gpsGgaInfo.Length > 14)
@@ -997,9 +997,9 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.Contains((string)GetResourceString(352)))
+                    else if (singleInfo.Contains(GetString(352)))
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         String[] gpsVtgInfo = singleInfo.Split(new Char[] { ',', '*' });
                         int len = gpsVtgInfo.Length;
@@ -1048,7 +1048,7 @@ namespace CALMEVIK
                     }
                     else
                     {
-                        nmeaFileName += GetResourceString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                     }
                 }

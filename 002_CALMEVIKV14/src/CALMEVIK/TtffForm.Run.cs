@@ -152,7 +152,7 @@ namespace CALMEVIK
             sentenceBuffer = string.Empty;
             TTFFRunFileName = string.Empty;
             filepath = (string)GetCurrentDirectory();
-            this.sentenceBuffer = filepath + (string)GetResourceString(6448);
+            this.sentenceBuffer = filepath + GetString(6448);
             try
             {
                 if (!Directory.Exists(this.sentenceBuffer))
@@ -180,9 +180,9 @@ namespace CALMEVIK
             }
             Thread.Sleep(10);
             time = DateTime.Now;
-            timenow = time.ToString((string)GetResourceString(1046));
-            TTFFRunFileName = this.sentenceBuffer + (string)GetResourceString(6472) + Main.portname + (string)GetResourceString(5376) + timenow + (string)GetResourceString(6478);
-            this.commandLinePi = this.sentenceBuffer + (string)GetResourceString(6472) + Main.portname + (string)GetResourceString(5376) + timenow + (string)GetResourceString(6500);
+            timenow = time.ToString(GetString(1046));
+            TTFFRunFileName = this.sentenceBuffer + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6478);
+            this.commandLinePi = this.sentenceBuffer + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6500);
         }
         private void OnStartClicked(object sender, EventArgs e)
         {

@@ -29,9 +29,9 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetResourceString(int e)
+        internal static string GetString(int e)
         {
-            return ResourceHost.ResourceLookup.tkKD7x1jET(e);
+            return ResourceHost.ResourceLookup.GetString(e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,26 +55,26 @@ namespace CALMEVIK
             }
             CollectSatelliteData();
             LocationInfo.Location_ViewSattleliteNumb = System.Linq.Enumerable.Count(LocationInfo.satelliteSCID);
-            SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetResourceString(7756)));
+            SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateStatistics()
         {
-            if (StringMatches(LocationInfo.RMC_Location_Status, GetResourceString(5426)))
+            if (StringMatches(LocationInfo.RMC_Location_Status, GetString(5426)))
             {
-                SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetResourceString(7756)));
+                SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
                 double[] samples = (double[])ToDoubleArray(SampleValues);
                 MinValue = samples.Min();
                 MaxValue = samples.Max();
                 AverageValue = RoundValue(samples.Average(), 1);
-                SetControlText(AverageLabel, ConcatStrings(AverageValue.ToString(), GetResourceString(5912)));
-                SetControlText(MinLabel, ConcatStrings(MinValue.ToString(), GetResourceString(5912)));
-                SetControlText(MaxLabel, ConcatStrings(MaxValue.ToString(), GetResourceString(5912)));
+                SetControlText(AverageLabel, ConcatStrings(AverageValue.ToString(), GetString(5912)));
+                SetControlText(MinLabel, ConcatStrings(MinValue.ToString(), GetString(5912)));
+                SetControlText(MaxLabel, ConcatStrings(MaxValue.ToString(), GetString(5912)));
             }
             SetControlText(PendingLabel, LoopCount.ToString());
             SetControlText(SatelliteLabel, warmCount.ToString());
-            SetControlText(PercentLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(warmCount), ToDecimal(warmCount + LoopCount)), new decimal(100)), 3).ToString(), GetResourceString(7764)));
+            SetControlText(PercentLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(warmCount), ToDecimal(warmCount + LoopCount)), new decimal(100)), 3).ToString(), GetString(7764)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

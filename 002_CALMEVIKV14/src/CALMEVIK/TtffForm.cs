@@ -11,9 +11,9 @@ namespace CALMEVIK
     {
         public TtffForm()
         {
-            portName = (string)GetResourceString(5458);
-            commandText = (string)GetResourceString(5470);
-            dataFile = (string)GetResourceString(5518);
+            portName = GetString(5458);
+            commandText = GetString(5470);
+            dataFile = GetString(5518);
             InitializeComponent();
         }
 
@@ -129,15 +129,15 @@ namespace CALMEVIK
             {
                 if (radioMode1.Checked)
                 {
-                    PendingCommand = (string)GetResourceString(5564);
+                    PendingCommand = GetString(5564);
                 }
                 else if (radioMode2.Checked)
                 {
-                    PendingCommand = (string)GetResourceString(5582);
+                    PendingCommand = GetString(5582);
                 }
                 else if (radioMode3.Checked)
                 {
-                    PendingCommand = (string)GetResourceString(5600);
+                    PendingCommand = GetString(5600);
                 }
                 else
                 {
@@ -148,15 +148,15 @@ namespace CALMEVIK
             {
                 if (radioMode1.Checked)
                 {
-                    PendingCommand = (string)GetResourceString(5616);
+                    PendingCommand = GetString(5616);
                 }
                 else if (radioMode2.Checked)
                 {
-                    PendingCommand = (string)GetResourceString(5638);
+                    PendingCommand = GetString(5638);
                 }
                 else if (radioMode3.Checked)
                 {
-                    PendingCommand = (string)GetResourceString(5660);
+                    PendingCommand = GetString(5660);
                 }
                 else
                 {
@@ -213,11 +213,11 @@ namespace CALMEVIK
             {
                 if (Main.myserialport == null)
                 {
-                    MessageBox.Show((string)GetResourceString(1344));
+                    MessageBox.Show(GetString(1344));
                 }
                 else if (!Main.myserialport.Port_IsOpen)
                 {
-                    MessageBox.Show((string)GetResourceString(1344));
+                    MessageBox.Show(GetString(1344));
                 }
                 else
                 {
@@ -252,13 +252,13 @@ namespace CALMEVIK
             SampleValues.Clear();
             SetButtonEnabled(StartButton, true);
             SetRunningState(false);
-            SatelliteLabel.Text = (string)GetResourceString(2808);
-            PendingLabel.Text = (string)GetResourceString(2808);
-            PercentLabel.Text = (string)GetResourceString(2808);
-            AverageLabel.Text = (string)GetResourceString(2808);
-            MinLabel.Text = (string)GetResourceString(2808);
-            MaxLabel.Text = (string)GetResourceString(2808);
-            hdopValueLabel.Text = (string)GetResourceString(2808);
+            SatelliteLabel.Text = GetString(2808);
+            PendingLabel.Text = GetString(2808);
+            PercentLabel.Text = GetString(2808);
+            AverageLabel.Text = GetString(2808);
+            MinLabel.Text = GetString(2808);
+            MaxLabel.Text = GetString(2808);
+            hdopValueLabel.Text = GetString(2808);
             commandLinePi = string.Empty;
             TTFFRunFileName = string.Empty;
             AttemptCount = 0;
@@ -307,11 +307,11 @@ namespace CALMEVIK
                             Main.myserialport.content_data = string.Empty;
                         }
                         endAnalyInfo = string.Empty;
-                        if (StringContains(NMEA_Info, GetResourceString(5732)))
+                        if (StringContains(NMEA_Info, GetString(5732)))
                         {
-                            ParseNmeaLog(NMEA_Info.Substring(StringIndexOf(NMEA_Info, GetResourceString(5732))));
+                            ParseNmeaLog(NMEA_Info.Substring(StringIndexOf(NMEA_Info, GetString(5732))));
                         }
-                        isFixed = StringMatches(LocationInfo.RMC_Location_Status, GetResourceString(5426));
+                        isFixed = StringMatches(LocationInfo.RMC_Location_Status, GetString(5426));
                     }
                     if (Main.threadflag != 2)
                     {

@@ -43,101 +43,101 @@ namespace CALMEVIK
             base.Dispose(disposing);
         }
 
-        private static string LookupString(int index)
+        private static string GetString(int index)
         {
-            return (string)ResourceHost.ResourceLookup.tkKD7x1jET(index);
+            return ResourceHost.ResourceLookup.GetString(index);
         }
 
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.ListViewItem listViewItem1 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(0),
-            LookupString(10),
+            GetString(0),
+            GetString(10),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem2 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(0),
-            LookupString(38),
+            GetString(0),
+            GetString(38),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem3 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(0),
-            LookupString(58),
+            GetString(0),
+            GetString(58),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem4 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(0),
-            LookupString(78),
+            GetString(0),
+            GetString(78),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem5 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(0),
-            LookupString(100),
+            GetString(0),
+            GetString(100),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem6 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(0),
-            LookupString(120),
+            GetString(0),
+            GetString(120),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem7 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(0),
-            LookupString(134),
+            GetString(0),
+            GetString(134),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem8 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(146),
-            LookupString(38),
+            GetString(146),
+            GetString(38),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem9 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(146),
-            LookupString(78),
+            GetString(146),
+            GetString(78),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem10 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(146),
-            LookupString(100),
+            GetString(146),
+            GetString(100),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem11 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(146),
-            LookupString(156),
+            GetString(146),
+            GetString(156),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem12 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(146),
-            LookupString(176),
+            GetString(146),
+            GetString(176),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem13 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(146),
-            LookupString(208),
+            GetString(146),
+            GetString(208),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem14 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(228),
-            LookupString(238),
+            GetString(228),
+            GetString(238),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem15 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(228),
-            LookupString(256),
+            GetString(228),
+            GetString(256),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem16 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(228),
-            LookupString(280),
+            GetString(228),
+            GetString(280),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem17 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(228),
-            LookupString(292),
+            GetString(228),
+            GetString(292),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem18 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(228),
-            LookupString(304),
+            GetString(228),
+            GetString(304),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem19 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(316),
-            LookupString(326),
+            GetString(316),
+            GetString(326),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem20 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(352),
-            LookupString(120),
+            GetString(352),
+            GetString(120),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem21 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(352),
-            LookupString(120),
+            GetString(352),
+            GetString(120),
             ""}, -1);
             System.Windows.Forms.ListViewItem listViewItem22 = new System.Windows.Forms.ListViewItem(new string[] {
-            LookupString(352),
-            LookupString(362),
+            GetString(352),
+            GetString(362),
             ""}, -1);
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NMEA_Analysis));
             this.tabControl_NMEA_Analysis = new System.Windows.Forms.TabControl();
@@ -173,7 +173,7 @@ namespace CALMEVIK
             this.tabControl_NMEA_Analysis.Controls.Add(this.tabPage_Satellite);
             this.tabControl_NMEA_Analysis.Location = new System.Drawing.Point(0, 0);
             this.tabControl_NMEA_Analysis.Margin = new System.Windows.Forms.Padding(12, 12, 24, 12);
-            this.tabControl_NMEA_Analysis.Name = LookupString(378);
+            this.tabControl_NMEA_Analysis.Name = GetString(378);
             this.tabControl_NMEA_Analysis.Padding = new System.Drawing.Point(10, 3);
             this.tabControl_NMEA_Analysis.SelectedIndex = 0;
             this.tabControl_NMEA_Analysis.Size = new System.Drawing.Size(590, 326);
@@ -185,11 +185,11 @@ namespace CALMEVIK
             this.tabPage_Location.BackColor = System.Drawing.Color.WhiteSmoke;
             this.tabPage_Location.Controls.Add(this.listView_Location);
             this.tabPage_Location.Location = new System.Drawing.Point(4, 22);
-            this.tabPage_Location.Name = LookupString(410);
+            this.tabPage_Location.Name = GetString(410);
             this.tabPage_Location.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage_Location.Size = new System.Drawing.Size(582, 300);
             this.tabPage_Location.TabIndex = 0;
-            this.tabPage_Location.Text = LookupString(448);
+            this.tabPage_Location.Text = GetString(448);
             // 
             // listView_Location
             // 
@@ -225,7 +225,7 @@ namespace CALMEVIK
             listViewItem21,
             listViewItem22});
             this.listView_Location.Location = new System.Drawing.Point(0, 0);
-            this.listView_Location.Name = LookupString(460);
+            this.listView_Location.Name = GetString(460);
             this.listView_Location.Size = new System.Drawing.Size(582, 297);
             this.listView_Location.TabIndex = 34;
             this.listView_Location.UseCompatibleStateImageBehavior = false;
@@ -233,17 +233,17 @@ namespace CALMEVIK
             // 
             // columnHeader_Index
             // 
-            this.columnHeader_Index.Text = LookupString(488);
+            this.columnHeader_Index.Text = GetString(488);
             this.columnHeader_Index.Width = 47;
             // 
             // columnHeader_Name
             // 
-            this.columnHeader_Name.Text = LookupString(504);
+            this.columnHeader_Name.Text = GetString(504);
             this.columnHeader_Name.Width = 90;
             // 
             // columnHeader_Value
             // 
-            this.columnHeader_Value.Text = LookupString(514);
+            this.columnHeader_Value.Text = GetString(514);
             this.columnHeader_Value.Width = 398;
             // 
             // tabPage_Log
@@ -251,11 +251,11 @@ namespace CALMEVIK
             this.tabPage_Log.BackColor = System.Drawing.Color.WhiteSmoke;
             this.tabPage_Log.Controls.Add(this.richTextBox_NMEA_Analysis);
             this.tabPage_Log.Location = new System.Drawing.Point(4, 22);
-            this.tabPage_Log.Name = LookupString(528);
+            this.tabPage_Log.Name = GetString(528);
             this.tabPage_Log.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage_Log.Size = new System.Drawing.Size(582, 300);
             this.tabPage_Log.TabIndex = 1;
-            this.tabPage_Log.Text = LookupString(552);
+            this.tabPage_Log.Text = GetString(552);
             // 
             // richTextBox_NMEA_Analysis
             // 
@@ -265,7 +265,7 @@ namespace CALMEVIK
             this.richTextBox_NMEA_Analysis.BackColor = System.Drawing.SystemColors.MenuBar;
             this.richTextBox_NMEA_Analysis.Location = new System.Drawing.Point(0, 0);
             this.richTextBox_NMEA_Analysis.Margin = new System.Windows.Forms.Padding(8);
-            this.richTextBox_NMEA_Analysis.Name = LookupString(564);
+            this.richTextBox_NMEA_Analysis.Name = GetString(564);
             this.richTextBox_NMEA_Analysis.Size = new System.Drawing.Size(582, 300);
             this.richTextBox_NMEA_Analysis.TabIndex = 0;
             this.richTextBox_NMEA_Analysis.Text = "";
@@ -274,10 +274,10 @@ namespace CALMEVIK
             // 
             this.tabPage_Satellite.Controls.Add(this.listView_Satellite);
             this.tabPage_Satellite.Location = new System.Drawing.Point(4, 22);
-            this.tabPage_Satellite.Name = LookupString(598);
+            this.tabPage_Satellite.Name = GetString(598);
             this.tabPage_Satellite.Size = new System.Drawing.Size(582, 300);
             this.tabPage_Satellite.TabIndex = 2;
-            this.tabPage_Satellite.Text = LookupString(634);
+            this.tabPage_Satellite.Text = GetString(634);
             // 
             // listView_Satellite
             // 
@@ -293,7 +293,7 @@ namespace CALMEVIK
             this.columnHeader_Elevation,
             this.columnHeader_Azimuth});
             this.listView_Satellite.Location = new System.Drawing.Point(0, 0);
-            this.listView_Satellite.Name = LookupString(664);
+            this.listView_Satellite.Name = GetString(664);
             this.listView_Satellite.Size = new System.Drawing.Size(579, 294);
             this.listView_Satellite.TabIndex = 0;
             this.listView_Satellite.UseCompatibleStateImageBehavior = false;
@@ -301,30 +301,30 @@ namespace CALMEVIK
             // 
             // columnHeader_SatelliteId
             // 
-            this.columnHeader_SatelliteId.Text = LookupString(702);
+            this.columnHeader_SatelliteId.Text = GetString(702);
             this.columnHeader_SatelliteId.Width = 89;
             // 
             // columnHeader_System
             // 
-            this.columnHeader_System.Text = LookupString(728);
+            this.columnHeader_System.Text = GetString(728);
             this.columnHeader_System.Width = 92;
             // 
             // columnHeader_Baud
             // 
-            this.columnHeader_Baud.Text = LookupString(750);
+            this.columnHeader_Baud.Text = GetString(750);
             // 
             // columnHeader_CNO
             // 
-            this.columnHeader_CNO.Text = LookupString(762);
+            this.columnHeader_CNO.Text = GetString(762);
             // 
             // columnHeader_Elevation
             // 
-            this.columnHeader_Elevation.Text = LookupString(772);
+            this.columnHeader_Elevation.Text = GetString(772);
             this.columnHeader_Elevation.Width = 85;
             // 
             // columnHeader_Azimuth
             // 
-            this.columnHeader_Azimuth.Text = LookupString(794);
+            this.columnHeader_Azimuth.Text = GetString(794);
             this.columnHeader_Azimuth.Width = 61;
             // 
             // timer1
@@ -339,11 +339,11 @@ namespace CALMEVIK
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(594, 329);
             this.Controls.Add(this.tabControl_NMEA_Analysis);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject(LookupString(812))));
-            this.Name = LookupString(836);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject(GetString(812))));
+            this.Name = GetString(836);
             this.Padding = new System.Windows.Forms.Padding(0, 0, 20, 10);
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
-            this.Text = LookupString(866);
+            this.Text = GetString(866);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.NMEA_Analysis_FormClosing);
             this.Load += new System.EventHandler(this.NMEA_PSR_Load);
             this.tabControl_NMEA_Analysis.ResumeLayout(false);

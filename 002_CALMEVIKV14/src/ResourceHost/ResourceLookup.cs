@@ -102,10 +102,5 @@ namespace ResourceHost
         {
             return table[id];
         }
-
-        public static string tkKD7x1jET(int id)
-        {
-            return GetString(id);
-        }
     }
 }

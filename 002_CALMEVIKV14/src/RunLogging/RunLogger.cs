@@ -53,24 +53,24 @@ internal class RunLogger
                 if (type == 1)
                 {
                     Thread.Sleep(1);
-                    File.AppendAllText(path, LookupText(5948) + now.ToString() + LookupText(12612) + text, Encoding.Default);
+                    File.AppendAllText(path, GetString(5948) + now.ToString() + GetString(12612) + text, Encoding.Default);
                 }
                 else if (type == 2)
                 {
                     Thread.Sleep(1);
                     if (exists)
                     {
-                        File.AppendAllText(path, LookupText(5948) + now.ToString() + LookupText(12630) + text, Encoding.Default);
+                        File.AppendAllText(path, GetString(5948) + now.ToString() + GetString(12630) + text, Encoding.Default);
                     }
                     else
                     {
-                        File.AppendAllText(path, LookupText(5948) + now.ToString() + LookupText(12630) + text + LookupText(6014), Encoding.Default);
+                        File.AppendAllText(path, GetString(5948) + now.ToString() + GetString(12630) + text + GetString(6014), Encoding.Default);
                     }
                 }
                 else if (type == 3)
                 {
                     Thread.Sleep(1);
-                    File.AppendAllText(path, LookupText(5948) + now.ToString(LookupText(5954)) + LookupText(11948) + text + LookupText(6014), Encoding.Default);
+                    File.AppendAllText(path, GetString(5948) + now.ToString(GetString(5954)) + GetString(11948) + text + GetString(6014), Encoding.Default);
                 }
                 else if (type == 4)
                 {
@@ -102,9 +102,9 @@ internal class RunLogger
         SyncRoot = new object();
     }
 
-    internal static string LookupText(int id)
+    internal static string GetString(int id)
     {
-        return (string)ResourceHost.ResourceLookup.tkKD7x1jET(id);
+        return ResourceHost.ResourceLookup.GetString(id);
     }
 
     private sealed class LogState
@@ -121,19 +121,19 @@ internal class RunLogger
             DateTime now = DateTime.Now;
             if (Type == 1)
             {
-                rich_showRunlog.AppendText(LookupText(5948) + now.ToString() + LookupText(12612) + LogInfo + LookupText(13746));
+                rich_showRunlog.AppendText(GetString(5948) + now.ToString() + GetString(12612) + LogInfo + GetString(13746));
             }
             else if (Type == 2)
             {
-                rich_showRunlog.AppendText(LookupText(5948) + now.ToString() + LookupText(13756) + LogInfo + LookupText(13746));
+                rich_showRunlog.AppendText(GetString(5948) + now.ToString() + GetString(13756) + LogInfo + GetString(13746));
             }
             else if (Type == 3)
             {
-                rich_showRunlog.AppendText(LookupText(5948) + now.ToString(LookupText(5954)) + LookupText(11948) + LogInfo + LookupText(13746));
+                rich_showRunlog.AppendText(GetString(5948) + now.ToString(GetString(5954)) + GetString(11948) + LogInfo + GetString(13746));
             }
             else if (Type == 4)
             {
-                rich_showRunlog.AppendText(LogInfo + LookupText(6014));
+                rich_showRunlog.AppendText(LogInfo + GetString(6014));
             }
             else if (Type == 99)
             {

@@ -57,7 +57,7 @@ namespace CALMEVIK.Properties {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal static global::System.Drawing.Bitmap GetBitmapResource1() {
-            object obj = ResourceManager.GetObject((string)GetResourceString(11554), resourceCulture);
+            object obj = ResourceManager.GetObject(GetString(11554), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
         
@@ -67,7 +67,7 @@ namespace CALMEVIK.Properties {
         internal static global::System.Drawing.Bitmap File {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                object obj = ResourceManager.GetObject((string)GetResourceString(9590), resourceCulture);
+                object obj = ResourceManager.GetObject(GetString(9590), resourceCulture);
                 return (global::System.Drawing.Bitmap)obj;
             }
         }
@@ -78,7 +78,7 @@ namespace CALMEVIK.Properties {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal static global::System.Drawing.Bitmap GetBitmapResource2() {
-            object obj = ResourceManager.GetObject((string)GetResourceString(11580), resourceCulture);
+            object obj = ResourceManager.GetObject(GetString(11580), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
         
@@ -88,7 +88,7 @@ namespace CALMEVIK.Properties {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal static global::System.Drawing.Bitmap GetBitmapResource3() {
-            object obj = ResourceManager.GetObject((string)GetResourceString(11594), resourceCulture);
+            object obj = ResourceManager.GetObject(GetString(11594), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
         
@@ -98,7 +98,7 @@ namespace CALMEVIK.Properties {
         internal static global::System.Drawing.Bitmap Port {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                object obj = ResourceManager.GetObject((string)GetResourceString(4490), resourceCulture);
+                object obj = ResourceManager.GetObject(GetString(4490), resourceCulture);
                 return (global::System.Drawing.Bitmap)obj;
             }
         }
@@ -109,7 +109,7 @@ namespace CALMEVIK.Properties {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal static global::System.Drawing.Bitmap GetBitmapResource4() {
-            object obj = ResourceManager.GetObject((string)GetResourceString(11608), resourceCulture);
+            object obj = ResourceManager.GetObject(GetString(11608), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
         
@@ -119,7 +119,7 @@ namespace CALMEVIK.Properties {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal static global::System.Drawing.Bitmap GetBitmapResource5() {
-            object obj = ResourceManager.GetObject((string)GetResourceString(11626), resourceCulture);
+            object obj = ResourceManager.GetObject(GetString(11626), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
         
@@ -129,7 +129,7 @@ namespace CALMEVIK.Properties {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal static global::System.Drawing.Bitmap GetBitmapResource6() {
-            object obj = ResourceManager.GetObject((string)GetResourceString(11652), resourceCulture);
+            object obj = ResourceManager.GetObject(GetString(11652), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
         
@@ -139,7 +139,7 @@ namespace CALMEVIK.Properties {
         internal static global::System.Drawing.Bitmap Start {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                object obj = ResourceManager.GetObject((string)GetResourceString(6552), resourceCulture);
+                object obj = ResourceManager.GetObject(GetString(6552), resourceCulture);
                 return (global::System.Drawing.Bitmap)obj;
             }
         }
@@ -150,7 +150,7 @@ namespace CALMEVIK.Properties {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal static global::System.Drawing.Bitmap GetBitmapResource7() {
-            object obj = ResourceManager.GetObject((string)GetResourceString(11668), resourceCulture);
+            object obj = ResourceManager.GetObject(GetString(11668), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
         
@@ -160,13 +160,13 @@ namespace CALMEVIK.Properties {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal static global::System.Drawing.Bitmap GetBitmapResource8() {
-            object obj = ResourceManager.GetObject((string)GetResourceString(11680), resourceCulture);
+            object obj = ResourceManager.GetObject(GetString(11680), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetResourceString(int id) {
-            return global::ResourceHost.ResourceLookup.tkKD7x1jET(id);
+        internal static string GetString(int id) {
+            return global::ResourceHost.ResourceLookup.GetString(id);
         }
     }
 }
