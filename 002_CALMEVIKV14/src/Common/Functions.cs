@@ -32,8 +32,8 @@ namespace CALMEVIK
     /// <summary>
     /// 字符串 switch 的缓存表
     /// </summary>
-    internal class m
+    internal class StringSwitchCache
     {
-        internal static Dictionary<string, int> au;
+        internal static Dictionary<string, int> systemIndexes;
     }
 }

@@ -483,7 +483,7 @@ namespace CALMEVIK
                     if (baud != null)
                     {
                         #region 解决有白框问题
-                        if (m.au == null)
+                        if (StringSwitchCache.systemIndexes == null)
                         {
                             Dictionary<string, int> keyValuePairs = new Dictionary<string, int>(8);
 
@@ -495,12 +495,12 @@ namespace CALMEVIK
                             keyValuePairs.Add("GAL", 5);
                             keyValuePairs.Add("QZSS", 6);
                             keyValuePairs.Add("GNSS", 7);
-                            m.au = keyValuePairs;
+                            StringSwitchCache.systemIndexes = keyValuePairs;
                         }
                         #endregion
 
                         int switch_Satellite;
-                        if (m.au.TryGetValue(baud, out switch_Satellite))
+                        if (StringSwitchCache.systemIndexes.TryGetValue(baud, out switch_Satellite))
                         {
                             switch (switch_Satellite)
                             {
