@@ -35,7 +35,7 @@ public class LiveViewTests
             {
                 pty.Write(data);
                 ListView location = Nmea.Field<ListView>(Main.nmea_analysis, "listView_Location");
-                Chart altitude = Nmea.Field<Chart>((Form)Nmea.Field(main, "track"), "chartFirst");
+                Chart altitude = Nmea.Field<Chart>((Form)Nmea.Field(main, "track"), "altitudeChart");
                 // cycles 1 and 2 are handed on at the RMC of the cycle after them
                 Ui.WaitFor(() => ui.Run(() => altitude.Series[0].Points.Count == 2));
                 ui.Run(() =>

@@ -83,13 +83,13 @@ namespace CALMEVIK
 
             public void BindSeriesData()
             {
-                TrackForm.chartFirst.Series[GetString(6750)].Points.DataBindXY(location_RMCUTC.Values, location_Altitude.Values);
-                TrackForm.chartSecond.Series[GetString(8618)].Points.DataBindXY(location_RMCUTC.Values, location_Speed.Values);
-                TrackForm.PrimaryChart.Series[GetString(8638)].Points.DataBindXY(location_RMCUTC.Values, location_ViewSattleliteNumb.Values);
-                TrackForm.PrimaryChart.Series[GetString(9186)].Points.DataBindXY(location_RMCUTC.Values, location_UsedSattleliteNumb.Values);
-                TrackForm.SecondaryChart.Series[GetString(280)].Points.DataBindXY(location_RMCUTC.Values, location_PDOP.Values);
-                TrackForm.SecondaryChart.Series[GetString(292)].Points.DataBindXY(location_RMCUTC.Values, location_HDOP.Values);
-                TrackForm.SecondaryChart.Series[GetString(304)].Points.DataBindXY(location_RMCUTC.Values, location_VDOP.Values);
+                TrackForm.altitudeChart.Series[GetString(6750)].Points.DataBindXY(location_RMCUTC.Values, location_Altitude.Values);
+                TrackForm.speedChart.Series[GetString(8618)].Points.DataBindXY(location_RMCUTC.Values, location_Speed.Values);
+                TrackForm.satelliteChart.Series[GetString(8638)].Points.DataBindXY(location_RMCUTC.Values, location_ViewSattleliteNumb.Values);
+                TrackForm.satelliteChart.Series[GetString(9186)].Points.DataBindXY(location_RMCUTC.Values, location_UsedSattleliteNumb.Values);
+                TrackForm.dopChart.Series[GetString(280)].Points.DataBindXY(location_RMCUTC.Values, location_PDOP.Values);
+                TrackForm.dopChart.Series[GetString(292)].Points.DataBindXY(location_RMCUTC.Values, location_HDOP.Values);
+                TrackForm.dopChart.Series[GetString(304)].Points.DataBindXY(location_RMCUTC.Values, location_VDOP.Values);
             }
         }
     }

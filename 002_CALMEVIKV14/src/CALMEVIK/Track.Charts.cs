@@ -10,82 +10,82 @@ namespace CALMEVIK
 {
 	public partial class Track : Form
 	{
-		private void UpdatePrimaryChart()
+		private void ToggleVisibleSatellitesSeries()
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.FirstOptionBox.Checked;
+				bool flag = !this.visibleSatellitesCheckBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[Track.GetString(8638)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.satelliteChart))[Track.GetString(8638)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[Track.GetString(8638)], Track.GetRedColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.satelliteChart))[Track.GetString(8638)], Track.GetRedColor());
 				}
 			}
 		}
 
-		private void RedrawPrimaryChart()
+		private void ToggleUsedSatellitesSeries()
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.SecondOptionBox.Checked;
+				bool flag = !this.usedSatellitesCheckBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[Track.GetString(9186)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.satelliteChart))[Track.GetString(9186)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.PrimaryChart))[Track.GetString(9186)], Track.GetBlueColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.satelliteChart))[Track.GetString(9186)], Track.GetBlueColor());
 				}
 			}
 		}
 
-		private void RedrawSecondaryChart()
+		private void TogglePdopSeries()
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.ThirdOptionBox.Checked;
+				bool flag = !this.pdopCheckBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(280)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(280)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(280)], Track.GetRedColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(280)], Track.GetRedColor());
 				}
 			}
 		}
 
-		private void UpdateSecondaryChart()
+		private void ToggleHdopSeries()
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.FifthOptionBox.Checked;
+				bool flag = !this.hdopCheckBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(292)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(292)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(292)], Track.GetBlueColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(292)], Track.GetBlueColor());
 				}
 			}
 		}
 
-		private void RefreshSecondaryChart()
+		private void ToggleVdopSeries()
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.FourthOptionBox.Checked;
+				bool flag = !this.vdopCheckBox.Checked;
 				if (flag)
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(304)], Track.GetTransparentColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(304)], Track.GetTransparentColor());
 				}
 				else
 				{
-					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.SecondaryChart))[Track.GetString(304)], Track.GetGreenColor());
+					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(304)], Track.GetGreenColor());
 				}
 			}
 		}

@@ -19,17 +19,17 @@ namespace CALMEVIK
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private Chart chartFirst;
+        private Chart altitudeChart;
         private TabControl mainTabs;
-        private TabPage tabPageOne;
-        private TabPage tabPageTwo;
-        private Chart chartSecond;
-        private TabPage tabPageThree;
-        private Chart PrimaryChart;
-        private TabPage tabPageFour;
-        private Chart SecondaryChart;
-        private CheckBox FirstOptionBox;
-        private CheckBox SecondOptionBox;
+        private TabPage tabPageAltitude;
+        private TabPage tabPageSpeed;
+        private Chart speedChart;
+        private TabPage tabPageSatellites;
+        private Chart satelliteChart;
+        private TabPage tabPageDop;
+        private Chart dopChart;
+        private CheckBox visibleSatellitesCheckBox;
+        private CheckBox usedSatellitesCheckBox;
         private Label infoLabel1;
         private Label infoLabel2;
         private Label infoLabel3;
@@ -40,9 +40,9 @@ namespace CALMEVIK
         private Panel panelRow4;
         private Label infoLabel5;
         private Label infoLabel6;
-        private CheckBox ThirdOptionBox;
-        private CheckBox FourthOptionBox;
-        private CheckBox FifthOptionBox;
+        private CheckBox pdopCheckBox;
+        private CheckBox vdopCheckBox;
+        private CheckBox hdopCheckBox;
         private Label infoLabel7;
         private Label infoLabel8;
         private Label infoLabel9;
@@ -65,7 +65,7 @@ namespace CALMEVIK
         private Panel panelRow12;
         private Label infoLabel19;
         private Label infoLabel20;
-        private Timer refreshTimer;
+        private Timer clearMemoryTimer;
 
 
         //초기화구문 시작
@@ -91,20 +91,20 @@ namespace CALMEVIK
         private void BindChartData(object sender, EventArgs e) {
             LayoutTabControl();
 
-            Dictionary<string, double> value = new Dictionary<string, double>();
+            Dictionary<string, double> placeholderPoints = new Dictionary<string, double>();
 
-            value.Add("", 0);
-            value.Add("1", 0);
-            value.Add("2", 0);
-            value.Add("3", 0);
-            value.Add("4", 0);
-            value.Add("5", 0);
-            value.Add("6", 0);
+            placeholderPoints.Add("", 0);
+            placeholderPoints.Add("1", 0);
+            placeholderPoints.Add("2", 0);
+            placeholderPoints.Add("3", 0);
+            placeholderPoints.Add("4", 0);
+            placeholderPoints.Add("5", 0);
+            placeholderPoints.Add("6", 0);
 
-            chartFirst.Series[0].Points.DataBindXY(value.Keys, value.Values);
-            chartSecond.Series[0].Points.DataBindXY(value.Keys, value.Values);
-            PrimaryChart.Series[0].Points.DataBindXY(value.Keys, value.Values);
-            SecondaryChart.Series[0].Points.DataBindXY(value.Keys, value.Values);
+            altitudeChart.Series[0].Points.DataBindXY(placeholderPoints.Keys, placeholderPoints.Values);
+            speedChart.Series[0].Points.DataBindXY(placeholderPoints.Keys, placeholderPoints.Values);
+            satelliteChart.Series[0].Points.DataBindXY(placeholderPoints.Keys, placeholderPoints.Values);
+            dopChart.Series[0].Points.DataBindXY(placeholderPoints.Keys, placeholderPoints.Values);
         }
 
 
@@ -138,33 +138,33 @@ namespace CALMEVIK
         }
 
 
-        private void RefreshAltitudeChart(object sender, EventArgs e)
+        private void OnVisibleSatellitesCheckedChanged(object sender, EventArgs e)
         {
-            this.Invoke(new MethodInvoker(UpdatePrimaryChart));
+            this.Invoke(new MethodInvoker(ToggleVisibleSatellitesSeries));
         }
 
-        private void RefreshSpeedChart(object sender, EventArgs e)
+        private void OnUsedSatellitesCheckedChanged(object sender, EventArgs e)
         {
-            this.Invoke(new MethodInvoker(RedrawPrimaryChart));
+            this.Invoke(new MethodInvoker(ToggleUsedSatellitesSeries));
         }
 
-        private void RefreshPdopChart(object sender, EventArgs e)
+        private void OnPdopCheckedChanged(object sender, EventArgs e)
         {
-            this.Invoke(new MethodInvoker(RedrawSecondaryChart));
+            this.Invoke(new MethodInvoker(TogglePdopSeries));
         }
 
 
-        private void RefreshHdopChart(object sender, EventArgs e)
+        private void OnHdopCheckedChanged(object sender, EventArgs e)
         {
-            this.Invoke(new MethodInvoker(UpdateSecondaryChart));
+            this.Invoke(new MethodInvoker(ToggleHdopSeries));
         }
 
-        private void RefreshVdopChart(object sender, EventArgs e)
+        private void OnVdopCheckedChanged(object sender, EventArgs e)
         {
-            this.Invoke(new MethodInvoker(RefreshSecondaryChart));
+            this.Invoke(new MethodInvoker(ToggleVdopSeries));
         }
 
-        private void OnResetClick(object sender, EventArgs e)
+        private void OnClearMemoryTimerTick(object sender, EventArgs e)
         {
             ReleaseMemory();
         }
@@ -183,7 +183,7 @@ namespace CALMEVIK
 
 
         //화면크기가 바꿀때 마다 발생하는 이벤트 효과
-        private void OnTabLayoutChanged(object sender, EventArgs e)
+        private void OnFormResize(object sender, EventArgs e)
         {
             LayoutTabControl();
         }
@@ -202,37 +202,37 @@ namespace CALMEVIK
         {
             this.components = new System.ComponentModel.Container();
             this.mainTabs = new TabControl();
-            this.tabPageOne = new TabPage();
-            this.tabPageTwo = new TabPage();
-            this.tabPageThree = new TabPage();
-            this.tabPageFour = new TabPage();
-            this.chartFirst = NewChart(this.tabPageOne, "高度", GetString(6750), System.Drawing.Color.Red);
-            this.chartSecond = NewChart(this.tabPageTwo, "速度", GetString(8618), System.Drawing.Color.Red);
-            this.PrimaryChart = NewChart(this.tabPageThree, "卫星数", GetString(8638), System.Drawing.Color.Red);
-            AddSeries(this.PrimaryChart, GetString(9186), System.Drawing.Color.Blue);
-            this.SecondaryChart = NewChart(this.tabPageFour, "DOP", GetString(280), System.Drawing.Color.Red);
-            AddSeries(this.SecondaryChart, GetString(292), System.Drawing.Color.Blue);
-            AddSeries(this.SecondaryChart, GetString(304), System.Drawing.Color.Green);
-            this.FirstOptionBox = NewOptionBox(this.tabPageThree, GetString(8638), 0, new EventHandler(this.RefreshAltitudeChart));
-            this.SecondOptionBox = NewOptionBox(this.tabPageThree, GetString(9186), 1, new EventHandler(this.RefreshSpeedChart));
-            this.ThirdOptionBox = NewOptionBox(this.tabPageFour, GetString(280), 0, new EventHandler(this.RefreshPdopChart));
-            this.FourthOptionBox = NewOptionBox(this.tabPageFour, GetString(304), 2, new EventHandler(this.RefreshVdopChart));
-            this.FifthOptionBox = NewOptionBox(this.tabPageFour, GetString(292), 1, new EventHandler(this.RefreshHdopChart));
-            this.refreshTimer = new Timer(this.components);
+            this.tabPageAltitude = new TabPage();
+            this.tabPageSpeed = new TabPage();
+            this.tabPageSatellites = new TabPage();
+            this.tabPageDop = new TabPage();
+            this.altitudeChart = NewChart(this.tabPageAltitude, "高度", GetString(6750), System.Drawing.Color.Red);
+            this.speedChart = NewChart(this.tabPageSpeed, "速度", GetString(8618), System.Drawing.Color.Red);
+            this.satelliteChart = NewChart(this.tabPageSatellites, "卫星数", GetString(8638), System.Drawing.Color.Red);
+            AddSeries(this.satelliteChart, GetString(9186), System.Drawing.Color.Blue);
+            this.dopChart = NewChart(this.tabPageDop, "DOP", GetString(280), System.Drawing.Color.Red);
+            AddSeries(this.dopChart, GetString(292), System.Drawing.Color.Blue);
+            AddSeries(this.dopChart, GetString(304), System.Drawing.Color.Green);
+            this.visibleSatellitesCheckBox = NewOptionBox(this.tabPageSatellites, GetString(8638), 0, new EventHandler(this.OnVisibleSatellitesCheckedChanged));
+            this.usedSatellitesCheckBox = NewOptionBox(this.tabPageSatellites, GetString(9186), 1, new EventHandler(this.OnUsedSatellitesCheckedChanged));
+            this.pdopCheckBox = NewOptionBox(this.tabPageDop, GetString(280), 0, new EventHandler(this.OnPdopCheckedChanged));
+            this.vdopCheckBox = NewOptionBox(this.tabPageDop, GetString(304), 2, new EventHandler(this.OnVdopCheckedChanged));
+            this.hdopCheckBox = NewOptionBox(this.tabPageDop, GetString(292), 1, new EventHandler(this.OnHdopCheckedChanged));
+            this.clearMemoryTimer = new Timer(this.components);
             // 
             // mainTabs
             // 
-            this.mainTabs.Controls.AddRange(new Control[] { this.tabPageOne, this.tabPageTwo, this.tabPageThree, this.tabPageFour });
+            this.mainTabs.Controls.AddRange(new Control[] { this.tabPageAltitude, this.tabPageSpeed, this.tabPageSatellites, this.tabPageDop });
             this.mainTabs.Location = new System.Drawing.Point(0, 0);
             this.mainTabs.Name = "mainTabs";
             this.mainTabs.SelectedIndex = 0;
             this.mainTabs.Size = new System.Drawing.Size(584, 341);
             // 
-            // refreshTimer
+            // clearMemoryTimer
             // 
-            this.refreshTimer.Enabled = true;
-            this.refreshTimer.Interval = 60000;
-            this.refreshTimer.Tick += new EventHandler(this.OnResetClick);
+            this.clearMemoryTimer.Enabled = true;
+            this.clearMemoryTimer.Interval = 60000;
+            this.clearMemoryTimer.Tick += new EventHandler(this.OnClearMemoryTimerTick);
             // 
             // Track
             // 
@@ -243,7 +243,7 @@ namespace CALMEVIK
             this.Text = "Track";
             this.FormClosing += new FormClosingEventHandler(this.OnFormClosing);
             this.Load += new EventHandler(this.BindChartData);
-            this.Resize += new EventHandler(this.OnTabLayoutChanged);
+            this.Resize += new EventHandler(this.OnFormResize);
         }
 
         private static Chart NewChart(TabPage page, string title, string seriesName, System.Drawing.Color color)
