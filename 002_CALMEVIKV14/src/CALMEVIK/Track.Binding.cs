@@ -49,8 +49,6 @@ namespace CALMEVIK
 
         internal static void SetIcon(object e, object o) => ((Form)e).Icon = (Icon)o;
 
-        internal static void SetControlName2(object e, object o) => ((Control)e).Name = (string)o;
-
         internal static void SetStartPosition(object e, FormStartPosition o) => ((Form)e).StartPosition = o;
 
         internal static void AddFormClosingHandler(object e, object o) => ((Form)e).FormClosing += (FormClosingEventHandler)o;
@@ -64,8 +62,6 @@ namespace CALMEVIK
         internal static void ResumeControlLayout(object e, bool o) => ((Control)e).ResumeLayout(o);
 
         internal static void ApplyControlLayout(object e) => ((Control)e).PerformLayout();
-
-        internal static void ResumeChildLayout(object e, bool o) => ((Control)e).ResumeLayout(o);
 
         internal static bool IsCheckBoxChecked(object e) => ((CheckBox)e).Checked;
 

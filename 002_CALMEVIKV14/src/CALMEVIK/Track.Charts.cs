@@ -14,8 +14,7 @@ namespace CALMEVIK
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.visibleSatellitesCheckBox.Checked;
-				if (flag)
+				if (!this.visibleSatellitesCheckBox.Checked)
 				{
 					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.satelliteChart))[Track.GetString(8638)], Track.GetTransparentColor());
 				}
@@ -30,8 +29,7 @@ namespace CALMEVIK
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.usedSatellitesCheckBox.Checked;
-				if (flag)
+				if (!this.usedSatellitesCheckBox.Checked)
 				{
 					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.satelliteChart))[Track.GetString(9186)], Track.GetTransparentColor());
 				}
@@ -46,8 +44,7 @@ namespace CALMEVIK
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.pdopCheckBox.Checked;
-				if (flag)
+				if (!this.pdopCheckBox.Checked)
 				{
 					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(280)], Track.GetTransparentColor());
 				}
@@ -62,8 +59,7 @@ namespace CALMEVIK
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.hdopCheckBox.Checked;
-				if (flag)
+				if (!this.hdopCheckBox.Checked)
 				{
 					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(292)], Track.GetTransparentColor());
 				}
@@ -78,8 +74,7 @@ namespace CALMEVIK
 		{
 			if (Track.IsActive())
 			{
-				bool flag = !this.vdopCheckBox.Checked;
-				if (flag)
+				if (!this.vdopCheckBox.Checked)
 				{
 					Track.SetPointColor(((SeriesCollection)Track.GetSeries(this.dopChart))[Track.GetString(304)], Track.GetTransparentColor());
 				}
@@ -157,21 +152,9 @@ namespace CALMEVIK
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int GetWidthValue(object e)
-		{
-			return ((Control)e).Width;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetWidth(object e, int o)
 		{
 			((Control)e).Width = o;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int GetHeightValue(object e)
-		{
-			return ((Control)e).Height;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -226,12 +209,6 @@ namespace CALMEVIK
 		internal static void BeginInitialize(object e)
 		{
 			((ISupportInitialize)e).BeginInit();
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SuspendFormLayout(object e)
-		{
-			((Control)e).SuspendLayout();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -460,12 +437,6 @@ namespace CALMEVIK
 		internal static void SetText(object e, object o)
 		{
 			((Control)e).Text = (string)o;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetControls2(object e)
-		{
-			return ((Control)e).Controls;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
