@@ -18,7 +18,7 @@ namespace CALMEVIK
         private System.Windows.Forms.ListView listView_Satellite;
         private System.Windows.Forms.ColumnHeader columnHeader_SatelliteId;
         private System.Windows.Forms.ColumnHeader columnHeader_System;
-        private System.Windows.Forms.ColumnHeader columnHeader_Baud;
+        private System.Windows.Forms.ColumnHeader columnHeader_Band;
         private System.Windows.Forms.ColumnHeader columnHeader_CNO;
         private System.Windows.Forms.ColumnHeader columnHeader_Elevation;
         private System.Windows.Forms.ColumnHeader columnHeader_Azimuth;
@@ -26,7 +26,7 @@ namespace CALMEVIK
         private System.Windows.Forms.ColumnHeader columnHeader_Index;
         private System.Windows.Forms.ColumnHeader columnHeader_Name;
         private System.Windows.Forms.ColumnHeader columnHeader_Value;
-        private System.Windows.Forms.Timer timer1;
+        private System.Windows.Forms.Timer clearMemoryTimer;
         public static System.Windows.Forms.RichTextBox richRunlog;
 
         public NMEA_Analysis()
@@ -152,11 +152,11 @@ namespace CALMEVIK
             this.listView_Satellite = new System.Windows.Forms.ListView();
             this.columnHeader_SatelliteId = new System.Windows.Forms.ColumnHeader();
             this.columnHeader_System = new System.Windows.Forms.ColumnHeader();
-            this.columnHeader_Baud = new System.Windows.Forms.ColumnHeader();
+            this.columnHeader_Band = new System.Windows.Forms.ColumnHeader();
             this.columnHeader_CNO = new System.Windows.Forms.ColumnHeader();
             this.columnHeader_Elevation = new System.Windows.Forms.ColumnHeader();
             this.columnHeader_Azimuth = new System.Windows.Forms.ColumnHeader();
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.clearMemoryTimer = new System.Windows.Forms.Timer(this.components);
             this.tabControl_NMEA_Analysis.SuspendLayout();
             this.tabPage_Location.SuspendLayout();
             this.tabPage_Log.SuspendLayout();
@@ -178,7 +178,7 @@ namespace CALMEVIK
             this.tabControl_NMEA_Analysis.SelectedIndex = 0;
             this.tabControl_NMEA_Analysis.Size = new System.Drawing.Size(590, 326);
             this.tabControl_NMEA_Analysis.TabIndex = 0;
-            this.tabControl_NMEA_Analysis.Resize += new System.EventHandler(this.richTextBox1_Resize);
+            this.tabControl_NMEA_Analysis.Resize += new System.EventHandler(this.tabControl_NMEA_Analysis_Resize);
             // 
             // tabPage_Location
             // 
@@ -288,7 +288,7 @@ namespace CALMEVIK
             this.listView_Satellite.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader_SatelliteId,
             this.columnHeader_System,
-            this.columnHeader_Baud,
+            this.columnHeader_Band,
             this.columnHeader_CNO,
             this.columnHeader_Elevation,
             this.columnHeader_Azimuth});
@@ -309,9 +309,9 @@ namespace CALMEVIK
             this.columnHeader_System.Text = GetString(728);
             this.columnHeader_System.Width = 92;
             // 
-            // columnHeader_Baud
+            // columnHeader_Band
             // 
-            this.columnHeader_Baud.Text = GetString(750);
+            this.columnHeader_Band.Text = GetString(750);
             // 
             // columnHeader_CNO
             // 
@@ -327,11 +327,11 @@ namespace CALMEVIK
             this.columnHeader_Azimuth.Text = GetString(794);
             this.columnHeader_Azimuth.Width = 61;
             // 
-            // timer1
+            // clearMemoryTimer
             // 
-            this.timer1.Enabled = true;
-            this.timer1.Interval = 50000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            this.clearMemoryTimer.Enabled = true;
+            this.clearMemoryTimer.Interval = 50000;
+            this.clearMemoryTimer.Tick += new System.EventHandler(this.clearMemoryTimer_Tick);
             // 
             // NMEA_Analysis
             // 
@@ -345,7 +345,7 @@ namespace CALMEVIK
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = GetString(866);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.NMEA_Analysis_FormClosing);
-            this.Load += new System.EventHandler(this.NMEA_PSR_Load);
+            this.Load += new System.EventHandler(this.NMEA_Analysis_Load);
             this.tabControl_NMEA_Analysis.ResumeLayout(false);
             this.tabPage_Location.ResumeLayout(false);
             this.tabPage_Log.ResumeLayout(false);
@@ -354,19 +354,19 @@ namespace CALMEVIK
         }
 
 
-        private void NMEA_PSR_Load(object sender, EventArgs e)
+        private void NMEA_Analysis_Load(object sender, EventArgs e)
         {
-            Set();
+            LayoutTabControl();
 
             NMEA_Analysis.richRunlog = this.richTextBox_NMEA_Analysis;
         }
       
 
-        private void richTextBox1_Resize(object sender, EventArgs e)
+        private void tabControl_NMEA_Analysis_Resize(object sender, EventArgs e)
         {
-            Set();
+            LayoutTabControl();
         }
-        private void Set()
+        private void LayoutTabControl()
         {
             this.tabControl_NMEA_Analysis.Width = this.Width - 18;
 
@@ -381,155 +381,154 @@ namespace CALMEVIK
         /// 给窗口传值：
         /// </summary>
         /// <param name="analysisinfo"></param>
-        /// <param name="locatininfo"></param>
-        public void setValue(string analysisinfo, Location_Info locatininfo)
+        /// <param name="locationInfo"></param>
+        public void setValue(string analysisinfo, Location_Info locationInfo)
         {
             //在调用控件的Invoke和BeginInvoke方法时，需要一个方法给他们使用，使用委托来调用继承于"Delegate"，实际上就代表了方法
             
-            System.Windows.Forms.MethodInvoker method = null;
-            var value = new
+            var update = new
             {
                 analysisinfo = analysisinfo,
-                locatininfo = locatininfo,
-                z = this
+                locationInfo = locationInfo,
+                form = this
             };
             //通过lambda表达式来创建匿名方法
-            method = delegate
+            System.Windows.Forms.MethodInvoker method = delegate
             {
-                value.z.listView_Satellite.Items.Clear();
+                update.form.listView_Satellite.Items.Clear();
 
                 #region logdata upgrade
-                value.z.richTextBox_NMEA_Analysis.Text = value.analysisinfo;
-                value.z.richTextBox_NMEA_Analysis.Select(value.z.richTextBox_NMEA_Analysis.TextLength, 0);
-                value.z.richTextBox_NMEA_Analysis.ScrollToCaret();
+                update.form.richTextBox_NMEA_Analysis.Text = update.analysisinfo;
+                update.form.richTextBox_NMEA_Analysis.Select(update.form.richTextBox_NMEA_Analysis.TextLength, 0);
+                update.form.richTextBox_NMEA_Analysis.ScrollToCaret();
                 #endregion
 
                 #region todosomething upgrade
                 #region 清空
-                value.z.listView_Location.Items[0].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[1].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[2].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[3].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[4].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[5].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[6].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[7].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[8].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[9].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[10].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[11].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[12].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[13].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[14].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[15].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[16].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[17].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[18].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[19].SubItems[2].Text = string.Empty;
-                value.z.listView_Location.Items[20].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[0].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[1].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[2].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[3].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[4].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[5].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[6].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[7].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[8].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[9].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[10].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[11].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[12].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[13].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[14].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[15].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[16].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[17].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[18].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[19].SubItems[2].Text = string.Empty;
+                update.form.listView_Location.Items[20].SubItems[2].Text = string.Empty;
                 #endregion
-                value.z.listView_Location.Items[0].SubItems[2].Text = value.locatininfo.RMC_Location_Status;
-                value.z.listView_Location.Items[1].SubItems[2].Text = value.locatininfo.RMC_Location_UTC;
-                value.z.listView_Location.Items[2].SubItems[2].Text = value.locatininfo.RMC_UTC_Date;
-                value.z.listView_Location.Items[3].SubItems[2].Text = value.locatininfo.RMC_Location_Longitude_Numb + "°" + value.locatininfo.RMC_Location_Longitude;
-                value.z.listView_Location.Items[4].SubItems[2].Text = value.locatininfo.RMC_Location_Latitude_Numb + "°" + value.locatininfo.RMC_Location_Latitude;
-                value.z.listView_Location.Items[5].SubItems[2].Text = value.locatininfo.RMC_Location_Speed.ToString() + "节";
-                value.z.listView_Location.Items[6].SubItems[2].Text = value.locatininfo.RMC_Location_Mode_Indication;
-                value.z.listView_Location.Items[7].SubItems[2].Text = value.locatininfo.GGA_Location_UTC;
-                value.z.listView_Location.Items[8].SubItems[2].Text = value.locatininfo.GGA_Location_Longitude_Numb + "°" + value.locatininfo.GGA_Location_Longitude;
-                value.z.listView_Location.Items[9].SubItems[2].Text = value.locatininfo.GGA_Location_Latitude_Numb + "°" + value.locatininfo.GGA_Location_Latitude;
-                value.z.listView_Location.Items[10].SubItems[2].Text = value.locatininfo.GGA_Location_Mode_Indication;
-                value.z.listView_Location.Items[11].SubItems[2].Text = value.locatininfo.Location_UsedSattleliteNumb.ToString();
-                value.z.listView_Location.Items[12].SubItems[2].Text = value.locatininfo.GGA_Location_Altitude.ToString() + "米";
-                value.z.listView_Location.Items[13].SubItems[2].Text = value.locatininfo.GSA_Location_Mode;
-                if (value.locatininfo.GSA_Location_Form != -1)
+                update.form.listView_Location.Items[0].SubItems[2].Text = update.locationInfo.RMC_Location_Status;
+                update.form.listView_Location.Items[1].SubItems[2].Text = update.locationInfo.RMC_Location_UTC;
+                update.form.listView_Location.Items[2].SubItems[2].Text = update.locationInfo.RMC_UTC_Date;
+                update.form.listView_Location.Items[3].SubItems[2].Text = update.locationInfo.RMC_Location_Longitude_Numb + "°" + update.locationInfo.RMC_Location_Longitude;
+                update.form.listView_Location.Items[4].SubItems[2].Text = update.locationInfo.RMC_Location_Latitude_Numb + "°" + update.locationInfo.RMC_Location_Latitude;
+                update.form.listView_Location.Items[5].SubItems[2].Text = update.locationInfo.RMC_Location_Speed.ToString() + "节";
+                update.form.listView_Location.Items[6].SubItems[2].Text = update.locationInfo.RMC_Location_Mode_Indication;
+                update.form.listView_Location.Items[7].SubItems[2].Text = update.locationInfo.GGA_Location_UTC;
+                update.form.listView_Location.Items[8].SubItems[2].Text = update.locationInfo.GGA_Location_Longitude_Numb + "°" + update.locationInfo.GGA_Location_Longitude;
+                update.form.listView_Location.Items[9].SubItems[2].Text = update.locationInfo.GGA_Location_Latitude_Numb + "°" + update.locationInfo.GGA_Location_Latitude;
+                update.form.listView_Location.Items[10].SubItems[2].Text = update.locationInfo.GGA_Location_Mode_Indication;
+                update.form.listView_Location.Items[11].SubItems[2].Text = update.locationInfo.Location_UsedSattleliteNumb.ToString();
+                update.form.listView_Location.Items[12].SubItems[2].Text = update.locationInfo.GGA_Location_Altitude.ToString() + "米";
+                update.form.listView_Location.Items[13].SubItems[2].Text = update.locationInfo.GSA_Location_Mode;
+                if (update.locationInfo.GSA_Location_Form != -1)
                 {
-                    value.z.listView_Location.Items[14].SubItems[2].Text = value.locatininfo.GSA_Location_Form.ToString();
+                    update.form.listView_Location.Items[14].SubItems[2].Text = update.locationInfo.GSA_Location_Form.ToString();
                 }
                 else
                 {
-                    value.z.listView_Location.Items[14].SubItems[2].Text = string.Empty;
+                    update.form.listView_Location.Items[14].SubItems[2].Text = string.Empty;
                 }
-                value.z.listView_Location.Items[15].SubItems[2].Text = value.locatininfo.GSA_Location_PDOP.ToString();
-                value.z.listView_Location.Items[16].SubItems[2].Text = value.locatininfo.GSA_Location_HDOP.ToString();
-                value.z.listView_Location.Items[17].SubItems[2].Text = value.locatininfo.GSA_Location_VDOP.ToString();
-                value.z.listView_Location.Items[18].SubItems[2].Text = value.locatininfo.Location_ViewSattleliteNumb.ToString();
-                if (value.locatininfo.VTG_Ground_Rate_Nautical != -1d)
+                update.form.listView_Location.Items[15].SubItems[2].Text = update.locationInfo.GSA_Location_PDOP.ToString();
+                update.form.listView_Location.Items[16].SubItems[2].Text = update.locationInfo.GSA_Location_HDOP.ToString();
+                update.form.listView_Location.Items[17].SubItems[2].Text = update.locationInfo.GSA_Location_VDOP.ToString();
+                update.form.listView_Location.Items[18].SubItems[2].Text = update.locationInfo.Location_ViewSattleliteNumb.ToString();
+                if (update.locationInfo.VTG_Ground_Rate_Nautical != -1d)
                 {
-                    value.z.listView_Location.Items[19].SubItems[2].Text = value.locatininfo.VTG_Ground_Rate_Nautical.ToString() + "节";
+                    update.form.listView_Location.Items[19].SubItems[2].Text = update.locationInfo.VTG_Ground_Rate_Nautical.ToString() + "节";
                 }
                 else
                 {
-                    value.z.listView_Location.Items[19].SubItems[2].Text = string.Empty;
+                    update.form.listView_Location.Items[19].SubItems[2].Text = string.Empty;
                 }
-                if (value.locatininfo.VTG_Ground_Rate_Kilometer != -1d)
+                if (update.locationInfo.VTG_Ground_Rate_Kilometer != -1d)
                 {
-                    value.z.listView_Location.Items[20].SubItems[2].Text = value.locatininfo.VTG_Ground_Rate_Kilometer.ToString() + "公里/小时";
+                    update.form.listView_Location.Items[20].SubItems[2].Text = update.locationInfo.VTG_Ground_Rate_Kilometer.ToString() + "公里/小时";
                 }
                 else
                 {
-                    value.z.listView_Location.Items[20].SubItems[2].Text = string.Empty;
+                    update.form.listView_Location.Items[20].SubItems[2].Text = string.Empty;
                 }
-                value.z.listView_Location.Items[21].SubItems[2].Text = value.locatininfo.VTG_True_North_Groud_Heading;
+                update.form.listView_Location.Items[21].SubItems[2].Text = update.locationInfo.VTG_True_North_Groud_Heading;
 
-                foreach (var satelliteinfo in value.locatininfo.satelliteSCID)
+                foreach (var satellite in update.locationInfo.satelliteSCID)
                 {
-                    ListViewItem item = value.z.listView_Satellite.Items.Add(satelliteinfo.Key.ToString());
-                    item.SubItems.Add(satelliteinfo.Value.satelliteSCID_Galaxy);
-                    item.SubItems.Add(satelliteinfo.Value.satelliteSCID_Baud);
+                    ListViewItem item = update.form.listView_Satellite.Items.Add(satellite.Key.ToString());
+                    item.SubItems.Add(satellite.Value.satelliteSCID_Galaxy);
+                    item.SubItems.Add(satellite.Value.satelliteSCID_Baud);
 
                     #region startllestate
-                    string baud = satelliteinfo.Value.satelliteSCID_Baud;
-                    if (baud != null)
+                    string band = satellite.Value.satelliteSCID_Baud;
+                    if (band != null)
                     {
                         #region 解决有白框问题
                         if (StringSwitchCache.systemIndexes == null)
                         {
-                            Dictionary<string, int> keyValuePairs = new Dictionary<string, int>(8);
+                            Dictionary<string, int> systemIndexes = new Dictionary<string, int>(8);
 
-                            keyValuePairs.Add("GPS", 0);
-                            keyValuePairs.Add("UTC", 1);
-                            keyValuePairs.Add("BDS", 2);
-                            keyValuePairs.Add("GLO", 3);
-                            keyValuePairs.Add("STARNET", 4);
-                            keyValuePairs.Add("GAL", 5);
-                            keyValuePairs.Add("QZSS", 6);
-                            keyValuePairs.Add("GNSS", 7);
-                            StringSwitchCache.systemIndexes = keyValuePairs;
+                            systemIndexes.Add("GPS", 0);
+                            systemIndexes.Add("UTC", 1);
+                            systemIndexes.Add("BDS", 2);
+                            systemIndexes.Add("GLO", 3);
+                            systemIndexes.Add("STARNET", 4);
+                            systemIndexes.Add("GAL", 5);
+                            systemIndexes.Add("QZSS", 6);
+                            systemIndexes.Add("GNSS", 7);
+                            StringSwitchCache.systemIndexes = systemIndexes;
                         }
                         #endregion
 
-                        int switch_Satellite;
-                        if (StringSwitchCache.systemIndexes.TryGetValue(baud, out switch_Satellite))
+                        int systemIndex;
+                        if (StringSwitchCache.systemIndexes.TryGetValue(band, out systemIndex))
                         {
-                            switch (switch_Satellite)
+                            switch (systemIndex)
                             {
-                                case 0: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNO.ToString()); break;
-                                case 1: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNO.ToString()); break;
-                                case 2: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNOL5.ToString()); break;
-                                case 3: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNO.ToString()); break;
-                                case 4: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNOL5.ToString()); break;
-                                case 5: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNO.ToString()); break;
-                                case 6: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNOL5.ToString()); break;
-                                case 7: item.SubItems.Add(satelliteinfo.Value.satelliteSCID_CNO.ToString() + "(" + satelliteinfo.Value.satelliteSCID_CNOL5.ToString() + ")"); break;
+                                case 0: item.SubItems.Add(satellite.Value.satelliteSCID_CNO.ToString()); break;
+                                case 1: item.SubItems.Add(satellite.Value.satelliteSCID_CNO.ToString()); break;
+                                case 2: item.SubItems.Add(satellite.Value.satelliteSCID_CNOL5.ToString()); break;
+                                case 3: item.SubItems.Add(satellite.Value.satelliteSCID_CNO.ToString()); break;
+                                case 4: item.SubItems.Add(satellite.Value.satelliteSCID_CNOL5.ToString()); break;
+                                case 5: item.SubItems.Add(satellite.Value.satelliteSCID_CNO.ToString()); break;
+                                case 6: item.SubItems.Add(satellite.Value.satelliteSCID_CNOL5.ToString()); break;
+                                case 7: item.SubItems.Add(satellite.Value.satelliteSCID_CNO.ToString() + "(" + satellite.Value.satelliteSCID_CNOL5.ToString() + ")"); break;
                                 default: break;
                             }
                         }
                         else { item.SubItems.Add(string.Empty); }
                     }
                     else { item.SubItems.Add(string.Empty); }
-                    if (satelliteinfo.Value.satelliteSCID_Elevation_Angle != 0)
+                    if (satellite.Value.satelliteSCID_Elevation_Angle != 0)
                     {
-                        item.SubItems.Add(satelliteinfo.Value.satelliteSCID_Elevation_Angle.ToString());
+                        item.SubItems.Add(satellite.Value.satelliteSCID_Elevation_Angle.ToString());
                     }
                     else
                     {
                         item.SubItems.Add(string.Empty);
                     }
 
-                    if (satelliteinfo.Value.satelliteSCID_Azimuth_Angle != 0)
+                    if (satellite.Value.satelliteSCID_Azimuth_Angle != 0)
                     {
-                        item.SubItems.Add(satelliteinfo.Value.satelliteSCID_Azimuth_Angle.ToString());
+                        item.SubItems.Add(satellite.Value.satelliteSCID_Azimuth_Angle.ToString());
                     }
                     else
                     {
@@ -550,16 +549,11 @@ namespace CALMEVIK
 
         public void setValue(string analysisinfo)
         {
-            MethodInvoker method = null;
-            var value = new
-            {
-                analysisinfo = analysisinfo,
-            };
-            method = delegate
+            MethodInvoker method = delegate
             {
                 #region logdata upgrade
                 NMEA_Analysis.richRunlog.Text = string.Empty;
-                NMEA_Analysis.richRunlog.Text = value.analysisinfo;
+                NMEA_Analysis.richRunlog.Text = analysisinfo;
                 
                 #endregion
             };
@@ -567,7 +561,7 @@ namespace CALMEVIK
         }
         #endregion
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void clearMemoryTimer_Tick(object sender, EventArgs e)
         {
             GarbageCollection.ClearMemory();
         }
