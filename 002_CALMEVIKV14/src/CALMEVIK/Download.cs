@@ -102,16 +102,13 @@ namespace CALMEVIK {
         private bool PrepareDownloadDirectory() {
             downloadDirectory = string.Empty;
             firmwarePath = string.Empty;
-            string currentDirectory = Directory.GetCurrentDirectory();
-            downloadDirectory = currentDirectory + GetString(994);
+            downloadDirectory = Directory.GetCurrentDirectory() + GetString(994);
             try {
                 if (!Directory.Exists(downloadDirectory)) {
-                    DirectoryInfo directory = new DirectoryInfo(downloadDirectory);
-                    directory.Create();
+                    new DirectoryInfo(downloadDirectory).Create();
                 } else {
-                    FileInfo file = null;
                     try {
-                        file = new FileInfo(downloadDirectory + GetString(1026));
+                        FileInfo file = new FileInfo(downloadDirectory + GetString(1026));
                         if (file != null && file.Exists) {
                             File.Delete(downloadDirectory + GetString(1026));
                         }
@@ -255,19 +252,19 @@ namespace CALMEVIK {
         private void SendFrameInfo() {
             int size = Marshal.SizeOf(frameInfo);
             byte[] frame = new byte[14];
-            byte[] info = ObjectToByteArray(frameInfo, size);
+            byte[] frameInfoBytes = ObjectToByteArray(frameInfo, size);
             frame[0] = 170;
             frame[1] = 1;
             frame[2] = 1;
             frame[3] = 8;
-            frame[4] = info[0];
-            frame[5] = info[1];
-            frame[6] = info[2];
-            frame[7] = info[3];
-            frame[8] = info[4];
-            frame[9] = info[5];
-            frame[10] = info[6];
-            frame[11] = info[7];
+            frame[4] = frameInfoBytes[0];
+            frame[5] = frameInfoBytes[1];
+            frame[6] = frameInfoBytes[2];
+            frame[7] = frameInfoBytes[3];
+            frame[8] = frameInfoBytes[4];
+            frame[9] = frameInfoBytes[5];
+            frame[10] = frameInfoBytes[6];
+            frame[11] = frameInfoBytes[7];
             for (int i = 0; i < 9; i++) {
                 frame[12] ^= frame[3 + i];
             }
@@ -276,13 +273,13 @@ namespace CALMEVIK {
             WaitForAck(3000, GetString(1950));
         }
 
-        public byte[] ObjectToByteArray(object obj, int size) {
-            if (obj == null) {
+        public byte[] ObjectToByteArray(object structure, int size) {
+            if (structure == null) {
                 return null;
             }
             byte[] bytes = new byte[size];
             IntPtr buffer = Marshal.AllocHGlobal(size);
-            Marshal.StructureToPtr(obj, buffer, false);
+            Marshal.StructureToPtr(structure, buffer, false);
             Marshal.Copy(buffer, bytes, 0, size);
             Marshal.FreeHGlobal(buffer);
             return bytes;
@@ -300,7 +297,7 @@ namespace CALMEVIK {
             WaitForAck(60000, GetString(2024));
         }
 
-        private void SendFirmware(int progress) {
+        private void SendFirmware(int maxProgress) {
             int read = 0;
             int blockCount = 0;
             byte[] buffer = new byte[16384];
@@ -308,23 +305,23 @@ namespace CALMEVIK {
             try {
                 blockCount = (int)Math.Ceiling(firmwareStream.Length / 16384d);
                 for (int block = 1; block <= blockCount; block++) {
-                    UpdateStatus(GetString(2190), Math.Min(6 + block, progress));
+                    UpdateStatus(GetString(2190), Math.Min(6 + block, maxProgress));
                     read = firmwareStream.Read(buffer, 0, 16384);
                     serialWriter.Write(buffer, 0, read);
                     WaitForAck(2000, GetString(2076));
                 }
                 isSending = true;
-                UpdateStatus(GetString(2240), Math.Min(6 + blockCount, progress));
+                UpdateStatus(GetString(2240), Math.Min(6 + blockCount, maxProgress));
                 WaitForAck(5000, GetString(2140));
             } finally {
                 firmwareStream.Close();
             }
         }
 
-        private void UpdateStatus(string info, int contentvalue) {
+        private void UpdateStatus(string status, int progress) {
             Invoke(new MethodInvoker(() => {
-                statusLabel.Text = info;
-                progressBar.Value = contentvalue;
+                statusLabel.Text = status;
+                progressBar.Value = progress;
             }));
         }
 
@@ -488,7 +485,7 @@ namespace CALMEVIK {
             progressBar.Name = GetString(3094);
             progressBar.Size = new Size(160, 16);
             openFileButton.Font = new Font(GetString(2276), 10f, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
-            openFileButton.Image = (Image)Properties.Resources.GetBitmapResource2();
+            openFileButton.Image = Properties.Resources.GetBitmapResource2();
             openFileButton.ImageAlign = ContentAlignment.MiddleLeft;
             openFileButton.Location = new Point(3, 207);
             openFileButton.Margin = new Padding(0);
