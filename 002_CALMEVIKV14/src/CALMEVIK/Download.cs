@@ -485,7 +485,7 @@ namespace CALMEVIK {
             progressBar.Name = GetString(3094);
             progressBar.Size = new Size(160, 16);
             openFileButton.Font = new Font(GetString(2276), 10f, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
-            openFileButton.Image = Properties.Resources.GetBitmapResource2();
+            openFileButton.Image = Properties.Resources.GetOpenBitmap();
             openFileButton.ImageAlign = ContentAlignment.MiddleLeft;
             openFileButton.Location = new Point(3, 207);
             openFileButton.Margin = new Padding(0);

@@ -56,7 +56,7 @@ namespace CALMEVIK.Properties {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static global::System.Drawing.Bitmap GetBitmapResource1() {
+        internal static global::System.Drawing.Bitmap GetConnectBitmap() {
             object obj = ResourceManager.GetObject(GetString(11554), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
@@ -77,7 +77,7 @@ namespace CALMEVIK.Properties {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static global::System.Drawing.Bitmap GetBitmapResource2() {
+        internal static global::System.Drawing.Bitmap GetOpenBitmap() {
             object obj = ResourceManager.GetObject(GetString(11580), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
@@ -87,7 +87,7 @@ namespace CALMEVIK.Properties {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static global::System.Drawing.Bitmap GetBitmapResource3() {
+        internal static global::System.Drawing.Bitmap GetStopBitmap() {
             object obj = ResourceManager.GetObject(GetString(11594), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
@@ -108,7 +108,7 @@ namespace CALMEVIK.Properties {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static global::System.Drawing.Bitmap GetBitmapResource4() {
+        internal static global::System.Drawing.Bitmap GetSettingBitmap() {
             object obj = ResourceManager.GetObject(GetString(11608), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
@@ -118,7 +118,7 @@ namespace CALMEVIK.Properties {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static global::System.Drawing.Bitmap GetBitmapResource5() {
+        internal static global::System.Drawing.Bitmap GetDisconnectBitmap() {
             object obj = ResourceManager.GetObject(GetString(11626), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
@@ -128,7 +128,7 @@ namespace CALMEVIK.Properties {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static global::System.Drawing.Bitmap GetBitmapResource6() {
+        internal static global::System.Drawing.Bitmap GetSignalBitmap() {
             object obj = ResourceManager.GetObject(GetString(11652), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
@@ -149,7 +149,7 @@ namespace CALMEVIK.Properties {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static global::System.Drawing.Bitmap GetBitmapResource7() {
+        internal static global::System.Drawing.Bitmap GetHelpBitmap() {
             object obj = ResourceManager.GetObject(GetString(11668), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
@@ -159,7 +159,7 @@ namespace CALMEVIK.Properties {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        internal static global::System.Drawing.Bitmap GetBitmapResource8() {
+        internal static global::System.Drawing.Bitmap GetAboutBitmap() {
             object obj = ResourceManager.GetObject(GetString(11680), resourceCulture);
             return (global::System.Drawing.Bitmap)obj;
         }
