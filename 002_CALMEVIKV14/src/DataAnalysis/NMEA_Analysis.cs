@@ -473,7 +473,7 @@ namespace CALMEVIK
 
                 foreach (var satellite in update.locationInfo.satelliteSCID)
                 {
-                    ListViewItem item = update.form.listView_Satellite.Items.Add(satellite.Key.ToString());
+                    ListViewItem item = update.form.listView_Satellite.Items.Add(satellite.Key);
                     item.SubItems.Add(satellite.Value.satelliteSCID_Galaxy);
                     item.SubItems.Add(satellite.Value.satelliteSCID_Baud);
 
