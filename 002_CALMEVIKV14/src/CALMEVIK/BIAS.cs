@@ -29,16 +29,16 @@ namespace CALMEVIK
         private GroupBox groupBox_Control;
         private Label label_SetValue;
         private Label label_ReadValue;
-        private TextBox Bias_Value;
+        private TextBox textBox_ReadValue;
         private Label label_Port;
-        private Label SetComPort;
+        private Label label_PortName;
         private Label label_Baudrate;
         private Button button_SetValue;
-        private Label label_AxisUnit;
-        private Label SetComName;
-        private Label label_LoseRate;
+        private Label label_AxisXTitle;
+        private Label label_BaudrateValue;
+        private Label label_FaultTime;
         private System.Windows.Forms.Timer timer_FaultTime;
-        private Label label_ChartTitle;
+        private Label label_AxisYTitle;
         private System.Windows.Forms.Timer timer_ClearMemory;
 
         #endregion
@@ -49,19 +49,19 @@ namespace CALMEVIK
         string portname = "";//串口名称
         int baudrate = 9600;//波特率
 
-        bool isTimerStart = true;
+        bool isAutoMode = true;
         bool isRead = false;
 
-        string rateNum = string.Empty;
+        string biasValue = string.Empty;
 
-        string bV = string.Empty;
+        string setValueText = string.Empty;
 
         double faultRate = 0;
 
-        string bias = string.Empty;
+        string biasLogFile = string.Empty;
 
         MySerialPort debugSerial = new MySerialPort();
-        System.Threading.Thread setProcessThread = null;
+        System.Threading.Thread processThread = null;
         #endregion
 
 
@@ -70,10 +70,10 @@ namespace CALMEVIK
         DateTime curSynFaultTime;
         TimeSpan timeDuration;
         int hours = 0;//时
-        int minites = 0;//分
+        int minutes = 0;//分
         int seconds = 0;//秒
-        int flag = 0;
-        double curFaultRate = 0;
+        int processStep = 0;
+        double faultSeconds = 0;
         bool isWaitingSynFault = true;
         #endregion
 
@@ -107,21 +107,21 @@ namespace CALMEVIK
             this.button_StartReadFault = new Button();
             this.chart_BiasPanel = new Chart();
             this.panel_Chart = new Panel();
-            this.label_ChartTitle = new Label();
-            this.label_LoseRate = new Label();
-            this.label_AxisUnit = new Label();
+            this.label_AxisYTitle = new Label();
+            this.label_FaultTime = new Label();
+            this.label_AxisXTitle = new Label();
             this.textBox_SetValue = new TextBox();
             this.radioButton_Auto = new RadioButton();
             this.radioButton_Manual = new RadioButton();
             this.groupBox_Control = new GroupBox();
-            this.SetComName = new Label();
+            this.label_BaudrateValue = new Label();
             this.button_SetValue = new Button();
             this.label_Baudrate = new Label();
-            this.SetComPort = new Label();
+            this.label_PortName = new Label();
             this.label_Port = new Label();
             this.label_SetValue = new Label();
             this.label_ReadValue = new Label();
-            this.Bias_Value = new TextBox();
+            this.textBox_ReadValue = new TextBox();
             this.timer_FaultTime = new System.Windows.Forms.Timer(this.components);
             this.timer_ClearMemory = new System.Windows.Forms.Timer(this.components);
             ((ISupportInitialize)(this.chart_BiasPanel)).BeginInit();
@@ -194,42 +194,42 @@ namespace CALMEVIK
             // 
             // panel_Chart
             // 
-            this.panel_Chart.Controls.Add(this.label_ChartTitle);
-            this.panel_Chart.Controls.Add(this.label_LoseRate);
-            this.panel_Chart.Controls.Add(this.label_AxisUnit);
+            this.panel_Chart.Controls.Add(this.label_AxisYTitle);
+            this.panel_Chart.Controls.Add(this.label_FaultTime);
+            this.panel_Chart.Controls.Add(this.label_AxisXTitle);
             this.panel_Chart.Controls.Add(this.chart_BiasPanel);
             this.panel_Chart.Location = new Point(12, 95);
             this.panel_Chart.Name = GetString(3372);
             this.panel_Chart.Size = new Size(686, 310);
             this.panel_Chart.TabIndex = 4;
             // 
-            // label_ChartTitle
+            // label_AxisYTitle
             // 
-            this.label_ChartTitle.AutoSize = true;
-            this.label_ChartTitle.Location = new Point(22, 14);
-            this.label_ChartTitle.Name = GetString(3476);
-            this.label_ChartTitle.Size = new Size(15, 13);
-            this.label_ChartTitle.TabIndex = 6;
-            this.label_ChartTitle.Text = GetString(4178);
+            this.label_AxisYTitle.AutoSize = true;
+            this.label_AxisYTitle.Location = new Point(22, 14);
+            this.label_AxisYTitle.Name = GetString(3476);
+            this.label_AxisYTitle.Size = new Size(15, 13);
+            this.label_AxisYTitle.TabIndex = 6;
+            this.label_AxisYTitle.Text = GetString(4178);
             // 
-            // label_LoseRate
+            // label_FaultTime
             // 
-            this.label_LoseRate.Font = new Font(GetString(2276), 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-            this.label_LoseRate.Location = new Point(563, 4);
-            this.label_LoseRate.Name = GetString(4184);
-            this.label_LoseRate.Size = new Size(120, 23);
-            this.label_LoseRate.TabIndex = 5;
-            this.label_LoseRate.Text = GetString(4214);
-            this.label_LoseRate.TextAlign = ContentAlignment.MiddleCenter;
+            this.label_FaultTime.Font = new Font(GetString(2276), 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.label_FaultTime.Location = new Point(563, 4);
+            this.label_FaultTime.Name = GetString(4184);
+            this.label_FaultTime.Size = new Size(120, 23);
+            this.label_FaultTime.TabIndex = 5;
+            this.label_FaultTime.Text = GetString(4214);
+            this.label_FaultTime.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // label_AxisUnit
+            // label_AxisXTitle
             // 
-            this.label_AxisUnit.AutoSize = true;
-            this.label_AxisUnit.Location = new Point(649, 265);
-            this.label_AxisUnit.Name = GetString(3460);
-            this.label_AxisUnit.Size = new Size(30, 13);
-            this.label_AxisUnit.TabIndex = 4;
-            this.label_AxisUnit.Text = GetString(4234);
+            this.label_AxisXTitle.AutoSize = true;
+            this.label_AxisXTitle.Location = new Point(649, 265);
+            this.label_AxisXTitle.Name = GetString(3460);
+            this.label_AxisXTitle.Size = new Size(30, 13);
+            this.label_AxisXTitle.TabIndex = 4;
+            this.label_AxisXTitle.Text = GetString(4234);
             // 
             // textBox_SetValue
             // 
@@ -265,17 +265,17 @@ namespace CALMEVIK
             // 
             // groupBox_Control
             // 
-            this.groupBox_Control.Controls.Add(this.SetComName);
+            this.groupBox_Control.Controls.Add(this.label_BaudrateValue);
             this.groupBox_Control.Controls.Add(this.button_SetValue);
             this.groupBox_Control.Controls.Add(this.label_Baudrate);
-            this.groupBox_Control.Controls.Add(this.SetComPort);
+            this.groupBox_Control.Controls.Add(this.label_PortName);
             this.groupBox_Control.Controls.Add(this.button_StartReadFault);
             this.groupBox_Control.Controls.Add(this.label_Port);
             this.groupBox_Control.Controls.Add(this.button_ReadValue);
             this.groupBox_Control.Controls.Add(this.label_SetValue);
             this.groupBox_Control.Controls.Add(this.button_AutoSet);
             this.groupBox_Control.Controls.Add(this.label_ReadValue);
-            this.groupBox_Control.Controls.Add(this.Bias_Value);
+            this.groupBox_Control.Controls.Add(this.textBox_ReadValue);
             this.groupBox_Control.Controls.Add(this.textBox_SetValue);
             this.groupBox_Control.Controls.Add(this.radioButton_Manual);
             this.groupBox_Control.Controls.Add(this.radioButton_Auto);
@@ -286,14 +286,14 @@ namespace CALMEVIK
             this.groupBox_Control.TabStop = false;
             this.groupBox_Control.Text = GetString(4368);
             // 
-            // SetComName
+            // label_BaudrateValue
             // 
-            this.SetComName.AutoSize = true;
-            this.SetComName.Location = new Point(72, 51);
-            this.SetComName.Name = GetString(2778);
-            this.SetComName.Size = new Size(10, 13);
-            this.SetComName.TabIndex = 16;
-            this.SetComName.Text = GetString(2808);
+            this.label_BaudrateValue.AutoSize = true;
+            this.label_BaudrateValue.Location = new Point(72, 51);
+            this.label_BaudrateValue.Name = GetString(2778);
+            this.label_BaudrateValue.Size = new Size(10, 13);
+            this.label_BaudrateValue.TabIndex = 16;
+            this.label_BaudrateValue.Text = GetString(2808);
             // 
             // button_SetValue
             // 
@@ -314,14 +314,14 @@ namespace CALMEVIK
             this.label_Baudrate.TabIndex = 14;
             this.label_Baudrate.Text = GetString(4448);
             // 
-            // SetComPort
+            // label_PortName
             // 
-            this.SetComPort.AutoSize = true;
-            this.SetComPort.Location = new Point(72, 24);
-            this.SetComPort.Name = GetString(4468);
-            this.SetComPort.Size = new Size(10, 13);
-            this.SetComPort.TabIndex = 13;
-            this.SetComPort.Text = GetString(2808);
+            this.label_PortName.AutoSize = true;
+            this.label_PortName.Location = new Point(72, 24);
+            this.label_PortName.Name = GetString(4468);
+            this.label_PortName.Size = new Size(10, 13);
+            this.label_PortName.TabIndex = 13;
+            this.label_PortName.Text = GetString(2808);
             // 
             // label_Port
             // 
@@ -350,13 +350,13 @@ namespace CALMEVIK
             this.label_ReadValue.TabIndex = 10;
             this.label_ReadValue.Text = GetString(4524);
             // 
-            // Bias_Value
+            // textBox_ReadValue
             // 
-            this.Bias_Value.Enabled = false;
-            this.Bias_Value.Location = new Point(589, 23);
-            this.Bias_Value.Name = GetString(4546);
-            this.Bias_Value.Size = new Size(70, 20);
-            this.Bias_Value.TabIndex = 9;
+            this.textBox_ReadValue.Enabled = false;
+            this.textBox_ReadValue.Location = new Point(589, 23);
+            this.textBox_ReadValue.Name = GetString(4546);
+            this.textBox_ReadValue.Size = new Size(70, 20);
+            this.textBox_ReadValue.TabIndex = 9;
             // 
             // timer_FaultTime
             // 
@@ -394,19 +394,19 @@ namespace CALMEVIK
             this.portname = portname;
             this.baudrate = baudrate;
 
-            SetComPort.Text = this.portname;//SetComPort.Text表示串口名称
-            SetComName.Text = baudrate.ToString();//SetComName.Text表示显示当前串口波特率的文本框
+            label_PortName.Text = this.portname;//label_PortName.Text表示串口名称
+            label_BaudrateValue.Text = baudrate.ToString();//label_BaudrateValue.Text表示显示当前串口波特率的文本框
         }
 
         private void radioButton_Auto_CheckedChanged(object sender, EventArgs e)
         {
-            isTimerStart = radioButton_Auto.Checked;
+            isAutoMode = radioButton_Auto.Checked;
             UpdateButtonState();
         }
 
         private void UpdateButtonState()
         {
-            if (isTimerStart)
+            if (isAutoMode)
             {
                 button_AutoSet.Enabled = true;
                 button_ReadValue.Enabled = false;
@@ -427,9 +427,9 @@ namespace CALMEVIK
         {
             InitLogFile();
 
-            setProcessThread = new Thread(new ThreadStart(AutoSetProcess));
-            setProcessThread.IsBackground = true;
-            setProcessThread.Start();
+            processThread = new Thread(new ThreadStart(AutoSetProcess));
+            processThread.IsBackground = true;
+            processThread.Start();
         }
 
         /// <summary>
@@ -438,8 +438,8 @@ namespace CALMEVIK
         private void button_ReadValue_Click(object sender, EventArgs e)
         {
             InitLogFile();
-            WriteLog(bias, GetString(4586), 3);
-            flag = 1;
+            WriteLog(biasLogFile, GetString(4586), 3);
+            processStep = 1;
 
             if (ReadBiasValue() == false)
             {
@@ -452,20 +452,20 @@ namespace CALMEVIK
 
         private void button_StartReadFault_Click(object sender, EventArgs e)
         {
-            if (flag == 2 || flag == 3 || flag == 4)
+            if (processStep == 2 || processStep == 3 || processStep == 4)
             {
                 MessageBox.Show(GetString(5276));
                 return;
             }
 
-            WriteLog(bias, GetString(4618), 3);
+            WriteLog(biasLogFile, GetString(4618), 3);
             button_SetValue.Enabled = true;
             button_ReadValue.Enabled = false;
             StartFaultTimer();
 
-            setProcessThread = new Thread(new ThreadStart(FaultReadProcess));
-            setProcessThread.IsBackground = true;
-            setProcessThread.Start();
+            processThread = new Thread(new ThreadStart(FaultReadProcess));
+            processThread.IsBackground = true;
+            processThread.Start();
         }
 
         /// <summary>
@@ -475,26 +475,26 @@ namespace CALMEVIK
         {
             if (textBox_SetValue.Text.Trim() == "")
             {
-                WriteLog(bias, GetString(5294), 3);
+                WriteLog(biasLogFile, GetString(5294), 3);
                 MessageBox.Show(GetString(5294));
                 return;
             }
 
-            bV = textBox_SetValue.Text;
+            setValueText = textBox_SetValue.Text;
 
             double inputValue = 0;
             try
             {
-                inputValue = Convert.ToDouble(bV);
+                inputValue = Convert.ToDouble(setValueText);
             }
             catch (Exception ex)
             {
                 WriteLog(Main.errInfoFileName, ex.ToString(), 3);
-                WriteLog(bias, ex.ToString(), 3);
+                WriteLog(biasLogFile, ex.ToString(), 3);
                 MessageBox.Show(GetString(5294));
                 return;
             }
-            WriteLog(bias, GetString(4650), 3);
+            WriteLog(biasLogFile, GetString(4650), 3);
 
             Main.myserialport.isRun = false;
             Thread.Sleep(600);
@@ -506,14 +506,14 @@ namespace CALMEVIK
 
         private void AutoSetProcess()
         {
-            WriteLog(bias, GetString(4586), 3);
+            WriteLog(biasLogFile, GetString(4586), 3);
 
             if (ReadBiasValue())
             {
                 this.Invoke(new MethodInvoker(ShowReadValue));
             }
 
-            WriteLog(bias, GetString(4618), 3);
+            WriteLog(biasLogFile, GetString(4618), 3);
             OpenDebugAndReadBias();
 
             if (textBox_SetValue.Text.Trim() != "")
@@ -524,16 +524,16 @@ namespace CALMEVIK
             double inputValue = 0;
             try
             {
-                inputValue = Convert.ToDouble(bV);
+                inputValue = Convert.ToDouble(setValueText);
             }
             catch (Exception ex)
             {
                 WriteLog(Main.errInfoFileName, ex.ToString(), 3);
-                WriteLog(bias, ex.ToString(), 3);
+                WriteLog(biasLogFile, ex.ToString(), 3);
                 MessageBox.Show(GetString(5294));
                 return;
             }
-            WriteLog(bias, GetString(4650), 3);
+            WriteLog(biasLogFile, GetString(4650), 3);
 
             SetBiasValue(inputValue);
         }
@@ -546,13 +546,13 @@ namespace CALMEVIK
             bool result;
             try
             {
-                Main.myserialport = new MySerialPort(portname, baudrate, 8, bias);
+                Main.myserialport = new MySerialPort(portname, baudrate, 8, biasLogFile);
                 Main.myserialport.ComPort_Open();
 
-                rateNum = (string)Main.myserialport.GetBiasValue();
-                if (rateNum != "")
+                biasValue = (string)Main.myserialport.GetBiasValue();
+                if (biasValue != "")
                 {
-                    rateNum = Math.Round((double)(decimal)Convert.ToDouble(rateNum), 1).ToString();
+                    biasValue = Math.Round((double)(decimal)Convert.ToDouble(biasValue), 1).ToString();
                     Main.myserialport.ComPort_Close();
                     result = true;
                 }
@@ -579,7 +579,7 @@ namespace CALMEVIK
             string command = GetString(4738);
             string resultOfCommand = string.Empty;
 
-            Main.myserialport = new MySerialPort(portname, baudrate, 8, bias);
+            Main.myserialport = new MySerialPort(portname, baudrate, 8, biasLogFile);
             if (Main.myserialport.ComPort_Open() == false)
             {
                 return false;
@@ -594,14 +594,14 @@ namespace CALMEVIK
             Main.myserialport.ComPort_Close();
 
             //切换波特率
-            Main.myserialport = new MySerialPort(portname, 921600, 8, bias);
+            Main.myserialport = new MySerialPort(portname, 921600, 8, biasLogFile);
             Main.myserialport.ComPort_Open();
-            Main.myserialport.OpenDebugModeandGetLoseValue(chart_BiasPanel, label_LoseRate);
+            Main.myserialport.OpenDebugModeandGetLoseValue(chart_BiasPanel, label_FaultTime);
 
-            rateNum = (string)Main.myserialport.GetBiasValue();
-            if (rateNum != "")
+            biasValue = (string)Main.myserialport.GetBiasValue();
+            if (biasValue != "")
             {
-                rateNum = Math.Round((double)(decimal)Convert.ToDouble(rateNum), 1).ToString();
+                biasValue = Math.Round((double)(decimal)Convert.ToDouble(biasValue), 1).ToString();
                 Main.myserialport.ComPort_Close();
                 return true;
             }
@@ -616,7 +616,7 @@ namespace CALMEVIK
             string command = GetString(4738);
             string resultOfCommand = string.Empty;
 
-            Main.myserialport = new MySerialPort(portname, baudrate, 8, bias);
+            Main.myserialport = new MySerialPort(portname, baudrate, 8, biasLogFile);
             if (Main.myserialport.ComPort_Open() == false)
             {
                 return;
@@ -629,15 +629,15 @@ namespace CALMEVIK
                 return;
             }
 
-            flag = 2;
+            processStep = 2;
             Main.myserialport.ComPort_Close();
 
             //切换波特率
-            Main.myserialport = new MySerialPort(portname, 921600, 8, bias);
+            Main.myserialport = new MySerialPort(portname, 921600, 8, biasLogFile);
             Main.myserialport.ComPort_Open();
 
-            flag = 3;
-            Main.myserialport.OpenDebugModeandGetLoseValue(chart_BiasPanel, label_LoseRate);
+            processStep = 3;
+            Main.myserialport.OpenDebugModeandGetLoseValue(chart_BiasPanel, label_FaultTime);
         }
 
         /// <summary>
@@ -657,17 +657,17 @@ namespace CALMEVIK
 
             if (Main.myserialport.CloseDebug() == false)
             {
-                WriteLog(bias, GetString(4922), 3);
+                WriteLog(biasLogFile, GetString(4922), 3);
                 return false;
             }
-            flag = 5;
+            processStep = 5;
 
             if (Main.myserialport.ExecuteCommand(command, "", ref resultOfCommand, 4) == false)//执行命令
             {
                 MessageBox.Show(string.Format(GetString(4776)));
                 return false;
             }
-            flag = 6;
+            processStep = 6;
             Main.myserialport.ComPort_Close();
 
             if (Main.myserialport.ComPort.IsOpen)
@@ -676,27 +676,27 @@ namespace CALMEVIK
             }
 
             //切换波特率
-            Main.myserialport = new MySerialPort(portname, 115200, 8, bias);
+            Main.myserialport = new MySerialPort(portname, 115200, 8, biasLogFile);
             Main.myserialport.ComPort_Open();
 
             command = GetString(4982) + inputValue.ToString();
             if (Main.myserialport.SetBiasValue(command) == false)
             {
-                WriteLog(bias, GetString(5012), 3);
+                WriteLog(biasLogFile, GetString(5012), 3);
                 MessageBox.Show(string.Format(GetString(5012)));
                 return false;
             }
 
-            WriteLog(bias, GetString(5070), 3);
+            WriteLog(biasLogFile, GetString(5070), 3);
             MessageBox.Show(string.Format(GetString(5070)));
 
             if (Main.myserialport.SaveSetBiasValue() == false)
             {
-                WriteLog(bias, GetString(5142), 3);
+                WriteLog(biasLogFile, GetString(5142), 3);
                 return false;
             }
 
-            WriteLog(bias, GetString(5202), 3);
+            WriteLog(biasLogFile, GetString(5202), 3);
             Main.myserialport.ComPort_Close();
             return true;
         }
@@ -719,7 +719,7 @@ namespace CALMEVIK
                     (new DirectoryInfo(targetDir)).Create();
                 }
 
-                bias = targetDir + portname + GetString(5376) + DateTime.Now.ToString(GetString(5382)) + GetString(5414);
+                biasLogFile = targetDir + portname + GetString(5376) + DateTime.Now.ToString(GetString(5382)) + GetString(5414);
             }
             catch (Exception ex)
             {
@@ -747,7 +747,7 @@ namespace CALMEVIK
                 beginSynFaultTime = DateTime.Now;
                 hours = 0;
                 seconds = 0;
-                minites = 0;
+                minutes = 0;
             }
 
             if (!Main.myserialport.fixedResult.Equals(GetString(5426)))
@@ -758,23 +758,23 @@ namespace CALMEVIK
 
             curSynFaultTime = DateTime.Now;
             timeDuration = curSynFaultTime - beginSynFaultTime;
-            curFaultRate = Math.Ceiling(timeDuration.TotalSeconds);//当前时统故障值=当前时间-start时间
+            faultSeconds = Math.Ceiling(timeDuration.TotalSeconds);//当前时统故障值=当前时间-start时间
 
-            hours = (int)Math.Floor(curFaultRate / 3600);//当前时统故障值的小时数
-            minites = (int)Math.Floor((curFaultRate % 3600) / 60);//当前时统故障值的分钟数
-            seconds = (int)Math.Floor((curFaultRate % 3600) % 60);//当前时统故障值的秒数
+            hours = (int)Math.Floor(faultSeconds / 3600);//当前时统故障值的小时数
+            minutes = (int)Math.Floor((faultSeconds % 3600) / 60);//当前时统故障值的分钟数
+            seconds = (int)Math.Floor((faultSeconds % 3600) % 60);//当前时统故障值的秒数
 
-            label_LoseRate.Text = string.Format(GetString(5432), hours, minites, seconds);
+            label_FaultTime.Text = string.Format(GetString(5432), hours, minutes, seconds);
         }
 
         private void ShowReadValue()
         {
-            this.Bias_Value.Text = rateNum;
+            this.textBox_ReadValue.Text = biasValue;
         }
 
         private void CopyInputValue()
         {
-            bV = textBox_SetValue.Text;
+            setValueText = textBox_SetValue.Text;
         }
 
         private static string GetString(int id)
@@ -799,14 +799,14 @@ namespace CALMEVIK
         {
             try
             {
-                Dictionary<string, string> x = new Dictionary<string, string>();
-                x.Add("实时时统偏差", GetString(4580));
+                Dictionary<string, string> initialPoints = new Dictionary<string, string>();
+                initialPoints.Add("实时时统偏差", GetString(4580));
 
-                this.chart_BiasPanel.Series[GetString(4166)].Points.DataBindXY(x.Keys, x.Values);
+                this.chart_BiasPanel.Series[GetString(4166)].Points.DataBindXY(initialPoints.Keys, initialPoints.Values);
                 Application.DoEvents();
 
                 radioButton_Manual.Checked = true;
-                isTimerStart = false;
+                isAutoMode = false;
                 UpdateButtonState();
 
                 Main.threadflag = 4;
@@ -825,7 +825,7 @@ namespace CALMEVIK
         {
             try
             {
-                switch (flag)
+                switch (processStep)
                 {
                     case 2:
                     case 5:
@@ -841,7 +841,7 @@ namespace CALMEVIK
                         }
                         if (Main.myserialport.CloseDebug() == false)
                         {
-                            WriteLog(bias, GetString(4922), 3);
+                            WriteLog(biasLogFile, GetString(4922), 3);
                         }
                         RestoreNormalMode();
                         break;
@@ -864,9 +864,9 @@ namespace CALMEVIK
             {
                 Main.threadflag = 1;
 
-                String[] names = SerialPort.GetPortNames();
+                String[] portNames = SerialPort.GetPortNames();
 
-                if (Main.myserialport != null && names.Contains(Main.myserialport.ComPort_name))
+                if (Main.myserialport != null && portNames.Contains(Main.myserialport.ComPort_name))
                 {
                     if (!Main.myserialport.Port_IsOpen)
                     {
@@ -883,16 +883,16 @@ namespace CALMEVIK
 
             if (Main.myserialport.ExecuteCommand(GetString(4884), "", ref resultOfCommand, 4) == false)//执行命令
             {
-                WriteLog(bias, GetString(4776), 3);
+                WriteLog(biasLogFile, GetString(4776), 3);
                 MessageBox.Show(string.Format(GetString(4776)));
             }
             Main.myserialport.ComPort_Close();
 
             //切换波特率
-            Main.myserialport = new MySerialPort(portname, 115200, 8, bias);
+            Main.myserialport = new MySerialPort(portname, 115200, 8, biasLogFile);
             Main.myserialport.ComPort_Open();
 
-            WriteLog(bias, resultOfCommand, 4);
+            WriteLog(biasLogFile, resultOfCommand, 4);
         }
 
         private void timer_ClearMemory_Tick(object sender, EventArgs e)
