@@ -21,21 +21,21 @@ namespace CALMEVIK
         public int ComPort_BR;
         public int ComPort_DB;
         public bool Port_IsOpen;
-        string cmd_bias;
+        string debugReply;
         public string content_data;
         public static bool listening = false;
-        public static bool listening1 = false;
+        public static bool waitingForReply = false;
         #endregion
-        string STATEMENT_pass;
-        private int count;
-        private Dictionary<int, string> SigFixedUseShow;
-        private Dictionary<int, string> LocalClockErrUnitShow;
+        string debugData;
+        private int gsvCount;
+        private Dictionary<int, string> chartTimes;
+        private Dictionary<int, string> chartClockErrors;
         #region 变量设置
-        private string tt;
-        string Sig_Used;
-        private string LocalClockErrUnit;
+        private string ggaTime;
+        string clockError;
+        private string lastClockError;
         public string fixedResult;
-        private int count_UP;
+        private int sameClockErrorCount;
         private bool IsConsistent1;
         //两个正则匹配的语句
         Regex regGPGGA;
@@ -43,13 +43,13 @@ namespace CALMEVIK
         private string ggaPattern;
 
         public bool isRun;
-        private Main Thisclass;
+        private Main mainForm;
         private delegate void PortStatusHandler(object sender, EventArgs e);
 
         private PortStatusHandler portStatusChanged;
         private System.Windows.Forms.Timer statusTimer;
 
-        private bool Port_IsOpen0
+        private bool PortStatus
         {
             get { return Port_IsOpen; }
             set
@@ -112,23 +112,23 @@ namespace CALMEVIK
             ComPort_BR = 0;
             ComPort_DB = 8;
             Port_IsOpen = false;
-            cmd_bias = string.Empty;
+            debugReply = string.Empty;
             content_data = string.Empty;
-            STATEMENT_pass = string.Empty;
-            count = 0;
-            LocalClockErrUnitShow = new Dictionary<int, string>();
-            SigFixedUseShow = new Dictionary<int, string>();
-            tt = string.Empty;
-            Sig_Used = string.Empty;
-            LocalClockErrUnit = string.Empty;
+            debugData = string.Empty;
+            gsvCount = 0;
+            chartClockErrors = new Dictionary<int, string>();
+            chartTimes = new Dictionary<int, string>();
+            ggaTime = string.Empty;
+            clockError = string.Empty;
+            lastClockError = string.Empty;
             fixedResult = string.Empty;
-            count_UP = 0;
+            sameClockErrorCount = 0;
             IsConsistent1 = false;
             regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             ggaPattern = GetString(5470);
             isRun = false;
-            Thisclass = new Main();
+            mainForm = new Main();
             statusTimer = new System.Windows.Forms.Timer();
         }
         public MySerialPort(string ComPortName, int ComPortBR, int ComPortDB, RichTextBox rich_runlogshow)
@@ -139,23 +139,23 @@ namespace CALMEVIK
             ComPort_BR = 0;
             ComPort_DB = 8;
             Port_IsOpen = false;
-            cmd_bias = string.Empty;
+            debugReply = string.Empty;
             content_data = string.Empty;
-            STATEMENT_pass = string.Empty;
-            count = 0;
-            LocalClockErrUnitShow = new Dictionary<int, string>();
-            SigFixedUseShow = new Dictionary<int, string>();
-            tt = string.Empty;
-            Sig_Used = string.Empty;
-            LocalClockErrUnit = string.Empty;
+            debugData = string.Empty;
+            gsvCount = 0;
+            chartClockErrors = new Dictionary<int, string>();
+            chartTimes = new Dictionary<int, string>();
+            ggaTime = string.Empty;
+            clockError = string.Empty;
+            lastClockError = string.Empty;
             fixedResult = string.Empty;
-            count_UP = 0;
+            sameClockErrorCount = 0;
             IsConsistent1 = false;
             regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             ggaPattern = GetString(5470);
             isRun = false;
-            Thisclass = new Main();
+            mainForm = new Main();
             statusTimer = new System.Windows.Forms.Timer();
             ComPort = new SerialPort();
             ComPort_name = ComPortName;
@@ -172,23 +172,23 @@ namespace CALMEVIK
             ComPort_BR = 0;
             ComPort_DB = 8;
             Port_IsOpen = false;
-            cmd_bias = string.Empty;
+            debugReply = string.Empty;
             content_data = string.Empty;
-            STATEMENT_pass = string.Empty;
-            count = 0;
-            LocalClockErrUnitShow = new Dictionary<int, string>();
-            SigFixedUseShow = new Dictionary<int, string>();
-            tt = string.Empty;
-            Sig_Used = string.Empty;
-            LocalClockErrUnit = string.Empty;
+            debugData = string.Empty;
+            gsvCount = 0;
+            chartClockErrors = new Dictionary<int, string>();
+            chartTimes = new Dictionary<int, string>();
+            ggaTime = string.Empty;
+            clockError = string.Empty;
+            lastClockError = string.Empty;
             fixedResult = string.Empty;
-            count_UP = 0;
+            sameClockErrorCount = 0;
             IsConsistent1 = false;
             regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             ggaPattern = GetString(5470);
             isRun = false;
-            Thisclass = new Main();
+            mainForm = new Main();
             statusTimer = new System.Windows.Forms.Timer();
             ComPort = new SerialPort();
             ComPort_name = ComPortName;
@@ -205,23 +205,23 @@ namespace CALMEVIK
             ComPort_BR = 0;
             ComPort_DB = 8;
             Port_IsOpen = false;
-            cmd_bias = string.Empty;
+            debugReply = string.Empty;
             content_data = string.Empty;
-            STATEMENT_pass = string.Empty;
-            count = 0;
-            LocalClockErrUnitShow = new Dictionary<int, string>();
-            SigFixedUseShow = new Dictionary<int, string>();
-            tt = string.Empty;
-            Sig_Used = string.Empty;
-            LocalClockErrUnit = string.Empty;
+            debugData = string.Empty;
+            gsvCount = 0;
+            chartClockErrors = new Dictionary<int, string>();
+            chartTimes = new Dictionary<int, string>();
+            ggaTime = string.Empty;
+            clockError = string.Empty;
+            lastClockError = string.Empty;
             fixedResult = string.Empty;
-            count_UP = 0;
+            sameClockErrorCount = 0;
             IsConsistent1 = false;
             regGPGGA = new Regex("\\$GPGGA(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             regGPGSV = new Regex("\\$GPGSV(?:[^*\\$]?)*(?:\\*[0-9a-f]{2})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             ggaPattern = GetString(5470);
             isRun = false;
-            Thisclass = new Main();
+            mainForm = new Main();
             statusTimer = new System.Windows.Forms.Timer();
             ComPort = new SerialPort();
             ComPort_name = ComPortName;
@@ -234,11 +234,11 @@ namespace CALMEVIK
         #region 事件及方法声明
         private void StatusTimer_Tick(object sender, EventArgs e)
         {
-            Port_IsOpen0 = ComPort.IsOpen;
+            PortStatus = ComPort.IsOpen;
         }
         private void MySerialPort_PortStatusChanged(object sender, EventArgs e)
         {
-            Thisclass.MonitorPortStatus();
+            mainForm.MonitorPortStatus();
         }
         #endregion
         #region 开启串口
@@ -257,7 +257,7 @@ namespace CALMEVIK
                     ComPort.DataBits = ComPort_DB;
                     ComPort.DtrEnable = true;
                     ComPort.RtsEnable = true;
-                    Port_IsOpen0 = ComPort.IsOpen;
+                    PortStatus = ComPort.IsOpen;
                     if (!ComPort.IsOpen)
                     {
                         ComPort.Encoding = System.Text.Encoding.GetEncoding("GB2312");
@@ -287,7 +287,7 @@ namespace CALMEVIK
                                 }
                             }) { IsBackground = true }.Start();
                         }
-                        Port_IsOpen0 = ComPort.IsOpen;
+                        PortStatus = ComPort.IsOpen;
                         ComPort_SettingError = string.Format("串口打开异常，请检查是否被占用。或上述设置正确后,请断开数据连接线,然后重新插拔USB线或者关闭退出程序重新执行原操作", ComPort.PortName);
                         StartStatusTimer();
                     }
@@ -300,7 +300,7 @@ namespace CALMEVIK
                     MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
 
                     MessageBox.Show(ex.Message, "执行出错");
-                    Port_IsOpen0 = false;
+                    PortStatus = false;
                     ComPort.Dispose();
                     return (false);
                 }
@@ -319,7 +319,7 @@ namespace CALMEVIK
                 System.Threading.Thread.Sleep(500);
                 if (ComPort.IsOpen)//串口打开
                 {
-                    while (!listening1)
+                    while (!waitingForReply)
                     {
                         try
                         {
@@ -337,7 +337,7 @@ namespace CALMEVIK
                             MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
 
                             MessageBox.Show(ex.Message);
-                            Port_IsOpen0 = false;
+                            PortStatus = false;
                             ComPort.Dispose();
                             return;
                         }
@@ -347,7 +347,7 @@ namespace CALMEVIK
                 }
                 else
                 {
-                    Port_IsOpen0 = false;
+                    PortStatus = false;
                     return;
                 }
             }
@@ -356,7 +356,7 @@ namespace CALMEVIK
                 MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
 
                 MessageBox.Show(ex.Message);
-                Port_IsOpen0 = false;
+                PortStatus = false;
                 ComPort.Dispose();
             }
         }
@@ -371,7 +371,7 @@ namespace CALMEVIK
             try
             {
                 string ComPort_CloseError = "";
-                Port_IsOpen0 = ComPort.IsOpen;//根据现在状态改变连接状态
+                PortStatus = ComPort.IsOpen;//根据现在状态改变连接状态
                 if (ComPort.IsOpen)//如果串口打开
                 {
                     //等待数据处理完毕
@@ -380,7 +380,7 @@ namespace CALMEVIK
                     ComPort.Close();//关闭串口
 
                     //置连接状态
-                    Port_IsOpen0 = ComPort.IsOpen;
+                    PortStatus = ComPort.IsOpen;
 
                     ComPort_CloseError = string.Format("串口关闭异常，请检查是否被占用。或上述设置正确后,请断开数据连接线,然后重新插拔USB线或者关闭退出程序重新执行原操作", ComPort.PortName);
                  }
@@ -390,7 +390,7 @@ namespace CALMEVIK
             {
                 MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
 
-                Port_IsOpen0 = false;
+                PortStatus = false;
                 MessageBox.Show(ex.Message, "执行出错");
                 return false;
 
@@ -412,7 +412,7 @@ namespace CALMEVIK
         {
             #region 变量设置
             bool status;
-            string tempReturnData;
+            string received;
             #endregion
             if (!ComPort.IsOpen)
             {
@@ -423,7 +423,7 @@ namespace CALMEVIK
                 catch (Exception ex)
                 {
                     MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
-                    Port_IsOpen0 = false;
+                    PortStatus = false;
                     MessageBox.Show(ex.Message, "执行出错");
                     return false;
                 }
@@ -440,7 +440,7 @@ namespace CALMEVIK
                 {
                     Thread.Sleep(20);
                 }
-                listening1 = true;
+                waitingForReply = true;
                 if (ATCommand.Length != 0)
                 {
                     ATCommand += "\r";//加入结束符
@@ -457,10 +457,10 @@ namespace CALMEVIK
                     #region 超时判断
                     DateTime dtAT_Receive = DateTime.Now;//当前时间
                     TimeSpan ts2 = dtAT_Receive - dtAT_Send;
-                    double diftime = ts2.TotalSeconds;//计算时间差值
-                    if (diftime > AT_TimeOut)
+                    double elapsedSeconds = ts2.TotalSeconds;//计算时间差值
+                    if (elapsedSeconds > AT_TimeOut)
                     {
-                        listening1 = false;
+                        waitingForReply = false;
                         status = false;
                         break;
                     }
@@ -468,19 +468,19 @@ namespace CALMEVIK
 
                     #region 读串口中数据
                     Thread.Sleep(80);//等待串口放置数据
-                    tempReturnData = ComPort.ReadExisting();
-                    if (tempReturnData != "")
+                    received = ComPort.ReadExisting();
+                    if (received != "")
                     {
-                        RealReply = RealReply + tempReturnData;
+                        RealReply = RealReply + received;
                         if (RealReply.Contains(ExpectedReply))
                         {
-                            listening1 = false;
+                            waitingForReply = false;
                             status = true;
                             break;
                         }
                         if (RealReply.Contains(GetString(11898)))
                         {
-                            listening1 = false;
+                            waitingForReply = false;
                             status = false;
                             break;
                         }
@@ -488,7 +488,7 @@ namespace CALMEVIK
                     }
                     else if (ExpectedReply == "")
                     {
-                        listening1 = false;
+                        waitingForReply = false;
                         status = true;
                         break;
                     }
@@ -500,8 +500,8 @@ namespace CALMEVIK
             {
                 MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
 
-                listening1 = false;
-                Port_IsOpen0 = false;
+                waitingForReply = false;
+                PortStatus = false;
                 MessageBox.Show(ex.Message);
                 status = false;
             }
@@ -515,7 +515,7 @@ namespace CALMEVIK
         public bool ExecuteCommand(string ATCommand, string ExpectedReply_Start, string ExpectedReply_End, ref string RealReply, int AT_TimeOut)
         {
             #region 变量设置
-            bool IsSucecess;
+            bool isSuccess;
             #endregion
             if (!(ComPort.IsOpen))
             {
@@ -545,17 +545,17 @@ namespace CALMEVIK
                     MySerialPort.AppendRunLog(Rich_RunLog, GetString(5948) + ComPort.PortName + GetString(6004) + ATCommand, 1);
                 }
 
-                System.DateTime time11 = System.DateTime.Now;//本地当前时间
-                string ReceiveASignal = string.Empty;
+                System.DateTime sendTime = System.DateTime.Now;//本地当前时间
+                string received = string.Empty;
                 while (true)
                 {
                     #region 超时判断
-                    System.DateTime time12 = System.DateTime.Now;//当前时间
-                    TimeSpan ts2 = time12 - time11;
-                    double diftime = ts2.TotalSeconds;//本次时间差
-                    if (diftime > AT_TimeOut)//超时
+                    System.DateTime now = System.DateTime.Now;//当前时间
+                    TimeSpan ts2 = now - sendTime;
+                    double elapsedSeconds = ts2.TotalSeconds;//本次时间差
+                    if (elapsedSeconds > AT_TimeOut)//超时
                     {
-                        IsSucecess = false;
+                        isSuccess = false;
                         break;
                     }
                     #endregion
@@ -563,30 +563,30 @@ namespace CALMEVIK
                     Thread.Sleep(200);//线程等待
 
                     #region 读串口中数据
-                    ReceiveASignal = ComPort.ReadExisting();
+                    received = ComPort.ReadExisting();
                     #endregion
                     #region 读取数据设置
-                    if (ReceiveASignal != "")
+                    if (received != "")
                     {
-                        RealReply = RealReply + ReceiveASignal;
-                        MySerialPort.AppendRunLog(Rich_RunLog, GetString(5948) + ComPort.PortName + GetString(6004) + ReceiveASignal, 2);
+                        RealReply = RealReply + received;
+                        MySerialPort.AppendRunLog(Rich_RunLog, GetString(5948) + ComPort.PortName + GetString(6004) + received, 2);
                         if (RealReply.Contains(ExpectedReply_Start) && RealReply.Contains(ExpectedReply_End))//有指令返回
                         {
                             if (RealReply.IndexOf(ExpectedReply_Start, StringComparison.CurrentCulture) < RealReply.IndexOf(ExpectedReply_End, StringComparison.CurrentCulture))
                             {
-                                IsSucecess = true;
+                                isSuccess = true;
                                 break;
                             }
                         }
                         else if (RealReply.Contains(GetString(11898)))
                         {
-                            IsSucecess = false;
+                            isSuccess = false;
                             break;
                         }
                     }
                     else if (ExpectedReply_End == "")
                     {
-                        IsSucecess = true;
+                        isSuccess = true;
                         break;
                     }
                     #endregion
@@ -597,51 +597,51 @@ namespace CALMEVIK
                 MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);//错误存储
 
                 MessageBox.Show(ex.Message);
-                IsSucecess = false;
+                isSuccess = false;
             }
 
-            return (IsSucecess);
+            return (isSuccess);
         }
         #endregion
 
         #region 发送并返回公共HEX指令执行函数
         public bool ExecuteCommand_HEX(byte[] ATCommand, string ExpectedReply, ref string RealReply, ref byte[] byRealReply, int AT_TimeOut)
         {
-            bool IsSucecess = true;
+            bool isSuccess = true;
             byte[] byHex = new byte[ATCommand.Length];
             byHex = ATCommand;
             if (!ComPort.IsOpen)
             {
                 return false;//串口未正常打开则直接结束命令执行
             }
-            System.DateTime time11 = System.DateTime.Now;//本地当前时间
+            System.DateTime sendTime = System.DateTime.Now;//本地当前时间
             try
             {
                 while (true) //循环至判断出现问题
                 {
                     ComPort.Write(byHex, 0, byHex.Length);
 
-                    ArrayList bArr = new ArrayList(new byte[0]);//建立ArrayList备用
+                    ArrayList sentBytes = new ArrayList(new byte[0]);//建立ArrayList备用
 
                     for (int i = 0; i < byHex.Length; i++)//判断数据
                     {
-                        bArr.Add(i);
-                        bArr[i] = byHex[i];
+                        sentBytes.Add(i);
+                        sentBytes[i] = byHex[i];
                     }
 
                     #region 超出时间要求判断
-                    System.DateTime time12 = System.DateTime.Now;//当前时间
-                    TimeSpan ts2 = time12 - time11;
-                    double diftime = ts2.TotalSeconds;
+                    System.DateTime now = System.DateTime.Now;//当前时间
+                    TimeSpan ts2 = now - sendTime;
+                    double elapsedSeconds = ts2.TotalSeconds;
                     if (ExpectedReply == "")
                     {
-                        IsSucecess = true;
+                        isSuccess = true;
                         break;
                     }
-                    if (diftime > AT_TimeOut)
+                    if (elapsedSeconds > AT_TimeOut)
                     {
                         MessageBox.Show(GetString(11926));
-                        IsSucecess = false;
+                        isSuccess = false;
                         break;
                     }
                     #endregion
@@ -654,21 +654,21 @@ namespace CALMEVIK
                     {
                         continue;
                     }
-                    byte[] RealReplyb = new byte[bytesToRead];//开辟空间
-                    ComPort.Read(RealReplyb, 0, RealReplyb.Length);//把串口中数据存入到byte数组中
+                    byte[] replyBytes = new byte[bytesToRead];//开辟空间
+                    ComPort.Read(replyBytes, 0, replyBytes.Length);//把串口中数据存入到byte数组中
 
-                    ArrayList tempArr = new ArrayList(new byte[0]);
-                    for (int i = 0; i < RealReplyb.Length; i++)//读取串口中保存的数据
+                    ArrayList receivedBytes = new ArrayList(new byte[0]);
+                    for (int i = 0; i < replyBytes.Length; i++)//读取串口中保存的数据
                     {
-                        tempArr.Add(i);
-                        tempArr[i] = RealReplyb[i];
+                        receivedBytes.Add(i);
+                        receivedBytes[i] = replyBytes[i];
                         if (i <= 0)
                         {
-                            RealReply = RealReplyb[i].ToString("X2");//将存储的数据转化为字符串便于比较
+                            RealReply = replyBytes[i].ToString("X2");//将存储的数据转化为字符串便于比较
                         }
                         else
                         {
-                            RealReply = RealReply + GetString(11912) + RealReplyb[i].ToString("X2");
+                            RealReply = RealReply + GetString(11912) + replyBytes[i].ToString("X2");
                         }
                     }
                     if (RealReply.Length <= 0)
@@ -676,7 +676,7 @@ namespace CALMEVIK
                         continue;
                     }
                     MySerialPort.AppendRunLog(Rich_RunLog, GetString(5948) + ComPort.PortName + GetString(11948) + RealReply, 2);
-                    IsSucecess = true;
+                    isSuccess = true;
                     break;
                 }
             }
@@ -686,9 +686,9 @@ namespace CALMEVIK
 
                 Port_IsOpen = false;
                 MessageBox.Show(ex.Message);
-                IsSucecess = false;
+                isSuccess = false;
             }
-            return (IsSucecess);
+            return (isSuccess);
         }
         #endregion
 
@@ -704,27 +704,27 @@ namespace CALMEVIK
         #region 查询并返回噪声补偿值
         public string GetBiasValue()//查询命令
         {
-            string NoteSender = "";
-            string firstStr = string.Empty;
+            string reply = "";
+            string biasValue = string.Empty;
 
             try
             {
-                bool iBiasOpen = OpenDebugModeandGetLoseValue("$GPSetSysBase,81\r\n", @"\$GPSetSysBase[\s\S]*</sys_base>", 10000, ref NoteSender, true);
+                bool iBiasOpen = ExecuteDebugCommand("$GPSetSysBase,81\r\n", @"\$GPSetSysBase[\s\S]*</sys_base>", 10000, ref reply, true);
                 if (iBiasOpen)
                 {
-                    MySerialPort.WriteLog(fileName, NoteSender, 4);
-                    Regex regBaisValidAT = new Regex("<sys_base>([\\s\\S]*)</sys_base>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-                    Match refexBaisAT = regBaisValidAT.Match(NoteSender);
-                    if (refexBaisAT.Success)
+                    MySerialPort.WriteLog(fileName, reply, 4);
+                    Regex sysBaseRegex = new Regex("<sys_base>([\\s\\S]*)</sys_base>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    Match sysBaseMatch = sysBaseRegex.Match(reply);
+                    if (sysBaseMatch.Success)
                     {
-                        firstStr = refexBaisAT
+                        biasValue = sysBaseMatch
                             .Groups[1]
                             .Captures[0]
                             .Value;
 
-                        if (firstStr.EndsWith("\r\n"))
+                        if (biasValue.EndsWith("\r\n"))
                         {
-                            firstStr = firstStr.Substring(0, firstStr.Length - 2);
+                            biasValue = biasValue.Substring(0, biasValue.Length - 2);
                         }
                     }
                 }
@@ -734,7 +734,7 @@ namespace CALMEVIK
                 MySerialPort.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 MessageBox.Show(ex.Message);
             }
-            return (firstStr);
+            return (biasValue);
         }
 
         #endregion
@@ -744,13 +744,13 @@ namespace CALMEVIK
         /// </summary>
         public bool CloseDebug()
         {
-            string send = string.Empty;
-            bool IsExscute = OpenDebugModeandGetLoseValue("$GPSetSysBase,80,3\r\n", @"\$PSetSysBase", 10000, ref send, true);
+            string reply = string.Empty;
+            bool IsExscute = ExecuteDebugCommand("$GPSetSysBase,80,3\r\n", @"\$PSetSysBase", 10000, ref reply, true);
             if (!IsExscute)
             {
                 return false;
             }
-            MySerialPort.WriteLog(fileName, send, 4);
+            MySerialPort.WriteLog(fileName, reply, 4);
             return true;
         }
         #endregion
@@ -765,7 +765,7 @@ namespace CALMEVIK
             string RealReply = string.Empty;
             try
             {
-                bool b = OpenDebugModeandGetLoseValue(command, @"\$GPSetSysBase,255", 10000, ref RealReply, true);
+                bool b = ExecuteDebugCommand(command, @"\$GPSetSysBase,255", 10000, ref RealReply, true);
 
                 if (!b)
                 {
@@ -794,7 +794,7 @@ namespace CALMEVIK
             try
             {
                 string RealReply = string.Empty;
-                bool b = OpenDebugModeandGetLoseValue("$GPSetSysBaseOk,80,3,\r\n", @"\$PSetSysBaseOk", 10000, ref RealReply, true);
+                bool b = ExecuteDebugCommand("$GPSetSysBaseOk,80,3,\r\n", @"\$PSetSysBaseOk", 10000, ref RealReply, true);
                 if (!b)
                 {
                     ComPort_Close();
@@ -821,19 +821,19 @@ namespace CALMEVIK
         /// <param name="chart1">观察图表</param>
         /// <param name="showtime">显示时间标签</param>
         /// <returns>bool</returns>
-        public bool OpenDebugModeandGetLoseValue(Chart chart1, Label showtime)
+        public bool OpenDebugModeandGetLoseValue(Chart chart, Label faultTimeLabel)
         {
-            count = 0;
-            LocalClockErrUnitShow.Clear();
-            SigFixedUseShow.Clear();
-            string sSendMessage = string.Empty;
+            gsvCount = 0;
+            chartClockErrors.Clear();
+            chartTimes.Clear();
+            string reply = string.Empty;
             try
             {
-            bool i1 = OpenDebugModeandGetLoseValue("$PSetSysBaseTest,1,255\r\n", @"\$PSetSysBase", 10000, ref sSendMessage, true);
+            bool i1 = ExecuteDebugCommand("$PSetSysBaseTest,1,255\r\n", @"\$PSetSysBase", 10000, ref reply, true);
 
             if (i1)
             {
-                MySerialPort.WriteLog(fileName, sSendMessage, 4);
+                MySerialPort.WriteLog(fileName, reply, 4);
                 isRun = true;
                 content_data = "";//初始化可用数据存储器
                 System.Threading.Thread.Sleep(500);
@@ -844,16 +844,16 @@ namespace CALMEVIK
                         lock (syncObject)
                         {
                             MySerialPort.WriteLog(fileName, content_data, 4);//录入log文件
-                            STATEMENT_pass = content_data;
+                            debugData = content_data;
                             content_data = string.Empty;
                         }
 
-                        Match matchGGA = regGPGGA.Match(STATEMENT_pass);
-                        Match matchGSV = regGPGSV.Match(STATEMENT_pass);
+                        Match matchGGA = regGPGGA.Match(debugData);
+                        Match matchGSV = regGPGSV.Match(debugData);
                         if (matchGGA.Success && matchGSV.Success)
                         {
                             #region 读取图表所需原始信息打印图表
-                            PlotSignalChart(STATEMENT_pass, chart1, showtime);
+                            PlotSignalChart(debugData, chart, faultTimeLabel);
                             #endregion
                         }
                     }
@@ -873,80 +873,79 @@ namespace CALMEVIK
         }
         #endregion
         #region 读取串口发送过来的字符串并对其进行处理
-        private void PlotSignalChart(string sString, Chart chart1, Label showtime)//读取图表所需原始信息打印图表
+        private void PlotSignalChart(string data, Chart chart, Label faultTimeLabel)//读取图表所需原始信息打印图表
         {
             System.EventHandler eventHandler = null;
             MySerialPort.ChartBinder chartBinder = new MySerialPort.ChartBinder();
-            chartBinder.chart1 = chart1;
+            chartBinder.chart = chart;
             chartBinder.owner = this;
             try
             {
-                string sFormatString = sString;                        // 格式化存储数据字符串
-                string sSentence = string.Empty;                              //   声明缓冲寄存字符串
-                string[] as2 = Regex.Split(sFormatString, "\r\n");        // 按行将返回字符串分割成字符串数组
-                int num = 0;
-                string[] array;
-                string[] array2 = as2;
+                string formattedData = data;                        // 格式化存储数据字符串
+                string sentence = string.Empty;                              //   声明缓冲寄存字符串
+                string[] lines = Regex.Split(formattedData, "\r\n");        // 按行将返回字符串分割成字符串数组
+                int linesRead = 0;
+                string[] fields;
+                string[] array2 = lines;
                 for (int i = 0; i < array2.Length; i++)
                 {
-                    string text = array2[i];                    //单独取出一行
-                    sSentence = text;
-                    Match match = regGPGGA.Match(sSentence);  //与GPGGA匹配
-                    Match match2 = regGPGSV.Match(sSentence); //与GPGSV匹配
-                    if (text.Contains("$GPGGA") && !text.StartsWith("$GPGGA"))
+                    string line = array2[i];                    //单独取出一行
+                    sentence = line;
+                    Match ggaMatch = regGPGGA.Match(sentence);  //与GPGGA匹配
+                    Match gsvMatch = regGPGSV.Match(sentence); //与GPGSV匹配
+                    if (line.Contains("$GPGGA") && !line.StartsWith("$GPGGA"))
                     {
-                        sSentence = "$GPGGA" + text.Split(new char[]
+                        sentence = "$GPGGA" + line.Split(new char[]
                         {
                             '$'
                         })[1];
                     }
-                    if (match.Success)        //与GPGGA匹配
+                    if (ggaMatch.Success)        //与GPGGA匹配
                     {
-                        num++;
-                        array = sSentence.Split(new char[]
+                        linesRead++;
+                        fields = sentence.Split(new char[]
 						{
 							',',
 							'*'
 						});
-                        tt = array[1];
-                        fixedResult = array[2];
+                        ggaTime = fields[1];
+                        fixedResult = fields[2];
                     }
-                    else if (match2.Success && text.Contains("$GPGSV"))
+                    else if (gsvMatch.Success && line.Contains("$GPGSV"))
                     {
-                        num++;
-                        count++;                           //计数
-                        array = sSentence.Split(new char[]
+                        linesRead++;
+                        gsvCount++;                           //计数
+                        fields = sentence.Split(new char[]
 						{
 							',',
 							'*'
 						});
-                        Sig_Used = array[20];
-                        if (tt == array[3])
+                        clockError = fields[20];
+                        if (ggaTime == fields[3])
                         {
-                            if (Sig_Used != "" && LocalClockErrUnit.Equals(Sig_Used))
+                            if (clockError != "" && lastClockError.Equals(clockError))
                             {
-                                count_UP++;                             //字符串相同则计数器加一
+                                sameClockErrorCount++;                             //字符串相同则计数器加一
                             }
                             else
                             {
-                                count_UP = 0;                            //字符串不同则计数器复位
+                                sameClockErrorCount = 0;                            //字符串不同则计数器复位
                             }
 
-                            LocalClockErrUnitShow.Add(count, Sig_Used);
-                            SigFixedUseShow.Add(count, tt);
-                            LocalClockErrUnit = Sig_Used;
+                            chartClockErrors.Add(gsvCount, clockError);
+                            chartTimes.Add(gsvCount, ggaTime);
+                            lastClockError = clockError;
 
                         }
-                        if (LocalClockErrUnitShow.Count > 0)
+                        if (chartClockErrors.Count > 0)
                         {
                             try
                             {
-                                Chart chart = chartBinder.chart1;
                                 if (eventHandler == null)
                                 {
                                     eventHandler = new System.EventHandler(chartBinder.BindChartSeries);
                                 }
-                                chart.Invoke(eventHandler);
+                                chartBinder.chart.Invoke(eventHandler);
                             }
                             catch
                             {
@@ -955,10 +954,10 @@ namespace CALMEVIK
                     }
                     else
                     {
-                        num++;
+                        linesRead++;
                         continue;
                     }
-                    if (sSentence.StartsWith("$GPGGA") && Regex.Match(sSentence, ggaPattern).Success && !(num < as2.Length))
+                    if (sentence.StartsWith("$GPGGA") && Regex.Match(sentence, ggaPattern).Success && !(linesRead < lines.Length))
                     {
                         break;                                   // 终止本次查找
                     }
@@ -973,11 +972,11 @@ namespace CALMEVIK
         #endregion
         #region 发送调试指令并等待返回
 
-        private bool OpenDebugModeandGetLoseValue(string command, string command_Res, int timeout, ref string Result, bool matchRegex = false)
+        private bool ExecuteDebugCommand(string command, string expectedReply, int timeout, ref string reply, bool matchRegex = false)
         {
             if (!command.ToLower().Equals(string.Empty))
             {
-                cmd_bias = "";//将数据清除
+                debugReply = "";//将数据清除
             }
             try
             {
@@ -994,34 +993,34 @@ namespace CALMEVIK
                 MessageBox.Show(ex.Message);
                 return false;
             }
-            DateTime t2222 = System.DateTime.Now;//发送时间
+            DateTime sendTime = System.DateTime.Now;//发送时间
             try
             {
-                listening1 = true;//等待应答时接收事件不读取串口
+                waitingForReply = true;//等待应答时接收事件不读取串口
                 while (ComPort.IsOpen)
                 {
-                    DateTime t = DateTime.Now;//当前时间
-                    this.cmd_bias = this.cmd_bias + this.ComPort.ReadExisting(); //存储着串口发送过来的内容
+                    DateTime now = DateTime.Now;//当前时间
+                    this.debugReply = this.debugReply + this.ComPort.ReadExisting(); //存储着串口发送过来的内容
                     if (matchRegex)
                     {
-                        Regex regBaisValidAT = new Regex(command_Res, RegexOptions.IgnoreCase | RegexOptions.Singleline);//正则匹配
-                        Match refexBaisAT = regBaisValidAT.Match(this.cmd_bias);
-                        if (refexBaisAT.Success)
+                        Regex replyRegex = new Regex(expectedReply, RegexOptions.IgnoreCase | RegexOptions.Singleline);//正则匹配
+                        Match replyMatch = replyRegex.Match(this.debugReply);
+                        if (replyMatch.Success)
                         {
-                            Result = refexBaisAT.Value.ToString();
-                            cmd_bias = string.Empty;
+                            reply = replyMatch.Value.ToString();
+                            debugReply = string.Empty;
                             return true;
                         }
                     }
-                    else if (this.cmd_bias.Contains(command_Res))//返回的数据中存在期待返回的指令
+                    else if (this.debugReply.Contains(expectedReply))//返回的数据中存在期待返回的指令
                     {
-                        Result = command_Res;
-                        cmd_bias = string.Empty;
+                        reply = expectedReply;
+                        debugReply = string.Empty;
                         return true;
                     }
-                    TimeSpan t2 = t.Subtract(t2222).Duration();//两个时间的时间差
-                    double num = t2.TotalMilliseconds;//获取时间差总数
-                    if (num >= (double)timeout)
+                    TimeSpan elapsed = now.Subtract(sendTime).Duration();//两个时间的时间差
+                    double elapsedMilliseconds = elapsed.TotalMilliseconds;//获取时间差总数
+                    if (elapsedMilliseconds >= (double)timeout)
                     {
                         return false;
                     }
@@ -1036,7 +1035,7 @@ namespace CALMEVIK
             }
             finally
             {
-                listening1 = false;
+                waitingForReply = false;
             }
         }
 
@@ -1070,11 +1069,11 @@ namespace CALMEVIK
         private sealed class ChartBinder
         {
             public MySerialPort owner;
-            public Chart chart1;
+            public Chart chart;
 
             public void BindChartSeries(object sender, EventArgs e)
             {
-                chart1.Series[MySerialPort.GetString(4166)].Points.DataBindXY(owner.SigFixedUseShow.Values, new IEnumerable[] { owner.LocalClockErrUnitShow.Values });
+                chart.Series[MySerialPort.GetString(4166)].Points.DataBindXY(owner.chartTimes.Values, new IEnumerable[] { owner.chartClockErrors.Values });
             }
         }
     }
