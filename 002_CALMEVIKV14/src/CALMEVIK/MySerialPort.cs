@@ -1057,7 +1057,7 @@ namespace CALMEVIK
 
         internal static void AppendRunLog(object richTextBox, object text, int level)
         {
-            global::RunLogging.RunLogger.BindLogView(richTextBox, text, level);
+            global::RunLogging.RunLogger.AppendToLogView(richTextBox, text, level);
         }
 
         internal static string GetString(int id)

@@ -12,12 +12,12 @@ internal class RunLogger
     public static object SyncRoot;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void BindLogView(object control, object logInfo, int type)
+    public static void AppendToLogView(object logView, object logInfo, int level)
     {
         LogState state = new LogState();
-        state.rich_showRunlog = (RichTextBox)control;
+        state.rich_showRunlog = (RichTextBox)logView;
         state.LogInfo = (string)logInfo;
-        state.Type = type;
+        state.Level = level;
         bool lockTaken = false;
         try
         {
@@ -36,7 +36,7 @@ internal class RunLogger
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool TryWriteLog(object filePath, object logInfo, int type)
+    public static bool TryWriteLog(object filePath, object logInfo, int level)
     {
         bool result;
         bool lockTaken = false;
@@ -50,12 +50,12 @@ internal class RunLogger
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 string text = (string)logInfo;
                 bool exists = File.Exists(path);
-                if (type == 1)
+                if (level == 1)
                 {
                     Thread.Sleep(1);
                     File.AppendAllText(path, GetString(5948) + now.ToString() + GetString(12612) + text, Encoding.Default);
                 }
-                else if (type == 2)
+                else if (level == 2)
                 {
                     Thread.Sleep(1);
                     if (exists)
@@ -67,12 +67,12 @@ internal class RunLogger
                         File.AppendAllText(path, GetString(5948) + now.ToString() + GetString(12630) + text + GetString(6014), Encoding.Default);
                     }
                 }
-                else if (type == 3)
+                else if (level == 3)
                 {
                     Thread.Sleep(1);
                     File.AppendAllText(path, GetString(5948) + now.ToString(GetString(5954)) + GetString(11948) + text + GetString(6014), Encoding.Default);
                 }
-                else if (type == 4)
+                else if (level == 4)
                 {
                     Thread.Sleep(1);
                     File.AppendAllText(path, text, Encoding.Default);
@@ -113,29 +113,29 @@ internal class RunLogger
 
         public string LogInfo;
 
-        public int Type;
+        public int Level;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AppendLogEntry(object sender, EventArgs e)
         {
             DateTime now = DateTime.Now;
-            if (Type == 1)
+            if (Level == 1)
             {
                 rich_showRunlog.AppendText(GetString(5948) + now.ToString() + GetString(12612) + LogInfo + GetString(13746));
             }
-            else if (Type == 2)
+            else if (Level == 2)
             {
                 rich_showRunlog.AppendText(GetString(5948) + now.ToString() + GetString(13756) + LogInfo + GetString(13746));
             }
-            else if (Type == 3)
+            else if (Level == 3)
             {
                 rich_showRunlog.AppendText(GetString(5948) + now.ToString(GetString(5954)) + GetString(11948) + LogInfo + GetString(13746));
             }
-            else if (Type == 4)
+            else if (Level == 4)
             {
                 rich_showRunlog.AppendText(LogInfo + GetString(6014));
             }
-            else if (Type == 99)
+            else if (Level == 99)
             {
                 rich_showRunlog.Clear();
             }
