@@ -1055,7 +1055,7 @@ namespace CALMEVIK
             return global::RunLogging.RunLogger.TryWriteLog(fileName, content, level);
         }
 
-        internal static void AppendRunLog(object richTextBox, object text, int level)
+        internal static void AppendRunLog(RichTextBox richTextBox, string text, int level)
         {
             global::RunLogging.RunLogger.AppendToLogView(richTextBox, text, level);
         }

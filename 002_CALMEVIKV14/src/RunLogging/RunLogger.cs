@@ -12,19 +12,17 @@ internal class RunLogger
     public static object SyncRoot;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void AppendToLogView(object logView, object logInfo, int level)
+    public static void AppendToLogView(RichTextBox logView, string logInfo, int level)
     {
         LogState state = new LogState();
-        state.rich_showRunlog = (RichTextBox)logView;
-        state.LogInfo = (string)logInfo;
+        state.rich_showRunlog = logView;
+        state.LogInfo = logInfo;
         state.Level = level;
         bool lockTaken = false;
         try
         {
             Monitor.Enter(SyncRoot, ref lockTaken);
-            RichTextBox rich_showRunlog = state.rich_showRunlog;
-            EventHandler method = new EventHandler(state.AppendLogEntry);
-            rich_showRunlog.BeginInvoke((Delegate)method);
+            state.rich_showRunlog.BeginInvoke(new EventHandler(state.AppendLogEntry));
         }
         finally
         {
