@@ -549,7 +549,7 @@ namespace CALMEVIK
                 Main.myserialport = new MySerialPort(portname, baudrate, 8, biasLogFile);
                 Main.myserialport.ComPort_Open();
 
-                biasValue = (string)Main.myserialport.GetBiasValue();
+                biasValue = Main.myserialport.GetBiasValue();
                 if (biasValue != "")
                 {
                     biasValue = Math.Round((double)(decimal)Convert.ToDouble(biasValue), 1).ToString();
@@ -598,7 +598,7 @@ namespace CALMEVIK
             Main.myserialport.ComPort_Open();
             Main.myserialport.OpenDebugModeandGetLoseValue(chart_BiasPanel, label_FaultTime);
 
-            biasValue = (string)Main.myserialport.GetBiasValue();
+            biasValue = Main.myserialport.GetBiasValue();
             if (biasValue != "")
             {
                 biasValue = Math.Round((double)(decimal)Convert.ToDouble(biasValue), 1).ToString();

@@ -456,8 +456,7 @@ namespace CALMEVIK
                 {
                     #region 超时判断
                     DateTime dtAT_Receive = DateTime.Now;//当前时间
-                    TimeSpan ts2 = dtAT_Receive - dtAT_Send;
-                    double elapsedSeconds = ts2.TotalSeconds;//计算时间差值
+                    double elapsedSeconds = (dtAT_Receive - dtAT_Send).TotalSeconds;//计算时间差值
                     if (elapsedSeconds > AT_TimeOut)
                     {
                         waitingForReply = false;
@@ -551,8 +550,7 @@ namespace CALMEVIK
                 {
                     #region 超时判断
                     System.DateTime now = System.DateTime.Now;//当前时间
-                    TimeSpan ts2 = now - sendTime;
-                    double elapsedSeconds = ts2.TotalSeconds;//本次时间差
+                    double elapsedSeconds = (now - sendTime).TotalSeconds;//本次时间差
                     if (elapsedSeconds > AT_TimeOut)//超时
                     {
                         isSuccess = false;
@@ -631,8 +629,7 @@ namespace CALMEVIK
 
                     #region 超出时间要求判断
                     System.DateTime now = System.DateTime.Now;//当前时间
-                    TimeSpan ts2 = now - sendTime;
-                    double elapsedSeconds = ts2.TotalSeconds;
+                    double elapsedSeconds = (now - sendTime).TotalSeconds;
                     if (ExpectedReply == "")
                     {
                         isSuccess = true;
@@ -709,12 +706,10 @@ namespace CALMEVIK
 
             try
             {
-                bool iBiasOpen = ExecuteDebugCommand("$GPSetSysBase,81\r\n", @"\$GPSetSysBase[\s\S]*</sys_base>", 10000, ref reply, true);
-                if (iBiasOpen)
+                if (ExecuteDebugCommand("$GPSetSysBase,81\r\n", @"\$GPSetSysBase[\s\S]*</sys_base>", 10000, ref reply, true))
                 {
                     MySerialPort.WriteLog(fileName, reply, 4);
-                    Regex sysBaseRegex = new Regex("<sys_base>([\\s\\S]*)</sys_base>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-                    Match sysBaseMatch = sysBaseRegex.Match(reply);
+                    Match sysBaseMatch = new Regex("<sys_base>([\\s\\S]*)</sys_base>", RegexOptions.IgnoreCase | RegexOptions.Singleline).Match(reply);
                     if (sysBaseMatch.Success)
                     {
                         biasValue = sysBaseMatch
@@ -745,8 +740,7 @@ namespace CALMEVIK
         public bool CloseDebug()
         {
             string reply = string.Empty;
-            bool IsExscute = ExecuteDebugCommand("$GPSetSysBase,80,3\r\n", @"\$PSetSysBase", 10000, ref reply, true);
-            if (!IsExscute)
+            if (!ExecuteDebugCommand("$GPSetSysBase,80,3\r\n", @"\$PSetSysBase", 10000, ref reply, true))
             {
                 return false;
             }
@@ -765,9 +759,7 @@ namespace CALMEVIK
             string RealReply = string.Empty;
             try
             {
-                bool b = ExecuteDebugCommand(command, @"\$GPSetSysBase,255", 10000, ref RealReply, true);
-
-                if (!b)
+                if (!ExecuteDebugCommand(command, @"\$GPSetSysBase,255", 10000, ref RealReply, true))
                 {
                     ComPort_Close();
                     return false;
@@ -794,8 +786,7 @@ namespace CALMEVIK
             try
             {
                 string RealReply = string.Empty;
-                bool b = ExecuteDebugCommand("$GPSetSysBaseOk,80,3,\r\n", @"\$PSetSysBaseOk", 10000, ref RealReply, true);
-                if (!b)
+                if (!ExecuteDebugCommand("$GPSetSysBaseOk,80,3,\r\n", @"\$PSetSysBaseOk", 10000, ref RealReply, true))
                 {
                     ComPort_Close();
                     return false;
@@ -829,9 +820,7 @@ namespace CALMEVIK
             string reply = string.Empty;
             try
             {
-            bool i1 = ExecuteDebugCommand("$PSetSysBaseTest,1,255\r\n", @"\$PSetSysBase", 10000, ref reply, true);
-
-            if (i1)
+            if (ExecuteDebugCommand("$PSetSysBaseTest,1,255\r\n", @"\$PSetSysBase", 10000, ref reply, true))
             {
                 MySerialPort.WriteLog(fileName, reply, 4);
                 isRun = true;
@@ -886,10 +875,9 @@ namespace CALMEVIK
                 string[] lines = Regex.Split(formattedData, "\r\n");        // 按行将返回字符串分割成字符串数组
                 int linesRead = 0;
                 string[] fields;
-                string[] array2 = lines;
-                for (int i = 0; i < array2.Length; i++)
+                for (int i = 0; i < lines.Length; i++)
                 {
-                    string line = array2[i];                    //单独取出一行
+                    string line = lines[i];                    //单独取出一行
                     sentence = line;
                     Match ggaMatch = regGPGGA.Match(sentence);  //与GPGGA匹配
                     Match gsvMatch = regGPGSV.Match(sentence); //与GPGSV匹配
@@ -1007,7 +995,7 @@ namespace CALMEVIK
                         Match replyMatch = replyRegex.Match(this.debugReply);
                         if (replyMatch.Success)
                         {
-                            reply = replyMatch.Value.ToString();
+                            reply = replyMatch.Value;
                             debugReply = string.Empty;
                             return true;
                         }
@@ -1020,7 +1008,7 @@ namespace CALMEVIK
                     }
                     TimeSpan elapsed = now.Subtract(sendTime).Duration();//两个时间的时间差
                     double elapsedMilliseconds = elapsed.TotalMilliseconds;//获取时间差总数
-                    if (elapsedMilliseconds >= (double)timeout)
+                    if (elapsedMilliseconds >= timeout)
                     {
                         return false;
                     }
