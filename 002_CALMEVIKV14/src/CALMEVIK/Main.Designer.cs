@@ -13,13 +13,13 @@ namespace CALMEVIK
 
         private MenuStrip menuStrip;
         private ToolStripMenuItem fileMenuItem;
-        private ToolStripMenuItem portMenuItem;
+        private ToolStripMenuItem portInfoMenuItem;
         private ToolStripMenuItem helpMenuItem;
         private ToolStripMenuItem connectMenuItem;
         private ToolStripMenuItem disconnectMenuItem;
         private ToolStripMenuItem languageMenuItem;
         private ToolStripMenuItem viewMenuItem;
-        private ToolStripMenuItem logMenuItem;
+        private ToolStripMenuItem nmeaAnalysisMenuItem;
         private ToolStripMenuItem saveLogMenuItem;
         private PictureBox logoBox;
         private ToolStripMenuItem aboutMenuItem;
@@ -34,8 +34,8 @@ namespace CALMEVIK
         private ToolStripButton helpButton;
         private ToolStripSeparator separator1;
         private ToolStripSeparator separator2;
-        private ToolStripMenuItem openPortMenuItem;
-        private ToolStripMenuItem optionsMenuItem;
+        private ToolStripMenuItem settingsWindowMenuItem;
+        private ToolStripMenuItem settingsMenuItem;
         private ToolStripMenuItem toolsMenuItem;
         private Panel chartPanel;
         private ToolStripComboBox portComboBox;
@@ -137,31 +137,31 @@ namespace CALMEVIK
         {
             this.components = new System.ComponentModel.Container();
             this.connectMenuItem = new ToolStripMenuItem(GetString(10544), null, this.ConnectReceiver);
-            this.optionsMenuItem = new ToolStripMenuItem("设置", null, this.OnOpenPortClicked);
-            this.openPortMenuItem = new ToolStripMenuItem("串口设置窗口", null, this.OnSettingsWindowRefresh);
+            this.settingsMenuItem = new ToolStripMenuItem("设置", null, this.OnSettingsClicked);
+            this.settingsWindowMenuItem = new ToolStripMenuItem("串口设置窗口", null, this.OnSettingsWindowClicked);
             this.languageMenuItem = new ToolStripMenuItem("语言", null, this.OnPlaceholderClick);
             this.exitMenuItem = new ToolStripMenuItem("退出", null, (sender, e) => this.Close());
-            this.fileMenuItem = new ToolStripMenuItem("文件", null, new ToolStripItem[] { this.connectMenuItem, this.optionsMenuItem, this.openPortMenuItem, this.languageMenuItem, this.exitMenuItem });
-            this.portMenuItem = new ToolStripMenuItem("串口信息", null, this.OnPortInfoRefresh);
-            this.logMenuItem = new ToolStripMenuItem("NMEA解析", null, this.OnNmeaWindowOpened);
-            this.logMenuItem.Click += this.OnNmeaRefresh;
-            this.viewMenuItem = new ToolStripMenuItem("视图", null, new ToolStripItem[] { this.portMenuItem,
-                new ToolStripMenuItem("信号", null, this.OnSignalViewRefresh), new ToolStripMenuItem("轨迹", null, this.OnTrackViewRefresh),
-                this.logMenuItem, new ToolStripMenuItem("排列窗口", null, this.OnCloseAllClicked) });
+            this.fileMenuItem = new ToolStripMenuItem("文件", null, new ToolStripItem[] { this.connectMenuItem, this.settingsMenuItem, this.settingsWindowMenuItem, this.languageMenuItem, this.exitMenuItem });
+            this.portInfoMenuItem = new ToolStripMenuItem("串口信息", null, this.OnPortInfoClicked);
+            this.nmeaAnalysisMenuItem = new ToolStripMenuItem("NMEA解析", null, this.SetNmeaAnalysisStartPosition);
+            this.nmeaAnalysisMenuItem.Click += this.OnNmeaAnalysisClicked;
+            this.viewMenuItem = new ToolStripMenuItem("视图", null, new ToolStripItem[] { this.portInfoMenuItem,
+                new ToolStripMenuItem("信号", null, this.OnSignalClicked), new ToolStripMenuItem("轨迹", null, this.OnTrackClicked),
+                this.nmeaAnalysisMenuItem, new ToolStripMenuItem("排列窗口", null, this.OnArrangeWindowsClicked) });
             this.toolsMenuItem = new ToolStripMenuItem("工具", null, new ToolStripItem[] {
-                new ToolStripMenuItem("BIAS", null, this.OnConnectClicked), new ToolStripMenuItem("TTFF", null, this.OnDisconnectClicked),
-                new ToolStripMenuItem("TTFF设置", null, this.OnSettingsClicked), new ToolStripMenuItem("固件下载", null, this.OnDownloadClicked),
-                new ToolStripMenuItem("信号测试", null, this.UpdateStatusMessages), new ToolStripMenuItem("释放内存", null, this.OnButtonClicked) });
+                new ToolStripMenuItem("BIAS", null, this.OnBiasClicked), new ToolStripMenuItem("TTFF", null, this.OnTtffClicked),
+                new ToolStripMenuItem("TTFF设置", null, this.OnTtffSettingsClicked), new ToolStripMenuItem("固件下载", null, this.OnDownloadClicked),
+                new ToolStripMenuItem("信号测试", null, this.OnSignalTestClicked), new ToolStripMenuItem("释放内存", null, this.OnFreeMemoryClicked) });
             this.aboutMenuItem = new ToolStripMenuItem("关于", null, this.ShowAboutDialog);
             this.helpMenuItem = new ToolStripMenuItem("帮助", null, new ToolStripItem[] { this.aboutMenuItem });
             this.menuStrip = new MenuStrip();
             this.menuStrip.Items.AddRange(new ToolStripItem[] { this.fileMenuItem, this.viewMenuItem, this.toolsMenuItem, this.helpMenuItem });
-            this.connectButton = new ToolStripButton("串口连接", null, this.OnQuitClicked);
+            this.connectButton = new ToolStripButton("串口连接", null, this.OnConnectButtonClicked);
             this.stopButton = new ToolStripButton("停止", null, this.OnStopThreadClicked);
             this.toolStrip = new ToolStrip();
             this.toolStrip.Items.AddRange(new ToolStripItem[] { this.connectButton, this.stopButton });
             this.refreshTimer = new System.Windows.Forms.Timer(this.components);
-            this.refreshTimer.Tick += this.OnIdleTick;
+            this.refreshTimer.Tick += this.OnRefreshTimerTick;
             // 
             // Main
             // 
@@ -174,8 +174,8 @@ namespace CALMEVIK
             this.WindowState = FormWindowState.Maximized;
             this.FormClosing += this.OnFormClosing;
             this.Load += this.MainForm_Load;
-            this.Resize += this.RecalculateOffsets;
-            this.Shown += this.RecalculateOffsets;
+            this.Resize += this.ResizeChildWindows;
+            this.Shown += this.ResizeChildWindows;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -186,9 +186,9 @@ namespace CALMEVIK
                     this.DataPath = (string)GetSetInfoDataPath(this.currentSettings);
 
                     if (platForm == MyEnum.GPSPlatform.BROADCOM)
-                        SetToolStripItemVisible(this.openPortMenuItem, true);
+                        SetToolStripItemVisible(this.settingsWindowMenuItem, true);
                     else
-                        SetToolStripItemVisible(this.openPortMenuItem, false);
+                        SetToolStripItemVisible(this.settingsWindowMenuItem, false);
 
                     ArrangeChildWindows();
                     SetPortInfoValues(this.portInfo, portname, baudrate, platForm, this.DataPath);

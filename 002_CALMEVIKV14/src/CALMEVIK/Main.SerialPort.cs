@@ -9,7 +9,7 @@ namespace CALMEVIK
     public partial class Main : Form
     {  
         #region 方法
-        private void UpdateStatusMessages(object e, EventArgs o)
+        private void OnSignalTestClicked(object sender, EventArgs e)
         {
             StatusMessages.Add(GetString(11188));
             ErrorCodes.Add(23);
@@ -40,7 +40,7 @@ namespace CALMEVIK
             signal.setValue(StatusMessages, ErrorCodes, SignalCodes);
         }
 
-        private void RecalculateOffsets(object e, EventArgs o)
+        private void ResizeChildWindows(object sender, EventArgs e)
         {
             try
             {

@@ -62,7 +62,7 @@ namespace CALMEVIK
             threadflag = 1;
         }
 
-        private void OnConnectClicked(object sender, EventArgs e)
+        private void OnBiasClicked(object sender, EventArgs e)
         {
             threadflag = 4;
             if (myserialport != null && IsSerialPortOpen(myserialport.ComPort))
@@ -81,7 +81,7 @@ namespace CALMEVIK
             ShowControl(biasInfo);
         }
 
-        private void OnDisconnectClicked(object sender, EventArgs e)
+        private void OnTtffClicked(object sender, EventArgs e)
         {
             if (this.ttffInfo == null || IsControlDisposed(this.ttffInfo))
             {
@@ -92,7 +92,7 @@ namespace CALMEVIK
             ShowControl(this.ttffInfo);
         }
 
-        private void OnSettingsClicked(object sender, EventArgs e)  //TTFF Set--TTFF
+        private void OnTtffSettingsClicked(object sender, EventArgs e)  //TTFF Set--TTFF
         {
             TTFFSetting timeOutSeting = new TTFFSetting();
             ShowFormDialog(timeOutSeting);
@@ -104,7 +104,7 @@ namespace CALMEVIK
             DisposeObject(timeOutSeting);
         }
 
-        private void OnButtonClicked(object sender, EventArgs e)
+        private void OnFreeMemoryClicked(object sender, EventArgs e)
         {
             ReleaseMemory();
         }

@@ -8,7 +8,7 @@ namespace CALMEVIK
     //主窗体类
     public partial class Main : Form
     {
-        private void OnSignalViewRefresh(System.Object e, System.EventArgs o)
+        private void OnSignalClicked(System.Object sender, System.EventArgs e)
         {
                 if (signal != null && !signal.IsDisposed)
                 {
@@ -30,7 +30,7 @@ namespace CALMEVIK
                 }
         }
        
-        private void OnTrackViewRefresh(object e, System.EventArgs o)
+        private void OnTrackClicked(object sender, System.EventArgs e)
         {
                 if (track != null && !track.IsDisposed)
                 {
@@ -51,19 +51,19 @@ namespace CALMEVIK
                     track.Show();
                 }
         }
-        private void OnCloseAllClicked(System.Object e, System.EventArgs o)
+        private void OnArrangeWindowsClicked(System.Object sender, System.EventArgs e)
         {
                 this.ArrangeChildWindows();
         }
-        private void OnPlaceholderClick(System.Object e, System.EventArgs o)
+        private void OnPlaceholderClick(System.Object sender, System.EventArgs e)
         {
            
         }
-        private void OnNmeaWindowOpened(System.Object e, System.EventArgs o)
+        private void SetNmeaAnalysisStartPosition(System.Object sender, System.EventArgs e)
         {
             nmea_analysis.StartPosition = FormStartPosition.Manual;
         }
-        private void OnSettingsWindowRefresh(System.Object e, System.EventArgs o)
+        private void OnSettingsWindowClicked(System.Object sender, System.EventArgs e)
         {
             if (currentSettings != null && !currentSettings.IsDisposed)
             {
@@ -75,7 +75,7 @@ namespace CALMEVIK
             currentSettings.Width = this.offsetX;
             currentSettings.Height = this.offsetY;
         }
-        private void OnOpenPortClicked(System.Object e, System.EventArgs o)
+        private void OnSettingsClicked(System.Object sender, System.EventArgs e)
         {
             currentSettings = new SetInfo();
             bool s = currentSettings.ShowDialog() == System.Windows.Forms.DialogResult.Yes;
@@ -91,16 +91,16 @@ namespace CALMEVIK
             s = platForm != MyEnum.GPSPlatform.BROADCOM;
             if (s)
             {
-                openPortMenuItem.Visible = false;
+                settingsWindowMenuItem.Visible = false;
             }
             else
             {
-                openPortMenuItem.Visible = true;
+                settingsWindowMenuItem.Visible = true;
             }
             this.ArrangeChildWindows();
             portInfo.newuartconnection(portname, baudrate, platForm, DataPath);
         }
-        private void OnQuitClicked(System.Object e, System.EventArgs o)
+        private void OnConnectButtonClicked(System.Object sender, System.EventArgs e)
         {
             this.ToggleSerialPort();
         }
@@ -188,7 +188,7 @@ namespace CALMEVIK
             }
             return true;
         }
-        private void OnDownloadClicked(System.Object e, System.EventArgs o)
+        private void OnDownloadClicked(System.Object sender, System.EventArgs e)
         {
             threadflag = 3;
             if (download == null || download.IsDisposed)

@@ -169,7 +169,7 @@ namespace CALMEVIK
             }
         }
 
-        private void OnIdleTick(object sender, EventArgs e)
+        private void OnRefreshTimerTick(object sender, EventArgs e)
         {
         }
 
@@ -177,7 +177,7 @@ namespace CALMEVIK
 
         #region<工具栏按钮事件模型>
 
-        private void OnPortInfoRefresh(object sender, EventArgs e)
+        private void OnPortInfoClicked(object sender, EventArgs e)
         {
             if (portInfo == null || portInfo.IsDisposed)
             {
@@ -202,7 +202,7 @@ namespace CALMEVIK
         }
 
 
-        private void OnNmeaRefresh(object sender, EventArgs e)
+        private void OnNmeaAnalysisClicked(object sender, EventArgs e)
         {
             if (nmea_analysis == null || nmea_analysis.IsDisposed)
             {
