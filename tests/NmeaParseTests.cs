@@ -105,7 +105,7 @@ public class NmeaParseTests
         Main main = new Main();
         Location_Info info = Parse(main, Nmea.Sentence("GQGSV,1,1,02,02,40,100,35,07,30,200,33,1")
             + Nmea.Sentence("GAGSV,1,1,01,05,50,120,30,1") + Nmea.Sentence("GAGSV,1,1,01,05,50,120,41,6"));
-        Assert.Equal(2, Nmea.Field<int[]>(main, "ChannelStatus")[5]);
+        Assert.Equal(2, Nmea.Field<int[]>(main, "satellitesInViewBySystem")[5]);
         Assert.Equal(new[] { 41, 30 }, new[] { info.satelliteSCID["GA5"].satelliteSCID_CNO, info.satelliteSCID["GA5"].satelliteSCID_CNOL5 });
     }
 

@@ -46,8 +46,8 @@ namespace CALMEVIK
 
         private System.Windows.Forms.Timer refreshTimer;
 
-        private int offsetX;
-        private int offsetY;
+        private int childWidth;
+        private int childHeight;
 
         public static bool isExit;//退出标志
 
@@ -76,40 +76,40 @@ namespace CALMEVIK
         public static string portname;
         public static int baudrate;
         public static MyEnum.GPSPlatform platForm;
-        private string DataPath;
+        private string scriptName;
 
         public static MySerialPort myserialport;
 
         public RichTextBox runlog;
 
-        private List<string> StatusMessages;
-        private List<int> ErrorCodes;
-        private List<int> elevationList;
+        private List<string> satelliteIds;
+        private List<int> cnoValues;
+        private List<int> cnoL5Values;
         private List<string> signalNames;
-        private List<int> SignalCodes;
+        private List<int> usedSatelliteIndexes;
         private List<int> frequencyList;
         private List<string> usedSatelliteIds = new List<string>();
-        private Dictionary<int, string> SentenceTypes;
-        private Dictionary<int, double> snrByPrn;
-        private Dictionary<int, double> elevationByPrn;
-        private Dictionary<int, double> azimuthByPrn;
-        private Dictionary<int, double> dopplerByPrn;
-        private Dictionary<int, double> pseudorangeByPrn;
-        private Dictionary<int, double> carrierPhaseByPrn;
-        private Dictionary<int, double> AltitudeTable;
-        private Dictionary<int, string> SentenceNames;
-        private Dictionary<int, double> SpeedTable;
-        private Dictionary<int, double> HeadingTable;
-        private Dictionary<int, double> RangeTable;
-        private Dictionary<int, double> CarrierTable;
-        private Dictionary<int, double> PhaseTable;
-        private Dictionary<int, double> PseudorangeTable;
-        private Dictionary<int, double> DelayTable;
+        private Dictionary<int, string> utcHistory;
+        private Dictionary<int, double> altitudeHistory;
+        private Dictionary<int, double> speedHistory;
+        private Dictionary<int, double> pdopHistory;
+        private Dictionary<int, double> hdopHistory;
+        private Dictionary<int, double> vdopHistory;
+        private Dictionary<int, double> satellitesInViewHistory;
+        private Dictionary<int, double> satellitesUsedHistory;
+        private Dictionary<int, string> sampledUtc;
+        private Dictionary<int, double> sampledAltitude;
+        private Dictionary<int, double> sampledSpeed;
+        private Dictionary<int, double> sampledPdop;
+        private Dictionary<int, double> sampledHdop;
+        private Dictionary<int, double> sampledVdop;
+        private Dictionary<int, double> sampledSatellitesInView;
+        private Dictionary<int, double> sampledSatellitesUsed;
 
-        private int ErrorCount;
-        private int errorCount;
+        private int rmcCount;
+        private int ttffTimeout;
 
-        private int[] ChannelStatus;
+        private int[] satellitesInViewBySystem;
         public static Thread LocationThread;
         public static Thread WorkerThread;
 
@@ -120,8 +120,8 @@ namespace CALMEVIK
         public static string NMEA_Info;
         public static string endAnalyInfo;
 
-        private string nmeaBuffer;
-        private string analysisBuffer;
+        private string nmeaAnalysisLog;
+        private string portInfoParseLog;
 
         private bool autoReconnect;
 
@@ -129,8 +129,8 @@ namespace CALMEVIK
 
         private string dataDirectory;
         private string LogFileName;
-        private string lastCommand;
-        private string hintText;
+        private string sentencePattern;
+        private string rmcPattern;
         private bool isPortOpen;
         private static Main.MyValueChanged myValueChanged;
         private void InitializeComponent()

@@ -15,24 +15,24 @@ namespace CALMEVIK
 		private void CollectSatelliteLists()
         {
             int i = 0;
-            this.StatusMessages.Clear();
-            this.ErrorCodes.Clear();
-            this.elevationList.Clear();
-            this.SignalCodes.Clear();
+            this.satelliteIds.Clear();
+            this.cnoValues.Clear();
+            this.cnoL5Values.Clear();
+            this.usedSatelliteIndexes.Clear();
             if (this.locationInfo.satelliteSCID.Count <= 0)
                 return;
             foreach (KeyValuePair<string, Sattlelite_Info> SCID_pair in this.locationInfo.satelliteSCID)    //列出字典中每個資料的內容
             {
                 Sattlelite_Info math = SCID_pair.Value;
-                this.StatusMessages.Add(math.satelliteSCID);
-                this.ErrorCodes.Add(math.satelliteSCID_CNO);
-                this.elevationList.Add(math.satelliteSCID_CNOL5);
+                this.satelliteIds.Add(math.satelliteSCID);
+                this.cnoValues.Add(math.satelliteSCID_CNO);
+                this.cnoL5Values.Add(math.satelliteSCID_CNOL5);
 
                 for (int j = 0; j < this.usedSatelliteIds.Count; j++)
                 {
                     if (math.satelliteSCID == this.usedSatelliteIds[j])
                     {
-                        this.SignalCodes.Add(i);
+                        this.usedSatelliteIndexes.Add(i);
                     }
                 }
                 i++;
@@ -43,47 +43,47 @@ namespace CALMEVIK
         {
             try
             {
-                if (this.ErrorCount == 0)
+                if (this.rmcCount == 0)
                     return;
 
                 CollectSatelliteLists();
                 this.locationInfo.Location_ViewSattleliteNumb = this.locationInfo.satelliteSCID.Count();
 
-                this.SentenceTypes.Add(this.ErrorCount, this.locationInfo.RMC_Location_UTC);
-                this.snrByPrn.Add(this.ErrorCount, this.locationInfo.GGA_Location_Altitude);
-                this.elevationByPrn.Add(this.ErrorCount, this.locationInfo.RMC_Location_Speed);
-                this.azimuthByPrn.Add(this.ErrorCount, this.locationInfo.GSA_Location_PDOP);
-                this.dopplerByPrn.Add(this.ErrorCount, this.locationInfo.GSA_Location_HDOP);
-                this.pseudorangeByPrn.Add(this.ErrorCount, this.locationInfo.GSA_Location_VDOP);
-                this.carrierPhaseByPrn.Add(this.ErrorCount, (double)this.locationInfo.Location_ViewSattleliteNumb);
-                this.AltitudeTable.Add(this.ErrorCount, (double)this.locationInfo.Location_UsedSattleliteNumb);
+                this.utcHistory.Add(this.rmcCount, this.locationInfo.RMC_Location_UTC);
+                this.altitudeHistory.Add(this.rmcCount, this.locationInfo.GGA_Location_Altitude);
+                this.speedHistory.Add(this.rmcCount, this.locationInfo.RMC_Location_Speed);
+                this.pdopHistory.Add(this.rmcCount, this.locationInfo.GSA_Location_PDOP);
+                this.hdopHistory.Add(this.rmcCount, this.locationInfo.GSA_Location_HDOP);
+                this.vdopHistory.Add(this.rmcCount, this.locationInfo.GSA_Location_VDOP);
+                this.satellitesInViewHistory.Add(this.rmcCount, (double)this.locationInfo.Location_ViewSattleliteNumb);
+                this.satellitesUsedHistory.Add(this.rmcCount, (double)this.locationInfo.Location_UsedSattleliteNumb);
 
-                if (this.ErrorCount < 1000 || this.ErrorCount % 500 != 0)
+                if (this.rmcCount < 1000 || this.rmcCount % 500 != 0)
                 {
-                    this.SentenceNames.Add(this.ErrorCount, this.locationInfo.RMC_Location_UTC);
-                    this.SpeedTable.Add(this.ErrorCount, this.locationInfo.GGA_Location_Altitude);
-                    this.HeadingTable.Add(this.ErrorCount, this.locationInfo.RMC_Location_Speed);
-                    this.RangeTable.Add(this.ErrorCount, this.locationInfo.GSA_Location_PDOP);
-                    this.CarrierTable.Add(this.ErrorCount, this.locationInfo.GSA_Location_HDOP);
-                    this.PhaseTable.Add(this.ErrorCount, this.locationInfo.GSA_Location_VDOP);
-                    this.PseudorangeTable.Add(this.ErrorCount, (double)this.locationInfo.Location_ViewSattleliteNumb);
-                    this.DelayTable.Add(this.ErrorCount, (double)this.locationInfo.Location_UsedSattleliteNumb);
+                    this.sampledUtc.Add(this.rmcCount, this.locationInfo.RMC_Location_UTC);
+                    this.sampledAltitude.Add(this.rmcCount, this.locationInfo.GGA_Location_Altitude);
+                    this.sampledSpeed.Add(this.rmcCount, this.locationInfo.RMC_Location_Speed);
+                    this.sampledPdop.Add(this.rmcCount, this.locationInfo.GSA_Location_PDOP);
+                    this.sampledHdop.Add(this.rmcCount, this.locationInfo.GSA_Location_HDOP);
+                    this.sampledVdop.Add(this.rmcCount, this.locationInfo.GSA_Location_VDOP);
+                    this.sampledSatellitesInView.Add(this.rmcCount, (double)this.locationInfo.Location_ViewSattleliteNumb);
+                    this.sampledSatellitesUsed.Add(this.rmcCount, (double)this.locationInfo.Location_UsedSattleliteNumb);
                 }
                 else
                 {
-                    CopySampledRecords(this.ErrorCount / 500);
+                    CopySampledRecords(this.rmcCount / 500);
                 }
 
-                SetPortInfoValue(this.portInfo, this.analysisBuffer);
-                signal.setValue(this.StatusMessages, this.ErrorCodes, this.elevationList, this.SignalCodes);
+                SetPortInfoValue(this.portInfo, this.portInfoParseLog);
+                signal.setValue(this.satelliteIds, this.cnoValues, this.cnoL5Values, this.usedSatelliteIndexes);
                 Thread.Sleep(10);
-                SetNmeaAnalysisValue(nmea_analysis, this.nmeaBuffer, this.locationInfo);
+                SetNmeaAnalysisValue(nmea_analysis, this.nmeaAnalysisLog, this.locationInfo);
                 Thread.Sleep(10);
-                this.track.setValue(this.SentenceNames, this.SpeedTable, this.HeadingTable,
-                                this.RangeTable,
-                                this.CarrierTable,
-                                this.PhaseTable,
-                                this.PseudorangeTable, this.DelayTable);
+                this.track.setValue(this.sampledUtc, this.sampledAltitude, this.sampledSpeed,
+                                this.sampledPdop,
+                                this.sampledHdop,
+                                this.sampledVdop,
+                                this.sampledSatellitesInView, this.sampledSatellitesUsed);
             }
             catch (Exception ei)
             {
@@ -97,27 +97,27 @@ namespace CALMEVIK
         {
             int count = 0;
 
-            this.SentenceNames.Clear();
-            this.SpeedTable.Clear();
-            this.HeadingTable.Clear();
-            this.RangeTable.Clear();
-            this.CarrierTable.Clear();
-            this.PhaseTable.Clear();
-            this.PseudorangeTable.Clear();
-            this.DelayTable.Clear();
+            this.sampledUtc.Clear();
+            this.sampledAltitude.Clear();
+            this.sampledSpeed.Clear();
+            this.sampledPdop.Clear();
+            this.sampledHdop.Clear();
+            this.sampledVdop.Clear();
+            this.sampledSatellitesInView.Clear();
+            this.sampledSatellitesUsed.Clear();
 
-            foreach (KeyValuePair<int, string> kvp in this.SentenceTypes)
+            foreach (KeyValuePair<int, string> kvp in this.utcHistory)
             {
                 if (count % i == 0)
                 {
-                    this.SentenceNames.Add(kvp.Key, kvp.Value);
-                    this.SpeedTable.Add(kvp.Key, this.snrByPrn[kvp.Key]);
-                    this.HeadingTable.Add(kvp.Key, this.elevationByPrn[kvp.Key]);
-                    this.RangeTable.Add(kvp.Key, this.azimuthByPrn[kvp.Key]);
-                    this.CarrierTable.Add(kvp.Key, this.dopplerByPrn[kvp.Key]);
-                    this.PhaseTable.Add(kvp.Key, this.pseudorangeByPrn[kvp.Key]);
-                    this.PseudorangeTable.Add(kvp.Key, this.carrierPhaseByPrn[kvp.Key]);
-                    this.DelayTable.Add(kvp.Key, this.AltitudeTable[kvp.Key]);
+                    this.sampledUtc.Add(kvp.Key, kvp.Value);
+                    this.sampledAltitude.Add(kvp.Key, this.altitudeHistory[kvp.Key]);
+                    this.sampledSpeed.Add(kvp.Key, this.speedHistory[kvp.Key]);
+                    this.sampledPdop.Add(kvp.Key, this.pdopHistory[kvp.Key]);
+                    this.sampledHdop.Add(kvp.Key, this.hdopHistory[kvp.Key]);
+                    this.sampledVdop.Add(kvp.Key, this.vdopHistory[kvp.Key]);
+                    this.sampledSatellitesInView.Add(kvp.Key, this.satellitesInViewHistory[kvp.Key]);
+                    this.sampledSatellitesUsed.Add(kvp.Key, this.satellitesUsedHistory[kvp.Key]);
                 }
                 count++;
             }
@@ -125,11 +125,11 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ResetLocationFields()
         {
-            this.StatusMessages.Clear();
-            this.ErrorCodes.Clear();
-            this.elevationList.Clear();
-            this.nmeaBuffer = string.Empty;
-            this.analysisBuffer = string.Empty;
+            this.satelliteIds.Clear();
+            this.cnoValues.Clear();
+            this.cnoL5Values.Clear();
+            this.nmeaAnalysisLog = string.Empty;
+            this.portInfoParseLog = string.Empty;
             this.usedSatelliteIds.Clear();
             this.locationInfo.RMC_Location_Form = 0;
             this.locationInfo.RMC_Location_Latitude = string.Empty;
@@ -173,7 +173,7 @@ namespace CALMEVIK
             {
                 if (StringEquals(GetToolStripItemText(this.connectMenuItem), GetString(10544)))
                 {
-                    if (this.DataPath == string.Empty)
+                    if (this.scriptName == string.Empty)
                     {
                         ShowFormDialog(this.currentSettings);
                         if (GetFormDialogResult(this.currentSettings) != DialogResult.Yes)
@@ -183,7 +183,7 @@ namespace CALMEVIK
                     portname = (string)GetSetInfoPortName(this.currentSettings);
                     baudrate = GetSetInfoBaudRate(this.currentSettings);
                     platForm = GetSetInfoPlatform(this.currentSettings);
-                    this.DataPath = (string)GetSetInfoDataPath(this.currentSettings);
+                    this.scriptName = (string)GetSetInfoDataPath(this.currentSettings);
 
                     if (platForm == MyEnum.GPSPlatform.BROADCOM)
                         SetToolStripItemVisible(this.settingsWindowMenuItem, true);
@@ -191,7 +191,7 @@ namespace CALMEVIK
                         SetToolStripItemVisible(this.settingsWindowMenuItem, false);
 
                     ArrangeChildWindows();
-                    SetPortInfoValues(this.portInfo, portname, baudrate, platForm, this.DataPath);
+                    SetPortInfoValues(this.portInfo, portname, baudrate, platForm, this.scriptName);
                     ToggleSerialPort();
                 }
                 else

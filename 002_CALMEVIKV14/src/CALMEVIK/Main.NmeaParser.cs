@@ -26,22 +26,22 @@ namespace CALMEVIK
                 string[] array2 = array;
                 foreach (string text2 in array2)
                 {
-                    if (!text2.StartsWith("$") || !Regex.Match(text2, lastCommand).Success)
+                    if (!text2.StartsWith("$") || !Regex.Match(text2, sentencePattern).Success)
                     {
                         endAnalyInfo = text2;
                         return;
                     }
-                    if (Regex.Match(text2, hintText).Success)
+                    if (Regex.Match(text2, rmcPattern).Success)
                     {
                         Thread.Sleep(10);
                         StoreLocationData();
                         ResetLocationFields();
-                        nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                        analysisBuffer += text2 + ":Parse---";
+                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                        portInfoParseLog += text2 + ":Parse---";
                         string[] array3 = text2.Split(',', '*');
                         if (array3.Length > 12)
                         {
-                            ErrorCount++;
+                            rmcCount++;
                             if (array3[1] != "" || array3[1] != string.Empty)
                             {
                                 locationInfo.RMC_Location_UTC = array3[1];
@@ -116,8 +116,8 @@ namespace CALMEVIK
                     {
                         if (text2.StartsWith(GetString(6086)))
                         {
-                            nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                            analysisBuffer += text2 + ":Parse---";
+                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                            portInfoParseLog += text2 + ":Parse---";
                             string[] array3 = text2.Split(',', '*');
                             int num7 = array3.Length;
                             if (num7 > 5)
@@ -125,7 +125,7 @@ namespace CALMEVIK
                                 try
                                 {
                                     num = Convert.ToInt32(array3[3]);
-                                    ChannelStatus[0] = num;
+                                    satellitesInViewBySystem[0] = num;
                                 }
                                 catch (Exception)
                                 {
@@ -233,8 +233,8 @@ namespace CALMEVIK
                         {
                             if (text2.StartsWith(GetString(6140)) || text2.StartsWith(GetString(6156)) || text2.StartsWith(GetString(6172)))
                             {
-                                nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                analysisBuffer += text2 + ":Parse---";
+                                nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                portInfoParseLog += text2 + ":Parse---";
                                 string[] array3 = text2.Split(',', '*');
                                 int num7 = array3.Length;
                                 if (num7 > 5)
@@ -242,7 +242,7 @@ namespace CALMEVIK
                                     try
                                     {
                                         num = Convert.ToInt32(array3[3]);
-                                        ChannelStatus[1] = num;
+                                        satellitesInViewBySystem[1] = num;
                                     }
                                     catch (Exception)
                                     {
@@ -308,8 +308,8 @@ namespace CALMEVIK
                             {
                                 if (text2.StartsWith(GetString(6218)) || text2.StartsWith(GetString(6234)))
                                 {
-                                    nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                    analysisBuffer += text2 + ":Parse---";
+                                    nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                    portInfoParseLog += text2 + ":Parse---";
                                     string[] array3 = text2.Split(',', '*');
                                     int num7 = array3.Length;
                                     if (num7 > 5)
@@ -317,7 +317,7 @@ namespace CALMEVIK
                                         try
                                         {
                                             num = Convert.ToInt32(array3[3]);
-                                            ChannelStatus[2] = num;
+                                            satellitesInViewBySystem[2] = num;
                                         }
                                         catch (Exception)
                                         {
@@ -425,8 +425,8 @@ namespace CALMEVIK
                                 {
                                     if (text2.StartsWith(GetString(6288)))
                                     {
-                                        nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                        analysisBuffer += text2 + ":Parse---";
+                                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                        portInfoParseLog += text2 + ":Parse---";
                                         string[] array3 = text2.Split(',', '*');
                                         int num7 = array3.Length;
                                         if (num7 > 5)
@@ -434,7 +434,7 @@ namespace CALMEVIK
                                             try
                                             {
                                                 num = Convert.ToInt32(array3[3]);
-                                                ChannelStatus[3] = num;
+                                                satellitesInViewBySystem[3] = num;
                                             }
                                             catch (Exception)
                                             {
@@ -520,8 +520,8 @@ namespace CALMEVIK
                                     {
                                         if (text2.StartsWith(GetString(6330)))
                                         {
-                                            nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                            analysisBuffer += text2 + ":Parse---";
+                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                            portInfoParseLog += text2 + ":Parse---";
                                             string[] array3 = text2.Split(',', '*');
                                             int num7 = array3.Length;
                                             if (num7 > 5)
@@ -529,7 +529,7 @@ namespace CALMEVIK
                                                 try
                                                 {
                                                     num = Convert.ToInt32(array3[3]);
-                                                    ChannelStatus[4] = num;
+                                                    satellitesInViewBySystem[4] = num;
                                                 }
                                                 catch (Exception)
                                                 {
@@ -637,8 +637,8 @@ namespace CALMEVIK
                                         {
                                             if (text2.StartsWith(GetString(6396)) || text2.StartsWith(GetString(6412)))
                                             {
-                                                nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                analysisBuffer += text2 + ":Parse---";
+                                                nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                                portInfoParseLog += text2 + ":Parse---";
                                                 string[] array3 = text2.Split(',', '*');
                                                 int num7 = array3.Length;
                                                 if (num7 > 5)
@@ -646,7 +646,7 @@ namespace CALMEVIK
                                                     try
                                                     {
                                                         num = Convert.ToInt32(array3[3]);
-                                                        ChannelStatus[5] = num;
+                                                        satellitesInViewBySystem[5] = num;
                                                     }
                                                     catch (Exception)
                                                     {
@@ -754,8 +754,8 @@ namespace CALMEVIK
                                             {
                                                 if (text2.Contains(GetString(228)))
                                                 {
-                                                    nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                    analysisBuffer += text2 + ":Parse---";
+                                                    nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                                    portInfoParseLog += text2 + ":Parse---";
                                                     string[] array3 = text2.Split(',', '*');
                                                     int num7 = array3.Length;
                                                     if (num7 > 14)
@@ -853,8 +853,8 @@ namespace CALMEVIK
                                                 {
                                                     if (text2.Contains(GetString(146)))
                                                     {
-                                                        nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                        analysisBuffer += text2 + ":Parse---";
+                                                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                                        portInfoParseLog += text2 + ":Parse---";
                                                         string[] array3 = text2.Split(',', '*');
                                                         int num7 = array3.Length;
                                                         if (num7 > 14)
@@ -955,8 +955,8 @@ namespace CALMEVIK
                                                     {
                                                         if (text2.Contains(GetString(352)))
                                                         {
-                                                            nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                            analysisBuffer += text2 + ":Parse---";
+                                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                                            portInfoParseLog += text2 + ":Parse---";
                                                             string[] array3 = text2.Split(',', '*');
                                                             int num7 = array3.Length;
                                                             if (num7 > 5)
@@ -1001,8 +1001,8 @@ namespace CALMEVIK
                                                         }
                                                         else
                                                         {
-                                                            nmeaBuffer = this.nmeaBuffer + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                            analysisBuffer += text2 + ":Parse---";
+                                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
+                                                            portInfoParseLog += text2 + ":Parse---";
                                                         }
                                                     }
                                                 }

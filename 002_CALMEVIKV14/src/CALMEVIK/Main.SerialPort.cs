@@ -11,41 +11,41 @@ namespace CALMEVIK
         #region 方法
         private void OnSignalTestClicked(object sender, EventArgs e)
         {
-            StatusMessages.Add(GetString(11188));
-            ErrorCodes.Add(23);
-            StatusMessages.Add(GetString(11202));
-            ErrorCodes.Add(26);
-            StatusMessages.Add(GetString(11212));
-            ErrorCodes.Add(36);
-            StatusMessages.Add(GetString(11222));
-            ErrorCodes.Add(28);
-            StatusMessages.Add(GetString(11236));
-            ErrorCodes.Add(12);
-            StatusMessages.Add(GetString(11250));
-            ErrorCodes.Add(28);
-            StatusMessages.Add(GetString(11258));
-            ErrorCodes.Add(46);
-            StatusMessages.Add(GetString(11212));
-            ErrorCodes.Add(36);
-            StatusMessages.Add(GetString(11268));
-            ErrorCodes.Add(58);
-            StatusMessages.Add(GetString(11282));
-            ErrorCodes.Add(10);
-            StatusMessages.Add(GetString(11296));
-            ErrorCodes.Add(23);
-            StatusMessages.Add(GetString(11304));
-            ErrorCodes.Add(26);
-            StatusMessages.Add(GetString(11316));
-            ErrorCodes.Add(36);
-            signal.setValue(StatusMessages, ErrorCodes, SignalCodes);
+            satelliteIds.Add(GetString(11188));
+            cnoValues.Add(23);
+            satelliteIds.Add(GetString(11202));
+            cnoValues.Add(26);
+            satelliteIds.Add(GetString(11212));
+            cnoValues.Add(36);
+            satelliteIds.Add(GetString(11222));
+            cnoValues.Add(28);
+            satelliteIds.Add(GetString(11236));
+            cnoValues.Add(12);
+            satelliteIds.Add(GetString(11250));
+            cnoValues.Add(28);
+            satelliteIds.Add(GetString(11258));
+            cnoValues.Add(46);
+            satelliteIds.Add(GetString(11212));
+            cnoValues.Add(36);
+            satelliteIds.Add(GetString(11268));
+            cnoValues.Add(58);
+            satelliteIds.Add(GetString(11282));
+            cnoValues.Add(10);
+            satelliteIds.Add(GetString(11296));
+            cnoValues.Add(23);
+            satelliteIds.Add(GetString(11304));
+            cnoValues.Add(26);
+            satelliteIds.Add(GetString(11316));
+            cnoValues.Add(36);
+            signal.setValue(satelliteIds, cnoValues, usedSatelliteIndexes);
         }
 
         private void ResizeChildWindows(object sender, EventArgs e)
         {
             try
             {
-                this.offsetX = GetControlWidth(GetFormMdiParent(this.portInfo)) / 2 - 12;
-                this.offsetY = GetControlHeight(GetFormMdiParent(this.portInfo)) / 2 - 49;
+                this.childWidth = GetControlWidth(GetFormMdiParent(this.portInfo)) / 2 - 12;
+                this.childHeight = GetControlHeight(GetFormMdiParent(this.portInfo)) / 2 - 49;
                 this.ArrangeChildWindows();
             }
             catch
@@ -76,25 +76,25 @@ namespace CALMEVIK
                     return;
                 }
                 SetToolStripItemText(this.connectMenuItem, GetString(11164));
-                this.ErrorCount = 0;
-                ClearIntStringDictionary(SentenceTypes);
-                ClearIntDoubleDictionary(snrByPrn);
-                ClearIntDoubleDictionary(elevationByPrn);
-                ClearIntDoubleDictionary(azimuthByPrn);
-                ClearIntDoubleDictionary(dopplerByPrn);
-                ClearIntDoubleDictionary(pseudorangeByPrn);
-                ClearIntDoubleDictionary(carrierPhaseByPrn);
-                ClearIntDoubleDictionary(AltitudeTable);
-                ClearIntStringDictionary(SentenceNames);
-                ClearIntDoubleDictionary(SpeedTable);
-                ClearIntDoubleDictionary(HeadingTable);
-                ClearIntDoubleDictionary(RangeTable);
-                ClearIntDoubleDictionary(CarrierTable);
-                ClearIntDoubleDictionary(PhaseTable);
-                ClearIntDoubleDictionary(PseudorangeTable);
-                ClearIntDoubleDictionary(DelayTable);
+                this.rmcCount = 0;
+                ClearIntStringDictionary(utcHistory);
+                ClearIntDoubleDictionary(altitudeHistory);
+                ClearIntDoubleDictionary(speedHistory);
+                ClearIntDoubleDictionary(pdopHistory);
+                ClearIntDoubleDictionary(hdopHistory);
+                ClearIntDoubleDictionary(vdopHistory);
+                ClearIntDoubleDictionary(satellitesInViewHistory);
+                ClearIntDoubleDictionary(satellitesUsedHistory);
+                ClearIntStringDictionary(sampledUtc);
+                ClearIntDoubleDictionary(sampledAltitude);
+                ClearIntDoubleDictionary(sampledSpeed);
+                ClearIntDoubleDictionary(sampledPdop);
+                ClearIntDoubleDictionary(sampledHdop);
+                ClearIntDoubleDictionary(sampledVdop);
+                ClearIntDoubleDictionary(sampledSatellitesInView);
+                ClearIntDoubleDictionary(sampledSatellitesUsed);
                 BuildOutputFileName();
-                this.ChannelStatus = new int[6];
+                this.satellitesInViewBySystem = new int[6];
                 is_location = true;
                 threadflag = 1;
                 LocationThread = new Thread(new ThreadStart(dele_Location));

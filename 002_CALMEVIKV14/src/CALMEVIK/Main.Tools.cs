@@ -98,8 +98,8 @@ namespace CALMEVIK
             ShowFormDialog(timeOutSeting);
             if (GetFormDialogResult(timeOutSeting) == DialogResult.OK)
             {
-                this.errorCount = timeOutSeting.timeOut;
-                ApplyTimeout(this.ttffInfo, errorCount);
+                this.ttffTimeout = timeOutSeting.timeOut;
+                ApplyTimeout(this.ttffInfo, ttffTimeout);
             }
             DisposeObject(timeOutSeting);
         }

@@ -12,9 +12,9 @@ namespace CALMEVIK
         {
                 if (signal != null && !signal.IsDisposed)
                 {
-                    signal.Location = new Point(this.offsetX + 1, 0);
-                    signal.Width = this.offsetX;
-                    signal.Height = this.offsetY;
+                    signal.Location = new Point(this.childWidth + 1, 0);
+                    signal.Width = this.childWidth;
+                    signal.Height = this.childHeight;
                     signal.Show();
                     signal.Activate();
                     signal.WindowState = FormWindowState.Normal;
@@ -23,9 +23,9 @@ namespace CALMEVIK
                 {
                     signal = new Signal();
                     signal.MdiParent = this;
-                    signal.Location = new Point(this.offsetX + 1, 0);
-                    signal.Width = this.offsetX;
-                    signal.Height = this.offsetY;
+                    signal.Location = new Point(this.childWidth + 1, 0);
+                    signal.Width = this.childWidth;
+                    signal.Height = this.childHeight;
                     signal.Show();
                 }
         }
@@ -34,9 +34,9 @@ namespace CALMEVIK
         {
                 if (track != null && !track.IsDisposed)
                 {
-                    track.Location = new Point(0, this.offsetY + 1);
-                    track.Width = this.offsetX;
-                    track.Height = this.offsetY;
+                    track.Location = new Point(0, this.childHeight + 1);
+                    track.Width = this.childWidth;
+                    track.Height = this.childHeight;
                     track.Show();
                     track.Activate();
                     track.WindowState = FormWindowState.Normal;
@@ -45,9 +45,9 @@ namespace CALMEVIK
                 {
                     track = new Track();
                     track.MdiParent = this;
-                    track.Location = new Point(0, this.offsetY + 1);
-                    track.Width = this.offsetX;
-                    track.Height = this.offsetY;
+                    track.Location = new Point(0, this.childHeight + 1);
+                    track.Width = this.childWidth;
+                    track.Height = this.childHeight;
                     track.Show();
                 }
         }
@@ -72,8 +72,8 @@ namespace CALMEVIK
             }
             currentSettings = new SetInfo();
             currentSettings.Show();
-            currentSettings.Width = this.offsetX;
-            currentSettings.Height = this.offsetY;
+            currentSettings.Width = this.childWidth;
+            currentSettings.Height = this.childHeight;
         }
         private void OnSettingsClicked(System.Object sender, System.EventArgs e)
         {
@@ -87,7 +87,7 @@ namespace CALMEVIK
             portname = ((string)(SetInfo.portname));
             baudrate = SetInfo.baudrate;
             platForm = SetInfo.m_GPSPlatForm;
-            this.DataPath = ((string)(SetInfo.scriptname));
+            this.scriptName = ((string)(SetInfo.scriptname));
             s = platForm != MyEnum.GPSPlatform.BROADCOM;
             if (s)
             {
@@ -98,7 +98,7 @@ namespace CALMEVIK
                 settingsWindowMenuItem.Visible = true;
             }
             this.ArrangeChildWindows();
-            portInfo.newuartconnection(portname, baudrate, platForm, DataPath);
+            portInfo.newuartconnection(portname, baudrate, platForm, scriptName);
         }
         private void OnConnectButtonClicked(System.Object sender, System.EventArgs e)
         {
@@ -111,8 +111,8 @@ namespace CALMEVIK
                 if (this.portInfo != null && !this.portInfo.IsDisposed)
                 {
                     this.portInfo.Location = new Point(0, 0);
-                    this.portInfo.Width = this.offsetX;
-                    this.portInfo.Height = this.offsetY;
+                    this.portInfo.Width = this.childWidth;
+                    this.portInfo.Height = this.childHeight;
                     this.portInfo.WindowState = FormWindowState.Normal;
                     this.portInfo.Show();
                 }
@@ -121,16 +121,16 @@ namespace CALMEVIK
                     this.portInfo = new PortInfo();
                     this.portInfo.MdiParent = this;
                     this.portInfo.Location = new Point(0, 0);
-                    this.portInfo.Width = this.offsetX;
-                    this.portInfo.Height = this.offsetY;
+                    this.portInfo.Width = this.childWidth;
+                    this.portInfo.Height = this.childHeight;
                     this.portInfo.Show();
                 }
 
                 if (signal != null && !signal.IsDisposed)
                 {
-                    signal.Location = new Point(this.offsetX + 1, 0);
-                    signal.Width = this.offsetX;
-                    signal.Height = this.offsetY;
+                    signal.Location = new Point(this.childWidth + 1, 0);
+                    signal.Width = this.childWidth;
+                    signal.Height = this.childHeight;
                     signal.WindowState = FormWindowState.Normal;
                     signal.Show();
                 }
@@ -138,17 +138,17 @@ namespace CALMEVIK
                 {
                     signal = new Signal();
                     signal.MdiParent = this;
-                    signal.Location = new Point(this.offsetX + 1, 0);
-                    signal.Width = this.offsetX;
-                    signal.Height = this.offsetY;
+                    signal.Location = new Point(this.childWidth + 1, 0);
+                    signal.Width = this.childWidth;
+                    signal.Height = this.childHeight;
                     signal.Show();
                 }
 
                 if (this.track != null && !this.track.IsDisposed)
                 {
-                    this.track.Location = new Point(0, this.offsetY + 1);
-                    this.track.Width = this.offsetX;
-                    this.track.Height = this.offsetY;
+                    this.track.Location = new Point(0, this.childHeight + 1);
+                    this.track.Width = this.childWidth;
+                    this.track.Height = this.childHeight;
                     this.track.WindowState = FormWindowState.Normal;
                     this.track.Show();
                 }
@@ -156,17 +156,17 @@ namespace CALMEVIK
                 {
                     this.track = new Track();
                     this.track.MdiParent = this;
-                    this.track.Location = new Point(0, this.offsetY + 1);
-                    this.track.Width = this.offsetX;
-                    this.track.Height = this.offsetY;
+                    this.track.Location = new Point(0, this.childHeight + 1);
+                    this.track.Width = this.childWidth;
+                    this.track.Height = this.childHeight;
                     this.track.Show();
                 }
 
                 if (nmea_analysis != null && !nmea_analysis.IsDisposed)
                 {
-                    nmea_analysis.Location = new Point(this.offsetX + 1, this.offsetY + 1);
-                    nmea_analysis.Width = this.offsetX;
-                    nmea_analysis.Height = this.offsetY;
+                    nmea_analysis.Location = new Point(this.childWidth + 1, this.childHeight + 1);
+                    nmea_analysis.Width = this.childWidth;
+                    nmea_analysis.Height = this.childHeight;
                     nmea_analysis.WindowState = FormWindowState.Normal;
                     nmea_analysis.Show();
                 }
@@ -174,9 +174,9 @@ namespace CALMEVIK
                 {
                     nmea_analysis = new NMEA_Analysis();
                     nmea_analysis.MdiParent = this;
-                    nmea_analysis.Location = new Point(this.offsetX + 1, this.offsetY + 1);
-                    nmea_analysis.Width = this.offsetX;
-                    nmea_analysis.Height = this.offsetY;
+                    nmea_analysis.Location = new Point(this.childWidth + 1, this.childHeight + 1);
+                    nmea_analysis.Width = this.childWidth;
+                    nmea_analysis.Height = this.childHeight;
                     nmea_analysis.Show();
                 }
             }

@@ -45,39 +45,39 @@ namespace CALMEVIK
         public Main()
         {
             components = null;
-            DataPath = string.Empty;
-            StatusMessages = new List<string>();
-            ErrorCodes = new List<int>();
-            elevationList = new List<int>();
+            scriptName = string.Empty;
+            satelliteIds = new List<string>();
+            cnoValues = new List<int>();
+            cnoL5Values = new List<int>();
             signalNames = new List<string>();
-            SignalCodes = new List<int>();
+            usedSatelliteIndexes = new List<int>();
             frequencyList = new List<int>();
-            SentenceTypes = new Dictionary<int, string>();
-            snrByPrn = new Dictionary<int, double>();
-            carrierPhaseByPrn = new Dictionary<int, double>();
-            CarrierTable = new Dictionary<int, double>();
-            elevationByPrn = new Dictionary<int, double>();
-            azimuthByPrn = new Dictionary<int, double>();
-            pseudorangeByPrn = new Dictionary<int, double>();
-            dopplerByPrn = new Dictionary<int, double>();
-            HeadingTable = new Dictionary<int, double>();
-            AltitudeTable = new Dictionary<int, double>();
-            SpeedTable = new Dictionary<int, double>();
-            RangeTable = new Dictionary<int, double>();
-            PhaseTable = new Dictionary<int, double>();
-            SentenceNames = new Dictionary<int, string>();
-            PseudorangeTable = new Dictionary<int, double>();
-            DelayTable = new Dictionary<int, double>();
-            offsetY = 0;
-            offsetX = 0;
-            ChannelStatus = new int[6];
+            utcHistory = new Dictionary<int, string>();
+            altitudeHistory = new Dictionary<int, double>();
+            satellitesInViewHistory = new Dictionary<int, double>();
+            sampledHdop = new Dictionary<int, double>();
+            speedHistory = new Dictionary<int, double>();
+            pdopHistory = new Dictionary<int, double>();
+            vdopHistory = new Dictionary<int, double>();
+            hdopHistory = new Dictionary<int, double>();
+            sampledSpeed = new Dictionary<int, double>();
+            satellitesUsedHistory = new Dictionary<int, double>();
+            sampledAltitude = new Dictionary<int, double>();
+            sampledPdop = new Dictionary<int, double>();
+            sampledVdop = new Dictionary<int, double>();
+            sampledUtc = new Dictionary<int, string>();
+            sampledSatellitesInView = new Dictionary<int, double>();
+            sampledSatellitesUsed = new Dictionary<int, double>();
+            childHeight = 0;
+            childWidth = 0;
+            satellitesInViewBySystem = new int[6];
             autoReconnect = true;
-            errorCount = 200;
-            ErrorCount = 0;
-            lastCommand = (string)MyEnums.GetEnumDescription((MyEnum.GPGLL)0);
-            analysisBuffer = string.Empty;
-            nmeaBuffer = string.Empty;
-            hintText = (string)MyEnums.GetEnumDescription((MyEnum.GPGLL)4);
+            ttffTimeout = 200;
+            rmcCount = 0;
+            sentencePattern = (string)MyEnums.GetEnumDescription((MyEnum.GPGLL)0);
+            portInfoParseLog = string.Empty;
+            nmeaAnalysisLog = string.Empty;
+            rmcPattern = (string)MyEnums.GetEnumDescription((MyEnum.GPGLL)4);
             LogFileName = string.Empty;
             dataDirectory = string.Empty;
             isPortOpen = false;
@@ -157,8 +157,8 @@ namespace CALMEVIK
                 ttffInfo.MdiParent = this;//给TTFF页面一个父级
                 download.MdiParent = this;
 
-                offsetX = (portInfo.MdiParent.Width) / 2 - 12;
-                offsetY = (portInfo.MdiParent.Height) / 2 - 49;
+                childWidth = (portInfo.MdiParent.Width) / 2 - 12;
+                childHeight = (portInfo.MdiParent.Height) / 2 - 49;
 
                 OnMyValueChanged += new MyValueChanged(RefreshPortConnection);
             }
@@ -184,20 +184,20 @@ namespace CALMEVIK
                 portInfo = new PortInfo();
                 portInfo.MdiParent = this;
                 portInfo.Location = new Point(0, 0);
-                portInfo.Width = offsetX;
-                portInfo.Height = offsetY;
+                portInfo.Width = childWidth;
+                portInfo.Height = childHeight;
                 portInfo.Show();
-                SetPortInfoValues(portInfo, portname, baudrate, platForm, DataPath);
+                SetPortInfoValues(portInfo, portname, baudrate, platForm, scriptName);
             }
             else
             {
                 portInfo.Location = new Point(0, 0);
-                portInfo.Width = offsetX;
-                portInfo.Height = offsetY;
+                portInfo.Width = childWidth;
+                portInfo.Height = childHeight;
                 portInfo.Show();
                 portInfo.Activate();
                 portInfo.WindowState = FormWindowState.Normal;
-                SetPortInfoValues(portInfo, portname, baudrate, platForm, DataPath);
+                SetPortInfoValues(portInfo, portname, baudrate, platForm, scriptName);
             }
         }
 
@@ -208,16 +208,16 @@ namespace CALMEVIK
             {
                 nmea_analysis = new NMEA_Analysis();
                 nmea_analysis.MdiParent = this;
-                nmea_analysis.Location = new Point(offsetX + 1, offsetY + 1);
-                nmea_analysis.Width = offsetX;
-                nmea_analysis.Height = offsetY;
+                nmea_analysis.Location = new Point(childWidth + 1, childHeight + 1);
+                nmea_analysis.Width = childWidth;
+                nmea_analysis.Height = childHeight;
                 nmea_analysis.Show();
             }
             else
             {
-                nmea_analysis.Location = new Point(offsetX + 1, offsetY + 1);
-                nmea_analysis.Width = offsetX;
-                nmea_analysis.Height = offsetY;
+                nmea_analysis.Location = new Point(childWidth + 1, childHeight + 1);
+                nmea_analysis.Width = childWidth;
+                nmea_analysis.Height = childHeight;
                 nmea_analysis.Show();
                 nmea_analysis.Activate();
                 nmea_analysis.WindowState = FormWindowState.Normal;
