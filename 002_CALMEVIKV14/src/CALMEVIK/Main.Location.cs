@@ -14,28 +14,28 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void CollectSatelliteLists()
         {
-            int i = 0;
+            int satelliteIndex = 0;
             this.satelliteIds.Clear();
             this.cnoValues.Clear();
             this.cnoL5Values.Clear();
             this.usedSatelliteIndexes.Clear();
             if (this.locationInfo.satelliteSCID.Count <= 0)
                 return;
-            foreach (KeyValuePair<string, Sattlelite_Info> SCID_pair in this.locationInfo.satelliteSCID)    //列出字典中每個資料的內容
+            foreach (KeyValuePair<string, Sattlelite_Info> satellitePair in this.locationInfo.satelliteSCID)    //列出字典中每個資料的內容
             {
-                Sattlelite_Info math = SCID_pair.Value;
-                this.satelliteIds.Add(math.satelliteSCID);
-                this.cnoValues.Add(math.satelliteSCID_CNO);
-                this.cnoL5Values.Add(math.satelliteSCID_CNOL5);
+                Sattlelite_Info satellite = satellitePair.Value;
+                this.satelliteIds.Add(satellite.satelliteSCID);
+                this.cnoValues.Add(satellite.satelliteSCID_CNO);
+                this.cnoL5Values.Add(satellite.satelliteSCID_CNOL5);
 
                 for (int j = 0; j < this.usedSatelliteIds.Count; j++)
                 {
-                    if (math.satelliteSCID == this.usedSatelliteIds[j])
+                    if (satellite.satelliteSCID == this.usedSatelliteIds[j])
                     {
-                        this.usedSatelliteIndexes.Add(i);
+                        this.usedSatelliteIndexes.Add(satelliteIndex);
                     }
                 }
-                i++;
+                satelliteIndex++;
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -93,7 +93,7 @@ namespace CALMEVIK
         
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CopySampledRecords(int i)
+        private void CopySampledRecords(int sampleStep)
         {
             int count = 0;
 
@@ -108,7 +108,7 @@ namespace CALMEVIK
 
             foreach (KeyValuePair<int, string> kvp in this.utcHistory)
             {
-                if (count % i == 0)
+                if (count % sampleStep == 0)
                 {
                     this.sampledUtc.Add(kvp.Key, kvp.Value);
                     this.sampledAltitude.Add(kvp.Key, this.altitudeHistory[kvp.Key]);

@@ -12,55 +12,55 @@ namespace CALMEVIK
     public partial class Main : Form
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ParseNmeaSentence(string e)
+        private void ParseNmeaSentence(string receivedText)
         {
             try
             {
-                string text = e.Replace(GetString(5934), string.Empty);
-                string[] array = Regex.Split(text, GetString(5940));
-                int num = 0;
-                int num2 = 0;
-                int num3 = 0;
-                int num4 = 0;
-                int num5 = 0;
-                string[] array2 = array;
-                foreach (string text2 in array2)
+                string nmeaText = receivedText.Replace(GetString(5934), string.Empty);
+                string[] sentences = Regex.Split(nmeaText, GetString(5940));
+                int satellitesInView = 0;
+                int satelliteId = 0;
+                int cno = 0;
+                int elevation = 0;
+                int azimuth = 0;
+                string[] array2 = sentences;
+                foreach (string sentence in array2)
                 {
-                    if (!text2.StartsWith("$") || !Regex.Match(text2, sentencePattern).Success)
+                    if (!sentence.StartsWith("$") || !Regex.Match(sentence, sentencePattern).Success)
                     {
-                        endAnalyInfo = text2;
+                        endAnalyInfo = sentence;
                         return;
                     }
-                    if (Regex.Match(text2, rmcPattern).Success)
+                    if (Regex.Match(sentence, rmcPattern).Success)
                     {
                         Thread.Sleep(10);
                         StoreLocationData();
                         ResetLocationFields();
-                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                        portInfoParseLog += text2 + ":Parse---";
-                        string[] array3 = text2.Split(',', '*');
-                        if (array3.Length > 12)
+                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                        portInfoParseLog += sentence + ":Parse---";
+                        string[] fields = sentence.Split(',', '*');
+                        if (fields.Length > 12)
                         {
                             rmcCount++;
-                            if (array3[1] != "" || array3[1] != string.Empty)
+                            if (fields[1] != "" || fields[1] != string.Empty)
                             {
-                                locationInfo.RMC_Location_UTC = array3[1];
+                                locationInfo.RMC_Location_UTC = fields[1];
                             }
-                            if (array3[2] == GetString(5426) || array3[2] == GetString(6022))
+                            if (fields[2] == GetString(5426) || fields[2] == GetString(6022))
                             {
-                                locationInfo.RMC_Location_Status = array3[2];
+                                locationInfo.RMC_Location_Status = fields[2];
                             }
-                            if (array3[4] == GetString(6028) || array3[4] == GetString(6034))
+                            if (fields[4] == GetString(6028) || fields[4] == GetString(6034))
                             {
-                                locationInfo.RMC_Location_Longitude = array3[4];
+                                locationInfo.RMC_Location_Longitude = fields[4];
                             }
-                            if (array3[6] == GetString(6040) || array3[6] == GetString(6046))
+                            if (fields[6] == GetString(6040) || fields[6] == GetString(6046))
                             {
-                                locationInfo.RMC_Location_Latitude = array3[6];
+                                locationInfo.RMC_Location_Latitude = fields[6];
                             }
                             try
                             {
-                                locationInfo.RMC_Location_Longitude_Numb = array3[3];
+                                locationInfo.RMC_Location_Longitude_Numb = fields[3];
                             }
                             catch (Exception)
                             {
@@ -68,7 +68,7 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                locationInfo.RMC_Location_Latitude_Numb = array3[5];
+                                locationInfo.RMC_Location_Latitude_Numb = fields[5];
                             }
                             catch (Exception)
                             {
@@ -76,68 +76,68 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                locationInfo.RMC_Location_Speed = Math.Round(Convert.ToDouble(array3[7]), 2);
+                                locationInfo.RMC_Location_Speed = Math.Round(Convert.ToDouble(fields[7]), 2);
                             }
                             catch (Exception)
                             {
                                 locationInfo.RMC_Location_Speed = 0.0;
                             }
-                            if (array3[9] != "")
+                            if (fields[9] != "")
                             {
-                                string text3 = array3[9];
-                                string text4 = string.Empty;
-                                string text5 = string.Empty;
-                                string text6 = string.Empty;
-                                if (text3.Length == 6)
+                                string date = fields[9];
+                                string year = string.Empty;
+                                string month = string.Empty;
+                                string day = string.Empty;
+                                if (date.Length == 6)
                                 {
-                                    text4 = GetString(6052) + text3.Substring(4, 2);
-                                    text5 = text3.Substring(2, 2);
-                                    text6 = text3.Substring(0, 2);
+                                    year = GetString(6052) + date.Substring(4, 2);
+                                    month = date.Substring(2, 2);
+                                    day = date.Substring(0, 2);
                                 }
                                 else
                                 {
-                                    if (text3.Length == 5)
+                                    if (date.Length == 5)
                                     {
-                                        text4 = GetString(6052) + text3.Substring(3, 2);
-                                        text5 = text3.Substring(1, 2);
-                                        text6 = GetString(3538) + text3.Substring(0, 1);
+                                        year = GetString(6052) + date.Substring(3, 2);
+                                        month = date.Substring(1, 2);
+                                        day = GetString(3538) + date.Substring(0, 1);
                                     }
                                 }
-                                locationInfo.RMC_UTC_Date = string.Format(GetString(6060), text4, text5, text6);
+                                locationInfo.RMC_UTC_Date = string.Format(GetString(6060), year, month, day);
                             }
                             else
                             {
                                 locationInfo.RMC_UTC_Date = "";
                             }
-                            locationInfo.RMC_Location_Mode_Indication = array3[12];
+                            locationInfo.RMC_Location_Mode_Indication = fields[12];
                         }
                     }
                     else
                     {
-                        if (text2.StartsWith(GetString(6086)))
+                        if (sentence.StartsWith(GetString(6086)))
                         {
-                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                            portInfoParseLog += text2 + ":Parse---";
-                            string[] array3 = text2.Split(',', '*');
-                            int num7 = array3.Length;
-                            if (num7 > 5)
+                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                            portInfoParseLog += sentence + ":Parse---";
+                            string[] fields = sentence.Split(',', '*');
+                            int fieldCount = fields.Length;
+                            if (fieldCount > 5)
                             {
                                 try
                                 {
-                                    num = Convert.ToInt32(array3[3]);
-                                    satellitesInViewBySystem[0] = num;
+                                    satellitesInView = Convert.ToInt32(fields[3]);
+                                    satellitesInViewBySystem[0] = satellitesInView;
                                 }
                                 catch (Exception)
                                 {
-                                    num = 0;
+                                    satellitesInView = 0;
                                     continue;
                                 }
-                                int num8 = (num7 - 5) / 4;
-                                for (int k = 0; k < num8; k++)
+                                int satellitesInSentence = (fieldCount - 5) / 4;
+                                for (int satelliteIndex = 0; satelliteIndex < satellitesInSentence; satelliteIndex++)
                                 {
                                     try
                                     {
-                                        num2 = Convert.ToInt32(array3[4 + k * 4]);
+                                        satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                     }
                                     catch (Exception)
                                     {
@@ -145,83 +145,83 @@ namespace CALMEVIK
                                     }
                                     try
                                     {
-                                        num3 = Convert.ToInt32(array3[7 + k * 4]);
+                                        cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                     }
                                     catch (Exception)
                                     {
-                                        num3 = 0;
+                                        cno = 0;
                                     }
                                     try
                                     {
-                                        num4 = Convert.ToInt32(array3[5 + k * 4]);
+                                        elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                     }
                                     catch (Exception)
                                     {
-                                        num4 = 0;
+                                        elevation = 0;
                                     }
                                     try
                                     {
-                                        num5 = Convert.ToInt32(array3[6 + k * 4]);
+                                        azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                     }
                                     catch (Exception)
                                     {
-                                        num5 = 0;
+                                        azimuth = 0;
                                     }
-                                    int num9 = 0;
+                                    int signalId = 0;
                                     try
                                     {
-                                        num9 = Convert.ToInt32(array3[array3.Length - 2]);
+                                        signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                     }
                                     catch (Exception)
                                     {
                                         continue;
                                     }
                                     satelliteInfo = new Sattlelite_Info();
-                                    satelliteInfo.satelliteSCIDNumb = num2;
-                                    satelliteInfo.satelliteSCID = GetString(6102) + num2;
+                                    satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                    satelliteInfo.satelliteSCID = GetString(6102) + satelliteId;
                                     satelliteInfo.satelliteSCID_Galaxy = GetString(6108);
                                     if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                     {
-                                        if (num9 == 1)
+                                        if (signalId == 1)
                                         {
                                             satelliteInfo.satelliteSCID_Baud = GetString(6118);
-                                            satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                            satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                            satelliteInfo.satelliteSCID_CNO = num3;
+                                            satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                            satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                            satelliteInfo.satelliteSCID_CNO = cno;
                                             satelliteInfo.satelliteSCID_CNOL5 = 0;
                                         }
                                         else
                                         {
-                                            if (num9 == 8)
+                                            if (signalId == 8)
                                             {
                                                 satelliteInfo.satelliteSCID_Baud = GetString(6126);
                                                 satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                 satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
-                                                satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                                satelliteInfo.satelliteSCID_CNOL5 = cno;
                                             }
                                         }
                                         locationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                     }
                                     else
                                     {
-                                        if (num9 == 1)
+                                        if (signalId == 1)
                                         {
                                             satelliteInfo.satelliteSCID_Baud = GetString(6118);
-                                            satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                            satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                            satelliteInfo.satelliteSCID_CNO = num3;
+                                            satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                            satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                            satelliteInfo.satelliteSCID_CNO = cno;
                                             satelliteInfo.satelliteSCID_CNOL5 = 0;
                                         }
                                         else
                                         {
-                                            if (num9 == 8)
+                                            if (signalId == 8)
                                             {
                                                 satelliteInfo.satelliteSCID_Baud = GetString(6126);
-                                                satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
+                                                satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                 satelliteInfo.satelliteSCID_CNO = 0;
-                                                satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                                satelliteInfo.satelliteSCID_CNOL5 = cno;
                                             }
                                         }
                                         locationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
@@ -231,30 +231,30 @@ namespace CALMEVIK
                         }
                         else
                         {
-                            if (text2.StartsWith(GetString(6140)) || text2.StartsWith(GetString(6156)) || text2.StartsWith(GetString(6172)))
+                            if (sentence.StartsWith(GetString(6140)) || sentence.StartsWith(GetString(6156)) || sentence.StartsWith(GetString(6172)))
                             {
-                                nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                portInfoParseLog += text2 + ":Parse---";
-                                string[] array3 = text2.Split(',', '*');
-                                int num7 = array3.Length;
-                                if (num7 > 5)
+                                nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                portInfoParseLog += sentence + ":Parse---";
+                                string[] fields = sentence.Split(',', '*');
+                                int fieldCount = fields.Length;
+                                if (fieldCount > 5)
                                 {
                                     try
                                     {
-                                        num = Convert.ToInt32(array3[3]);
-                                        satellitesInViewBySystem[1] = num;
+                                        satellitesInView = Convert.ToInt32(fields[3]);
+                                        satellitesInViewBySystem[1] = satellitesInView;
                                     }
                                     catch (Exception)
                                     {
-                                        num = 0;
+                                        satellitesInView = 0;
                                         continue;
                                     }
-                                    int num8 = (num7 - 5) / 4;
-                                    for (int k = 0; k < num8; k++)
+                                    int satellitesInSentence = (fieldCount - 5) / 4;
+                                    for (int satelliteIndex = 0; satelliteIndex < satellitesInSentence; satelliteIndex++)
                                     {
                                         try
                                         {
-                                            num2 = Convert.ToInt32(array3[4 + k * 4]);
+                                            satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                         }
                                         catch (Exception)
                                         {
@@ -262,37 +262,37 @@ namespace CALMEVIK
                                         }
                                         try
                                         {
-                                            num3 = Convert.ToInt32(array3[7 + k * 4]);
+                                            cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                         }
                                         catch (Exception)
                                         {
-                                            num3 = 0;
+                                            cno = 0;
                                         }
                                         try
                                         {
-                                            num4 = Convert.ToInt32(array3[5 + k * 4]);
+                                            elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                         }
                                         catch (Exception)
                                         {
-                                            num4 = 0;
+                                            elevation = 0;
                                         }
                                         try
                                         {
-                                            num5 = Convert.ToInt32(array3[6 + k * 4]);
+                                            azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                         }
                                         catch (Exception)
                                         {
-                                            num5 = 0;
+                                            azimuth = 0;
                                         }
                                         satelliteInfo = new Sattlelite_Info();
                                         satelliteInfo.satelliteSCID_Baud = "Data service";
-                                        satelliteInfo.satelliteSCIDNumb = num2;
-                                        satelliteInfo.satelliteSCID = GetString(6196) + num2;
+                                        satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                        satelliteInfo.satelliteSCID = GetString(6196) + satelliteId;
                                         satelliteInfo.satelliteSCID_Galaxy = GetString(6204);
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
-                                        satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                         if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                         {
                                             locationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
@@ -306,30 +306,30 @@ namespace CALMEVIK
                             }
                             else
                             {
-                                if (text2.StartsWith(GetString(6218)) || text2.StartsWith(GetString(6234)))
+                                if (sentence.StartsWith(GetString(6218)) || sentence.StartsWith(GetString(6234)))
                                 {
-                                    nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                    portInfoParseLog += text2 + ":Parse---";
-                                    string[] array3 = text2.Split(',', '*');
-                                    int num7 = array3.Length;
-                                    if (num7 > 5)
+                                    nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                    portInfoParseLog += sentence + ":Parse---";
+                                    string[] fields = sentence.Split(',', '*');
+                                    int fieldCount = fields.Length;
+                                    if (fieldCount > 5)
                                     {
                                         try
                                         {
-                                            num = Convert.ToInt32(array3[3]);
-                                            satellitesInViewBySystem[2] = num;
+                                            satellitesInView = Convert.ToInt32(fields[3]);
+                                            satellitesInViewBySystem[2] = satellitesInView;
                                         }
                                         catch (Exception)
                                         {
-                                            num = 0;
+                                            satellitesInView = 0;
                                             continue;
                                         }
-                                        int num8 = (num7 - 5) / 4;
-                                        for (int k = 0; k < num8; k++)
+                                        int satellitesInSentence = (fieldCount - 5) / 4;
+                                        for (int satelliteIndex = 0; satelliteIndex < satellitesInSentence; satelliteIndex++)
                                         {
                                             try
                                             {
-                                                num2 = Convert.ToInt32(array3[4 + k * 4]);
+                                                satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                             }
                                             catch (Exception)
                                             {
@@ -337,83 +337,83 @@ namespace CALMEVIK
                                             }
                                             try
                                             {
-                                                num3 = Convert.ToInt32(array3[7 + k * 4]);
+                                                cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                             }
                                             catch (Exception)
                                             {
-                                                num3 = 0;
+                                                cno = 0;
                                             }
                                             try
                                             {
-                                                num4 = Convert.ToInt32(array3[5 + k * 4]);
+                                                elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                             }
                                             catch (Exception)
                                             {
-                                                num4 = 0;
+                                                elevation = 0;
                                             }
                                             try
                                             {
-                                                num5 = Convert.ToInt32(array3[6 + k * 4]);
+                                                azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                             }
                                             catch (Exception)
                                             {
-                                                num5 = 0;
+                                                azimuth = 0;
                                             }
-                                            int num9 = 0;
+                                            int signalId = 0;
                                             try
                                             {
-                                                num9 = Convert.ToInt32(array3[array3.Length - 2]);
+                                                signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                             }
                                             catch (Exception)
                                             {
                                                 continue;
                                             }
                                             satelliteInfo = new Sattlelite_Info();
-                                            satelliteInfo.satelliteSCIDNumb = num2;
-                                            satelliteInfo.satelliteSCID = GetString(6250) + num2;
+                                            satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                            satelliteInfo.satelliteSCID = GetString(6250) + satelliteId;
                                             satelliteInfo.satelliteSCID_Galaxy = GetString(6256);
                                             if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                             {
-                                                if (num9 == 1)
+                                                if (signalId == 1)
                                                 {
                                                     satelliteInfo.satelliteSCID_Baud = GetString(6266);
-                                                    satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                    satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                                    satelliteInfo.satelliteSCID_CNO = num3;
+                                                    satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                    satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                                    satelliteInfo.satelliteSCID_CNO = cno;
                                                     satelliteInfo.satelliteSCID_CNOL5 = 0;
                                                 }
                                                 else
                                                 {
-                                                    if (num9 == 8)
+                                                    if (signalId == 8)
                                                     {
                                                         satelliteInfo.satelliteSCID_Baud = GetString(6274);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                         satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
-                                                        satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                                     }
                                                 }
                                                 locationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                             }
                                             else
                                             {
-                                                if (num9 == 1)
+                                                if (signalId == 1)
                                                 {
                                                     satelliteInfo.satelliteSCID_Baud = GetString(6266);
-                                                    satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                    satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                                    satelliteInfo.satelliteSCID_CNO = num3;
+                                                    satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                    satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                                    satelliteInfo.satelliteSCID_CNO = cno;
                                                     satelliteInfo.satelliteSCID_CNOL5 = 0;
                                                 }
                                                 else
                                                 {
-                                                    if (num9 == 8)
+                                                    if (signalId == 8)
                                                     {
                                                         satelliteInfo.satelliteSCID_Baud = GetString(6274);
-                                                        satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                        satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
+                                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                         satelliteInfo.satelliteSCID_CNO = 0;
-                                                        satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                                     }
                                                 }
                                                 locationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
@@ -423,30 +423,30 @@ namespace CALMEVIK
                                 }
                                 else
                                 {
-                                    if (text2.StartsWith(GetString(6288)))
+                                    if (sentence.StartsWith(GetString(6288)))
                                     {
-                                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                        portInfoParseLog += text2 + ":Parse---";
-                                        string[] array3 = text2.Split(',', '*');
-                                        int num7 = array3.Length;
-                                        if (num7 > 5)
+                                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                        portInfoParseLog += sentence + ":Parse---";
+                                        string[] fields = sentence.Split(',', '*');
+                                        int fieldCount = fields.Length;
+                                        if (fieldCount > 5)
                                         {
                                             try
                                             {
-                                                num = Convert.ToInt32(array3[3]);
-                                                satellitesInViewBySystem[3] = num;
+                                                satellitesInView = Convert.ToInt32(fields[3]);
+                                                satellitesInViewBySystem[3] = satellitesInView;
                                             }
                                             catch (Exception)
                                             {
-                                                num = 0;
+                                                satellitesInView = 0;
                                                 continue;
                                             }
-                                            int num8 = (num7 - 5) / 4;
-                                            for (int k = 0; k < num8; k++)
+                                            int satellitesInSentence = (fieldCount - 5) / 4;
+                                            for (int satelliteIndex = 0; satelliteIndex < satellitesInSentence; satelliteIndex++)
                                             {
                                                 try
                                                 {
-                                                    num2 = Convert.ToInt32(array3[4 + k * 4]);
+                                                    satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                                 }
                                                 catch (Exception)
                                                 {
@@ -454,61 +454,61 @@ namespace CALMEVIK
                                                 }
                                                 try
                                                 {
-                                                    num3 = Convert.ToInt32(array3[7 + k * 4]);
+                                                    cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                                 }
                                                 catch (Exception)
                                                 {
-                                                    num3 = 0;
+                                                    cno = 0;
                                                 }
                                                 try
                                                 {
-                                                    num4 = Convert.ToInt32(array3[5 + k * 4]);
+                                                    elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                                 }
                                                 catch (Exception)
                                                 {
-                                                    num4 = 0;
+                                                    elevation = 0;
                                                 }
                                                 try
                                                 {
-                                                    num5 = Convert.ToInt32(array3[6 + k * 4]);
+                                                    azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                                 }
                                                 catch (Exception)
                                                 {
-                                                    num5 = 0;
+                                                    azimuth = 0;
                                                 }
-                                                int num9 = 0;
+                                                int signalId = 0;
                                                 try
                                                 {
-                                                    num9 = Convert.ToInt32(array3[array3.Length - 2]);
+                                                    signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                                 }
                                                 catch (Exception)
                                                 {
                                                     continue;
                                                 }
                                                 satelliteInfo = new Sattlelite_Info();
-                                                satelliteInfo.satelliteSCIDNumb = num2;
-                                                satelliteInfo.satelliteSCID = GetString(6304) + num2;
+                                                satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                                satelliteInfo.satelliteSCID = GetString(6304) + satelliteId;
                                                 satelliteInfo.satelliteSCID_Galaxy = GetString(6312);
                                                 if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                                 {
-                                                    if (num9 == 1)
+                                                    if (signalId == 1)
                                                     {
                                                         satelliteInfo.satelliteSCID_Baud = GetString(6118);
-                                                        satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                        satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                                        satelliteInfo.satelliteSCID_CNO = num3;
+                                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                                        satelliteInfo.satelliteSCID_CNO = cno;
                                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                                     }
                                                     locationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                                 }
                                                 else
                                                 {
-                                                    if (num9 == 1)
+                                                    if (signalId == 1)
                                                     {
                                                         satelliteInfo.satelliteSCID_Baud = GetString(6118);
-                                                        satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                        satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                                        satelliteInfo.satelliteSCID_CNO = num3;
+                                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                                        satelliteInfo.satelliteSCID_CNO = cno;
                                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                                     }
                                                     locationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
@@ -518,30 +518,30 @@ namespace CALMEVIK
                                     }
                                     else
                                     {
-                                        if (text2.StartsWith(GetString(6330)))
+                                        if (sentence.StartsWith(GetString(6330)))
                                         {
-                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                            portInfoParseLog += text2 + ":Parse---";
-                                            string[] array3 = text2.Split(',', '*');
-                                            int num7 = array3.Length;
-                                            if (num7 > 5)
+                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                            portInfoParseLog += sentence + ":Parse---";
+                                            string[] fields = sentence.Split(',', '*');
+                                            int fieldCount = fields.Length;
+                                            if (fieldCount > 5)
                                             {
                                                 try
                                                 {
-                                                    num = Convert.ToInt32(array3[3]);
-                                                    satellitesInViewBySystem[4] = num;
+                                                    satellitesInView = Convert.ToInt32(fields[3]);
+                                                    satellitesInViewBySystem[4] = satellitesInView;
                                                 }
                                                 catch (Exception)
                                                 {
-                                                    num = 0;
+                                                    satellitesInView = 0;
                                                     continue;
                                                 }
-                                                int num8 = (num7 - 5) / 4;
-                                                for (int k = 0; k < num8; k++)
+                                                int satellitesInSentence = (fieldCount - 5) / 4;
+                                                for (int satelliteIndex = 0; satelliteIndex < satellitesInSentence; satelliteIndex++)
                                                 {
                                                     try
                                                     {
-                                                        num2 = Convert.ToInt32(array3[4 + k * 4]);
+                                                        satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                                     }
                                                     catch (Exception)
                                                     {
@@ -549,59 +549,59 @@ namespace CALMEVIK
                                                     }
                                                     try
                                                     {
-                                                        num3 = Convert.ToInt32(array3[7 + k * 4]);
+                                                        cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                                     }
                                                     catch (Exception)
                                                     {
-                                                        num3 = 0;
+                                                        cno = 0;
                                                     }
                                                     try
                                                     {
-                                                        num4 = Convert.ToInt32(array3[5 + k * 4]);
+                                                        elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                                     }
                                                     catch (Exception)
                                                     {
-                                                        num4 = 0;
+                                                        elevation = 0;
                                                     }
                                                     try
                                                     {
-                                                        num5 = Convert.ToInt32(array3[6 + k * 4]);
+                                                        azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                                     }
                                                     catch (Exception)
                                                     {
-                                                        num5 = 0;
+                                                        azimuth = 0;
                                                     }
-                                                    int num9 = 0;
+                                                    int signalId = 0;
                                                     try
                                                     {
-                                                        num9 = Convert.ToInt32(array3[array3.Length - 2]);
+                                                        signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                                     }
                                                     catch (Exception)
                                                     {
                                                         continue;
                                                     }
                                                     satelliteInfo = new Sattlelite_Info();
-                                                    satelliteInfo.satelliteSCIDNumb = num2;
-                                                    satelliteInfo.satelliteSCID = GetString(6346) + num2;
+                                                    satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                                    satelliteInfo.satelliteSCID = GetString(6346) + satelliteId;
                                                     satelliteInfo.satelliteSCID_Galaxy = GetString(6354);
                                                     if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                                     {
-                                                        if (num9 == 1)
+                                                        if (signalId == 1)
                                                         {
                                                             satelliteInfo.satelliteSCID_Baud = GetString(6372);
-                                                            satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                            satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
+                                                            satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                            satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                             satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
-                                                            satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                                            satelliteInfo.satelliteSCID_CNOL5 = cno;
                                                         }
                                                         else
                                                         {
-                                                            if (num9 == 6)
+                                                            if (signalId == 6)
                                                             {
                                                                 satelliteInfo.satelliteSCID_Baud = GetString(6388);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
-                                                                satelliteInfo.satelliteSCID_CNO = num3;
+                                                                satelliteInfo.satelliteSCID_CNO = cno;
                                                                 satelliteInfo.satelliteSCID_CNOL5 = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNOL5;
                                                             }
                                                         }
@@ -609,22 +609,22 @@ namespace CALMEVIK
                                                     }
                                                     else
                                                     {
-                                                        if (num9 == 1)
+                                                        if (signalId == 1)
                                                         {
                                                             satelliteInfo.satelliteSCID_Baud = GetString(6372);
-                                                            satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                            satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
+                                                            satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                            satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                             satelliteInfo.satelliteSCID_CNO = 0;
-                                                            satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                                            satelliteInfo.satelliteSCID_CNOL5 = cno;
                                                         }
                                                         else
                                                         {
-                                                            if (num9 == 6)
+                                                            if (signalId == 6)
                                                             {
                                                                 satelliteInfo.satelliteSCID_Baud = GetString(6388);
-                                                                satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                                satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                                                satelliteInfo.satelliteSCID_CNO = num3;
+                                                                satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                                satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                                                satelliteInfo.satelliteSCID_CNO = cno;
                                                                 satelliteInfo.satelliteSCID_CNOL5 = 0;
                                                             }
                                                         }
@@ -635,30 +635,30 @@ namespace CALMEVIK
                                         }
                                         else
                                         {
-                                            if (text2.StartsWith(GetString(6396)) || text2.StartsWith(GetString(6412)))
+                                            if (sentence.StartsWith(GetString(6396)) || sentence.StartsWith(GetString(6412)))
                                             {
-                                                nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                portInfoParseLog += text2 + ":Parse---";
-                                                string[] array3 = text2.Split(',', '*');
-                                                int num7 = array3.Length;
-                                                if (num7 > 5)
+                                                nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                                portInfoParseLog += sentence + ":Parse---";
+                                                string[] fields = sentence.Split(',', '*');
+                                                int fieldCount = fields.Length;
+                                                if (fieldCount > 5)
                                                 {
                                                     try
                                                     {
-                                                        num = Convert.ToInt32(array3[3]);
-                                                        satellitesInViewBySystem[5] = num;
+                                                        satellitesInView = Convert.ToInt32(fields[3]);
+                                                        satellitesInViewBySystem[5] = satellitesInView;
                                                     }
                                                     catch (Exception)
                                                     {
-                                                        num = 0;
+                                                        satellitesInView = 0;
                                                         continue;
                                                     }
-                                                    int num8 = (num7 - 5) / 4;
-                                                    for (int k = 0; k < num8; k++)
+                                                    int satellitesInSentence = (fieldCount - 5) / 4;
+                                                    for (int satelliteIndex = 0; satelliteIndex < satellitesInSentence; satelliteIndex++)
                                                     {
                                                         try
                                                         {
-                                                            num2 = Convert.ToInt32(array3[4 + k * 4]);
+                                                            satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                                         }
                                                         catch (Exception)
                                                         {
@@ -666,83 +666,83 @@ namespace CALMEVIK
                                                         }
                                                         try
                                                         {
-                                                            num3 = Convert.ToInt32(array3[7 + k * 4]);
+                                                            cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                                         }
                                                         catch (Exception)
                                                         {
-                                                            num3 = 0;
+                                                            cno = 0;
                                                         }
                                                         try
                                                         {
-                                                            num4 = Convert.ToInt32(array3[5 + k * 4]);
+                                                            elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                                         }
                                                         catch (Exception)
                                                         {
-                                                            num4 = 0;
+                                                            elevation = 0;
                                                         }
                                                         try
                                                         {
-                                                            num5 = Convert.ToInt32(array3[6 + k * 4]);
+                                                            azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                                         }
                                                         catch (Exception)
                                                         {
-                                                            num5 = 0;
+                                                            azimuth = 0;
                                                         }
-                                                        int num9 = 0;
+                                                        int signalId = 0;
                                                         try
                                                         {
-                                                            num9 = Convert.ToInt32(array3[array3.Length - 2]);
+                                                            signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                                         }
                                                         catch (Exception)
                                                         {
                                                             continue;
                                                         }
                                                         satelliteInfo = new Sattlelite_Info();
-                                                        satelliteInfo.satelliteSCIDNumb = num2;
-                                                        satelliteInfo.satelliteSCID = GetString(6428) + num2;
+                                                        satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                                        satelliteInfo.satelliteSCID = GetString(6428) + satelliteId;
                                                         satelliteInfo.satelliteSCID_Galaxy = GetString(6436);
                                                         if (locationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                                         {
-                                                            if (num9 == 1)
+                                                            if (signalId == 1)
                                                             {
                                                                 satelliteInfo.satelliteSCID_Baud = GetString(6118);
-                                                                satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                                satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                                                satelliteInfo.satelliteSCID_CNO = num3;
+                                                                satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                                satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                                                satelliteInfo.satelliteSCID_CNO = cno;
                                                                 satelliteInfo.satelliteSCID_CNOL5 = 0;
                                                             }
                                                             else
                                                             {
-                                                                if (num9 == 8)
+                                                                if (signalId == 8)
                                                                 {
                                                                     satelliteInfo.satelliteSCID_Baud = GetString(6126);
                                                                     satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                                     satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
-                                                                    satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                                                    satelliteInfo.satelliteSCID_CNOL5 = cno;
                                                                 }
                                                             }
                                                             locationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                                         }
                                                         else
                                                         {
-                                                            if (num9 == 1)
+                                                            if (signalId == 1)
                                                             {
                                                                 satelliteInfo.satelliteSCID_Baud = GetString(6118);
-                                                                satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                                satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
-                                                                satelliteInfo.satelliteSCID_CNO = num3;
+                                                                satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                                satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                                                satelliteInfo.satelliteSCID_CNO = cno;
                                                                 satelliteInfo.satelliteSCID_CNOL5 = 0;
                                                             }
                                                             else
                                                             {
-                                                                if (num9 == 8)
+                                                                if (signalId == 8)
                                                                 {
                                                                     satelliteInfo.satelliteSCID_Baud = GetString(6126);
-                                                                    satelliteInfo.satelliteSCID_Elevation_Angle = num4;
-                                                                    satelliteInfo.satelliteSCID_Azimuth_Angle = num5;
+                                                                    satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                                                    satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                                     satelliteInfo.satelliteSCID_CNO = 0;
-                                                                    satelliteInfo.satelliteSCID_CNOL5 = num3;
+                                                                    satelliteInfo.satelliteSCID_CNOL5 = cno;
                                                                 }
                                                             }
                                                             locationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
@@ -752,59 +752,59 @@ namespace CALMEVIK
                                             }
                                             else
                                             {
-                                                if (text2.Contains(GetString(228)))
+                                                if (sentence.Contains(GetString(228)))
                                                 {
-                                                    nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                    portInfoParseLog += text2 + ":Parse---";
-                                                    string[] array3 = text2.Split(',', '*');
-                                                    int num7 = array3.Length;
-                                                    if (num7 > 14)
+                                                    nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                                    portInfoParseLog += sentence + ":Parse---";
+                                                    string[] fields = sentence.Split(',', '*');
+                                                    int fieldCount = fields.Length;
+                                                    if (fieldCount > 14)
                                                     {
                                                         try
                                                         {
-                                                            locationInfo.GSA_Location_Mode = array3[1];
+                                                            locationInfo.GSA_Location_Mode = fields[1];
                                                             try
                                                             {
-                                                                locationInfo.GSA_Location_Form = Convert.ToInt32(array3[2]);
+                                                                locationInfo.GSA_Location_Form = Convert.ToInt32(fields[2]);
                                                             }
                                                             catch (Exception)
                                                             {
                                                                 locationInfo.GSA_Location_Form = -1;
                                                             }
-                                                            int num10 = 0;
-                                                            string text7 = string.Empty;
+                                                            int systemId = 0;
+                                                            string usedSatelliteId = string.Empty;
                                                             try
                                                             {
-                                                                num10 = Convert.ToInt32(array3[18]);
+                                                                systemId = Convert.ToInt32(fields[18]);
                                                             }
                                                             catch (Exception)
                                                             {
                                                                 continue;
                                                             }
-                                                            for (int k = 3; k <= 14; k++)
+                                                            for (int fieldIndex = 3; fieldIndex <= 14; fieldIndex++)
                                                             {
                                                                 try
                                                                 {
-                                                                    num2 = Convert.ToInt32(array3[k]);
-                                                                    switch (num10)
+                                                                    satelliteId = Convert.ToInt32(fields[fieldIndex]);
+                                                                    switch (systemId)
                                                                     {
                                                                         case 1:
-                                                                            text7 = GetString(6102) + num2;
+                                                                            usedSatelliteId = GetString(6102) + satelliteId;
                                                                             break;
                                                                         case 2:
-                                                                            text7 = GetString(6304) + num2;
+                                                                            usedSatelliteId = GetString(6304) + satelliteId;
                                                                             break;
                                                                         case 3:
-                                                                            text7 = GetString(6346) + num2;
+                                                                            usedSatelliteId = GetString(6346) + satelliteId;
                                                                             break;
                                                                         case 4:
-                                                                            text7 = GetString(6250) + num2;
+                                                                            usedSatelliteId = GetString(6250) + satelliteId;
                                                                             break;
                                                                         case 5:
-                                                                            text7 = GetString(6428) + num2;
+                                                                            usedSatelliteId = GetString(6428) + satelliteId;
                                                                             break;
                                                                         case 6:
-                                                                            text7 = GetString(6196) + num2;
+                                                                            usedSatelliteId = GetString(6196) + satelliteId;
                                                                             break;
                                                                     }
                                                                 }
@@ -812,15 +812,15 @@ namespace CALMEVIK
                                                                 {
                                                                     continue;
                                                                 }
-                                                                if (!usedSatelliteIds.Contains(text7))
+                                                                if (!usedSatelliteIds.Contains(usedSatelliteId))
                                                                 {
-                                                                    usedSatelliteIds.Add(text7);
+                                                                    usedSatelliteIds.Add(usedSatelliteId);
                                                                 }
                                                             }
                                                             locationInfo.Location_UsedSattleliteNumb = usedSatelliteIds.Count;
                                                             try
                                                             {
-                                                                locationInfo.GSA_Location_PDOP = Convert.ToDouble(array3[15]);
+                                                                locationInfo.GSA_Location_PDOP = Convert.ToDouble(fields[15]);
                                                             }
                                                             catch (Exception)
                                                             {
@@ -828,7 +828,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GSA_Location_HDOP = Convert.ToDouble(array3[16]);
+                                                                locationInfo.GSA_Location_HDOP = Convert.ToDouble(fields[16]);
                                                             }
                                                             catch (Exception)
                                                             {
@@ -836,7 +836,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GSA_Location_VDOP = Convert.ToDouble(array3[17]);
+                                                                locationInfo.GSA_Location_VDOP = Convert.ToDouble(fields[17]);
                                                             }
                                                             catch (Exception)
                                                             {
@@ -851,17 +851,17 @@ namespace CALMEVIK
                                                 }
                                                 else
                                                 {
-                                                    if (text2.Contains(GetString(146)))
+                                                    if (sentence.Contains(GetString(146)))
                                                     {
-                                                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                        portInfoParseLog += text2 + ":Parse---";
-                                                        string[] array3 = text2.Split(',', '*');
-                                                        int num7 = array3.Length;
-                                                        if (num7 > 14)
+                                                        nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                                        portInfoParseLog += sentence + ":Parse---";
+                                                        string[] fields = sentence.Split(',', '*');
+                                                        int fieldCount = fields.Length;
+                                                        if (fieldCount > 14)
                                                         {
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_UTC = array3[1];
+                                                                locationInfo.GGA_Location_UTC = fields[1];
                                                             }
                                                             catch (Exception)
                                                             {
@@ -870,7 +870,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_Longitude = array3[3];
+                                                                locationInfo.GGA_Location_Longitude = fields[3];
                                                             }
                                                             catch (Exception)
                                                             {
@@ -879,7 +879,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_Longitude_Numb = array3[2];
+                                                                locationInfo.GGA_Location_Longitude_Numb = fields[2];
                                                             }
                                                             catch (Exception)
                                                             {
@@ -888,7 +888,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_Latitude = array3[5];
+                                                                locationInfo.GGA_Location_Latitude = fields[5];
                                                             }
                                                             catch (Exception)
                                                             {
@@ -897,7 +897,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_Latitude_Numb = array3[4];
+                                                                locationInfo.GGA_Location_Latitude_Numb = fields[4];
                                                             }
                                                             catch (Exception)
                                                             {
@@ -906,7 +906,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_Mode_Indication = array3[6];
+                                                                locationInfo.GGA_Location_Mode_Indication = fields[6];
                                                             }
                                                             catch (Exception)
                                                             {
@@ -915,7 +915,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_SV_Number = Convert.ToInt32(array3[7]);
+                                                                locationInfo.GGA_Location_SV_Number = Convert.ToInt32(fields[7]);
                                                             }
                                                             catch (Exception)
                                                             {
@@ -924,7 +924,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_HDOP = Convert.ToDouble(array3[8]);
+                                                                locationInfo.GGA_Location_HDOP = Convert.ToDouble(fields[8]);
                                                             }
                                                             catch (Exception)
                                                             {
@@ -933,7 +933,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_Altitude = Convert.ToDouble(array3[9]);
+                                                                locationInfo.GGA_Location_Altitude = Convert.ToDouble(fields[9]);
                                                             }
                                                             catch (Exception)
                                                             {
@@ -942,7 +942,7 @@ namespace CALMEVIK
                                                             }
                                                             try
                                                             {
-                                                                locationInfo.GGA_Location_Level = Convert.ToDouble(array3[11]);
+                                                                locationInfo.GGA_Location_Level = Convert.ToDouble(fields[11]);
                                                             }
                                                             catch (Exception)
                                                             {
@@ -953,17 +953,17 @@ namespace CALMEVIK
                                                     }
                                                     else
                                                     {
-                                                        if (text2.Contains(GetString(352)))
+                                                        if (sentence.Contains(GetString(352)))
                                                         {
-                                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                            portInfoParseLog += text2 + ":Parse---";
-                                                            string[] array3 = text2.Split(',', '*');
-                                                            int num7 = array3.Length;
-                                                            if (num7 > 5)
+                                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                                            portInfoParseLog += sentence + ":Parse---";
+                                                            string[] fields = sentence.Split(',', '*');
+                                                            int fieldCount = fields.Length;
+                                                            if (fieldCount > 5)
                                                             {
                                                                 try
                                                                 {
-                                                                    locationInfo.VTG_True_North_Groud_Heading = array3[1];
+                                                                    locationInfo.VTG_True_North_Groud_Heading = fields[1];
                                                                 }
                                                                 catch (Exception)
                                                                 {
@@ -972,7 +972,7 @@ namespace CALMEVIK
                                                                 }
                                                                 try
                                                                 {
-                                                                    locationInfo.VTG_Ground_Rate_Nautical = Convert.ToDouble(array3[5]);
+                                                                    locationInfo.VTG_Ground_Rate_Nautical = Convert.ToDouble(fields[5]);
                                                                 }
                                                                 catch (Exception)
                                                                 {
@@ -981,7 +981,7 @@ namespace CALMEVIK
                                                                 }
                                                                 try
                                                                 {
-                                                                    locationInfo.VTG_Ground_Rate_Kilometer = Convert.ToDouble(array3[7]);
+                                                                    locationInfo.VTG_Ground_Rate_Kilometer = Convert.ToDouble(fields[7]);
                                                                 }
                                                                 catch (Exception)
                                                                 {
@@ -990,7 +990,7 @@ namespace CALMEVIK
                                                                 }
                                                                 try
                                                                 {
-                                                                    locationInfo.VTG_Location_Mode_Indication = array3[9];
+                                                                    locationInfo.VTG_Location_Mode_Indication = fields[9];
                                                                 }
                                                                 catch (Exception)
                                                                 {
@@ -1001,8 +1001,8 @@ namespace CALMEVIK
                                                         }
                                                         else
                                                         {
-                                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + text2 + ":Parse---";
-                                                            portInfoParseLog += text2 + ":Parse---";
+                                                            nmeaAnalysisLog = this.nmeaAnalysisLog + "---" + DateTime.Now.ToString("HH:mm:ss.FFF") + "---" + sentence + ":Parse---";
+                                                            portInfoParseLog += sentence + ":Parse---";
                                                         }
                                                     }
                                                 }

@@ -142,13 +142,13 @@ namespace CALMEVIK
                         myserialport.content_data = string.Empty;
                     }
                     endAnalyInfo = string.Empty;
-                    string nMEA_Info = NMEA_Info;
+                    string nmeaText = NMEA_Info;
                     if (StringContains(NMEA_Info, GetString(5732)))
                     {
-                        nMEA_Info = (string)GetSubstring(NMEA_Info, GetStringIndexOf(NMEA_Info, GetString(5732)), GetStringLength(NMEA_Info) - GetStringIndexOf(NMEA_Info, GetString(5732)));
+                        nmeaText = (string)GetSubstring(NMEA_Info, GetStringIndexOf(NMEA_Info, GetString(5732)), GetStringLength(NMEA_Info) - GetStringIndexOf(NMEA_Info, GetString(5732)));
                         NMEA_Info = string.Empty;
                     }
-                    ParseNmeaSentence(nMEA_Info);
+                    ParseNmeaSentence(nmeaText);
                 }
             }
             catch (Exception e)

@@ -28,7 +28,7 @@ namespace CALMEVIK
         private void BuildErrorLogFileName()
         {
             DateTime curTime;
-            string title;
+            string timestamp;
             String[] strArrayForText;
             string errorDirectoryPath = (string)GetCurrentDirectoryPath();
             errorDirectoryPath = (string)ConcatStrings(errorDirectoryPath, GetString(11380));
@@ -40,13 +40,13 @@ namespace CALMEVIK
                     CreateDirectoryInfo(directoryInfoPath);
                 }
                 curTime = DateTime.Now;
-                title = curTime.ToString("yyyyMMddHHmmss");
+                timestamp = curTime.ToString("yyyyMMddHHmmss");
                 strArrayForText = new String[6];
                 strArrayForText[0] = errorDirectoryPath;
                 strArrayForText[1] = "/";
                 strArrayForText[2] = portname;
                 strArrayForText[3] = @"-";
-                strArrayForText[4] = title;
+                strArrayForText[4] = timestamp;
                 strArrayForText[5] = @"-errInfo.txt";
                 //记录错误信息
                 errInfoFileName = String.Concat(strArrayForText);
@@ -128,14 +128,14 @@ namespace CALMEVIK
                 return;
             }
             DateTime now = DateTime.Now;
-            string str2 = now.ToString(GetString(1046));
+            string timestamp = now.ToString(GetString(1046));
             this.LogFileName = String.Concat(new System.String[]
             {
               this.dataDirectory,
               GetString(6472),
               portname,
               GetString(5376),
-              str2,
+              timestamp,
               GetString(6478)
             });
         }
@@ -144,8 +144,8 @@ namespace CALMEVIK
         {
             dataDirectory = null;
             LogFileName = null;
-            string str = (string)GetCurrentDirectoryPath();
-            dataDirectory = (string)ConcatStrings(str, GetString(11358));
+            string currentDirectory = (string)GetCurrentDirectoryPath();
+            dataDirectory = (string)ConcatStrings(currentDirectory, GetString(11358));
             try
             {
                 if (!DirectoryExists(dataDirectory))
