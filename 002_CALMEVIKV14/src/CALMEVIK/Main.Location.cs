@@ -74,7 +74,7 @@ namespace CALMEVIK
                     CopySampledRecords(this.rmcCount / 500);
                 }
 
-                SetPortInfoValue(this.portInfo, this.portInfoParseLog);
+                SetPortInfoParseLog(this.portInfo, this.portInfoParseLog);
                 signal.setValue(this.satelliteIds, this.cnoValues, this.cnoL5Values, this.usedSatelliteIndexes);
                 Thread.Sleep(10);
                 SetNmeaAnalysisValue(nmea_analysis, this.nmeaAnalysisLog, this.locationInfo);
@@ -87,7 +87,7 @@ namespace CALMEVIK
             }
             catch (Exception ei)
             {
-                RunDeviceCommand(errInfoFileName, ei.ToString(), 3);
+                WriteErrorLog(errInfoFileName, ei.ToString(), 3);
                 ShowMessageBox(ei.ToString());
             }
         
@@ -183,7 +183,7 @@ namespace CALMEVIK
                     portname = (string)GetSetInfoPortName(this.currentSettings);
                     baudrate = GetSetInfoBaudRate(this.currentSettings);
                     platForm = GetSetInfoPlatform(this.currentSettings);
-                    this.scriptName = (string)GetSetInfoDataPath(this.currentSettings);
+                    this.scriptName = (string)GetSetInfoScriptName(this.currentSettings);
 
                     if (platForm == MyEnum.GPSPlatform.BROADCOM)
                         SetToolStripItemVisible(this.settingsWindowMenuItem, true);
@@ -191,7 +191,7 @@ namespace CALMEVIK
                         SetToolStripItemVisible(this.settingsWindowMenuItem, false);
 
                     ArrangeChildWindows();
-                    SetPortInfoValues(this.portInfo, portname, baudrate, platForm, this.scriptName);
+                    SetPortInfoConnection(this.portInfo, portname, baudrate, platForm, this.scriptName);
                     ToggleSerialPort();
                 }
                 else
@@ -215,7 +215,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
+                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(ex.ToString());
                 SetToolStripItemText(this.connectMenuItem, GetString(10544));
                 threadflag = 0;

@@ -1017,7 +1017,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
+                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
                 MessageBox.Show(ex.ToString());
             }
         }

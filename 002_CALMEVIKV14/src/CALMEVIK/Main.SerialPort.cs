@@ -104,7 +104,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
+                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(ex.ToString());
                 myserialport = null;
                 SetToolStripItemText(this.connectMenuItem, GetString(10544));
@@ -137,7 +137,7 @@ namespace CALMEVIK
                     }
                     lock (myserialport.syncObject)
                     {
-                        RunDeviceCommand(LogFileName, myserialport.content_data, 4);
+                        WriteErrorLog(LogFileName, myserialport.content_data, 4);
                         NMEA_Info = (string)ConcatStrings(endAnalyInfo, myserialport.content_data);
                         myserialport.content_data = string.Empty;
                     }
@@ -153,7 +153,7 @@ namespace CALMEVIK
             }
             catch (Exception e)
             {
-                RunDeviceCommand(errInfoFileName, e.ToString(), 3);
+                WriteErrorLog(errInfoFileName, e.ToString(), 3);
                 ShowMessageBox(GetExceptionMessage(e));
             }
         }

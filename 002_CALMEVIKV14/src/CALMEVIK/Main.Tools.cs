@@ -88,7 +88,7 @@ namespace CALMEVIK
                 this.ttffInfo = new TtffForm();
             }
             SetFormMdiParent(this.ttffInfo, this);
-            SetDeviceValue(this.ttffInfo, portname, baudrate);
+            SetTtffValues(this.ttffInfo, portname, baudrate);
             ShowControl(this.ttffInfo);
         }
 
@@ -156,7 +156,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
+                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(GetExceptionMessage(ex));
                 return false;
             }
@@ -206,11 +206,6 @@ namespace CALMEVIK
         internal static void BeginInitialize(object e)
         {
             ((ISupportInitialize)e).BeginInit();
-        }
-
-        internal static void SuspendLayoutControl(object e)
-        {
-            ((Control)e).SuspendLayout();
         }
 
         internal static void SetControlFont(object e, object o)
@@ -363,11 +358,6 @@ namespace CALMEVIK
             return ResourceHost.ResourceLookup.GetString(e);
         }
 
-        internal static bool RunDeviceCommand(object e, object o, int s)
-        {
-            return RunLogging.RunLogger.TryWriteLog(e, o, s);
-        }
-
         internal static bool WriteErrorLog(object e, object o, int s)
         {
             return RunLogging.RunLogger.TryWriteLog(e, o, s);
@@ -518,12 +508,12 @@ namespace CALMEVIK
             ((DirectoryInfo)e).Create();
         }
 
-        internal static void SetPortInfoValues(object e, object o, int s, MyEnum.GPSPlatform p, object d)
+        internal static void SetPortInfoConnection(object e, object o, int s, MyEnum.GPSPlatform p, object d)
         {
             ((PortInfo)e).newuartconnection((string)o, s, p, (string)d);
         }
 
-        internal static void SetPortInfoValue(object e, object o)
+        internal static void SetPortInfoParseLog(object e, object o)
         {
             ((PortInfo)e).setValue((string)o);
         }
@@ -553,7 +543,7 @@ namespace CALMEVIK
             return SetInfo.m_GPSPlatForm;
         }
 
-        internal static object GetSetInfoDataPath(object e)
+        internal static object GetSetInfoScriptName(object e)
         {
             return SetInfo.scriptname;
         }

@@ -34,7 +34,7 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDeviceValue(object ttff, object value, int baudRate)
+        internal static void SetTtffValues(object ttff, object value, int baudRate)
         {
             ((TtffForm)ttff).setValue((string)value, baudRate);
         }

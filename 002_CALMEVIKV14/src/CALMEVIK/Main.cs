@@ -118,7 +118,7 @@ namespace CALMEVIK
             }
             catch (Exception e1)
             {
-                RunDeviceCommand(errInfoFileName, e1.ToString(), 3);
+                WriteErrorLog(errInfoFileName, e1.ToString(), 3);
                 MessageBox.Show(e1.Message);
             }
         }
@@ -165,7 +165,7 @@ namespace CALMEVIK
             catch (Exception e12)
             {
                 MessageBox.Show(e12.Message);
-                RunDeviceCommand(errInfoFileName, e12.ToString(), 3);
+                WriteErrorLog(errInfoFileName, e12.ToString(), 3);
             }
         }
 
@@ -187,7 +187,7 @@ namespace CALMEVIK
                 portInfo.Width = childWidth;
                 portInfo.Height = childHeight;
                 portInfo.Show();
-                SetPortInfoValues(portInfo, portname, baudrate, platForm, scriptName);
+                SetPortInfoConnection(portInfo, portname, baudrate, platForm, scriptName);
             }
             else
             {
@@ -197,7 +197,7 @@ namespace CALMEVIK
                 portInfo.Show();
                 portInfo.Activate();
                 portInfo.WindowState = FormWindowState.Normal;
-                SetPortInfoValues(portInfo, portname, baudrate, platForm, scriptName);
+                SetPortInfoConnection(portInfo, portname, baudrate, platForm, scriptName);
             }
         }
 
