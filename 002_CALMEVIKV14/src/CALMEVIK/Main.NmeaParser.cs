@@ -23,8 +23,7 @@ namespace CALMEVIK
                 int cno = 0;
                 int elevation = 0;
                 int azimuth = 0;
-                string[] array2 = sentences;
-                foreach (string sentence in array2)
+                foreach (string sentence in sentences)
                 {
                     if (!sentence.StartsWith("$") || !Regex.Match(sentence, sentencePattern).Success)
                     {

@@ -57,18 +57,17 @@ namespace CALMEVIK
         {
             try
             {
-                bool flag = !(myserialport == null);
-                if (!flag)
+                if (myserialport == null)
                 {
                     //open
                     myserialport = new MySerialPort(portname, baudrate, 8, NMEA_Analysis.richRunlog);
                 }
-                flag = myserialport.Port_IsOpen;
-                if (!flag)
+                bool portOpen = myserialport.Port_IsOpen;
+                if (!portOpen)
                 {
-                    flag = OpenSerialPort(myserialport);
+                    portOpen = OpenSerialPort(myserialport);
                 }
-                if (!flag)
+                if (!portOpen)
                 {
                     myserialport = null;
                     SetToolStripItemText(this.connectMenuItem, GetString(10544));

@@ -27,11 +27,8 @@ namespace CALMEVIK
 
         private void BuildErrorLogFileName()
         {
-            DateTime curTime;
             string timestamp;
-            String[] strArrayForText;
-            string errorDirectoryPath = (string)GetCurrentDirectoryPath();
-            errorDirectoryPath = (string)ConcatStrings(errorDirectoryPath, GetString(11380));
+            string errorDirectoryPath = (string)ConcatStrings(GetCurrentDirectoryPath(), GetString(11380));
             try
             {
                 DirectoryInfo directoryInfoPath = new DirectoryInfo(errorDirectoryPath);
@@ -39,17 +36,9 @@ namespace CALMEVIK
                 {
                     CreateDirectoryInfo(directoryInfoPath);
                 }
-                curTime = DateTime.Now;
-                timestamp = curTime.ToString("yyyyMMddHHmmss");
-                strArrayForText = new String[6];
-                strArrayForText[0] = errorDirectoryPath;
-                strArrayForText[1] = "/";
-                strArrayForText[2] = portname;
-                strArrayForText[3] = @"-";
-                strArrayForText[4] = timestamp;
-                strArrayForText[5] = @"-errInfo.txt";
+                timestamp = DateTime.Now.ToString("yyyyMMddHHmmss");
                 //记录错误信息
-                errInfoFileName = String.Concat(strArrayForText);
+                errInfoFileName = String.Concat(errorDirectoryPath, "/", portname, @"-", timestamp, @"-errInfo.txt");
             }
             catch (Exception exception)
             {
@@ -127,25 +116,15 @@ namespace CALMEVIK
             {
                 return;
             }
-            DateTime now = DateTime.Now;
-            string timestamp = now.ToString(GetString(1046));
-            this.LogFileName = String.Concat(new System.String[]
-            {
-              this.dataDirectory,
-              GetString(6472),
-              portname,
-              GetString(5376),
-              timestamp,
-              GetString(6478)
-            });
+            string timestamp = DateTime.Now.ToString(GetString(1046));
+            this.LogFileName = String.Concat(this.dataDirectory, GetString(6472), portname, GetString(5376), timestamp, GetString(6478));
         }
 
         private bool EnsureDataDirectory()
         {
             dataDirectory = null;
             LogFileName = null;
-            string currentDirectory = (string)GetCurrentDirectoryPath();
-            dataDirectory = (string)ConcatStrings(currentDirectory, GetString(11358));
+            dataDirectory = (string)ConcatStrings(GetCurrentDirectoryPath(), GetString(11358));
             try
             {
                 if (!DirectoryExists(dataDirectory))

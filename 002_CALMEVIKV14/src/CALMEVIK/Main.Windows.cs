@@ -78,18 +78,16 @@ namespace CALMEVIK
         private void OnSettingsClicked(System.Object sender, System.EventArgs e)
         {
             currentSettings = new SetInfo();
-            bool s = currentSettings.ShowDialog() == System.Windows.Forms.DialogResult.Yes;
-            if (!s)
+            if (currentSettings.ShowDialog() != System.Windows.Forms.DialogResult.Yes)
             {
                 // cancel connect 
                 return;
             }
-            portname = ((string)(SetInfo.portname));
+            portname = SetInfo.portname;
             baudrate = SetInfo.baudrate;
             platForm = SetInfo.m_GPSPlatForm;
-            this.scriptName = ((string)(SetInfo.scriptname));
-            s = platForm != MyEnum.GPSPlatform.BROADCOM;
-            if (s)
+            this.scriptName = SetInfo.scriptname;
+            if (platForm != MyEnum.GPSPlatform.BROADCOM)
             {
                 settingsWindowMenuItem.Visible = false;
             }

@@ -74,10 +74,10 @@ namespace CALMEVIK
             autoReconnect = true;
             ttffTimeout = 200;
             rmcCount = 0;
-            sentencePattern = (string)MyEnums.GetEnumDescription((MyEnum.GPGLL)0);
+            sentencePattern = MyEnums.GetEnumDescription(MyEnum.GPGLL.Sentence);
             portInfoParseLog = string.Empty;
             nmeaAnalysisLog = string.Empty;
-            rmcPattern = (string)MyEnums.GetEnumDescription((MyEnum.GPGLL)4);
+            rmcPattern = MyEnums.GetEnumDescription(MyEnum.GPGLL.RMC);
             LogFileName = string.Empty;
             dataDirectory = string.Empty;
             isPortOpen = false;
