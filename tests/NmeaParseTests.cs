@@ -44,7 +44,7 @@ public static class Nmea
     }
 }
 
-/// <summary>Main connected to a port as its own connect path does it (ToggleSerialPort), and disconnected.</summary>
+/// <summary>Main connected to a port as its own connect path does it (ConnectSerialPort), and disconnected.</summary>
 public static class Live
 {
     public static Main Connect(Ui ui, string port, MyEnum.GPSPlatform platform = MyEnum.GPSPlatform.UDF)
@@ -54,14 +54,14 @@ public static class Live
         Main.baudrate = 9600;
         Main.platForm = platform;
         Main.endAnalyInfo = string.Empty; // static: the tail an earlier test's connection left
-        ui.Run(() => Nmea.Call(main, "ToggleSerialPort"));
+        ui.Run(() => Nmea.Call(main, "ConnectSerialPort"));
         Assert.True(Main.myserialport.Port_IsOpen);
         return main;
     }
 
     public static void Disconnect(Ui ui, Main main)
     {
-        ui.Run(() => Nmea.Call(main, "ConnectReceiver", null, EventArgs.Empty));
+        ui.Run(() => Nmea.Call(main, "OnConnectMenuItemClicked", null, EventArgs.Empty));
         Assert.Null(Main.myserialport);
         Assert.False(Main.is_location);
         ui.Run(main.Dispose);

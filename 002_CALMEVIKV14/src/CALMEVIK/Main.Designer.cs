@@ -136,7 +136,7 @@ namespace CALMEVIK
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.connectMenuItem = new ToolStripMenuItem(GetString(10544), null, this.ConnectReceiver);
+            this.connectMenuItem = new ToolStripMenuItem(GetString(10544), null, this.OnConnectMenuItemClicked);
             this.settingsMenuItem = new ToolStripMenuItem("设置", null, this.OnSettingsClicked);
             this.settingsWindowMenuItem = new ToolStripMenuItem("串口设置窗口", null, this.OnSettingsWindowClicked);
             this.languageMenuItem = new ToolStripMenuItem("语言", null, this.OnPlaceholderClick);
@@ -157,7 +157,7 @@ namespace CALMEVIK
             this.menuStrip = new MenuStrip();
             this.menuStrip.Items.AddRange(new ToolStripItem[] { this.fileMenuItem, this.viewMenuItem, this.toolsMenuItem, this.helpMenuItem });
             this.connectButton = new ToolStripButton("串口连接", null, this.OnConnectButtonClicked);
-            this.stopButton = new ToolStripButton("停止", null, this.OnStopThreadClicked);
+            this.stopButton = new ToolStripButton("停止", null, this.OnStopClicked);
             this.toolStrip = new ToolStrip();
             this.toolStrip.Items.AddRange(new ToolStripItem[] { this.connectButton, this.stopButton });
             this.refreshTimer = new System.Windows.Forms.Timer(this.components);

@@ -85,10 +85,10 @@ namespace CALMEVIK
                                 this.sampledVdop,
                                 this.sampledSatellitesInView, this.sampledSatellitesUsed);
             }
-            catch (Exception ei)
+            catch (Exception ex)
             {
-                WriteErrorLog(errInfoFileName, ei.ToString(), 3);
-                ShowMessageBox(ei.ToString());
+                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                ShowMessageBox(ex.ToString());
             }
         
         }
@@ -167,7 +167,7 @@ namespace CALMEVIK
             this.locationInfo.satelliteSCID.Clear();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ConnectReceiver(object sender, EventArgs e)
+        private void OnConnectMenuItemClicked(object sender, EventArgs e)
         {
             try
             {
@@ -192,7 +192,7 @@ namespace CALMEVIK
 
                     ArrangeChildWindows();
                     SetPortInfoConnection(this.portInfo, portname, baudrate, platForm, this.scriptName);
-                    ToggleSerialPort();
+                    ConnectSerialPort();
                 }
                 else
                 {

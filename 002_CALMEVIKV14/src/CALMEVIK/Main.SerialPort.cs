@@ -53,7 +53,7 @@ namespace CALMEVIK
             }
         }
 
-        private void ToggleSerialPort()
+        private void ConnectSerialPort()
         {
             try
             {

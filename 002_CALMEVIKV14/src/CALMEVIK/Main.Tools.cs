@@ -46,7 +46,7 @@ namespace CALMEVIK
             }
         }
 
-        private void OnStopThreadClicked(object sender, EventArgs e)
+        private void OnStopClicked(object sender, EventArgs e)
         {
             threadflag = 1;
         }
@@ -83,14 +83,14 @@ namespace CALMEVIK
 
         private void OnTtffSettingsClicked(object sender, EventArgs e)  //TTFF Set--TTFF
         {
-            TTFFSetting timeOutSeting = new TTFFSetting();
-            ShowFormDialog(timeOutSeting);
-            if (GetFormDialogResult(timeOutSeting) == DialogResult.OK)
+            TTFFSetting timeoutSetting = new TTFFSetting();
+            ShowFormDialog(timeoutSetting);
+            if (GetFormDialogResult(timeoutSetting) == DialogResult.OK)
             {
-                this.ttffTimeout = timeOutSeting.timeOut;
+                this.ttffTimeout = timeoutSetting.timeOut;
                 ApplyTimeout(this.ttffInfo, ttffTimeout);
             }
-            DisposeObject(timeOutSeting);
+            DisposeObject(timeoutSetting);
         }
 
         private void OnFreeMemoryClicked(object sender, EventArgs e)

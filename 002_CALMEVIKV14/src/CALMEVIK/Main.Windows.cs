@@ -100,7 +100,7 @@ namespace CALMEVIK
         }
         private void OnConnectButtonClicked(System.Object sender, System.EventArgs e)
         {
-            this.ToggleSerialPort();
+            this.ConnectSerialPort();
         }
         private bool ArrangeChildWindows()
         {

@@ -116,10 +116,10 @@ namespace CALMEVIK
                     connectMenuItem.Text = "Connect";
                 }
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                WriteErrorLog(errInfoFileName, e1.ToString(), 3);
-                MessageBox.Show(e1.Message);
+                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -162,10 +162,10 @@ namespace CALMEVIK
 
                 OnMyValueChanged += new MyValueChanged(RefreshPortConnection);
             }
-            catch (Exception e12)
+            catch (Exception ex)
             {
-                MessageBox.Show(e12.Message);
-                WriteErrorLog(errInfoFileName, e12.ToString(), 3);
+                MessageBox.Show(ex.Message);
+                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
             }
         }
 
