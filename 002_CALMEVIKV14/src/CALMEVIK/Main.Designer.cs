@@ -13,13 +13,13 @@ namespace CALMEVIK
 
         private MenuStrip menuStrip;
         private ToolStripMenuItem fileMenuItem;
-        private ToolStripMenuItem portMenuItem;
+        private ToolStripMenuItem portInfoMenuItem;
         private ToolStripMenuItem helpMenuItem;
         private ToolStripMenuItem connectMenuItem;
         private ToolStripMenuItem disconnectMenuItem;
         private ToolStripMenuItem languageMenuItem;
         private ToolStripMenuItem viewMenuItem;
-        private ToolStripMenuItem logMenuItem;
+        private ToolStripMenuItem nmeaAnalysisMenuItem;
         private ToolStripMenuItem saveLogMenuItem;
         private PictureBox logoBox;
         private ToolStripMenuItem aboutMenuItem;
@@ -34,8 +34,8 @@ namespace CALMEVIK
         private ToolStripButton helpButton;
         private ToolStripSeparator separator1;
         private ToolStripSeparator separator2;
-        private ToolStripMenuItem openPortMenuItem;
-        private ToolStripMenuItem optionsMenuItem;
+        private ToolStripMenuItem settingsWindowMenuItem;
+        private ToolStripMenuItem settingsMenuItem;
         private ToolStripMenuItem toolsMenuItem;
         private Panel chartPanel;
         private ToolStripComboBox portComboBox;
@@ -46,8 +46,8 @@ namespace CALMEVIK
 
         private System.Windows.Forms.Timer refreshTimer;
 
-        private int offsetX;
-        private int offsetY;
+        private int childWidth;
+        private int childHeight;
 
         public static bool isExit;//退出标志
 
@@ -76,40 +76,40 @@ namespace CALMEVIK
         public static string portname;
         public static int baudrate;
         public static MyEnum.GPSPlatform platForm;
-        private string DataPath;
+        private string scriptName;
 
         public static MySerialPort myserialport;
 
         public RichTextBox runlog;
 
-        private List<string> StatusMessages;
-        private List<int> ErrorCodes;
-        private List<int> elevationList;
+        private List<string> satelliteIds;
+        private List<int> cnoValues;
+        private List<int> cnoL5Values;
         private List<string> signalNames;
-        private List<int> SignalCodes;
+        private List<int> usedSatelliteIndexes;
         private List<int> frequencyList;
         private List<string> usedSatelliteIds = new List<string>();
-        private Dictionary<int, string> SentenceTypes;
-        private Dictionary<int, double> snrByPrn;
-        private Dictionary<int, double> elevationByPrn;
-        private Dictionary<int, double> azimuthByPrn;
-        private Dictionary<int, double> dopplerByPrn;
-        private Dictionary<int, double> pseudorangeByPrn;
-        private Dictionary<int, double> carrierPhaseByPrn;
-        private Dictionary<int, double> AltitudeTable;
-        private Dictionary<int, string> SentenceNames;
-        private Dictionary<int, double> SpeedTable;
-        private Dictionary<int, double> HeadingTable;
-        private Dictionary<int, double> RangeTable;
-        private Dictionary<int, double> CarrierTable;
-        private Dictionary<int, double> PhaseTable;
-        private Dictionary<int, double> PseudorangeTable;
-        private Dictionary<int, double> DelayTable;
+        private Dictionary<int, string> utcHistory;
+        private Dictionary<int, double> altitudeHistory;
+        private Dictionary<int, double> speedHistory;
+        private Dictionary<int, double> pdopHistory;
+        private Dictionary<int, double> hdopHistory;
+        private Dictionary<int, double> vdopHistory;
+        private Dictionary<int, double> satellitesInViewHistory;
+        private Dictionary<int, double> satellitesUsedHistory;
+        private Dictionary<int, string> sampledUtc;
+        private Dictionary<int, double> sampledAltitude;
+        private Dictionary<int, double> sampledSpeed;
+        private Dictionary<int, double> sampledPdop;
+        private Dictionary<int, double> sampledHdop;
+        private Dictionary<int, double> sampledVdop;
+        private Dictionary<int, double> sampledSatellitesInView;
+        private Dictionary<int, double> sampledSatellitesUsed;
 
-        private int ErrorCount;
-        private int errorCount;
+        private int rmcCount;
+        private int ttffTimeout;
 
-        private int[] ChannelStatus;
+        private int[] satellitesInViewBySystem;
         public static Thread LocationThread;
         public static Thread WorkerThread;
 
@@ -120,8 +120,8 @@ namespace CALMEVIK
         public static string NMEA_Info;
         public static string endAnalyInfo;
 
-        private string nmeaBuffer;
-        private string analysisBuffer;
+        private string nmeaAnalysisLog;
+        private string portInfoParseLog;
 
         private bool autoReconnect;
 
@@ -129,39 +129,39 @@ namespace CALMEVIK
 
         private string dataDirectory;
         private string LogFileName;
-        private string lastCommand;
-        private string hintText;
+        private string sentencePattern;
+        private string rmcPattern;
         private bool isPortOpen;
         private static Main.MyValueChanged myValueChanged;
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.connectMenuItem = new ToolStripMenuItem(GetString(10544), null, this.ConnectReceiver);
-            this.optionsMenuItem = new ToolStripMenuItem("设置", null, this.OnOpenPortClicked);
-            this.openPortMenuItem = new ToolStripMenuItem("串口设置窗口", null, this.OnSettingsWindowRefresh);
+            this.connectMenuItem = new ToolStripMenuItem(GetString(10544), null, this.OnConnectMenuItemClicked);
+            this.settingsMenuItem = new ToolStripMenuItem("设置", null, this.OnSettingsClicked);
+            this.settingsWindowMenuItem = new ToolStripMenuItem("串口设置窗口", null, this.OnSettingsWindowClicked);
             this.languageMenuItem = new ToolStripMenuItem("语言", null, this.OnPlaceholderClick);
             this.exitMenuItem = new ToolStripMenuItem("退出", null, (sender, e) => this.Close());
-            this.fileMenuItem = new ToolStripMenuItem("文件", null, new ToolStripItem[] { this.connectMenuItem, this.optionsMenuItem, this.openPortMenuItem, this.languageMenuItem, this.exitMenuItem });
-            this.portMenuItem = new ToolStripMenuItem("串口信息", null, this.OnPortInfoRefresh);
-            this.logMenuItem = new ToolStripMenuItem("NMEA解析", null, this.OnNmeaWindowOpened);
-            this.logMenuItem.Click += this.OnNmeaRefresh;
-            this.viewMenuItem = new ToolStripMenuItem("视图", null, new ToolStripItem[] { this.portMenuItem,
-                new ToolStripMenuItem("信号", null, this.OnSignalViewRefresh), new ToolStripMenuItem("轨迹", null, this.OnTrackViewRefresh),
-                this.logMenuItem, new ToolStripMenuItem("排列窗口", null, this.OnCloseAllClicked) });
+            this.fileMenuItem = new ToolStripMenuItem("文件", null, new ToolStripItem[] { this.connectMenuItem, this.settingsMenuItem, this.settingsWindowMenuItem, this.languageMenuItem, this.exitMenuItem });
+            this.portInfoMenuItem = new ToolStripMenuItem("串口信息", null, this.OnPortInfoClicked);
+            this.nmeaAnalysisMenuItem = new ToolStripMenuItem("NMEA解析", null, this.SetNmeaAnalysisStartPosition);
+            this.nmeaAnalysisMenuItem.Click += this.OnNmeaAnalysisClicked;
+            this.viewMenuItem = new ToolStripMenuItem("视图", null, new ToolStripItem[] { this.portInfoMenuItem,
+                new ToolStripMenuItem("信号", null, this.OnSignalClicked), new ToolStripMenuItem("轨迹", null, this.OnTrackClicked),
+                this.nmeaAnalysisMenuItem, new ToolStripMenuItem("排列窗口", null, this.OnArrangeWindowsClicked) });
             this.toolsMenuItem = new ToolStripMenuItem("工具", null, new ToolStripItem[] {
-                new ToolStripMenuItem("BIAS", null, this.OnConnectClicked), new ToolStripMenuItem("TTFF", null, this.OnDisconnectClicked),
-                new ToolStripMenuItem("TTFF设置", null, this.OnSettingsClicked), new ToolStripMenuItem("固件下载", null, this.OnDownloadClicked),
-                new ToolStripMenuItem("信号测试", null, this.UpdateStatusMessages), new ToolStripMenuItem("释放内存", null, this.OnButtonClicked) });
+                new ToolStripMenuItem("BIAS", null, this.OnBiasClicked), new ToolStripMenuItem("TTFF", null, this.OnTtffClicked),
+                new ToolStripMenuItem("TTFF设置", null, this.OnTtffSettingsClicked), new ToolStripMenuItem("固件下载", null, this.OnDownloadClicked),
+                new ToolStripMenuItem("信号测试", null, this.OnSignalTestClicked), new ToolStripMenuItem("释放内存", null, this.OnFreeMemoryClicked) });
             this.aboutMenuItem = new ToolStripMenuItem("关于", null, this.ShowAboutDialog);
             this.helpMenuItem = new ToolStripMenuItem("帮助", null, new ToolStripItem[] { this.aboutMenuItem });
             this.menuStrip = new MenuStrip();
             this.menuStrip.Items.AddRange(new ToolStripItem[] { this.fileMenuItem, this.viewMenuItem, this.toolsMenuItem, this.helpMenuItem });
-            this.connectButton = new ToolStripButton("串口连接", null, this.OnQuitClicked);
-            this.stopButton = new ToolStripButton("停止", null, this.OnStopThreadClicked);
+            this.connectButton = new ToolStripButton("串口连接", null, this.OnConnectButtonClicked);
+            this.stopButton = new ToolStripButton("停止", null, this.OnStopClicked);
             this.toolStrip = new ToolStrip();
             this.toolStrip.Items.AddRange(new ToolStripItem[] { this.connectButton, this.stopButton });
             this.refreshTimer = new System.Windows.Forms.Timer(this.components);
-            this.refreshTimer.Tick += this.OnIdleTick;
+            this.refreshTimer.Tick += this.OnRefreshTimerTick;
             // 
             // Main
             // 
@@ -174,8 +174,8 @@ namespace CALMEVIK
             this.WindowState = FormWindowState.Maximized;
             this.FormClosing += this.OnFormClosing;
             this.Load += this.MainForm_Load;
-            this.Resize += this.RecalculateOffsets;
-            this.Shown += this.RecalculateOffsets;
+            this.Resize += this.ResizeChildWindows;
+            this.Shown += this.ResizeChildWindows;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -27,11 +27,8 @@ namespace CALMEVIK
 
         private void BuildErrorLogFileName()
         {
-            DateTime curTime;
-            string title;
-            String[] strArrayForText;
-            string errorDirectoryPath = (string)GetCurrentDirectoryPath();
-            errorDirectoryPath = (string)ConcatStrings(errorDirectoryPath, GetString(11380));
+            string timestamp;
+            string errorDirectoryPath = (string)ConcatStrings(GetCurrentDirectoryPath(), GetString(11380));
             try
             {
                 DirectoryInfo directoryInfoPath = new DirectoryInfo(errorDirectoryPath);
@@ -39,17 +36,9 @@ namespace CALMEVIK
                 {
                     CreateDirectoryInfo(directoryInfoPath);
                 }
-                curTime = DateTime.Now;
-                title = curTime.ToString("yyyyMMddHHmmss");
-                strArrayForText = new String[6];
-                strArrayForText[0] = errorDirectoryPath;
-                strArrayForText[1] = "/";
-                strArrayForText[2] = portname;
-                strArrayForText[3] = @"-";
-                strArrayForText[4] = title;
-                strArrayForText[5] = @"-errInfo.txt";
+                timestamp = DateTime.Now.ToString("yyyyMMddHHmmss");
                 //记录错误信息
-                errInfoFileName = String.Concat(strArrayForText);
+                errInfoFileName = String.Concat(errorDirectoryPath, "/", portname, @"-", timestamp, @"-errInfo.txt");
             }
             catch (Exception exception)
             {
@@ -57,12 +46,12 @@ namespace CALMEVIK
             }
         }
 
-        private void OnStopThreadClicked(object sender, EventArgs e)
+        private void OnStopClicked(object sender, EventArgs e)
         {
             threadflag = 1;
         }
 
-        private void OnConnectClicked(object sender, EventArgs e)
+        private void OnBiasClicked(object sender, EventArgs e)
         {
             threadflag = 4;
             if (myserialport != null && IsSerialPortOpen(myserialport.ComPort))
@@ -81,30 +70,30 @@ namespace CALMEVIK
             ShowControl(biasInfo);
         }
 
-        private void OnDisconnectClicked(object sender, EventArgs e)
+        private void OnTtffClicked(object sender, EventArgs e)
         {
             if (this.ttffInfo == null || IsControlDisposed(this.ttffInfo))
             {
                 this.ttffInfo = new TtffForm();
             }
             SetFormMdiParent(this.ttffInfo, this);
-            SetDeviceValue(this.ttffInfo, portname, baudrate);
+            SetTtffValues(this.ttffInfo, portname, baudrate);
             ShowControl(this.ttffInfo);
         }
 
-        private void OnSettingsClicked(object sender, EventArgs e)  //TTFF Set--TTFF
+        private void OnTtffSettingsClicked(object sender, EventArgs e)  //TTFF Set--TTFF
         {
-            TTFFSetting timeOutSeting = new TTFFSetting();
-            ShowFormDialog(timeOutSeting);
-            if (GetFormDialogResult(timeOutSeting) == DialogResult.OK)
+            TTFFSetting timeoutSetting = new TTFFSetting();
+            ShowFormDialog(timeoutSetting);
+            if (GetFormDialogResult(timeoutSetting) == DialogResult.OK)
             {
-                this.errorCount = timeOutSeting.timeOut;
-                ApplyTimeout(this.ttffInfo, errorCount);
+                this.ttffTimeout = timeoutSetting.timeOut;
+                ApplyTimeout(this.ttffInfo, ttffTimeout);
             }
-            DisposeObject(timeOutSeting);
+            DisposeObject(timeoutSetting);
         }
 
-        private void OnButtonClicked(object sender, EventArgs e)
+        private void OnFreeMemoryClicked(object sender, EventArgs e)
         {
             ReleaseMemory();
         }
@@ -127,25 +116,15 @@ namespace CALMEVIK
             {
                 return;
             }
-            DateTime now = DateTime.Now;
-            string str2 = now.ToString(GetString(1046));
-            this.LogFileName = String.Concat(new System.String[]
-            {
-              this.dataDirectory,
-              GetString(6472),
-              portname,
-              GetString(5376),
-              str2,
-              GetString(6478)
-            });
+            string timestamp = DateTime.Now.ToString(GetString(1046));
+            this.LogFileName = String.Concat(this.dataDirectory, GetString(6472), portname, GetString(5376), timestamp, GetString(6478));
         }
 
         private bool EnsureDataDirectory()
         {
             dataDirectory = null;
             LogFileName = null;
-            string str = (string)GetCurrentDirectoryPath();
-            dataDirectory = (string)ConcatStrings(str, GetString(11358));
+            dataDirectory = (string)ConcatStrings(GetCurrentDirectoryPath(), GetString(11358));
             try
             {
                 if (!DirectoryExists(dataDirectory))
@@ -156,7 +135,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                RunDeviceCommand(errInfoFileName, ex.ToString(), 3);
+                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(GetExceptionMessage(ex));
                 return false;
             }
@@ -206,11 +185,6 @@ namespace CALMEVIK
         internal static void BeginInitialize(object e)
         {
             ((ISupportInitialize)e).BeginInit();
-        }
-
-        internal static void SuspendLayoutControl(object e)
-        {
-            ((Control)e).SuspendLayout();
         }
 
         internal static void SetControlFont(object e, object o)
@@ -363,11 +337,6 @@ namespace CALMEVIK
             return ResourceHost.ResourceLookup.GetString(e);
         }
 
-        internal static bool RunDeviceCommand(object e, object o, int s)
-        {
-            return RunLogging.RunLogger.TryWriteLog(e, o, s);
-        }
-
         internal static bool WriteErrorLog(object e, object o, int s)
         {
             return RunLogging.RunLogger.TryWriteLog(e, o, s);
@@ -518,12 +487,12 @@ namespace CALMEVIK
             ((DirectoryInfo)e).Create();
         }
 
-        internal static void SetPortInfoValues(object e, object o, int s, MyEnum.GPSPlatform p, object d)
+        internal static void SetPortInfoConnection(object e, object o, int s, MyEnum.GPSPlatform p, object d)
         {
             ((PortInfo)e).newuartconnection((string)o, s, p, (string)d);
         }
 
-        internal static void SetPortInfoValue(object e, object o)
+        internal static void SetPortInfoParseLog(object e, object o)
         {
             ((PortInfo)e).setValue((string)o);
         }
@@ -553,7 +522,7 @@ namespace CALMEVIK
             return SetInfo.m_GPSPlatForm;
         }
 
-        internal static object GetSetInfoDataPath(object e)
+        internal static object GetSetInfoScriptName(object e)
         {
             return SetInfo.scriptname;
         }
