@@ -28,12 +28,12 @@ public class TtffTests
         ui.Run(() =>
         {
             ttff.GetTimeout(timeout);
-            Nmea.Field<RadioButton>(ttff, "radioMode1").Checked = true;
+            Nmea.Field<RadioButton>(ttff, "radioCold").Checked = true;
             Nmea.Call(ttff, "OnModeRadioChanged", null, EventArgs.Empty);
-            Nmea.Field<TextBox>(ttff, "modeTextBox").Text = count.ToString();
+            Nmea.Field<TextBox>(ttff, "runCountTextBox").Text = count.ToString();
             Nmea.Call(ttff, "OnStartClicked2", null, EventArgs.Empty);
         });
-        Ui.WaitFor(() => Main.threadflag == 1 && ui.Run(() => Nmea.Field<Button>(ttff, "ActionButton").Enabled), 30 + count * timeout);
+        Ui.WaitFor(() => Main.threadflag == 1 && ui.Run(() => Nmea.Field<Button>(ttff, "startButton").Enabled), 30 + count * timeout);
         return ttff;
     }
 
@@ -54,9 +54,9 @@ public class TtffTests
                 Assert.Equal(3, receiver.Lines.Count(l => l == "RESTART cold"));
                 Assert.Equal(3, fixes.Length);
                 Assert.All(samples.Zip(fixes, (ttffValue, fix) => ttffValue - fix), d => Assert.InRange(d, -1, 2));
-                Assert.Equal("3", Text(ttff, "SatelliteLabel"));
-                Assert.Equal("0", Text(ttff, "PendingLabel"));
-                Assert.Equal("100%", Text(ttff, "PercentLabel"));
+                Assert.Equal("3", Text(ttff, "SuccessCountLabel"));
+                Assert.Equal("0", Text(ttff, "FailureCountLabel"));
+                Assert.Equal("100%", Text(ttff, "SuccessRateLabel"));
                 Assert.Equal(samples.Min() + "秒", Text(ttff, "MinLabel"));
                 Assert.Equal(samples.Max() + "秒", Text(ttff, "MaxLabel"));
                 Assert.Equal(Math.Round(samples.Average(), 1) + "秒", Text(ttff, "AverageLabel"));
@@ -106,9 +106,9 @@ public class TtffTests
                 TtffForm ttff = Run(main, 1, 2);
                 Assert.Contains("RESTART cold", receiver.Lines);
                 Assert.Empty(Nmea.Field<List<double>>(ttff, "SampleValues"));
-                Assert.Equal("0", Text(ttff, "SatelliteLabel"));
-                Assert.Equal("1", Text(ttff, "PendingLabel"));
-                Assert.Equal("0%", Text(ttff, "PercentLabel"));
+                Assert.Equal("0", Text(ttff, "SuccessCountLabel"));
+                Assert.Equal("1", Text(ttff, "FailureCountLabel"));
+                Assert.Equal("0%", Text(ttff, "SuccessRateLabel"));
                 ui.Run(ttff.Dispose);
             }
             finally

@@ -37,15 +37,15 @@ namespace CALMEVIK
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public void ApplyStates()
 			{
-				SetControlEnabled(owner.ModeOptionB, isabled);
-				SetControlEnabled(owner.modeTextBox, isabled);
-				SetControlEnabled(owner.ModeOptionC, isabled);
-				SetControlEnabled(owner.ModeOptionA, isabled);
-				SetControlEnabled(owner.ModeOptionE, isabled);
-				SetControlEnabled(owner.ModeOptionD, isabled);
-				SetControlEnabled(owner.radioMode1, isabled);
-				SetControlEnabled(owner.radioMode2, isabled);
-				SetControlEnabled(owner.radioMode3, isabled);
+				SetControlEnabled(owner.radioRuns10, isabled);
+				SetControlEnabled(owner.runCountTextBox, isabled);
+				SetControlEnabled(owner.radioRuns20, isabled);
+				SetControlEnabled(owner.radioRuns50, isabled);
+				SetControlEnabled(owner.radioRuns100, isabled);
+				SetControlEnabled(owner.radioRuns1000, isabled);
+				SetControlEnabled(owner.radioCold, isabled);
+				SetControlEnabled(owner.radioWarm, isabled);
+				SetControlEnabled(owner.radioHot, isabled);
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -6,205 +6,205 @@ namespace CALMEVIK
         {
             components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TtffForm));
-            ActionButton = new System.Windows.Forms.Button();
-            radioMode1 = new System.Windows.Forms.RadioButton();
-            radioMode2 = new System.Windows.Forms.RadioButton();
-            radioMode3 = new System.Windows.Forms.RadioButton();
-            groupPlatform = new System.Windows.Forms.GroupBox();
-            groupMode = new System.Windows.Forms.GroupBox();
-            modeTextBox = new System.Windows.Forms.TextBox();
-            ModeOptionD = new System.Windows.Forms.RadioButton();
-            ModeOptionE = new System.Windows.Forms.RadioButton();
-            ModeOptionA = new System.Windows.Forms.RadioButton();
-            ModeOptionB = new System.Windows.Forms.RadioButton();
-            ModeOptionC = new System.Windows.Forms.RadioButton();
-            StartButton = new System.Windows.Forms.Button();
-            groupTimeout = new System.Windows.Forms.GroupBox();
+            startButton = new System.Windows.Forms.Button();
+            radioCold = new System.Windows.Forms.RadioButton();
+            radioWarm = new System.Windows.Forms.RadioButton();
+            radioHot = new System.Windows.Forms.RadioButton();
+            groupRestartMode = new System.Windows.Forms.GroupBox();
+            groupRunCount = new System.Windows.Forms.GroupBox();
+            runCountTextBox = new System.Windows.Forms.TextBox();
+            radioRuns1000 = new System.Windows.Forms.RadioButton();
+            radioRuns100 = new System.Windows.Forms.RadioButton();
+            radioRuns50 = new System.Windows.Forms.RadioButton();
+            radioRuns10 = new System.Windows.Forms.RadioButton();
+            radioRuns20 = new System.Windows.Forms.RadioButton();
+            stopButton = new System.Windows.Forms.Button();
+            groupLogFile = new System.Windows.Forms.GroupBox();
             browseButton = new System.Windows.Forms.Button();
             fileTextBox = new System.Windows.Forms.TextBox();
-            groupStatus = new System.Windows.Forms.GroupBox();
+            groupResults = new System.Windows.Forms.GroupBox();
             AverageLabel = new System.Windows.Forms.Label();
-            labelFixStatus = new System.Windows.Forms.Label();
+            averageCaptionLabel = new System.Windows.Forms.Label();
             MaxLabel = new System.Windows.Forms.Label();
-            labelPosition = new System.Windows.Forms.Label();
+            maxCaptionLabel = new System.Windows.Forms.Label();
             MinLabel = new System.Windows.Forms.Label();
-            labelHeading = new System.Windows.Forms.Label();
-            hdopValueLabel = new System.Windows.Forms.Label();
-            labelHdop = new System.Windows.Forms.Label();
-            PercentLabel = new System.Windows.Forms.Label();
-            labelClock = new System.Windows.Forms.Label();
-            PendingLabel = new System.Windows.Forms.Label();
-            labelCarrier = new System.Windows.Forms.Label();
-            SatelliteLabel = new System.Windows.Forms.Label();
-            labelElevation = new System.Windows.Forms.Label();
+            minCaptionLabel = new System.Windows.Forms.Label();
+            CurrentTtffLabel = new System.Windows.Forms.Label();
+            currentTtffCaptionLabel = new System.Windows.Forms.Label();
+            SuccessRateLabel = new System.Windows.Forms.Label();
+            successRateCaptionLabel = new System.Windows.Forms.Label();
+            FailureCountLabel = new System.Windows.Forms.Label();
+            failureCountCaptionLabel = new System.Windows.Forms.Label();
+            SuccessCountLabel = new System.Windows.Forms.Label();
+            successCountCaptionLabel = new System.Windows.Forms.Label();
             statusStrip = new System.Windows.Forms.StatusStrip();
-            StatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
-            statusLabelState = new System.Windows.Forms.ToolStripStatusLabel();
+            RunNumberLabel = new System.Windows.Forms.ToolStripStatusLabel();
+            statusSeparatorLabel = new System.Windows.Forms.ToolStripStatusLabel();
             progressBar = new System.Windows.Forms.ToolStripProgressBar();
-            pollTimer = new System.Windows.Forms.Timer(components);
-            groupPlatform.SuspendLayout();
-            groupMode.SuspendLayout();
-            groupTimeout.SuspendLayout();
-            groupStatus.SuspendLayout();
+            clearMemoryTimer = new System.Windows.Forms.Timer(components);
+            groupRestartMode.SuspendLayout();
+            groupRunCount.SuspendLayout();
+            groupLogFile.SuspendLayout();
+            groupResults.SuspendLayout();
             statusStrip.SuspendLayout();
             SuspendLayout();
             // 
-            // ActionButton
+            // startButton
             // 
-            ActionButton.Font = new System.Drawing.Font(GetString(2276), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            ActionButton.Location = new System.Drawing.Point(467, 39);
-            ActionButton.Name = GetString(6526);
-            ActionButton.Size = new System.Drawing.Size(80, 40);
-            ActionButton.TabIndex = 0;
-            ActionButton.Text = GetString(6552);
-            ActionButton.UseVisualStyleBackColor = true;
-            ActionButton.Click += new System.EventHandler(OnStartClicked2);
+            startButton.Font = new System.Drawing.Font(GetString(2276), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            startButton.Location = new System.Drawing.Point(467, 39);
+            startButton.Name = GetString(6526);
+            startButton.Size = new System.Drawing.Size(80, 40);
+            startButton.TabIndex = 0;
+            startButton.Text = GetString(6552);
+            startButton.UseVisualStyleBackColor = true;
+            startButton.Click += new System.EventHandler(OnStartClicked2);
             // 
-            // radioMode1
+            // radioCold
             // 
-            radioMode1.AutoSize = true;
-            radioMode1.Location = new System.Drawing.Point(107, 19);
-            radioMode1.Name = GetString(6566);
-            radioMode1.Size = new System.Drawing.Size(53, 17);
-            radioMode1.TabIndex = 1;
-            radioMode1.TabStop = true;
-            radioMode1.Text = GetString(6600);
-            radioMode1.UseVisualStyleBackColor = true;
+            radioCold.AutoSize = true;
+            radioCold.Location = new System.Drawing.Point(107, 19);
+            radioCold.Name = GetString(6566);
+            radioCold.Size = new System.Drawing.Size(53, 17);
+            radioCold.TabIndex = 1;
+            radioCold.TabStop = true;
+            radioCold.Text = GetString(6600);
+            radioCold.UseVisualStyleBackColor = true;
             // 
-            // radioMode2
+            // radioWarm
             // 
-            radioMode2.AutoSize = true;
-            radioMode2.Location = new System.Drawing.Point(13, 19);
-            radioMode2.Name = GetString(6612);
-            radioMode2.Size = new System.Drawing.Size(46, 17);
-            radioMode2.TabIndex = 2;
-            radioMode2.TabStop = true;
-            radioMode2.Text = GetString(6646);
-            radioMode2.UseVisualStyleBackColor = true;
+            radioWarm.AutoSize = true;
+            radioWarm.Location = new System.Drawing.Point(13, 19);
+            radioWarm.Name = GetString(6612);
+            radioWarm.Size = new System.Drawing.Size(46, 17);
+            radioWarm.TabIndex = 2;
+            radioWarm.TabStop = true;
+            radioWarm.Text = GetString(6646);
+            radioWarm.UseVisualStyleBackColor = true;
             // 
-            // radioMode3
+            // radioHot
             // 
-            radioMode3.AutoSize = true;
-            radioMode3.Location = new System.Drawing.Point(211, 19);
-            radioMode3.Name = GetString(6658);
-            radioMode3.Size = new System.Drawing.Size(42, 17);
-            radioMode3.TabIndex = 3;
-            radioMode3.TabStop = true;
-            radioMode3.Text = GetString(6690);
-            radioMode3.UseVisualStyleBackColor = true;
+            radioHot.AutoSize = true;
+            radioHot.Location = new System.Drawing.Point(211, 19);
+            radioHot.Name = GetString(6658);
+            radioHot.Size = new System.Drawing.Size(42, 17);
+            radioHot.TabIndex = 3;
+            radioHot.TabStop = true;
+            radioHot.Text = GetString(6690);
+            radioHot.UseVisualStyleBackColor = true;
             // 
-            // groupPlatform
+            // groupRestartMode
             // 
-            groupPlatform.Controls.Add(radioMode3);
-            groupPlatform.Controls.Add(radioMode1);
-            groupPlatform.Controls.Add(radioMode2);
-            groupPlatform.Location = new System.Drawing.Point(34, 33);
-            groupPlatform.Name = GetString(2616);
-            groupPlatform.Size = new System.Drawing.Size(403, 50);
-            groupPlatform.TabIndex = 4;
-            groupPlatform.TabStop = false;
-            groupPlatform.Text = GetString(6700);
+            groupRestartMode.Controls.Add(radioHot);
+            groupRestartMode.Controls.Add(radioCold);
+            groupRestartMode.Controls.Add(radioWarm);
+            groupRestartMode.Location = new System.Drawing.Point(34, 33);
+            groupRestartMode.Name = GetString(2616);
+            groupRestartMode.Size = new System.Drawing.Size(403, 50);
+            groupRestartMode.TabIndex = 4;
+            groupRestartMode.TabStop = false;
+            groupRestartMode.Text = GetString(6700);
             // 
-            // groupMode
+            // groupRunCount
             // 
-            groupMode.Controls.Add(modeTextBox);
-            groupMode.Controls.Add(ModeOptionD);
-            groupMode.Controls.Add(ModeOptionE);
-            groupMode.Controls.Add(ModeOptionA);
-            groupMode.Controls.Add(ModeOptionB);
-            groupMode.Controls.Add(ModeOptionC);
-            groupMode.Location = new System.Drawing.Point(34, 89);
-            groupMode.Name = "groupBox1";
-            groupMode.Size = new System.Drawing.Size(628, 50);
-            groupMode.TabIndex = 5;
-            groupMode.TabStop = false;
-            groupMode.Text = GetString(6750);
+            groupRunCount.Controls.Add(runCountTextBox);
+            groupRunCount.Controls.Add(radioRuns1000);
+            groupRunCount.Controls.Add(radioRuns100);
+            groupRunCount.Controls.Add(radioRuns50);
+            groupRunCount.Controls.Add(radioRuns10);
+            groupRunCount.Controls.Add(radioRuns20);
+            groupRunCount.Location = new System.Drawing.Point(34, 89);
+            groupRunCount.Name = "groupBox1";
+            groupRunCount.Size = new System.Drawing.Size(628, 50);
+            groupRunCount.TabIndex = 5;
+            groupRunCount.TabStop = false;
+            groupRunCount.Text = GetString(6750);
             // 
-            // modeTextBox
+            // runCountTextBox
             // 
-            modeTextBox.Location = new System.Drawing.Point(522, 18);
-            modeTextBox.Name = GetString(6764);
-            modeTextBox.Size = new System.Drawing.Size(87, 20);
-            modeTextBox.TabIndex = 6;
-            modeTextBox.Click += new System.EventHandler(OnModeRadioChanged);
+            runCountTextBox.Location = new System.Drawing.Point(522, 18);
+            runCountTextBox.Name = GetString(6764);
+            runCountTextBox.Size = new System.Drawing.Size(87, 20);
+            runCountTextBox.TabIndex = 6;
+            runCountTextBox.Click += new System.EventHandler(OnModeRadioChanged);
             // 
-            // ModeOptionD
+            // radioRuns1000
             // 
-            ModeOptionD.AutoSize = true;
-            ModeOptionD.Location = new System.Drawing.Point(409, 19);
-            ModeOptionD.Name = GetString(6800);
-            ModeOptionD.Size = new System.Drawing.Size(49, 17);
-            ModeOptionD.TabIndex = 5;
-            ModeOptionD.TabStop = true;
-            ModeOptionD.Text = GetString(6846);
-            ModeOptionD.UseVisualStyleBackColor = true;
+            radioRuns1000.AutoSize = true;
+            radioRuns1000.Location = new System.Drawing.Point(409, 19);
+            radioRuns1000.Name = GetString(6800);
+            radioRuns1000.Size = new System.Drawing.Size(49, 17);
+            radioRuns1000.TabIndex = 5;
+            radioRuns1000.TabStop = true;
+            radioRuns1000.Text = GetString(6846);
+            radioRuns1000.UseVisualStyleBackColor = true;
             // 
-            // ModeOptionE
+            // radioRuns100
             // 
-            ModeOptionE.AutoSize = true;
-            ModeOptionE.Location = new System.Drawing.Point(302, 19);
-            ModeOptionE.Name = GetString(6858);
-            ModeOptionE.Size = new System.Drawing.Size(43, 17);
-            ModeOptionE.TabIndex = 4;
-            ModeOptionE.TabStop = true;
-            ModeOptionE.Text = GetString(6904);
-            ModeOptionE.UseVisualStyleBackColor = true;
+            radioRuns100.AutoSize = true;
+            radioRuns100.Location = new System.Drawing.Point(302, 19);
+            radioRuns100.Name = GetString(6858);
+            radioRuns100.Size = new System.Drawing.Size(43, 17);
+            radioRuns100.TabIndex = 4;
+            radioRuns100.TabStop = true;
+            radioRuns100.Text = GetString(6904);
+            radioRuns100.UseVisualStyleBackColor = true;
             // 
-            // ModeOptionA
+            // radioRuns50
             // 
-            ModeOptionA.AutoSize = true;
-            ModeOptionA.Location = new System.Drawing.Point(211, 19);
-            ModeOptionA.Name = GetString(6914);
-            ModeOptionA.Size = new System.Drawing.Size(37, 17);
-            ModeOptionA.TabIndex = 3;
-            ModeOptionA.TabStop = true;
-            ModeOptionA.Text = GetString(6960);
-            ModeOptionA.UseVisualStyleBackColor = true;
+            radioRuns50.AutoSize = true;
+            radioRuns50.Location = new System.Drawing.Point(211, 19);
+            radioRuns50.Name = GetString(6914);
+            radioRuns50.Size = new System.Drawing.Size(37, 17);
+            radioRuns50.TabIndex = 3;
+            radioRuns50.TabStop = true;
+            radioRuns50.Text = GetString(6960);
+            radioRuns50.UseVisualStyleBackColor = true;
             // 
-            // ModeOptionB
+            // radioRuns10
             // 
-            ModeOptionB.AutoSize = true;
-            ModeOptionB.Location = new System.Drawing.Point(16, 19);
-            ModeOptionB.Name = "radioButton2";
-            ModeOptionB.Size = new System.Drawing.Size(37, 17);
-            ModeOptionB.TabIndex = 1;
-            ModeOptionB.TabStop = true;
-            ModeOptionB.Text = "10";
-            ModeOptionB.UseVisualStyleBackColor = true;
+            radioRuns10.AutoSize = true;
+            radioRuns10.Location = new System.Drawing.Point(16, 19);
+            radioRuns10.Name = "radioButton2";
+            radioRuns10.Size = new System.Drawing.Size(37, 17);
+            radioRuns10.TabIndex = 1;
+            radioRuns10.TabStop = true;
+            radioRuns10.Text = "10";
+            radioRuns10.UseVisualStyleBackColor = true;
             // 
-            // ModeOptionC
+            // radioRuns20
             // 
-            ModeOptionC.AutoSize = true;
-            ModeOptionC.Location = new System.Drawing.Point(107, 19);
-            ModeOptionC.Name = "radioButton3";
-            ModeOptionC.Size = new System.Drawing.Size(37, 17);
-            ModeOptionC.TabIndex = 2;
-            ModeOptionC.TabStop = true;
-            ModeOptionC.Text = "20";
-            ModeOptionC.UseVisualStyleBackColor = true;
+            radioRuns20.AutoSize = true;
+            radioRuns20.Location = new System.Drawing.Point(107, 19);
+            radioRuns20.Name = "radioButton3";
+            radioRuns20.Size = new System.Drawing.Size(37, 17);
+            radioRuns20.TabIndex = 2;
+            radioRuns20.TabStop = true;
+            radioRuns20.Text = "20";
+            radioRuns20.UseVisualStyleBackColor = true;
             // 
-            // StartButton
+            // stopButton
             // 
-            StartButton.Font = new System.Drawing.Font(GetString(2276), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            StartButton.Location = new System.Drawing.Point(581, 40);
-            StartButton.Name = GetString(7068);
-            StartButton.Size = new System.Drawing.Size(80, 40);
-            StartButton.TabIndex = 6;
-            StartButton.Text = GetString(7092);
-            StartButton.UseVisualStyleBackColor = true;
-            StartButton.Click += new System.EventHandler(OnStartClicked);
+            stopButton.Font = new System.Drawing.Font(GetString(2276), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            stopButton.Location = new System.Drawing.Point(581, 40);
+            stopButton.Name = GetString(7068);
+            stopButton.Size = new System.Drawing.Size(80, 40);
+            stopButton.TabIndex = 6;
+            stopButton.Text = GetString(7092);
+            stopButton.UseVisualStyleBackColor = true;
+            stopButton.Click += new System.EventHandler(OnStartClicked);
             // 
-            // groupTimeout
+            // groupLogFile
             // 
-            groupTimeout.Controls.Add(browseButton);
-            groupTimeout.Controls.Add(fileTextBox);
-            groupTimeout.Location = new System.Drawing.Point(34, 307);
-            groupTimeout.Name = GetString(7104);
-            groupTimeout.Size = new System.Drawing.Size(627, 63);
-            groupTimeout.TabIndex = 7;
-            groupTimeout.TabStop = false;
-            groupTimeout.Text = GetString(7126);
-            groupTimeout.Visible = false;
+            groupLogFile.Controls.Add(browseButton);
+            groupLogFile.Controls.Add(fileTextBox);
+            groupLogFile.Location = new System.Drawing.Point(34, 307);
+            groupLogFile.Name = GetString(7104);
+            groupLogFile.Size = new System.Drawing.Size(627, 63);
+            groupLogFile.TabIndex = 7;
+            groupLogFile.TabStop = false;
+            groupLogFile.Text = GetString(7126);
+            groupLogFile.Visible = false;
             // 
             // browseButton
             // 
@@ -224,28 +224,28 @@ namespace CALMEVIK
             fileTextBox.Size = new System.Drawing.Size(507, 23);
             fileTextBox.TabIndex = 0;
             // 
-            // groupStatus
+            // groupResults
             // 
-            groupStatus.Controls.Add(AverageLabel);
-            groupStatus.Controls.Add(labelFixStatus);
-            groupStatus.Controls.Add(MaxLabel);
-            groupStatus.Controls.Add(labelPosition);
-            groupStatus.Controls.Add(MinLabel);
-            groupStatus.Controls.Add(labelHeading);
-            groupStatus.Controls.Add(hdopValueLabel);
-            groupStatus.Controls.Add(labelHdop);
-            groupStatus.Controls.Add(PercentLabel);
-            groupStatus.Controls.Add(labelClock);
-            groupStatus.Controls.Add(PendingLabel);
-            groupStatus.Controls.Add(labelCarrier);
-            groupStatus.Controls.Add(SatelliteLabel);
-            groupStatus.Controls.Add(labelElevation);
-            groupStatus.Location = new System.Drawing.Point(34, 145);
-            groupStatus.Name = GetString(7214);
-            groupStatus.Size = new System.Drawing.Size(627, 139);
-            groupStatus.TabIndex = 8;
-            groupStatus.TabStop = false;
-            groupStatus.Text = GetString(7236);
+            groupResults.Controls.Add(AverageLabel);
+            groupResults.Controls.Add(averageCaptionLabel);
+            groupResults.Controls.Add(MaxLabel);
+            groupResults.Controls.Add(maxCaptionLabel);
+            groupResults.Controls.Add(MinLabel);
+            groupResults.Controls.Add(minCaptionLabel);
+            groupResults.Controls.Add(CurrentTtffLabel);
+            groupResults.Controls.Add(currentTtffCaptionLabel);
+            groupResults.Controls.Add(SuccessRateLabel);
+            groupResults.Controls.Add(successRateCaptionLabel);
+            groupResults.Controls.Add(FailureCountLabel);
+            groupResults.Controls.Add(failureCountCaptionLabel);
+            groupResults.Controls.Add(SuccessCountLabel);
+            groupResults.Controls.Add(successCountCaptionLabel);
+            groupResults.Location = new System.Drawing.Point(34, 145);
+            groupResults.Name = GetString(7214);
+            groupResults.Size = new System.Drawing.Size(627, 139);
+            groupResults.TabIndex = 8;
+            groupResults.TabStop = false;
+            groupResults.Text = GetString(7236);
             // 
             // AverageLabel
             // 
@@ -256,14 +256,14 @@ namespace CALMEVIK
             AverageLabel.TabIndex = 13;
             AverageLabel.Text = GetString(2808);
             // 
-            // labelFixStatus
+            // averageCaptionLabel
             // 
-            labelFixStatus.AutoSize = true;
-            labelFixStatus.Location = new System.Drawing.Point(17, 62);
-            labelFixStatus.Name = GetString(7306);
-            labelFixStatus.Size = new System.Drawing.Size(49, 13);
-            labelFixStatus.TabIndex = 12;
-            labelFixStatus.Text = GetString(7324);
+            averageCaptionLabel.AutoSize = true;
+            averageCaptionLabel.Location = new System.Drawing.Point(17, 62);
+            averageCaptionLabel.Name = GetString(7306);
+            averageCaptionLabel.Size = new System.Drawing.Size(49, 13);
+            averageCaptionLabel.TabIndex = 12;
+            averageCaptionLabel.Text = GetString(7324);
             // 
             // MaxLabel
             // 
@@ -274,14 +274,14 @@ namespace CALMEVIK
             MaxLabel.TabIndex = 11;
             MaxLabel.Text = GetString(2808);
             // 
-            // labelPosition
+            // maxCaptionLabel
             // 
-            labelPosition.AutoSize = true;
-            labelPosition.Location = new System.Drawing.Point(444, 62);
-            labelPosition.Name = "label7";
-            labelPosition.Size = new System.Drawing.Size(42, 13);
-            labelPosition.TabIndex = 10;
-            labelPosition.Text = GetString(7386);
+            maxCaptionLabel.AutoSize = true;
+            maxCaptionLabel.Location = new System.Drawing.Point(444, 62);
+            maxCaptionLabel.Name = "label7";
+            maxCaptionLabel.Size = new System.Drawing.Size(42, 13);
+            maxCaptionLabel.TabIndex = 10;
+            maxCaptionLabel.Text = GetString(7386);
             // 
             // MinLabel
             // 
@@ -292,117 +292,117 @@ namespace CALMEVIK
             MinLabel.TabIndex = 9;
             MinLabel.Text = GetString(2808);
             // 
-            // labelHeading
+            // minCaptionLabel
             // 
-            labelHeading.AutoSize = true;
-            labelHeading.Location = new System.Drawing.Point(218, 62);
-            labelHeading.Name = GetString(7430);
-            labelHeading.Size = new System.Drawing.Size(41, 13);
-            labelHeading.TabIndex = 8;
-            labelHeading.Text = GetString(7446);
+            minCaptionLabel.AutoSize = true;
+            minCaptionLabel.Location = new System.Drawing.Point(218, 62);
+            minCaptionLabel.Name = GetString(7430);
+            minCaptionLabel.Size = new System.Drawing.Size(41, 13);
+            minCaptionLabel.TabIndex = 8;
+            minCaptionLabel.Text = GetString(7446);
             // 
-            // hdopValueLabel
+            // CurrentTtffLabel
             // 
-            hdopValueLabel.AutoSize = true;
-            hdopValueLabel.Location = new System.Drawing.Point(94, 101);
-            hdopValueLabel.Name = "label6";
-            hdopValueLabel.Size = new System.Drawing.Size(10, 13);
-            hdopValueLabel.TabIndex = 7;
-            hdopValueLabel.Text = GetString(2808);
+            CurrentTtffLabel.AutoSize = true;
+            CurrentTtffLabel.Location = new System.Drawing.Point(94, 101);
+            CurrentTtffLabel.Name = "label6";
+            CurrentTtffLabel.Size = new System.Drawing.Size(10, 13);
+            CurrentTtffLabel.TabIndex = 7;
+            CurrentTtffLabel.Text = GetString(2808);
             // 
-            // labelHdop
+            // currentTtffCaptionLabel
             // 
-            labelHdop.AutoSize = true;
-            labelHdop.Location = new System.Drawing.Point(18, 101);
-            labelHdop.Name = GetString(3492);
-            labelHdop.Size = new System.Drawing.Size(41, 13);
-            labelHdop.TabIndex = 6;
-            labelHdop.Text = GetString(7494);
+            currentTtffCaptionLabel.AutoSize = true;
+            currentTtffCaptionLabel.Location = new System.Drawing.Point(18, 101);
+            currentTtffCaptionLabel.Name = GetString(3492);
+            currentTtffCaptionLabel.Size = new System.Drawing.Size(41, 13);
+            currentTtffCaptionLabel.TabIndex = 6;
+            currentTtffCaptionLabel.Text = GetString(7494);
             // 
-            // PercentLabel
+            // SuccessRateLabel
             // 
-            PercentLabel.AutoSize = true;
-            PercentLabel.Location = new System.Drawing.Point(518, 26);
-            PercentLabel.Name = "label4";
-            PercentLabel.Size = new System.Drawing.Size(10, 13);
-            PercentLabel.TabIndex = 5;
-            PercentLabel.Text = GetString(2808);
+            SuccessRateLabel.AutoSize = true;
+            SuccessRateLabel.Location = new System.Drawing.Point(518, 26);
+            SuccessRateLabel.Name = "label4";
+            SuccessRateLabel.Size = new System.Drawing.Size(10, 13);
+            SuccessRateLabel.TabIndex = 5;
+            SuccessRateLabel.Text = GetString(2808);
             // 
-            // labelClock
+            // successRateCaptionLabel
             // 
-            labelClock.AutoSize = true;
-            labelClock.Location = new System.Drawing.Point(444, 26);
-            labelClock.Name = GetString(3460);
-            labelClock.Size = new System.Drawing.Size(39, 13);
-            labelClock.TabIndex = 4;
-            labelClock.Text = GetString(7532);
+            successRateCaptionLabel.AutoSize = true;
+            successRateCaptionLabel.Location = new System.Drawing.Point(444, 26);
+            successRateCaptionLabel.Name = GetString(3460);
+            successRateCaptionLabel.Size = new System.Drawing.Size(39, 13);
+            successRateCaptionLabel.TabIndex = 4;
+            successRateCaptionLabel.Text = GetString(7532);
             // 
-            // PendingLabel
+            // FailureCountLabel
             // 
-            PendingLabel.AutoSize = true;
-            PendingLabel.Location = new System.Drawing.Point(299, 26);
-            PendingLabel.Name = GetString(7544);
-            PendingLabel.Size = new System.Drawing.Size(10, 13);
-            PendingLabel.TabIndex = 3;
-            PendingLabel.Text = GetString(2808);
+            FailureCountLabel.AutoSize = true;
+            FailureCountLabel.Location = new System.Drawing.Point(299, 26);
+            FailureCountLabel.Name = GetString(7544);
+            FailureCountLabel.Size = new System.Drawing.Size(10, 13);
+            FailureCountLabel.TabIndex = 3;
+            FailureCountLabel.Text = GetString(2808);
             // 
-            // labelCarrier
+            // failureCountCaptionLabel
             // 
-            labelCarrier.AutoSize = true;
-            labelCarrier.Location = new System.Drawing.Point(218, 26);
-            labelCarrier.Name = GetString(2548);
-            labelCarrier.Size = new System.Drawing.Size(72, 13);
-            labelCarrier.TabIndex = 2;
-            labelCarrier.Text = GetString(7574);
+            failureCountCaptionLabel.AutoSize = true;
+            failureCountCaptionLabel.Location = new System.Drawing.Point(218, 26);
+            failureCountCaptionLabel.Name = GetString(2548);
+            failureCountCaptionLabel.Size = new System.Drawing.Size(72, 13);
+            failureCountCaptionLabel.TabIndex = 2;
+            failureCountCaptionLabel.Text = GetString(7574);
             // 
-            // SatelliteLabel
+            // SuccessCountLabel
             // 
-            SatelliteLabel.AutoSize = true;
-            SatelliteLabel.Location = new System.Drawing.Point(94, 26);
-            SatelliteLabel.Name = GetString(7598);
-            SatelliteLabel.Size = new System.Drawing.Size(10, 13);
-            SatelliteLabel.TabIndex = 1;
-            SatelliteLabel.Text = GetString(2808);
+            SuccessCountLabel.AutoSize = true;
+            SuccessCountLabel.Location = new System.Drawing.Point(94, 26);
+            SuccessCountLabel.Name = GetString(7598);
+            SuccessCountLabel.Size = new System.Drawing.Size(10, 13);
+            SuccessCountLabel.TabIndex = 1;
+            SuccessCountLabel.Text = GetString(2808);
             // 
-            // labelElevation
+            // successCountCaptionLabel
             // 
-            labelElevation.AutoSize = true;
-            labelElevation.Location = new System.Drawing.Point(18, 26);
-            labelElevation.Name = GetString(2490);
-            labelElevation.Size = new System.Drawing.Size(78, 13);
-            labelElevation.TabIndex = 0;
-            labelElevation.Text = GetString(7628);
+            successCountCaptionLabel.AutoSize = true;
+            successCountCaptionLabel.Location = new System.Drawing.Point(18, 26);
+            successCountCaptionLabel.Name = GetString(2490);
+            successCountCaptionLabel.Size = new System.Drawing.Size(78, 13);
+            successCountCaptionLabel.TabIndex = 0;
+            successCountCaptionLabel.Text = GetString(7628);
             // 
             // statusStrip
             // 
-            statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { StatusLabel, statusLabelState, progressBar });
+            statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { RunNumberLabel, statusSeparatorLabel, progressBar });
             statusStrip.Location = new System.Drawing.Point(0, 374);
             statusStrip.Name = "statusStrip1";
             statusStrip.Size = new System.Drawing.Size(695, 22);
             statusStrip.TabIndex = 9;
             statusStrip.Text = "statusStrip1";
             // 
-            // StatusLabel
+            // RunNumberLabel
             // 
-            StatusLabel.Name = "toolStripStatusLabel1";
-            StatusLabel.Size = new System.Drawing.Size(0, 17);
+            RunNumberLabel.Name = "toolStripStatusLabel1";
+            RunNumberLabel.Size = new System.Drawing.Size(0, 17);
             // 
-            // statusLabelState
+            // statusSeparatorLabel
             // 
-            statusLabelState.Name = "toolStripStatusLabel2";
-            statusLabelState.Size = new System.Drawing.Size(15, 17);
-            statusLabelState.Text = GetString(7690);
+            statusSeparatorLabel.Name = "toolStripStatusLabel2";
+            statusSeparatorLabel.Size = new System.Drawing.Size(15, 17);
+            statusSeparatorLabel.Text = GetString(7690);
             // 
             // progressBar
             // 
             progressBar.Name = "toolStripProgressBar1";
             progressBar.Size = new System.Drawing.Size(100, 16);
             // 
-            // pollTimer
+            // clearMemoryTimer
             // 
-            pollTimer.Enabled = true;
-            pollTimer.Interval = 60000;
-            pollTimer.Tick += new System.EventHandler(OnRestartRequested);
+            clearMemoryTimer.Enabled = true;
+            clearMemoryTimer.Interval = 60000;
+            clearMemoryTimer.Tick += new System.EventHandler(OnRestartRequested);
             // 
             // TtffForm
             // 
@@ -410,25 +410,25 @@ namespace CALMEVIK
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             ClientSize = new System.Drawing.Size(695, 396);
             Controls.Add(statusStrip);
-            Controls.Add(groupStatus);
-            Controls.Add(groupTimeout);
-            Controls.Add(StartButton);
-            Controls.Add(groupMode);
-            Controls.Add(groupPlatform);
-            Controls.Add(ActionButton);
+            Controls.Add(groupResults);
+            Controls.Add(groupLogFile);
+            Controls.Add(stopButton);
+            Controls.Add(groupRunCount);
+            Controls.Add(groupRestartMode);
+            Controls.Add(startButton);
             Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             Name = "TTFF";
             Text = "TTFF";
             FormClosing += new System.Windows.Forms.FormClosingEventHandler(OnFormClosing);
             Load += new System.EventHandler(LoadPlatformSelection);
-            groupPlatform.ResumeLayout(false);
-            groupPlatform.PerformLayout();
-            groupMode.ResumeLayout(false);
-            groupMode.PerformLayout();
-            groupTimeout.ResumeLayout(false);
-            groupTimeout.PerformLayout();
-            groupStatus.ResumeLayout(false);
-            groupStatus.PerformLayout();
+            groupRestartMode.ResumeLayout(false);
+            groupRestartMode.PerformLayout();
+            groupRunCount.ResumeLayout(false);
+            groupRunCount.PerformLayout();
+            groupLogFile.ResumeLayout(false);
+            groupLogFile.PerformLayout();
+            groupResults.ResumeLayout(false);
+            groupResults.PerformLayout();
             statusStrip.ResumeLayout(false);
             statusStrip.PerformLayout();
             ResumeLayout(false);

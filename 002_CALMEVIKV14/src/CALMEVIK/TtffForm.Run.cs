@@ -187,7 +187,7 @@ namespace CALMEVIK
         private void OnStartClicked(object sender, EventArgs e)
         {
             Main.threadflag = 1;
-            SetButtonEnabled(ActionButton, true);
+            SetButtonEnabled(startButton, true);
             SetRunningState(true);
         }
         private void OnFormClosing(object sender, FormClosingEventArgs e)
@@ -212,11 +212,11 @@ namespace CALMEVIK
         }
         private void OnModeRadioChanged(object sender, EventArgs e)
         {
-            ModeOptionB.Checked = false;
-            this.ModeOptionC.Checked = false;
-            this.ModeOptionA.Checked = false;
-            this.ModeOptionE.Checked = false;
-            this.ModeOptionD.Checked = false;
+            radioRuns10.Checked = false;
+            this.radioRuns20.Checked = false;
+            this.radioRuns50.Checked = false;
+            this.radioRuns100.Checked = false;
+            this.radioRuns1000.Checked = false;
         }
 
     }

@@ -37,7 +37,7 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateStatus()
         {
-            SetToolStripItemText(StatusLabel, AttemptCount.ToString());
+            SetToolStripItemText(RunNumberLabel, AttemptCount.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace CALMEVIK
             }
             CollectSatelliteData();
             LocationInfo.Location_ViewSattleliteNumb = System.Linq.Enumerable.Count(LocationInfo.satelliteSCID);
-            SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
+            SetControlText(CurrentTtffLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -63,7 +63,7 @@ namespace CALMEVIK
         {
             if (StringMatches(LocationInfo.RMC_Location_Status, GetString(5426)))
             {
-                SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
+                SetControlText(CurrentTtffLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
                 double[] samples = (double[])ToDoubleArray(SampleValues);
                 MinValue = samples.Min();
                 MaxValue = samples.Max();
@@ -72,9 +72,9 @@ namespace CALMEVIK
                 SetControlText(MinLabel, ConcatStrings(MinValue.ToString(), GetString(5912)));
                 SetControlText(MaxLabel, ConcatStrings(MaxValue.ToString(), GetString(5912)));
             }
-            SetControlText(PendingLabel, LoopCount.ToString());
-            SetControlText(SatelliteLabel, warmCount.ToString());
-            SetControlText(PercentLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(warmCount), ToDecimal(warmCount + LoopCount)), new decimal(100)), 3).ToString(), GetString(7764)));
+            SetControlText(FailureCountLabel, LoopCount.ToString());
+            SetControlText(SuccessCountLabel, warmCount.ToString());
+            SetControlText(SuccessRateLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(warmCount), ToDecimal(warmCount + LoopCount)), new decimal(100)), 3).ToString(), GetString(7764)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

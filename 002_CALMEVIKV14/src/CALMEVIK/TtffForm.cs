@@ -64,42 +64,42 @@ namespace CALMEVIK
         string dataFile;
 
         private System.ComponentModel.IContainer components = null;
-        private Button ActionButton;
-        private RadioButton radioMode1;
-        private RadioButton radioMode2;
-        private RadioButton radioMode3;
-        private GroupBox groupPlatform;
-        private GroupBox groupMode;
-        private RadioButton ModeOptionA;
-        private RadioButton ModeOptionB;
-        private RadioButton ModeOptionC;
-        private Button StartButton;
-        private RadioButton ModeOptionD;
-        private RadioButton ModeOptionE;
-        private TextBox modeTextBox;
-        private GroupBox groupTimeout;
+        private Button startButton;
+        private RadioButton radioCold;
+        private RadioButton radioWarm;
+        private RadioButton radioHot;
+        private GroupBox groupRestartMode;
+        private GroupBox groupRunCount;
+        private RadioButton radioRuns50;
+        private RadioButton radioRuns10;
+        private RadioButton radioRuns20;
+        private Button stopButton;
+        private RadioButton radioRuns1000;
+        private RadioButton radioRuns100;
+        private TextBox runCountTextBox;
+        private GroupBox groupLogFile;
         private TextBox fileTextBox;
         private Button browseButton;
-        private GroupBox groupStatus;
+        private GroupBox groupResults;
         private Label AverageLabel;
-        private Label labelFixStatus;
+        private Label averageCaptionLabel;
         private Label MaxLabel;
-        private Label labelPosition;
+        private Label maxCaptionLabel;
         private Label MinLabel;
-        private Label labelHeading;
-        private Label hdopValueLabel;
-        private Label labelHdop;
-        private Label PercentLabel;
-        private Label labelClock;
-        private Label PendingLabel;
-        private Label labelCarrier;
-        private Label SatelliteLabel;
-        private Label labelElevation;
+        private Label minCaptionLabel;
+        private Label CurrentTtffLabel;
+        private Label currentTtffCaptionLabel;
+        private Label SuccessRateLabel;
+        private Label successRateCaptionLabel;
+        private Label FailureCountLabel;
+        private Label failureCountCaptionLabel;
+        private Label SuccessCountLabel;
+        private Label successCountCaptionLabel;
         private StatusStrip statusStrip;
-        private ToolStripStatusLabel StatusLabel;
-        private ToolStripStatusLabel statusLabelState;
+        private ToolStripStatusLabel RunNumberLabel;
+        private ToolStripStatusLabel statusSeparatorLabel;
         private ToolStripProgressBar progressBar;
-        private System.Windows.Forms.Timer pollTimer;
+        private System.Windows.Forms.Timer clearMemoryTimer;
 
         /// <param name="timeout">
         /// 超时时间
@@ -118,24 +118,24 @@ namespace CALMEVIK
         private void LoadPlatformSelection(object sender, EventArgs e)
         {
             platform = Main.platForm;
-            StartButton.Enabled = false;
-            radioMode2.Checked = true;
-            ModeOptionB.Checked = true;
+            stopButton.Enabled = false;
+            radioWarm.Checked = true;
+            radioRuns10.Checked = true;
         }
 
         private void UpdatePlatformStatus()
         {
             if (platform == MyEnum.GPSPlatform.BROADCOM)
             {
-                if (radioMode1.Checked)
+                if (radioCold.Checked)
                 {
                     PendingCommand = GetString(5564);
                 }
-                else if (radioMode2.Checked)
+                else if (radioWarm.Checked)
                 {
                     PendingCommand = GetString(5582);
                 }
-                else if (radioMode3.Checked)
+                else if (radioHot.Checked)
                 {
                     PendingCommand = GetString(5600);
                 }
@@ -146,15 +146,15 @@ namespace CALMEVIK
             }
             if (platform == MyEnum.GPSPlatform.ST)
             {
-                if (radioMode1.Checked)
+                if (radioCold.Checked)
                 {
                     PendingCommand = GetString(5616);
                 }
-                else if (radioMode2.Checked)
+                else if (radioWarm.Checked)
                 {
                     PendingCommand = GetString(5638);
                 }
-                else if (radioMode3.Checked)
+                else if (radioHot.Checked)
                 {
                     PendingCommand = GetString(5660);
                 }
@@ -168,23 +168,23 @@ namespace CALMEVIK
         private Boolean ValidateTimeoutInput()
         {
             Boolean result = false;
-            if (ModeOptionB.Checked)
+            if (radioRuns10.Checked)
             {
                 MaxAttempts = 10;
             }
-            else if (ModeOptionC.Checked)
+            else if (radioRuns20.Checked)
             {
                 MaxAttempts = 20;
             }
-            else if (ModeOptionA.Checked)
+            else if (radioRuns50.Checked)
             {
                 MaxAttempts = 50;
             }
-            else if (ModeOptionE.Checked)
+            else if (radioRuns100.Checked)
             {
                 MaxAttempts = 100;
             }
-            else if (ModeOptionD.Checked)
+            else if (radioRuns1000.Checked)
             {
                 MaxAttempts = 1000;
             }
@@ -192,7 +192,7 @@ namespace CALMEVIK
             {
                 try
                 {
-                    MaxAttempts = Convert.ToInt32(modeTextBox.Text);
+                    MaxAttempts = Convert.ToInt32(runCountTextBox.Text);
                 }
                 catch (System.Exception ex)
                 {
@@ -250,15 +250,15 @@ namespace CALMEVIK
             LoopCount = 0;
             elevationAngle = 0;
             SampleValues.Clear();
-            SetButtonEnabled(StartButton, true);
+            SetButtonEnabled(stopButton, true);
             SetRunningState(false);
-            SatelliteLabel.Text = GetString(2808);
-            PendingLabel.Text = GetString(2808);
-            PercentLabel.Text = GetString(2808);
+            SuccessCountLabel.Text = GetString(2808);
+            FailureCountLabel.Text = GetString(2808);
+            SuccessRateLabel.Text = GetString(2808);
             AverageLabel.Text = GetString(2808);
             MinLabel.Text = GetString(2808);
             MaxLabel.Text = GetString(2808);
-            hdopValueLabel.Text = GetString(2808);
+            CurrentTtffLabel.Text = GetString(2808);
             commandLinePi = string.Empty;
             TTFFRunFileName = string.Empty;
             AttemptCount = 0;
@@ -275,7 +275,7 @@ namespace CALMEVIK
                 LocationInfo = new Location_Info();
                 LocationInfo.satelliteSCID = new Dictionary<string, Sattlelite_Info>();
                 BuildLogFileName();
-                SetButtonEnabled(ActionButton, false);
+                SetButtonEnabled(startButton, false);
                 while (AttemptCount < MaxAttempts && Main.threadflag == 2)
                 {
                     AttemptCount++;
@@ -344,8 +344,8 @@ namespace CALMEVIK
                 ShowMessage(ex.Message);
             }
             Main.threadflag = 1;
-            SetButtonEnabled(ActionButton, true);
-            SetButtonEnabled(StartButton, false);
+            SetButtonEnabled(startButton, true);
+            SetButtonEnabled(stopButton, false);
             SetRunningState(true);
         }
     }
