@@ -50,7 +50,7 @@ public class TtffTests
                 string[] lines = receiver.Lines;
                 double[] fixes = lines.Select((l, i) => l == "RESTART cold" ? lines.Skip(i).First(f => f.StartsWith("FIX ")) : null).Where(f => f != null)
                     .Select(f => double.Parse(f.Substring(4), CultureInfo.InvariantCulture)).ToArray();
-                List<double> samples = Nmea.Field<List<double>>(ttff, "SampleValues");
+                List<double> samples = Nmea.Field<List<double>>(ttff, "ttffValues");
                 Assert.Equal(3, receiver.Lines.Count(l => l == "RESTART cold"));
                 Assert.Equal(3, fixes.Length);
                 Assert.All(samples.Zip(fixes, (ttffValue, fix) => ttffValue - fix), d => Assert.InRange(d, -1, 2));
@@ -85,7 +85,7 @@ public class TtffTests
                 + Nmea.Sentence("GNGSV,1,1,03,01,45,120,40,03,30,200,38,08,60,045,42,1"));
             Location_Info info = Nmea.Field<Location_Info>(ttff, "LocationInfo");
             Assert.Equal(12.5, info.RMC_Location_Speed); // knots
-            Assert.Equal(3, Nmea.Field<int[]>(ttff, "channelValues")[5]);
+            Assert.Equal(3, Nmea.Field<int[]>(ttff, "visibleSatelliteCounts")[5]);
             Assert.Equal(new[] { 38, 35 }, new[] { info.satelliteSCID["Q2"].satelliteSCID_CNO, info.satelliteSCID["Q2"].satelliteSCID_CNOL5 });
         }
         finally
@@ -105,7 +105,7 @@ public class TtffTests
             {
                 TtffForm ttff = Run(main, 1, 2);
                 Assert.Contains("RESTART cold", receiver.Lines);
-                Assert.Empty(Nmea.Field<List<double>>(ttff, "SampleValues"));
+                Assert.Empty(Nmea.Field<List<double>>(ttff, "ttffValues"));
                 Assert.Equal("0", Text(ttff, "SuccessCountLabel"));
                 Assert.Equal("1", Text(ttff, "FailureCountLabel"));
                 Assert.Equal("0%", Text(ttff, "SuccessRateLabel"));

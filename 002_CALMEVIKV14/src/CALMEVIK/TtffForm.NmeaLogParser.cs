@@ -24,17 +24,17 @@ namespace CALMEVIK
 
                 for (int index = 0; index < endInfo.Length; index++)
                 {
-                    if (!endInfo[index].StartsWith(GetString(5732)) || !Regex.Match(endInfo[index], commandText).Success)
+                    if (!endInfo[index].StartsWith(GetString(5732)) || !Regex.Match(endInfo[index], sentencePattern).Success)
                     {
                         endAnalyInfo = endInfo[index];
                         return;
                     }
 
-                    if (Regex.Match(endInfo[index], dataFile).Success)
+                    if (Regex.Match(endInfo[index], rmcPattern).Success)
                     {
-                        StatusFlag++;
+                        rmcCount++;
                         PushSignalUpdate();
-                        if (StatusFlag != 1 && LocationInfo.RMC_Location_Status == "A")
+                        if (rmcCount != 1 && LocationInfo.RMC_Location_Status == "A")
                         {
                             CurrentTime = DateTime.Now;
                             Elapsed = CurrentTime - StartTime;
@@ -45,7 +45,7 @@ namespace CALMEVIK
                         PushSignalUpdate();
                         ResetLocationInfo();
 
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
 
                         if (SubStr_Tmp2.Length > 12)
@@ -128,7 +128,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith("$GAGSV"))
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = galaxyInfo.Length;
                         if (galaxyCNO > 5)
@@ -136,7 +136,7 @@ namespace CALMEVIK
                             try
                             {
                                 newGnss = Convert.ToInt32(galaxyInfo[3]);
-                                channelValues[0] = newGnss;
+                                visibleSatelliteCounts[0] = newGnss;
                             }
                             catch { continue; }
 
@@ -237,7 +237,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith("$BDGSV") || endInfo[index].StartsWith("$BEGSV") || endInfo[index].StartsWith("$BGGSV"))
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] bdsInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = bdsInfo.Length;
                         if (galaxyCNO > 5)
@@ -245,7 +245,7 @@ namespace CALMEVIK
                             try
                             {
                                 newGnss = Convert.ToInt32(bdsInfo[3]);
-                                channelValues[1] = newGnss;
+                                visibleSatelliteCounts[1] = newGnss;
                             }
                             catch { continue; }
 
@@ -306,7 +306,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith("$GLGSV") || endInfo[index].StartsWith(GetString(6234)))//Glonass
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] glosInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = glosInfo.Length;
                         if (galaxyCNO > 5)
@@ -314,7 +314,7 @@ namespace CALMEVIK
                             try
                             {
                                 newGnss = Convert.ToInt32(glosInfo[3]);
-                                channelValues[2] = newGnss;
+                                visibleSatelliteCounts[2] = newGnss;
                             }
                             catch { continue; }
 
@@ -409,7 +409,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith(GetString(6288)))
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] jrdInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = jrdInfo.Length;
                         if (galaxyCNO > 5)
@@ -417,7 +417,7 @@ namespace CALMEVIK
                             try
                             {
                                 newGnss = Convert.ToInt32(jrdInfo[3]);
-                                channelValues[3] = newGnss;
+                                visibleSatelliteCounts[3] = newGnss;
                             }
                             catch { continue; }
 
@@ -496,7 +496,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith("$GQGSV"))//Qzss
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = galaxyInfo.Length;
                         if (galaxyCNO > 5)
@@ -504,7 +504,7 @@ namespace CALMEVIK
                             try
                             {
                                 newGnss = Convert.ToInt32(galaxyInfo[3]);
-                                channelValues[4] = newGnss;
+                                visibleSatelliteCounts[4] = newGnss;
                             }
                             catch { continue; }
 
@@ -599,7 +599,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].StartsWith("$GNGSV") || endInfo[index].StartsWith(GetString(6412)))
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
                         galaxyCNO = galaxyInfo.Length;
                         if (galaxyCNO > 5)
@@ -607,7 +607,7 @@ namespace CALMEVIK
                             try
                             {
                                 newGnss = Convert.ToInt32(galaxyInfo[3]);
-                                channelValues[5] = newGnss;
+                                visibleSatelliteCounts[5] = newGnss;
                             }
                             catch { continue; }
 
@@ -702,7 +702,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].Contains("$GNGSA"))
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] gnssInfoNew = endInfo[index].Split(new Char[] { ',', '*' });
 
                         if (gnssInfoNew.Length > 14)
@@ -760,13 +760,13 @@ namespace CALMEVIK
                                     {
                                         continue;
                                     }
-                                    if (!knownSatelliteIds.Contains(tmp_NumbWithGnssType))
+                                    if (!usedSatelliteIds.Contains(tmp_NumbWithGnssType))
                                     {
-                                        knownSatelliteIds.Add(tmp_NumbWithGnssType);
+                                        usedSatelliteIds.Add(tmp_NumbWithGnssType);
                                     }
 
                                 }
-                                LocationInfo.Location_UsedSattleliteNumb = knownSatelliteIds.Count;
+                                LocationInfo.Location_UsedSattleliteNumb = usedSatelliteIds.Count;
                                 try
                                 {
                                     LocationInfo.GSA_Location_PDOP = ParseDouble(gnssInfoNew[15]);
@@ -803,7 +803,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].Contains("$GPGGA"))
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
 
                         if (SubStr_Tmp2.Length > 14)
@@ -886,7 +886,7 @@ namespace CALMEVIK
                     }
                     else if (endInfo[index].Contains("$GPVTG"))
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                         string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
 
                         if (SubStr_Tmp2.Length > 5)
@@ -931,7 +931,7 @@ namespace CALMEVIK
                     }
                     else
                     {
-                        nmeaFileName = nmeaFileName + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
                     }
                 }
             }

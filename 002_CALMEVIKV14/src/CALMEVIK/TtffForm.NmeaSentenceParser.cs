@@ -23,18 +23,18 @@ namespace CALMEVIK
                 int signalId = 0;
                 foreach (string singleInfo in infoStrArr)
                 {
-                    if (!singleInfo.StartsWith("$") || !Regex.Match(singleInfo, commandText).Success)
+                    if (!singleInfo.StartsWith("$") || !Regex.Match(singleInfo, sentencePattern).Success)
                     {
                         endAnalyInfo = singleInfo;
                         return;
                     }
-                    if (Regex.Match(singleInfo, dataFile).Success)
+                    if (Regex.Match(singleInfo, rmcPattern).Success)
                     {
-                        StatusFlag++;
+                        rmcCount++;
                         RefreshSatelliteCount();
                         ResetLocationInfo();
                         //display position information
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                  + "：" + singleInfo + "\r\n";
                         String[] gpsRMCInfo = singleInfo.Split(new Char[] { ',', '*' });
                         if (gpsRMCInfo.Length > 12)
@@ -150,7 +150,7 @@ namespace CALMEVIK
                     }
                     else if (singleInfo.StartsWith(GetString(6086)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "：" + singleInfo + "\r\n";
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "：" + singleInfo + "\r\n";
                         //display satelite ofrmation
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
                         int GSVInfoLen = gpsGsvInfo.Length;
@@ -159,7 +159,7 @@ namespace CALMEVIK
                             try
                             {
                                 rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                channelValues[0] = rmcVisibleSatNum;
+                                visibleSatelliteCounts[0] = rmcVisibleSatNum;
                             }
                             catch
                             {
@@ -268,7 +268,7 @@ namespace CALMEVIK
                         || singleInfo.StartsWith(GetString(6156))
                         || singleInfo.StartsWith(GetString(6172)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //display satelite ofrmation
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -279,7 +279,7 @@ namespace CALMEVIK
                             try
                             {
                                 rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                channelValues[1] = rmcVisibleSatNum;
+                                visibleSatelliteCounts[1] = rmcVisibleSatNum;
                             }
                             catch
                             {
@@ -347,7 +347,7 @@ namespace CALMEVIK
                     else if (singleInfo.StartsWith(GetString(6218))
                         || singleInfo.StartsWith(GetString(6234)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //display satelite ofrmation
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -358,7 +358,7 @@ namespace CALMEVIK
                             try
                             {
                                 rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                channelValues[2] = rmcVisibleSatNum;
+                                visibleSatelliteCounts[2] = rmcVisibleSatNum;
                             }
                             catch
                             {
@@ -461,7 +461,7 @@ namespace CALMEVIK
                     }
                     else if (singleInfo.StartsWith(GetString(6288)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //satelite number
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -472,7 +472,7 @@ namespace CALMEVIK
                             try
                             {
                                 rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                channelValues[3] = rmcVisibleSatNum;
+                                visibleSatelliteCounts[3] = rmcVisibleSatNum;
                             }
                             catch
                             {
@@ -559,7 +559,7 @@ namespace CALMEVIK
                     }
                     else if (singleInfo.StartsWith(GetString(6330)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //satelite number
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -570,7 +570,7 @@ namespace CALMEVIK
                             try
                             {
                                 rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                channelValues[4] = rmcVisibleSatNum;
+                                visibleSatelliteCounts[4] = rmcVisibleSatNum;
                             }
                             catch
                             {
@@ -674,7 +674,7 @@ namespace CALMEVIK
                     else if (singleInfo.StartsWith(GetString(6396))
                         || singleInfo.StartsWith(GetString(6412)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         //satellite number
                         String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -685,7 +685,7 @@ namespace CALMEVIK
                             try
                             {
                                 rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                channelValues[5] = rmcVisibleSatNum;
+                                visibleSatelliteCounts[5] = rmcVisibleSatNum;
                             }
                             catch
                             {
@@ -789,7 +789,7 @@ namespace CALMEVIK
                     }
                     else if (singleInfo.Contains(GetString(228)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
 
                         String[] gsaTempInfo = singleInfo.Split(new Char[] { ',', '*' });
@@ -847,9 +847,9 @@ namespace CALMEVIK
                                                 temStr = "BD-" + satelliteId;
                                                 break;
                                         }
-                                        if (!knownSatelliteIds.Contains(temStr))
+                                        if (!usedSatelliteIds.Contains(temStr))
                                         {
-                                            knownSatelliteIds.Add(temStr);
+                                            usedSatelliteIds.Add(temStr);
                                         }
                                     }
                                     catch
@@ -857,7 +857,7 @@ namespace CALMEVIK
                                         continue;
                                     }
                                 }
-                                LocationInfo.Location_UsedSattleliteNumb = knownSatelliteIds.Count;
+                                LocationInfo.Location_UsedSattleliteNumb = usedSatelliteIds.Count;
 
                                 try
                                 {
@@ -896,7 +896,7 @@ namespace CALMEVIK
                     }
                     else if (singleInfo.Contains(GetString(146)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         String[] gpsGgaInfo = singleInfo.Split(new Char[] { ',', '*' });
                         if (gpsGgaInfo.Length > 14)
@@ -999,7 +999,7 @@ namespace CALMEVIK
                     }
                     else if (singleInfo.Contains(GetString(352)))
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                         String[] gpsVtgInfo = singleInfo.Split(new Char[] { ',', '*' });
                         int len = gpsVtgInfo.Length;
@@ -1048,7 +1048,7 @@ namespace CALMEVIK
                     }
                     else
                     {
-                        nmeaFileName += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
                                     + "：" + singleInfo + "\r\n";
                     }
                 }

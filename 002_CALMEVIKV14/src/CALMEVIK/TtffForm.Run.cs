@@ -15,7 +15,7 @@ namespace CALMEVIK
             satelliteIds.Clear();
             cnoValues.Clear();
             cnoL5Values.Clear();
-            TimeToFirstFixCS.Clear();
+            usedSatelliteIndexes.Clear();
             if (LocationInfo.satelliteSCID.Count <= 0)
             {
                 return;
@@ -28,12 +28,12 @@ namespace CALMEVIK
                 satelliteIds.Add(item.Value.satelliteSCID);
                 cnoValues.Add(item.Value.satelliteSCID_CNO);
                 cnoL5Values.Add(item.Value.satelliteSCID_CNOL5);
-                for (i = 0; i < knownSatelliteIds.Count; i++)
+                for (i = 0; i < usedSatelliteIds.Count; i++)
                 {
-                    flag = item.Value.satelliteSCID != knownSatelliteIds[i];
+                    flag = item.Value.satelliteSCID != usedSatelliteIds[i];
                     if (!flag)
                     {
-                        TimeToFirstFixCS.Add(index);
+                        usedSatelliteIndexes.Add(index);
                     }
                 }
                 index++;
@@ -41,27 +41,27 @@ namespace CALMEVIK
         }
         private void UpdateSatelliteView()
         {
-            bool flag = StatusFlag == 0;
+            bool flag = rmcCount == 0;
             if (flag)
             {
                 return;
             }
             CollectSatelliteData();
-            LocationInfo.Location_ViewSattleliteNumb = channelValues[0];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[1];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[2];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[3];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[4];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[5];
+            LocationInfo.Location_ViewSattleliteNumb = visibleSatelliteCounts[0];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[1];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[2];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[3];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[4];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[5];
             Thread.Sleep(5);
-            signal.setValue(satelliteIds, cnoValues, TimeToFirstFixCS);
+            signal.setValue(satelliteIds, cnoValues, usedSatelliteIndexes);
             Thread.Sleep(5);
-            SetAnalysisValue(nmeaAnalysis, nmeaFileName, LocationInfo);
+            SetAnalysisValue(nmeaAnalysis, sentenceLog, LocationInfo);
         }
         private void ResetLocationInfo()
         {
             LocationInfo.Location_UsedSattleliteNumb = 0;
-            knownSatelliteIds.Clear();
+            usedSatelliteIds.Clear();
             LocationInfo.RMC_Location_Mode = string.Empty;
             LocationInfo.VTG_Magnetic_North_Groud_Heading = string.Empty;
             LocationInfo.RMC_Location_Longitude = string.Empty;
@@ -73,7 +73,7 @@ namespace CALMEVIK
             satelliteIds.Clear();
             LocationInfo.RMC_Location_UTC = string.Empty;
             LocationInfo.GGA_Location_Altitude = -1.0;
-            nmeaFileName = string.Empty;
+            sentenceLog = string.Empty;
             LocationInfo.VTG_Ground_Rate_Kilometer = -1.0;
             LocationInfo.satelliteSCID.Clear();
             LocationInfo.RMC_Location_Latitude = string.Empty;
@@ -103,16 +103,16 @@ namespace CALMEVIK
         {
             base.Invoke(new MethodInvoker(UpdateElapsedTime));
             Thread.Sleep(2);
-            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, TimeToFirstFixCS);
-            SetAnalysisValue(Main.nmea_analysis, nmeaFileName, LocationInfo);
+            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, usedSatelliteIndexes);
+            SetAnalysisValue(Main.nmea_analysis, sentenceLog, LocationInfo);
         }
         private void RefreshSatelliteCount()
         {
             CollectSatelliteData();
             LocationInfo.Location_ViewSattleliteNumb = LocationInfo.satelliteSCID.Count<KeyValuePair<string, Sattlelite_Info>>();
             Thread.Sleep(2);
-            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, TimeToFirstFixCS);
-            SetAnalysisValue(Main.nmea_analysis, nmeaFileName, LocationInfo);
+            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, usedSatelliteIndexes);
+            SetAnalysisValue(Main.nmea_analysis, sentenceLog, LocationInfo);
         }
 
         private void UpdateUiSafely()
@@ -149,15 +149,15 @@ namespace CALMEVIK
         {
             string filepath;
 
-            sentenceBuffer = string.Empty;
+            logDirectory = string.Empty;
             TTFFRunFileName = string.Empty;
             filepath = (string)GetCurrentDirectory();
-            this.sentenceBuffer = filepath + GetString(6448);
+            this.logDirectory = filepath + GetString(6448);
             try
             {
-                if (!Directory.Exists(this.sentenceBuffer))
+                if (!Directory.Exists(this.logDirectory))
                 {
-                    new DirectoryInfo(this.sentenceBuffer).Create();
+                    new DirectoryInfo(this.logDirectory).Create();
                 }
                 return true;
             }
@@ -181,8 +181,8 @@ namespace CALMEVIK
             Thread.Sleep(10);
             time = DateTime.Now;
             timenow = time.ToString(GetString(1046));
-            TTFFRunFileName = this.sentenceBuffer + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6478);
-            this.commandLinePi = this.sentenceBuffer + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6500);
+            TTFFRunFileName = this.logDirectory + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6478);
+            this.resultFileName = this.logDirectory + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6500);
         }
         private void OnStartClicked(object sender, EventArgs e)
         {

@@ -14,7 +14,7 @@ namespace CALMEVIK
             if (config.ShowDialog() == DialogResult.OK)
             {
                 TimeoutLimit = config.timeOut;
-                SampleLimit = config.restartDelay;
+                restartDelay = config.restartDelay;
             }
             config.Dispose();
         }

@@ -37,7 +37,7 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateStatus()
         {
-            SetToolStripItemText(RunNumberLabel, AttemptCount.ToString());
+            SetToolStripItemText(RunNumberLabel, runNumber.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -64,17 +64,17 @@ namespace CALMEVIK
             if (StringMatches(LocationInfo.RMC_Location_Status, GetString(5426)))
             {
                 SetControlText(CurrentTtffLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
-                double[] samples = (double[])ToDoubleArray(SampleValues);
-                MinValue = samples.Min();
-                MaxValue = samples.Max();
-                AverageValue = RoundValue(samples.Average(), 1);
-                SetControlText(AverageLabel, ConcatStrings(AverageValue.ToString(), GetString(5912)));
-                SetControlText(MinLabel, ConcatStrings(MinValue.ToString(), GetString(5912)));
-                SetControlText(MaxLabel, ConcatStrings(MaxValue.ToString(), GetString(5912)));
+                double[] samples = (double[])ToDoubleArray(ttffValues);
+                minTtff = samples.Min();
+                maxTtff = samples.Max();
+                averageTtff = RoundValue(samples.Average(), 1);
+                SetControlText(AverageLabel, ConcatStrings(averageTtff.ToString(), GetString(5912)));
+                SetControlText(MinLabel, ConcatStrings(minTtff.ToString(), GetString(5912)));
+                SetControlText(MaxLabel, ConcatStrings(maxTtff.ToString(), GetString(5912)));
             }
-            SetControlText(FailureCountLabel, LoopCount.ToString());
-            SetControlText(SuccessCountLabel, warmCount.ToString());
-            SetControlText(SuccessRateLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(warmCount), ToDecimal(warmCount + LoopCount)), new decimal(100)), 3).ToString(), GetString(7764)));
+            SetControlText(FailureCountLabel, failureCount.ToString());
+            SetControlText(SuccessCountLabel, successCount.ToString());
+            SetControlText(SuccessRateLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(successCount), ToDecimal(successCount + failureCount)), new decimal(100)), 3).ToString(), GetString(7764)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,56 +12,56 @@ namespace CALMEVIK
         public TtffForm()
         {
             portName = GetString(5458);
-            commandText = GetString(5470);
-            dataFile = GetString(5518);
+            sentencePattern = GetString(5470);
+            rmcPattern = GetString(5518);
             InitializeComponent();
         }
 
         MyEnum.GPSPlatform platform = MyEnum.GPSPlatform.UDF;
-        string PendingCommand = string.Empty;
-        int AttemptCount = 0;
-        int warmCount = 0;
-        int LoopCount = 0;
+        string restartCommand = string.Empty;
+        int runNumber = 0;
+        int successCount = 0;
+        int failureCount = 0;
         double elevationAngle = 0;
         List<string> satelliteIds = new List<string>();
         List<int> cnoValues = new List<int>();
         List<int> cnoL5Values = new List<int>();
-        List<string> knownSatelliteIds = new List<string>();
-        List<int> TimeToFirstFixCS = new List<int>();
-        List<double> SampleValues = new List<double>();
+        List<string> usedSatelliteIds = new List<string>();
+        List<int> usedSatelliteIndexes = new List<int>();
+        List<double> ttffValues = new List<double>();
         public static Boolean is_location = false;
         Thread NMEA_Thread;
         Boolean IsRestarting = false;
-        int MaxAttempts = 0;
+        int runCount = 0;
         Location_Info LocationInfo;
         Sattlelite_Info satelliteInfo;
         public Boolean is_start_time = false;
-        double MaxValue = 0.0;
-        double MinValue = 0;
-        double AverageValue = 0.0;
+        double maxTtff = 0.0;
+        double minTtff = 0;
+        double averageTtff = 0.0;
         DateTime StartTime = new DateTime();
         DateTime CurrentTime = new DateTime();
         TimeSpan Elapsed = new TimeSpan();
         double CurrentTtff = 0.0;
         int bufferSize = 200;
         int TimeoutLimit = 200;
-        int SampleLimit = 20;
+        int restartDelay = 20;
         MySerialPort myserialport;
         Main main = new Main();
         Signal signal;
         NMEA_Analysis nmeaAnalysis;
-        int StatusFlag = 0;
-        int[] channelValues = new int[6];
-        string nmeaFileName = string.Empty;
+        int rmcCount = 0;
+        int[] visibleSatelliteCounts = new int[6];
+        string sentenceLog = string.Empty;
         public static string NMEA_Info;
         public static string endAnalyInfo;
-        private string sentenceBuffer = string.Empty;
+        private string logDirectory = string.Empty;
         public static string TTFFRunFileName;
-        string commandLinePi = string.Empty;
+        string resultFileName = string.Empty;
         string portName;
         int baudRate = 0;
-        string commandText;
-        string dataFile;
+        string sentencePattern;
+        string rmcPattern;
 
         private System.ComponentModel.IContainer components = null;
         private Button startButton;
@@ -129,38 +129,38 @@ namespace CALMEVIK
             {
                 if (radioCold.Checked)
                 {
-                    PendingCommand = GetString(5564);
+                    restartCommand = GetString(5564);
                 }
                 else if (radioWarm.Checked)
                 {
-                    PendingCommand = GetString(5582);
+                    restartCommand = GetString(5582);
                 }
                 else if (radioHot.Checked)
                 {
-                    PendingCommand = GetString(5600);
+                    restartCommand = GetString(5600);
                 }
                 else
                 {
-                    PendingCommand = "";
+                    restartCommand = "";
                 }
             }
             if (platform == MyEnum.GPSPlatform.ST)
             {
                 if (radioCold.Checked)
                 {
-                    PendingCommand = GetString(5616);
+                    restartCommand = GetString(5616);
                 }
                 else if (radioWarm.Checked)
                 {
-                    PendingCommand = GetString(5638);
+                    restartCommand = GetString(5638);
                 }
                 else if (radioHot.Checked)
                 {
-                    PendingCommand = GetString(5660);
+                    restartCommand = GetString(5660);
                 }
                 else
                 {
-                    PendingCommand = "";
+                    restartCommand = "";
                 }
             }
         }
@@ -170,29 +170,29 @@ namespace CALMEVIK
             Boolean result = false;
             if (radioRuns10.Checked)
             {
-                MaxAttempts = 10;
+                runCount = 10;
             }
             else if (radioRuns20.Checked)
             {
-                MaxAttempts = 20;
+                runCount = 20;
             }
             else if (radioRuns50.Checked)
             {
-                MaxAttempts = 50;
+                runCount = 50;
             }
             else if (radioRuns100.Checked)
             {
-                MaxAttempts = 100;
+                runCount = 100;
             }
             else if (radioRuns1000.Checked)
             {
-                MaxAttempts = 1000;
+                runCount = 1000;
             }
             else
             {
                 try
                 {
-                    MaxAttempts = Convert.ToInt32(runCountTextBox.Text);
+                    runCount = Convert.ToInt32(runCountTextBox.Text);
                 }
                 catch (System.Exception ex)
                 {
@@ -245,11 +245,11 @@ namespace CALMEVIK
 
         private void ResetDisplay()
         {
-            MaxAttempts = 0;
-            warmCount = 0;
-            LoopCount = 0;
+            runCount = 0;
+            successCount = 0;
+            failureCount = 0;
             elevationAngle = 0;
-            SampleValues.Clear();
+            ttffValues.Clear();
             SetButtonEnabled(stopButton, true);
             SetRunningState(false);
             SuccessCountLabel.Text = GetString(2808);
@@ -259,9 +259,9 @@ namespace CALMEVIK
             MinLabel.Text = GetString(2808);
             MaxLabel.Text = GetString(2808);
             CurrentTtffLabel.Text = GetString(2808);
-            commandLinePi = string.Empty;
+            resultFileName = string.Empty;
             TTFFRunFileName = string.Empty;
-            AttemptCount = 0;
+            runNumber = 0;
             CurrentTtff = 0;
         }
 
@@ -276,20 +276,20 @@ namespace CALMEVIK
                 LocationInfo.satelliteSCID = new Dictionary<string, Sattlelite_Info>();
                 BuildLogFileName();
                 SetButtonEnabled(startButton, false);
-                while (AttemptCount < MaxAttempts && Main.threadflag == 2)
+                while (runNumber < runCount && Main.threadflag == 2)
                 {
-                    AttemptCount++;
+                    runNumber++;
                     Invoke(new MethodInvoker(() =>
                     {
                         UpdateStatus();
-                        progressBar.Maximum = MaxAttempts;
-                        progressBar.Value = AttemptCount;
+                        progressBar.Maximum = runCount;
+                        progressBar.Value = runNumber;
                     }));
                     ResetLocationInfo();
-                    StatusFlag = 0;
+                    rmcCount = 0;
                     endAnalyInfo = string.Empty;
                     string reply = string.Empty;
-                    Main.myserialport.ExecuteCommand(PendingCommand, "", ref reply, 4);
+                    Main.myserialport.ExecuteCommand(restartCommand, "", ref reply, 4);
                     Main.myserialport.content_data = string.Empty;
                     StartTime = GetNow();
                     bool isFixed = false;
@@ -319,19 +319,19 @@ namespace CALMEVIK
                     }
                     if (isFixed)
                     {
-                        warmCount++;
-                        SampleValues.Add(CurrentTtff);
-                        CompareAt(commandLinePi, string.Format("第{0}次：定位成功，TTFF {1}秒", AttemptCount, CurrentTtff), 3);
+                        successCount++;
+                        ttffValues.Add(CurrentTtff);
+                        CompareAt(resultFileName, string.Format("第{0}次：定位成功，TTFF {1}秒", runNumber, CurrentTtff), 3);
                     }
                     else
                     {
-                        LoopCount++;
-                        CompareAt(commandLinePi, string.Format("第{0}次：定位超时", AttemptCount), 3);
+                        failureCount++;
+                        CompareAt(resultFileName, string.Format("第{0}次：定位超时", runNumber), 3);
                     }
                     UpdateUiSafely();
-                    if (!isFixed && AttemptCount < MaxAttempts)
+                    if (!isFixed && runNumber < runCount)
                     {
-                        for (int i = 0; i < SampleLimit * 10 && Main.threadflag == 2; i++)
+                        for (int i = 0; i < restartDelay * 10 && Main.threadflag == 2; i++)
                         {
                             SleepThread(100);
                         }
