@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Calmevik::CALMEVIK;
 using Xunit;
 
-/// <summary>TtffForm's own start (OnStartClicked2 → RunTtffTest) on a connected receiver stand-in.</summary>
+/// <summary>TtffForm's own start (OnStartClicked → RunTtffTest) on a connected receiver stand-in.</summary>
 [Collection("forms")]
 public class TtffTests
 {
@@ -29,9 +29,9 @@ public class TtffTests
         {
             ttff.GetTimeout(timeout);
             Nmea.Field<RadioButton>(ttff, "radioCold").Checked = true;
-            Nmea.Call(ttff, "OnModeRadioChanged", null, EventArgs.Empty);
+            Nmea.Call(ttff, "OnRunCountTextBoxClicked", null, EventArgs.Empty);
             Nmea.Field<TextBox>(ttff, "runCountTextBox").Text = count.ToString();
-            Nmea.Call(ttff, "OnStartClicked2", null, EventArgs.Empty);
+            Nmea.Call(ttff, "OnStartClicked", null, EventArgs.Empty);
         });
         Ui.WaitFor(() => Main.threadflag == 1 && ui.Run(() => Nmea.Field<Button>(ttff, "startButton").Enabled), 30 + count * timeout);
         return ttff;

@@ -13,12 +13,12 @@ namespace CALMEVIK
 		{
 			public Button btn;
 
-			public bool isabled;
+			public bool enabled;
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public void Apply()
 			{
-				SetControlEnabled(btn, isabled);
+				SetControlEnabled(btn, enabled);
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -28,24 +28,24 @@ namespace CALMEVIK
 			}
 		}
 
-		private sealed class RunState
+		private sealed class OptionsEnabledState
 		{
 			public TtffForm owner;
 
-			public bool isabled;
+			public bool enabled;
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public void ApplyStates()
+			public void Apply()
 			{
-				SetControlEnabled(owner.radioRuns10, isabled);
-				SetControlEnabled(owner.runCountTextBox, isabled);
-				SetControlEnabled(owner.radioRuns20, isabled);
-				SetControlEnabled(owner.radioRuns50, isabled);
-				SetControlEnabled(owner.radioRuns100, isabled);
-				SetControlEnabled(owner.radioRuns1000, isabled);
-				SetControlEnabled(owner.radioCold, isabled);
-				SetControlEnabled(owner.radioWarm, isabled);
-				SetControlEnabled(owner.radioHot, isabled);
+				SetControlEnabled(owner.radioRuns10, enabled);
+				SetControlEnabled(owner.runCountTextBox, enabled);
+				SetControlEnabled(owner.radioRuns20, enabled);
+				SetControlEnabled(owner.radioRuns50, enabled);
+				SetControlEnabled(owner.radioRuns100, enabled);
+				SetControlEnabled(owner.radioRuns1000, enabled);
+				SetControlEnabled(owner.radioCold, enabled);
+				SetControlEnabled(owner.radioWarm, enabled);
+				SetControlEnabled(owner.radioHot, enabled);
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -58,7 +58,7 @@ namespace CALMEVIK
             startButton.TabIndex = 0;
             startButton.Text = GetString(6552);
             startButton.UseVisualStyleBackColor = true;
-            startButton.Click += new System.EventHandler(OnStartClicked2);
+            startButton.Click += new System.EventHandler(OnStartClicked);
             // 
             // radioCold
             // 
@@ -126,7 +126,7 @@ namespace CALMEVIK
             runCountTextBox.Name = GetString(6764);
             runCountTextBox.Size = new System.Drawing.Size(87, 20);
             runCountTextBox.TabIndex = 6;
-            runCountTextBox.Click += new System.EventHandler(OnModeRadioChanged);
+            runCountTextBox.Click += new System.EventHandler(OnRunCountTextBoxClicked);
             // 
             // radioRuns1000
             // 
@@ -192,7 +192,7 @@ namespace CALMEVIK
             stopButton.TabIndex = 6;
             stopButton.Text = GetString(7092);
             stopButton.UseVisualStyleBackColor = true;
-            stopButton.Click += new System.EventHandler(OnStartClicked);
+            stopButton.Click += new System.EventHandler(OnStopClicked);
             // 
             // groupLogFile
             // 
@@ -402,7 +402,7 @@ namespace CALMEVIK
             // 
             clearMemoryTimer.Enabled = true;
             clearMemoryTimer.Interval = 60000;
-            clearMemoryTimer.Tick += new System.EventHandler(OnRestartRequested);
+            clearMemoryTimer.Tick += new System.EventHandler(OnClearMemoryTimerTick);
             // 
             // TtffForm
             // 
@@ -420,7 +420,7 @@ namespace CALMEVIK
             Name = "TTFF";
             Text = "TTFF";
             FormClosing += new System.Windows.Forms.FormClosingEventHandler(OnFormClosing);
-            Load += new System.EventHandler(LoadPlatformSelection);
+            Load += new System.EventHandler(OnFormLoad);
             groupRestartMode.ResumeLayout(false);
             groupRestartMode.PerformLayout();
             groupRunCount.ResumeLayout(false);

@@ -937,7 +937,7 @@ namespace CALMEVIK
             }
             catch (Exception e)
             {
-                CompareAt(Main.errInfoFileName, e.ToString(), 3);//写入error.log文件
+                WriteLog(Main.errInfoFileName, e.ToString(), 3);//写入error.log文件
                 ShowMessage(e.ToString());
             }
         }

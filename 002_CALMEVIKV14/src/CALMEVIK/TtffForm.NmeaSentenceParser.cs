@@ -1055,7 +1055,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                CompareAt(Main.errInfoFileName, ex.ToString(), 3);
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 ShowMessage(ex.ToString());
             }
         }

@@ -123,29 +123,29 @@ namespace CALMEVIK
             }
             catch { }
         }
-        private void SetButtonEnabled(Button btn, bool isabled)
+        private void SetButtonEnabled(Button btn, bool enabled)
         {
             ButtonEnableState state = new ButtonEnableState();
             state.btn = btn;
-            state.isabled = isabled;
+            state.enabled = enabled;
             try
             {
                 base.Invoke(new MethodInvoker(state.Apply), null);
             }
             catch { }
         }
-        private void SetRunningState(bool isabled)
+        private void SetOptionsEnabled(bool enabled)
         {
-            RunState state = new RunState();
-            state.isabled = isabled;
+            OptionsEnabledState state = new OptionsEnabledState();
+            state.enabled = enabled;
             state.owner = this;
             try
             {
-                base.Invoke(new MethodInvoker(state.ApplyStates), new object[0]);
+                base.Invoke(new MethodInvoker(state.Apply), new object[0]);
             }
             catch { }
         }
-        private bool EnsureWorkDirectory()
+        private bool EnsureLogDirectory()
         {
             string filepath;
 
@@ -163,7 +163,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                CompareAt(Main.errInfoFileName, ex.ToString(), 3);
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 ShowMessage(ex.Message);
             }
             return false;
@@ -173,7 +173,7 @@ namespace CALMEVIK
             DateTime time;
             string timenow;
 
-            bool flag = !EnsureWorkDirectory();
+            bool flag = !EnsureLogDirectory();
             if (flag)
             {
                 return;
@@ -184,11 +184,11 @@ namespace CALMEVIK
             TTFFRunFileName = this.logDirectory + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6478);
             this.resultFileName = this.logDirectory + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6500);
         }
-        private void OnStartClicked(object sender, EventArgs e)
+        private void OnStopClicked(object sender, EventArgs e)
         {
             Main.threadflag = 1;
             SetButtonEnabled(startButton, true);
-            SetRunningState(true);
+            SetOptionsEnabled(true);
         }
         private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
@@ -210,7 +210,7 @@ namespace CALMEVIK
                 NMEA_Thread.Abort();
             }
         }
-        private void OnModeRadioChanged(object sender, EventArgs e)
+        private void OnRunCountTextBoxClicked(object sender, EventArgs e)
         {
             radioRuns10.Checked = false;
             this.radioRuns20.Checked = false;

@@ -7,7 +7,7 @@ namespace CALMEVIK
 {
     public partial class TtffForm : Form
     {
-        private void OnLoadSettings(object sender, EventArgs e)
+        private void OnSettingsClicked(object sender, EventArgs e)
         {
             TTFFSetting config = new TTFFSetting();
             config.GetSetting();
@@ -19,7 +19,7 @@ namespace CALMEVIK
             config.Dispose();
         }
 
-        private void OnRestartRequested(object sender, EventArgs e)
+        private void OnClearMemoryTimerTick(object sender, EventArgs e)
         {
             ClearMemory();
         }

@@ -213,7 +213,7 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CompareAt(object e, object o, int s)
+        internal static bool WriteLog(object e, object o, int s)
         {
             return RunLogging.RunLogger.TryWriteLog(e, o, s);
         }

@@ -115,7 +115,7 @@ namespace CALMEVIK
             this.baudRate = baudRate;
         }
 
-        private void LoadPlatformSelection(object sender, EventArgs e)
+        private void OnFormLoad(object sender, EventArgs e)
         {
             platform = Main.platForm;
             stopButton.Enabled = false;
@@ -123,7 +123,7 @@ namespace CALMEVIK
             radioRuns10.Checked = true;
         }
 
-        private void UpdatePlatformStatus()
+        private void SelectRestartCommand()
         {
             if (platform == MyEnum.GPSPlatform.BROADCOM)
             {
@@ -165,7 +165,7 @@ namespace CALMEVIK
             }
         }
 
-        private Boolean ValidateTimeoutInput()
+        private Boolean ReadRunCount()
         {
             Boolean result = false;
             if (radioRuns10.Checked)
@@ -207,7 +207,7 @@ namespace CALMEVIK
             return result;
         }
 
-        private void OnStartClicked2(object sender, EventArgs e)
+        private void OnStartClicked(object sender, EventArgs e)
         {
             try
             {
@@ -221,11 +221,11 @@ namespace CALMEVIK
                 }
                 else
                 {
-                    ResetDisplay();
-                    UpdatePlatformStatus();
-                    if (!ValidateTimeoutInput())
+                    ResetResults();
+                    SelectRestartCommand();
+                    if (!ReadRunCount())
                     {
-                        SetRunningState(true);
+                        SetOptionsEnabled(true);
                         return;
                     }
                     Thread.Sleep(1000);
@@ -243,7 +243,7 @@ namespace CALMEVIK
             }
         }
 
-        private void ResetDisplay()
+        private void ResetResults()
         {
             runCount = 0;
             successCount = 0;
@@ -251,7 +251,7 @@ namespace CALMEVIK
             elevationAngle = 0;
             ttffValues.Clear();
             SetButtonEnabled(stopButton, true);
-            SetRunningState(false);
+            SetOptionsEnabled(false);
             SuccessCountLabel.Text = GetString(2808);
             FailureCountLabel.Text = GetString(2808);
             SuccessRateLabel.Text = GetString(2808);
@@ -302,7 +302,7 @@ namespace CALMEVIK
                         }
                         lock (Main.myserialport.syncObject)
                         {
-                            CompareAt(TTFFRunFileName, Main.myserialport.content_data, 4);
+                            WriteLog(TTFFRunFileName, Main.myserialport.content_data, 4);
                             NMEA_Info = (string)ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
                             Main.myserialport.content_data = string.Empty;
                         }
@@ -321,12 +321,12 @@ namespace CALMEVIK
                     {
                         successCount++;
                         ttffValues.Add(CurrentTtff);
-                        CompareAt(resultFileName, string.Format("第{0}次：定位成功，TTFF {1}秒", runNumber, CurrentTtff), 3);
+                        WriteLog(resultFileName, string.Format("第{0}次：定位成功，TTFF {1}秒", runNumber, CurrentTtff), 3);
                     }
                     else
                     {
                         failureCount++;
-                        CompareAt(resultFileName, string.Format("第{0}次：定位超时", runNumber), 3);
+                        WriteLog(resultFileName, string.Format("第{0}次：定位超时", runNumber), 3);
                     }
                     UpdateUiSafely();
                     if (!isFixed && runNumber < runCount)
@@ -340,13 +340,13 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                CompareAt(Main.errInfoFileName, ex.ToString(), 3);
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 ShowMessage(ex.Message);
             }
             Main.threadflag = 1;
             SetButtonEnabled(startButton, true);
             SetButtonEnabled(stopButton, false);
-            SetRunningState(true);
+            SetOptionsEnabled(true);
         }
     }
 }
