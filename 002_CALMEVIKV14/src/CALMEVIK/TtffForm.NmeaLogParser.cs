@@ -8,29 +8,29 @@ namespace CALMEVIK
     public partial class TtffForm : Form
     {
         #region
-        private void ParseNmeaLog(String enpodInfo)
+        private void ParseNmeaLog(String nmeaText)
         {
             try
             {
-                int newGnss = 0;
-                int SatelliteID = 0;
-                int CNO = 0;
-                int ELevAngle = 0;
-                int AZMAngle = 0;
-                int galaxyCNO = 0;
+                int visibleCount = 0;
+                int satelliteId = 0;
+                int cno = 0;
+                int elevation = 0;
+                int azimuth = 0;
+                int fieldCount = 0;
 
-                String endInfoText = (string)ReplaceText(enpodInfo, GetString(5934), string.Empty);
-                String[] endInfo = (string[])RegexSplit(endInfoText, GetString(5940));
+                String textWithoutCr = (string)ReplaceText(nmeaText, GetString(5934), string.Empty);
+                String[] sentences = (string[])RegexSplit(textWithoutCr, GetString(5940));
 
-                for (int index = 0; index < endInfo.Length; index++)
+                for (int index = 0; index < sentences.Length; index++)
                 {
-                    if (!endInfo[index].StartsWith(GetString(5732)) || !Regex.Match(endInfo[index], sentencePattern).Success)
+                    if (!sentences[index].StartsWith(GetString(5732)) || !Regex.Match(sentences[index], sentencePattern).Success)
                     {
-                        endAnalyInfo = endInfo[index];
+                        endAnalyInfo = sentences[index];
                         return;
                     }
 
-                    if (Regex.Match(endInfo[index], rmcPattern).Success)
+                    if (Regex.Match(sentences[index], rmcPattern).Success)
                     {
                         rmcCount++;
                         PushSignalUpdate();
@@ -45,141 +45,141 @@ namespace CALMEVIK
                         PushSignalUpdate();
                         ResetLocationInfo();
 
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split((new Char[] { ',', '*' }));
 
-                        if (SubStr_Tmp2.Length > 12)
+                        if (fields.Length > 12)
                         {
-                            if (SubStr_Tmp2[1] != "" || SubStr_Tmp2[1] != string.Empty){
-                                LocationInfo.RMC_Location_UTC = SubStr_Tmp2[1];
+                            if (fields[1] != "" || fields[1] != string.Empty){
+                                LocationInfo.RMC_Location_UTC = fields[1];
                             }
                             else{
-                                LocationInfo.RMC_Location_UTC = SubStr_Tmp2[1];
+                                LocationInfo.RMC_Location_UTC = fields[1];
                             }
-                            if (SubStr_Tmp2[2] == "A" || SubStr_Tmp2[2] == "V"){
-                                LocationInfo.RMC_Location_Status = SubStr_Tmp2[2];
-                            }
-                            else{
-                                LocationInfo.RMC_Location_Status = SubStr_Tmp2[2];
-                            }
-                            if (SubStr_Tmp2[4] == "E" || SubStr_Tmp2[4] == "e"){
-                                LocationInfo.RMC_Location_Longitude = SubStr_Tmp2[4];
+                            if (fields[2] == "A" || fields[2] == "V"){
+                                LocationInfo.RMC_Location_Status = fields[2];
                             }
                             else{
-                                LocationInfo.RMC_Location_Longitude = SubStr_Tmp2[4];
+                                LocationInfo.RMC_Location_Status = fields[2];
                             }
-                            if (SubStr_Tmp2[6] == "N" || SubStr_Tmp2[6] =="n"){
-                                LocationInfo.RMC_Location_Latitude = SubStr_Tmp2[6];
+                            if (fields[4] == "E" || fields[4] == "e"){
+                                LocationInfo.RMC_Location_Longitude = fields[4];
                             }
                             else{
-                                LocationInfo.RMC_Location_Latitude = SubStr_Tmp2[6];
+                                LocationInfo.RMC_Location_Longitude = fields[4];
+                            }
+                            if (fields[6] == "N" || fields[6] =="n"){
+                                LocationInfo.RMC_Location_Latitude = fields[6];
+                            }
+                            else{
+                                LocationInfo.RMC_Location_Latitude = fields[6];
                             }
 
                             try{
-                                LocationInfo.RMC_Location_Longitude_Numb = SubStr_Tmp2[3];
+                                LocationInfo.RMC_Location_Longitude_Numb = fields[3];
                             }catch{
                                 LocationInfo.RMC_Location_Longitude_Numb = "";
                             }
 
                             try{
-                                LocationInfo.RMC_Location_Latitude_Numb = SubStr_Tmp2[5];
+                                LocationInfo.RMC_Location_Latitude_Numb = fields[5];
                             }catch{
                                 LocationInfo.RMC_Location_Latitude_Numb = "";
                             }
 
                             try
                             {
-                                LocationInfo.RMC_Location_Speed = Math.Round(ParseDouble(SubStr_Tmp2[7]), 2);
+                                LocationInfo.RMC_Location_Speed = Math.Round(ParseDouble(fields[7]), 2);
                             }
                             catch (Exception)
                             {
                                 LocationInfo.RMC_Location_Speed = 0.0;
                             }
 
-                            if (SubStr_Tmp2[9] != "")
+                            if (fields[9] != "")
                             {
-                                string n = SubStr_Tmp2[9];
-                                string yy = string.Empty;
-                                string mm = string.Empty;
-                                string dd = string.Empty;
-                                if (n.Length == 6)
+                                string date = fields[9];
+                                string year = string.Empty;
+                                string month = string.Empty;
+                                string day = string.Empty;
+                                if (date.Length == 6)
                                 {
-                                    yy = "20" + n.Substring(4, 2);
-                                    mm = n.Substring(2, 2);
-                                    dd = n.Substring(0, 2);
+                                    year = "20" + date.Substring(4, 2);
+                                    month = date.Substring(2, 2);
+                                    day = date.Substring(0, 2);
                                 }
-                                else if (n.Length == 5)
+                                else if (date.Length == 5)
                                 {
-                                    yy = "20" + n.Substring(3, 2);
-                                    mm = n.Substring(1, 2);
-                                    dd = "0" + n.Substring(0, 1);
+                                    year = "20" + date.Substring(3, 2);
+                                    month = date.Substring(1, 2);
+                                    day = "0" + date.Substring(0, 1);
                                 }
-                                LocationInfo.RMC_UTC_Date = string.Format(GetString(6060), yy, mm, dd);
+                                LocationInfo.RMC_UTC_Date = string.Format(GetString(6060), year, month, day);
                             }
                             else
                             {
                                 LocationInfo.RMC_UTC_Date = "";
                             }
-                            LocationInfo.RMC_Location_Mode_Indication = SubStr_Tmp2[12];
+                            LocationInfo.RMC_Location_Mode_Indication = fields[12];
                         }
                         else{
                             continue;
                         }
                     }
-                    else if (endInfo[index].StartsWith("$GAGSV"))
+                    else if (sentences[index].StartsWith("$GAGSV"))
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
-                        galaxyCNO = galaxyInfo.Length;
-                        if (galaxyCNO > 5)
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split(new Char[] { ',', '*' });
+                        fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             try
                             {
-                                newGnss = Convert.ToInt32(galaxyInfo[3]);
-                                visibleSatelliteCounts[0] = newGnss;
+                                visibleCount = Convert.ToInt32(fields[3]);
+                                visibleSatelliteCounts[0] = visibleCount;
                             }
                             catch { continue; }
 
-                            var value = (galaxyCNO - 5) / 4;
-                            for (int satelliteIndex = 0; satelliteIndex < value; satelliteIndex++)
+                            var satelliteCount = (fieldCount - 5) / 4;
+                            for (int satelliteIndex = 0; satelliteIndex < satelliteCount; satelliteIndex++)
                             {
                                 try
                                 {
-                                    SatelliteID = Convert.ToInt32(galaxyInfo[4 + satelliteIndex * 4]);
+                                    satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                 }
                                 catch { continue; }
 
                                 try
                                 {
-                                    CNO = Convert.ToInt32(galaxyInfo[7 + satelliteIndex * 4]);
+                                    cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                 }
                                 catch (Exception)
                                 {
-                                    CNO = 0;
+                                    cno = 0;
                                 }
 
                                 try
                                 {
-                                    ELevAngle = Convert.ToInt32(galaxyInfo[5 + satelliteIndex * 4]);
+                                    elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    ELevAngle = 0;
+                                    elevation = 0;
                                 }
 
                                 try
                                 {
-                                    AZMAngle = Convert.ToInt32(galaxyInfo[6 + satelliteIndex * 4]);
+                                    azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    AZMAngle = 0;
+                                    azimuth = 0;
                                 }
-                                int SignalIDNumb = 0;
+                                int signalId = 0;
 
                                 try
                                 {
-                                    SignalIDNumb = Convert.ToInt32(galaxyInfo[galaxyInfo.Length - 2]);
+                                    signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                 }
                                 catch
                                 {
@@ -187,45 +187,45 @@ namespace CALMEVIK
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
-                                satelliteInfo.satelliteSCIDNumb = SatelliteID;
-                                satelliteInfo.satelliteSCID = Convert.ToString("E" + SatelliteID);
+                                satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                satelliteInfo.satelliteSCID = Convert.ToString("E" + satelliteId);
                                 satelliteInfo.satelliteSCID_Galaxy = "Galileo";
 
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID)){
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E1";
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                     }
-                                    else if (SignalIDNumb == 8)
+                                    else if (signalId == 8)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E5a" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
-                                        satelliteInfo.satelliteSCID_CNOL5 = CNO;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                     }
                                     LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                 }
                                 else{
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E1" ;
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                     }
-                                    else if (SignalIDNumb == 8)
+                                    else if (signalId == 8)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E5a" ;
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
-                                        satelliteInfo.satelliteSCID_CNOL5 = CNO;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                     }
                                     LocationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
                                 }
@@ -235,61 +235,61 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (endInfo[index].StartsWith("$BDGSV") || endInfo[index].StartsWith("$BEGSV") || endInfo[index].StartsWith("$BGGSV"))
+                    else if (sentences[index].StartsWith("$BDGSV") || sentences[index].StartsWith("$BEGSV") || sentences[index].StartsWith("$BGGSV"))
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] bdsInfo = endInfo[index].Split(new Char[] { ',', '*' });
-                        galaxyCNO = bdsInfo.Length;
-                        if (galaxyCNO > 5)
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split(new Char[] { ',', '*' });
+                        fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             try
                             {
-                                newGnss = Convert.ToInt32(bdsInfo[3]);
-                                visibleSatelliteCounts[1] = newGnss;
+                                visibleCount = Convert.ToInt32(fields[3]);
+                                visibleSatelliteCounts[1] = visibleCount;
                             }
                             catch { continue; }
 
-                            var value = (galaxyCNO - 5) / 4;
-                            for (int satelliteIndex = 0; satelliteIndex < value; satelliteIndex++)
+                            var satelliteCount = (fieldCount - 5) / 4;
+                            for (int satelliteIndex = 0; satelliteIndex < satelliteCount; satelliteIndex++)
                             {
                                 try
                                 {
-                                    SatelliteID = Convert.ToInt32(bdsInfo[4 + satelliteIndex * 4]);
+                                    satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                 }
                                 catch { continue; }
                                 try
                                 {
-                                    CNO = Convert.ToInt32(bdsInfo[7 + satelliteIndex * 4]);
+                                    cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                 }
                                 catch (Exception)
                                 {
-                                    CNO = 0;
+                                    cno = 0;
                                 }
                                 try
                                 {
-                                    ELevAngle = Convert.ToInt32(bdsInfo[5 + satelliteIndex * 4]);
+                                    elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    ELevAngle = 0;
+                                    elevation = 0;
                                 }
                                 try
                                 {
-                                    AZMAngle = Convert.ToInt32(bdsInfo[6 + satelliteIndex * 4]);
+                                    azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    AZMAngle = 0;
+                                    azimuth = 0;
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCID_Baud = "B1";
-                                satelliteInfo.satelliteSCIDNumb = SatelliteID;
-                                satelliteInfo.satelliteSCID = Convert.ToString("B" + SatelliteID);
+                                satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                satelliteInfo.satelliteSCID = Convert.ToString("B" + satelliteId);
                                 satelliteInfo.satelliteSCID_Galaxy = "Compass";
-                                satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                satelliteInfo.satelliteSCID_CNO = CNO;
+                                satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                satelliteInfo.satelliteSCID_CNO = cno;
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
                                     LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
@@ -304,56 +304,56 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (endInfo[index].StartsWith("$GLGSV") || endInfo[index].StartsWith(GetString(6234)))//Glonass
+                    else if (sentences[index].StartsWith("$GLGSV") || sentences[index].StartsWith(GetString(6234)))//Glonass
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] glosInfo = endInfo[index].Split(new Char[] { ',', '*' });
-                        galaxyCNO = glosInfo.Length;
-                        if (galaxyCNO > 5)
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split(new Char[] { ',', '*' });
+                        fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             try
                             {
-                                newGnss = Convert.ToInt32(glosInfo[3]);
-                                visibleSatelliteCounts[2] = newGnss;
+                                visibleCount = Convert.ToInt32(fields[3]);
+                                visibleSatelliteCounts[2] = visibleCount;
                             }
                             catch { continue; }
 
-                            var value = (galaxyCNO - 5) / 4;
-                            for (int satelliteIndex = 0; satelliteIndex < value; satelliteIndex++)
+                            var satelliteCount = (fieldCount - 5) / 4;
+                            for (int satelliteIndex = 0; satelliteIndex < satelliteCount; satelliteIndex++)
                             {
                                 try
                                 {
-                                    SatelliteID = Convert.ToInt32(glosInfo[4 + satelliteIndex * 4]);
+                                    satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                 }
                                 catch { continue; }
                                 try
                                 {
-                                    CNO = Convert.ToInt32(glosInfo[7 + satelliteIndex * 4]);
+                                    cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                 }
                                 catch (Exception)
                                 {
-                                    CNO = 0;
+                                    cno = 0;
                                 }
                                 try
                                 {
-                                    ELevAngle = Convert.ToInt32(glosInfo[5 + satelliteIndex * 4]);
+                                    elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    ELevAngle = 0;
+                                    elevation = 0;
                                 }
                                 try
                                 {
-                                    AZMAngle = Convert.ToInt32(glosInfo[6 + satelliteIndex * 4]);
+                                    azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    AZMAngle = 0;
+                                    azimuth = 0;
                                 }
-                                int SignalIDNumb = 0;
+                                int signalId = 0;
                                 try
                                 {
-                                    SignalIDNumb = Convert.ToInt32(glosInfo[glosInfo.Length - 2]);
+                                    signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                 }
                                 catch
                                 {
@@ -361,102 +361,102 @@ namespace CALMEVIK
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
-                                satelliteInfo.satelliteSCIDNumb = SatelliteID;
-                                satelliteInfo.satelliteSCID = Convert.ToString("R" + SatelliteID);
+                                satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                satelliteInfo.satelliteSCID = Convert.ToString("R" + satelliteId);
                                 satelliteInfo.satelliteSCID_Galaxy = "Glonass";
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "R1";
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 =  0;
                                     }
-                                    else if (SignalIDNumb == 8)
+                                    else if (signalId == 8)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
-                                        satelliteInfo.satelliteSCID_CNOL5 = CNO;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                     }
                                     LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                 }
                                 else
                                 {
-                                    if (SignalIDNumb ==1)
+                                    if (signalId ==1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "R1" ;
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                     }
-                                    else if (SignalIDNumb == 8)
+                                    else if (signalId == 8)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = GetString(6274);
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
-                                        satelliteInfo.satelliteSCID_CNOL5 = CNO;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                     }
                                     LocationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
                                 }
                             }
                         }
                     }
-                    else if (endInfo[index].StartsWith(GetString(6288)))
+                    else if (sentences[index].StartsWith(GetString(6288)))
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] jrdInfo = endInfo[index].Split(new Char[] { ',', '*' });
-                        galaxyCNO = jrdInfo.Length;
-                        if (galaxyCNO > 5)
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split(new Char[] { ',', '*' });
+                        fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             try
                             {
-                                newGnss = Convert.ToInt32(jrdInfo[3]);
-                                visibleSatelliteCounts[3] = newGnss;
+                                visibleCount = Convert.ToInt32(fields[3]);
+                                visibleSatelliteCounts[3] = visibleCount;
                             }
                             catch { continue; }
 
-                            var value = (galaxyCNO - 5) / 4;
-                            for (int satelliteIndex = 0; satelliteIndex < value; satelliteIndex++)
+                            var satelliteCount = (fieldCount - 5) / 4;
+                            for (int satelliteIndex = 0; satelliteIndex < satelliteCount; satelliteIndex++)
                             {
                                 try
                                 {
-                                    SatelliteID = Convert.ToInt32(jrdInfo[4 + satelliteIndex * 4]);
+                                    satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                 }
                                 catch { continue; }
                                 try
                                 {
-                                    CNO = Convert.ToInt32(jrdInfo[7 + satelliteIndex * 4]);
+                                    cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                 }
                                 catch (Exception)
                                 {
-                                    CNO = 0;
+                                    cno = 0;
                                 }
                                 try
                                 {
-                                    ELevAngle = Convert.ToInt32(jrdInfo[5 + satelliteIndex * 4]);
+                                    elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    ELevAngle = 0;
+                                    elevation = 0;
                                 }
                                 try
                                 {
-                                    AZMAngle = Convert.ToInt32(jrdInfo[6 + satelliteIndex * 4]);
+                                    azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    AZMAngle = 0;
+                                    azimuth = 0;
                                 }
-                                int SignalIDNumb = 0;
+                                int signalId = 0;
                                 try
                                 {
-                                    SignalIDNumb = Convert.ToInt32(jrdInfo[jrdInfo.Length - 2]);
+                                    signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                 }
                                 catch
                                 {
@@ -464,29 +464,29 @@ namespace CALMEVIK
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
-                                satelliteInfo.satelliteSCIDNumb = SatelliteID;
-                                satelliteInfo.satelliteSCID = Convert.ToString(GetString(6304) + SatelliteID);
+                                satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                satelliteInfo.satelliteSCID = Convert.ToString(GetString(6304) + satelliteId);
                                 satelliteInfo.satelliteSCID_Galaxy = GetString(6312);
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E1";
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                     }
                                     LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                 }
                                 else
                                 {
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E1";
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                     }
                                     LocationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
@@ -494,56 +494,56 @@ namespace CALMEVIK
                             }
                         }
                     }
-                    else if (endInfo[index].StartsWith("$GQGSV"))//Qzss
+                    else if (sentences[index].StartsWith("$GQGSV"))//Qzss
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
-                        galaxyCNO = galaxyInfo.Length;
-                        if (galaxyCNO > 5)
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split(new Char[] { ',', '*' });
+                        fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             try
                             {
-                                newGnss = Convert.ToInt32(galaxyInfo[3]);
-                                visibleSatelliteCounts[4] = newGnss;
+                                visibleCount = Convert.ToInt32(fields[3]);
+                                visibleSatelliteCounts[4] = visibleCount;
                             }
                             catch { continue; }
 
-                            var value = (galaxyCNO - 5) / 4;
-                            for (int satelliteIndex = 0; satelliteIndex < value; satelliteIndex++)
+                            var satelliteCount = (fieldCount - 5) / 4;
+                            for (int satelliteIndex = 0; satelliteIndex < satelliteCount; satelliteIndex++)
                             {
                                 try
                                 {
-                                    SatelliteID = Convert.ToInt32(galaxyInfo[4 + satelliteIndex * 4]);
+                                    satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                 }
                                 catch { continue; }
                                 try
                                 {
-                                    CNO = Convert.ToInt32(galaxyInfo[7 + satelliteIndex * 4]);
+                                    cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                 }
                                 catch (Exception)
                                 {
-                                    CNO = 0;
+                                    cno = 0;
                                 }
                                 try
                                 {
-                                    ELevAngle = Convert.ToInt32(galaxyInfo[5 + satelliteIndex * 4]);
+                                    elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    ELevAngle = 0;
+                                    elevation = 0;
                                 }
                                 try
                                 {
-                                    AZMAngle = Convert.ToInt32(galaxyInfo[6 + satelliteIndex * 4]);
+                                    azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    AZMAngle = 0;
+                                    azimuth = 0;
                                 }
-                                int SignalIDNumb = 0;
+                                int signalId = 0;
                                 try
                                 {
-                                    SignalIDNumb = Convert.ToInt32(galaxyInfo[galaxyInfo.Length - 2]);
+                                    signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                 }
                                 catch
                                 {
@@ -551,45 +551,45 @@ namespace CALMEVIK
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
-                                satelliteInfo.satelliteSCIDNumb = SatelliteID;
-                                satelliteInfo.satelliteSCID = Convert.ToString("Q" + SatelliteID);
+                                satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                satelliteInfo.satelliteSCID = Convert.ToString("Q" + satelliteId);
                                 satelliteInfo.satelliteSCID_Galaxy = "Qzss";
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "Q1" ;
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
-                                        satelliteInfo.satelliteSCID_CNOL5 = CNO;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                     }
-                                    else if (SignalIDNumb == 6)
+                                    else if (signalId == 6)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "Q5" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNOL5;
                                     }
                                     LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                 }
                                 else
                                 {
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "Q1" ;
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
-                                        satelliteInfo.satelliteSCID_CNOL5 = CNO;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                     }
-                                    else if (SignalIDNumb == 6)
+                                    else if (signalId == 6)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "Q5" ;
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                     }
                                     LocationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
@@ -597,56 +597,56 @@ namespace CALMEVIK
                             }
                         }
                     }
-                    else if (endInfo[index].StartsWith("$GNGSV") || endInfo[index].StartsWith(GetString(6412)))
+                    else if (sentences[index].StartsWith("$GNGSV") || sentences[index].StartsWith(GetString(6412)))
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] galaxyInfo = endInfo[index].Split(new Char[] { ',', '*' });
-                        galaxyCNO = galaxyInfo.Length;
-                        if (galaxyCNO > 5)
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split(new Char[] { ',', '*' });
+                        fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             try
                             {
-                                newGnss = Convert.ToInt32(galaxyInfo[3]);
-                                visibleSatelliteCounts[5] = newGnss;
+                                visibleCount = Convert.ToInt32(fields[3]);
+                                visibleSatelliteCounts[5] = visibleCount;
                             }
                             catch { continue; }
 
-                            var value = (galaxyCNO - 5) / 4;
-                            for (int satelliteIndex = 0; satelliteIndex < value; satelliteIndex++)
+                            var satelliteCount = (fieldCount - 5) / 4;
+                            for (int satelliteIndex = 0; satelliteIndex < satelliteCount; satelliteIndex++)
                             {
                                 try
                                 {
-                                    SatelliteID = Convert.ToInt32(galaxyInfo[4 + satelliteIndex * 4]);
+                                    satelliteId = Convert.ToInt32(fields[4 + satelliteIndex * 4]);
                                 }
                                 catch { continue; }
                                 try
                                 {
-                                    CNO = Convert.ToInt32(galaxyInfo[7 + satelliteIndex * 4]);
+                                    cno = Convert.ToInt32(fields[7 + satelliteIndex * 4]);
                                 }
                                 catch (Exception)
                                 {
-                                    CNO = 0;
+                                    cno = 0;
                                 }
                                 try
                                 {
-                                    ELevAngle = Convert.ToInt32(galaxyInfo[5 + satelliteIndex * 4]);
+                                    elevation = Convert.ToInt32(fields[5 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    ELevAngle = 0;
+                                    elevation = 0;
                                 }
                                 try
                                 {
-                                    AZMAngle = Convert.ToInt32(galaxyInfo[6 + satelliteIndex * 4]);
+                                    azimuth = Convert.ToInt32(fields[6 + satelliteIndex * 4]);
                                 }
                                 catch
                                 {
-                                    AZMAngle = 0;
+                                    azimuth = 0;
                                 }
-                                int SignalIDNumb = 0;
+                                int signalId = 0;
                                 try
                                 {
-                                    SignalIDNumb = Convert.ToInt32(galaxyInfo[galaxyInfo.Length - 2]);
+                                    signalId = Convert.ToInt32(fields[fields.Length - 2]);
                                 }
                                 catch
                                 {
@@ -654,75 +654,75 @@ namespace CALMEVIK
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
-                                satelliteInfo.satelliteSCIDNumb = SatelliteID;
-                                satelliteInfo.satelliteSCID = Convert.ToString(GetString(6428) + SatelliteID);
+                                satelliteInfo.satelliteSCIDNumb = satelliteId;
+                                satelliteInfo.satelliteSCID = Convert.ToString(GetString(6428) + satelliteId);
                                 satelliteInfo.satelliteSCID_Galaxy = GetString(6436);
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E1";
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                     }
-                                    else if (SignalIDNumb == 8)
+                                    else if (signalId == 8)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E5a";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
-                                        satelliteInfo.satelliteSCID_CNOL5 = CNO;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                     }
                                     LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID] = satelliteInfo;
                                 }
                                 else
                                 {
-                                    if (SignalIDNumb == 1)
+                                    if (signalId == 1)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E1";
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
-                                        satelliteInfo.satelliteSCID_CNO = CNO;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
+                                        satelliteInfo.satelliteSCID_CNO = cno;
                                         satelliteInfo.satelliteSCID_CNOL5 = 0;
                                     }
-                                    else if (SignalIDNumb == 8)
+                                    else if (signalId == 8)
                                     {
                                         satelliteInfo.satelliteSCID_Baud = "E5a";
-                                        satelliteInfo.satelliteSCID_Elevation_Angle = ELevAngle;
-                                        satelliteInfo.satelliteSCID_Azimuth_Angle = AZMAngle;
+                                        satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
+                                        satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
-                                        satelliteInfo.satelliteSCID_CNOL5 = CNO;
+                                        satelliteInfo.satelliteSCID_CNOL5 = cno;
                                     }
                                     LocationInfo.satelliteSCID.Add(satelliteInfo.satelliteSCID, satelliteInfo);
                                 }
                             }
                         }
                     }
-                    else if (endInfo[index].Contains("$GNGSA"))
+                    else if (sentences[index].Contains("$GNGSA"))
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] gnssInfoNew = endInfo[index].Split(new Char[] { ',', '*' });
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split(new Char[] { ',', '*' });
 
-                        if (gnssInfoNew.Length > 14)
+                        if (fields.Length > 14)
                         {
                             try
                             {
-                                LocationInfo.GSA_Location_Mode = gnssInfoNew[1];
+                                LocationInfo.GSA_Location_Mode = fields[1];
                                 try
                                 {
-                                    LocationInfo.GSA_Location_Form = Convert.ToInt32(gnssInfoNew[2]);
+                                    LocationInfo.GSA_Location_Form = Convert.ToInt32(fields[2]);
                                 }
                                 catch
                                 {
                                     LocationInfo.GSA_Location_Form = -1;
                                 }
-                                int Last_SignalIDNumb = 0;
-                                string tmp_NumbWithGnssType = string.Empty;
+                                int systemId = 0;
+                                string usedSatelliteId = string.Empty;
                                 try
                                 {
-                                    Last_SignalIDNumb = Convert.ToInt32(gnssInfoNew[18]);
+                                    systemId = Convert.ToInt32(fields[18]);
                                 }
                                 catch
                                 {
@@ -732,27 +732,27 @@ namespace CALMEVIK
                                 {
                                     try
                                     {
-                                        SatelliteID = Convert.ToInt32(gnssInfoNew[i]);
+                                        satelliteId = Convert.ToInt32(fields[i]);
 
-                                        switch (Last_SignalIDNumb)
+                                        switch (systemId)
                                         {
                                             case 1:
-                                                tmp_NumbWithGnssType = Convert.ToString("E" + SatelliteID);
+                                                usedSatelliteId = Convert.ToString("E" + satelliteId);
                                                 break;
                                             case 2:
-                                                tmp_NumbWithGnssType = Convert.ToString(GetString(6304) + SatelliteID);
+                                                usedSatelliteId = Convert.ToString(GetString(6304) + satelliteId);
                                                 break;
                                             case 3:
-                                                tmp_NumbWithGnssType = Convert.ToString("Q" + SatelliteID);
+                                                usedSatelliteId = Convert.ToString("Q" + satelliteId);
                                                 break;
                                             case 4:
-                                                tmp_NumbWithGnssType = Convert.ToString("R" + SatelliteID);
+                                                usedSatelliteId = Convert.ToString("R" + satelliteId);
                                                 break;
                                             case 5:
-                                                tmp_NumbWithGnssType = Convert.ToString(GetString(6428) + SatelliteID);
+                                                usedSatelliteId = Convert.ToString(GetString(6428) + satelliteId);
                                                 break;
                                             case 6:
-                                                tmp_NumbWithGnssType = Convert.ToString("B" + SatelliteID);
+                                                usedSatelliteId = Convert.ToString("B" + satelliteId);
                                                 break;
                                         }
                                     }
@@ -760,16 +760,16 @@ namespace CALMEVIK
                                     {
                                         continue;
                                     }
-                                    if (!usedSatelliteIds.Contains(tmp_NumbWithGnssType))
+                                    if (!usedSatelliteIds.Contains(usedSatelliteId))
                                     {
-                                        usedSatelliteIds.Add(tmp_NumbWithGnssType);
+                                        usedSatelliteIds.Add(usedSatelliteId);
                                     }
 
                                 }
                                 LocationInfo.Location_UsedSattleliteNumb = usedSatelliteIds.Count;
                                 try
                                 {
-                                    LocationInfo.GSA_Location_PDOP = ParseDouble(gnssInfoNew[15]);
+                                    LocationInfo.GSA_Location_PDOP = ParseDouble(fields[15]);
                                 }
                                 catch
                                 {
@@ -777,7 +777,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    LocationInfo.GSA_Location_HDOP = ParseDouble(gnssInfoNew[16]);
+                                    LocationInfo.GSA_Location_HDOP = ParseDouble(fields[16]);
                                 }
                                 catch
                                 {
@@ -785,7 +785,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    LocationInfo.GSA_Location_VDOP = ParseDouble(gnssInfoNew[17]);
+                                    LocationInfo.GSA_Location_VDOP = ParseDouble(fields[17]);
                                 }
                                 catch
                                 {
@@ -801,52 +801,52 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (endInfo[index].Contains("$GPGGA"))
+                    else if (sentences[index].Contains("$GPGGA"))
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split((new Char[] { ',', '*' }));
 
-                        if (SubStr_Tmp2.Length > 14)
+                        if (fields.Length > 14)
                         {
                             try{
-                                LocationInfo.GGA_Location_UTC = SubStr_Tmp2[1];
+                                LocationInfo.GGA_Location_UTC = fields[1];
                             }catch{
                                 LocationInfo.GGA_Location_UTC = string.Empty;
                             }
 
                             try{
-                                LocationInfo.GGA_Location_Longitude = SubStr_Tmp2[3];
+                                LocationInfo.GGA_Location_Longitude = fields[3];
                             }catch{
                                 LocationInfo.GGA_Location_Longitude = string.Empty;
                             }
 
                             try{
-                                LocationInfo.GGA_Location_Longitude_Numb = SubStr_Tmp2[2];
+                                LocationInfo.GGA_Location_Longitude_Numb = fields[2];
                             }catch{
                                 LocationInfo.GGA_Location_Longitude_Numb = string.Empty;
                             }
 
                             try{
-                                LocationInfo.GGA_Location_Latitude = SubStr_Tmp2[5];
+                                LocationInfo.GGA_Location_Latitude = fields[5];
                             }catch{
                                 LocationInfo.GGA_Location_Latitude = string.Empty;
                             }
 
                             try{
-                                LocationInfo.GGA_Location_Latitude_Numb = SubStr_Tmp2[4];
+                                LocationInfo.GGA_Location_Latitude_Numb = fields[4];
                             }catch{
                                 LocationInfo.GGA_Location_Latitude_Numb = string.Empty;
                             }
 
                             try{
-                                LocationInfo.GGA_Location_Mode_Indication = SubStr_Tmp2[6];
+                                LocationInfo.GGA_Location_Mode_Indication = fields[6];
                             }catch{
                                 LocationInfo.GGA_Location_Mode_Indication = string.Empty;
                             }
 
                             try
                             {
-                                LocationInfo.GGA_Location_SV_Number = Convert.ToInt32(SubStr_Tmp2[7]);
+                                LocationInfo.GGA_Location_SV_Number = Convert.ToInt32(fields[7]);
                             }
                             catch (Exception)
                             {
@@ -855,7 +855,7 @@ namespace CALMEVIK
 
                             try
                             {
-                                LocationInfo.GGA_Location_HDOP = ParseDouble(SubStr_Tmp2[8]);
+                                LocationInfo.GGA_Location_HDOP = ParseDouble(fields[8]);
                             }
                             catch (Exception)
                             {
@@ -864,7 +864,7 @@ namespace CALMEVIK
 
                             try
                             {
-                                LocationInfo.GGA_Location_Altitude = ParseDouble(SubStr_Tmp2[9]);
+                                LocationInfo.GGA_Location_Altitude = ParseDouble(fields[9]);
                             }
                             catch (Exception)
                             {
@@ -873,7 +873,7 @@ namespace CALMEVIK
 
                             try
                             {
-                                LocationInfo.GGA_Location_Level = ParseDouble(SubStr_Tmp2[11]);
+                                LocationInfo.GGA_Location_Level = ParseDouble(fields[11]);
                             }
                             catch (Exception)
                             {
@@ -884,16 +884,16 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (endInfo[index].Contains("$GPVTG"))
+                    else if (sentences[index].Contains("$GPVTG"))
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
-                        string[] SubStr_Tmp2 = endInfo[index].Split((new Char[] { ',', '*' }));
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
+                        string[] fields = sentences[index].Split((new Char[] { ',', '*' }));
 
-                        if (SubStr_Tmp2.Length > 5)
+                        if (fields.Length > 5)
                         {
                             try
                             {
-                                LocationInfo.VTG_True_North_Groud_Heading = SubStr_Tmp2[1];
+                                LocationInfo.VTG_True_North_Groud_Heading = fields[1];
                             }
                             catch
                             {
@@ -902,7 +902,7 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                LocationInfo.VTG_Ground_Rate_Nautical = ParseDouble(SubStr_Tmp2[5]);
+                                LocationInfo.VTG_Ground_Rate_Nautical = ParseDouble(fields[5]);
                             }
                             catch
                             {
@@ -910,7 +910,7 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                LocationInfo.VTG_Ground_Rate_Kilometer = ParseDouble(SubStr_Tmp2[7]);
+                                LocationInfo.VTG_Ground_Rate_Kilometer = ParseDouble(fields[7]);
                             }
                             catch
                             {
@@ -918,7 +918,7 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                LocationInfo.VTG_Location_Mode_Indication = SubStr_Tmp2[9];
+                                LocationInfo.VTG_Location_Mode_Indication = fields[9];
                             }
                             catch
                             {
@@ -931,7 +931,7 @@ namespace CALMEVIK
                     }
                     else
                     {
-                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + endInfo[index] + GetString(6014);
+                        sentenceLog = sentenceLog + GetString(5948) + DateTime.Now.ToString("HH:mm:ss:fff") + "    " + sentences[index] + GetString(6014);
                     }
                 }
             }

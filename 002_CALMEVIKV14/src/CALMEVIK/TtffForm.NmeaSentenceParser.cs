@@ -9,80 +9,80 @@ namespace CALMEVIK
     public partial class TtffForm : Form
     {
         // Received the information is distributed
-        private void ParseNmeaSentence(String infoStr)
+        private void ParseNmeaSentence(String nmeaText)
         {
             try
             {
-                string[] infoStrArr = infoStr.Replace(GetString(5934), string.Empty).Split('\n');
-                int rmcVisibleSatNum = 0;
+                string[] sentences = nmeaText.Replace(GetString(5934), string.Empty).Split('\n');
+                int visibleCount = 0;
                 int satelliteId = 0;
                 int cno = 0;
                 int elevation = 0;
                 int azimuth = 0;
-                int avgNum = 0;
+                int systemId = 0;
                 int signalId = 0;
-                foreach (string singleInfo in infoStrArr)
+                foreach (string sentence in sentences)
                 {
-                    if (!singleInfo.StartsWith("$") || !Regex.Match(singleInfo, sentencePattern).Success)
+                    if (!sentence.StartsWith("$") || !Regex.Match(sentence, sentencePattern).Success)
                     {
-                        endAnalyInfo = singleInfo;
+                        endAnalyInfo = sentence;
                         return;
                     }
-                    if (Regex.Match(singleInfo, rmcPattern).Success)
+                    if (Regex.Match(sentence, rmcPattern).Success)
                     {
                         rmcCount++;
                         RefreshSatelliteCount();
                         ResetLocationInfo();
                         //display position information
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                 + "：" + singleInfo + "\r\n";
-                        String[] gpsRMCInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        if (gpsRMCInfo.Length > 12)
+                                 + "：" + sentence + "\r\n";
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        if (fields.Length > 12)
                         {
                             //UTC
-                            if (gpsRMCInfo[1] != ""
-                                || gpsRMCInfo[1] != string.Empty)
+                            if (fields[1] != ""
+                                || fields[1] != string.Empty)
                             {
-                                LocationInfo.RMC_Location_UTC = gpsRMCInfo[1];
+                                LocationInfo.RMC_Location_UTC = fields[1];
                             }
                             else
                             {
-                                LocationInfo.RMC_Location_UTC = gpsRMCInfo[1];
+                                LocationInfo.RMC_Location_UTC = fields[1];
                             }
                             //A effect
-                            if (gpsRMCInfo[2] == "A"
-                                || gpsRMCInfo[2] == "a")
+                            if (fields[2] == "A"
+                                || fields[2] == "a")
                             {
-                                LocationInfo.RMC_Location_Status = gpsRMCInfo[2];
+                                LocationInfo.RMC_Location_Status = fields[2];
                             }
                             else
                             {
-                                LocationInfo.RMC_Location_Status = gpsRMCInfo[2];
+                                LocationInfo.RMC_Location_Status = fields[2];
                             }
                             //west longitude/, east longitude/E
-                            if (gpsRMCInfo[4] == "W"
-                                || gpsRMCInfo[4] == "w")
+                            if (fields[4] == "W"
+                                || fields[4] == "w")
                             {
-                                LocationInfo.RMC_Location_Longitude = gpsRMCInfo[4];
+                                LocationInfo.RMC_Location_Longitude = fields[4];
                             }
                             else
                             {
-                                LocationInfo.RMC_Location_Longitude = gpsRMCInfo[4];
+                                LocationInfo.RMC_Location_Longitude = fields[4];
                             }
                             //south latitude/S,north latitude/N
-                            if (gpsRMCInfo[6] == "S"
-                                || gpsRMCInfo[6] == "s")
+                            if (fields[6] == "S"
+                                || fields[6] == "s")
                             {
-                                LocationInfo.RMC_Location_Latitude = gpsRMCInfo[6];
+                                LocationInfo.RMC_Location_Latitude = fields[6];
                             }
                             else
                             {
-                                LocationInfo.RMC_Location_Latitude = gpsRMCInfo[6];
+                                LocationInfo.RMC_Location_Latitude = fields[6];
                             }
 
                             try
                             {
-                                LocationInfo.RMC_Location_Longitude_Numb = gpsRMCInfo[3];
+                                LocationInfo.RMC_Location_Longitude_Numb = fields[3];
                             }
                             catch
                             {
@@ -92,7 +92,7 @@ namespace CALMEVIK
 
                             try
                             {
-                                LocationInfo.RMC_Location_Latitude_Numb = gpsRMCInfo[5];
+                                LocationInfo.RMC_Location_Latitude_Numb = fields[5];
                             }
                             catch
                             {
@@ -102,7 +102,7 @@ namespace CALMEVIK
                             //speed
                             try
                             {
-                                LocationInfo.RMC_Location_Speed = Math.Round(Convert.ToDouble(gpsRMCInfo[7]), 2);
+                                LocationInfo.RMC_Location_Speed = Math.Round(Convert.ToDouble(fields[7]), 2);
                             }
                             catch
                             {
@@ -110,26 +110,26 @@ namespace CALMEVIK
                             }
 
                             //das into UTC time date
-                            if (gpsRMCInfo[9] != "")
+                            if (fields[9] != "")
                             {
-                                String temStr = gpsRMCInfo[9];
+                                String date = fields[9];
                                 String year = string.Empty;
                                 string month = string.Empty;
                                 string day = string.Empty;
-                                switch ((temStr).Length)
+                                switch ((date).Length)
                                 {
                                     case 6:
                                         {
-                                            year = "20" + ((temStr).Substring(4, 2));
-                                            month = (temStr).Substring(2, 2);
-                                            day = (temStr).Substring(0, 2);
+                                            year = "20" + ((date).Substring(4, 2));
+                                            month = (date).Substring(2, 2);
+                                            day = (date).Substring(0, 2);
                                             break;
                                         }
                                     case 5:
                                         {
-                                            year = "20" + ((temStr).Substring(3, 2));
-                                            month = (temStr).Substring(1, 2);
-                                            day = "0" + (temStr).Substring(0, 1);
+                                            year = "20" + ((date).Substring(3, 2));
+                                            month = (date).Substring(1, 2);
+                                            day = "0" + (date).Substring(0, 1);
                                             break;
                                         }
                                 }
@@ -140,7 +140,7 @@ namespace CALMEVIK
                                 LocationInfo.RMC_UTC_Date = "";
                             }
                             //positioning pattern
-                            LocationInfo.RMC_Location_Mode_Indication = gpsRMCInfo[12];
+                            LocationInfo.RMC_Location_Mode_Indication = fields[12];
                         }
                         else
                         {
@@ -148,29 +148,29 @@ namespace CALMEVIK
                         }
 
                     }
-                    else if (singleInfo.StartsWith(GetString(6086)))
+                    else if (sentence.StartsWith(GetString(6086)))
                     {
-                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "：" + singleInfo + "\r\n";
+                        sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "：" + sentence + "\r\n";
                         //display satelite ofrmation
-                        String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        int GSVInfoLen = gpsGsvInfo.Length;
-                        if (GSVInfoLen > 5)
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        int fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             try
                             {
-                                rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                visibleSatelliteCounts[0] = rmcVisibleSatNum;
+                                visibleCount = ToInt(fields[3]);
+                                visibleSatelliteCounts[0] = visibleCount;
                             }
                             catch
                             {
                                 continue;
                             }
-                            int satelliteNum = (GSVInfoLen - 5) / 4;
-                            for (int i = 0; i < satelliteNum; i++)
+                            int satelliteCount = (fieldCount - 5) / 4;
+                            for (int i = 0; i < satelliteCount; i++)
                             {
                                 try
                                 {
-                                    satelliteId = ToInt(gpsGsvInfo[(4 + i * 4)]);
+                                    satelliteId = ToInt(fields[(4 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -178,7 +178,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    cno = ToInt(gpsGsvInfo[(7 + i * 4)]);
+                                    cno = ToInt(fields[(7 + i * 4)]);
                                 }
                                 catch (Exception)
                                 {
@@ -186,7 +186,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    elevation = ToInt(gpsGsvInfo[(5 + i * 4)]);
+                                    elevation = ToInt(fields[(5 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -194,7 +194,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    azimuth = ToInt(gpsGsvInfo[(6 + i * 4)]);
+                                    azimuth = ToInt(fields[(6 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -203,7 +203,7 @@ namespace CALMEVIK
                                 signalId = 0;
                                 try
                                 {
-                                    signalId = ToInt(gpsGsvInfo[(gpsGsvInfo.Length - 2)]);
+                                    signalId = ToInt(fields[(fields.Length - 2)]);
                                 }
                                 catch
                                 {
@@ -264,33 +264,33 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith(GetString(6140))
-                        || singleInfo.StartsWith(GetString(6156))
-                        || singleInfo.StartsWith(GetString(6172)))
+                    else if (sentence.StartsWith(GetString(6140))
+                        || sentence.StartsWith(GetString(6156))
+                        || sentence.StartsWith(GetString(6172)))
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
+                                    + "：" + sentence + "\r\n";
                         //display satelite ofrmation
-                        String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        int GSVInfoLen = gpsGsvInfo.Length;
-                        if (GSVInfoLen > 5)
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        int fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             //stelite number
                             try
                             {
-                                rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                visibleSatelliteCounts[1] = rmcVisibleSatNum;
+                                visibleCount = ToInt(fields[3]);
+                                visibleSatelliteCounts[1] = visibleCount;
                             }
                             catch
                             {
                                 continue;
                             }
-                            int satelliteNum = (GSVInfoLen - 5) / 4;
-                            for (int i = 0; i < satelliteNum; i++)
+                            int satelliteCount = (fieldCount - 5) / 4;
+                            for (int i = 0; i < satelliteCount; i++)
                             {
                                 try
                                 {
-                                    satelliteId = ToInt(gpsGsvInfo[(4 + i * 4)]);
+                                    satelliteId = ToInt(fields[(4 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -298,7 +298,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    cno = ToInt(gpsGsvInfo[(7 + i * 4)]);
+                                    cno = ToInt(fields[(7 + i * 4)]);
                                 }
                                 catch (Exception)
                                 {
@@ -306,7 +306,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    elevation = ToInt(gpsGsvInfo[(5 + i * 4)]);
+                                    elevation = ToInt(fields[(5 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -314,7 +314,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    azimuth = ToInt(gpsGsvInfo[(6 + i * 4)]);
+                                    azimuth = ToInt(fields[(6 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -344,32 +344,32 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith(GetString(6218))
-                        || singleInfo.StartsWith(GetString(6234)))
+                    else if (sentence.StartsWith(GetString(6218))
+                        || sentence.StartsWith(GetString(6234)))
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
+                                    + "：" + sentence + "\r\n";
                         //display satelite ofrmation
-                        String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        int GSVInfoLen = gpsGsvInfo.Length;
-                        if (GSVInfoLen > 5)
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        int fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             //stelite number
                             try
                             {
-                                rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                visibleSatelliteCounts[2] = rmcVisibleSatNum;
+                                visibleCount = ToInt(fields[3]);
+                                visibleSatelliteCounts[2] = visibleCount;
                             }
                             catch
                             {
                                 continue;
                             }
-                            int satelliteNum = (GSVInfoLen - 5) / 4;
-                            for (int i = 0; i < satelliteNum; i++)
+                            int satelliteCount = (fieldCount - 5) / 4;
+                            for (int i = 0; i < satelliteCount; i++)
                             {
                                 try
                                 {
-                                    satelliteId = ToInt(gpsGsvInfo[(4 + i * 4)]);
+                                    satelliteId = ToInt(fields[(4 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -377,7 +377,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    cno = ToInt(gpsGsvInfo[(7 + i * 4)]);
+                                    cno = ToInt(fields[(7 + i * 4)]);
                                 }
                                 catch (Exception)
                                 {
@@ -385,7 +385,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    elevation = ToInt(gpsGsvInfo[(5 + i * 4)]);
+                                    elevation = ToInt(fields[(5 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -393,7 +393,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    azimuth = ToInt(gpsGsvInfo[(6 + i * 4)]);
+                                    azimuth = ToInt(fields[(6 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -402,7 +402,7 @@ namespace CALMEVIK
                                 signalId = 0;
                                 try
                                 {
-                                    signalId = ToInt(gpsGsvInfo[(gpsGsvInfo.Length - 2)]);
+                                    signalId = ToInt(fields[(fields.Length - 2)]);
                                 }
                                 catch
                                 {
@@ -459,31 +459,31 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith(GetString(6288)))
+                    else if (sentence.StartsWith(GetString(6288)))
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
+                                    + "：" + sentence + "\r\n";
                         //satelite number
-                        String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        int GSVInfoLen = gpsGsvInfo.Length;
-                        if (GSVInfoLen > 5)
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        int fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             //satellite number 
                             try
                             {
-                                rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                visibleSatelliteCounts[3] = rmcVisibleSatNum;
+                                visibleCount = ToInt(fields[3]);
+                                visibleSatelliteCounts[3] = visibleCount;
                             }
                             catch
                             {
                                 continue;
                             }
-                            int satelliteNum = (GSVInfoLen - 5) / 4;
-                            for (int i = 0; i < satelliteNum; i++)
+                            int satelliteCount = (fieldCount - 5) / 4;
+                            for (int i = 0; i < satelliteCount; i++)
                             {
                                 try
                                 {
-                                    satelliteId = ToInt(gpsGsvInfo[(4 + i * 4)]);
+                                    satelliteId = ToInt(fields[(4 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -491,7 +491,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    cno = ToInt(gpsGsvInfo[(7 + i * 4)]);
+                                    cno = ToInt(fields[(7 + i * 4)]);
                                 }
                                 catch (Exception)
                                 {
@@ -499,7 +499,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    elevation = ToInt(gpsGsvInfo[(5 + i * 4)]);
+                                    elevation = ToInt(fields[(5 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -507,7 +507,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    azimuth = ToInt(gpsGsvInfo[(6 + i * 4)]);
+                                    azimuth = ToInt(fields[(6 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -516,7 +516,7 @@ namespace CALMEVIK
                                 signalId = 0;
                                 try
                                 {
-                                    signalId = ToInt(gpsGsvInfo[(gpsGsvInfo.Length - 2)]);
+                                    signalId = ToInt(fields[(fields.Length - 2)]);
                                 }
                                 catch
                                 {
@@ -557,31 +557,31 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith(GetString(6330)))
+                    else if (sentence.StartsWith(GetString(6330)))
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
+                                    + "：" + sentence + "\r\n";
                         //satelite number
-                        String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        int GSVInfoLen = gpsGsvInfo.Length;
-                        if (GSVInfoLen > 5)
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        int fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             //satelite number 
                             try
                             {
-                                rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                visibleSatelliteCounts[4] = rmcVisibleSatNum;
+                                visibleCount = ToInt(fields[3]);
+                                visibleSatelliteCounts[4] = visibleCount;
                             }
                             catch
                             {
                                 continue;
                             }
-                            int satelliteNum = (GSVInfoLen - 5) / 4;
-                            for (int i = 0; i < satelliteNum; i++)
+                            int satelliteCount = (fieldCount - 5) / 4;
+                            for (int i = 0; i < satelliteCount; i++)
                             {
                                 try
                                 {
-                                    satelliteId = ToInt(gpsGsvInfo[(4 + i * 4)]);
+                                    satelliteId = ToInt(fields[(4 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -589,7 +589,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    cno = ToInt(gpsGsvInfo[(7 + i * 4)]);
+                                    cno = ToInt(fields[(7 + i * 4)]);
                                 }
                                 catch (Exception)
                                 {
@@ -597,7 +597,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    elevation = ToInt(gpsGsvInfo[(5 + i * 4)]);
+                                    elevation = ToInt(fields[(5 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -605,7 +605,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    azimuth = ToInt(gpsGsvInfo[(6 + i * 4)]);
+                                    azimuth = ToInt(fields[(6 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -614,7 +614,7 @@ namespace CALMEVIK
                                 signalId = 0;
                                 try
                                 {
-                                    signalId = ToInt(gpsGsvInfo[(gpsGsvInfo.Length - 2)]);
+                                    signalId = ToInt(fields[(fields.Length - 2)]);
                                 }
                                 catch
                                 {
@@ -671,32 +671,32 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.StartsWith(GetString(6396))
-                        || singleInfo.StartsWith(GetString(6412)))
+                    else if (sentence.StartsWith(GetString(6396))
+                        || sentence.StartsWith(GetString(6412)))
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
+                                    + "：" + sentence + "\r\n";
                         //satellite number
-                        String[] gpsGsvInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        int GSVInfoLen = gpsGsvInfo.Length;
-                        if (GSVInfoLen > 5)
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        int fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             //satellite number 
                             try
                             {
-                                rmcVisibleSatNum = ToInt(gpsGsvInfo[3]);
-                                visibleSatelliteCounts[5] = rmcVisibleSatNum;
+                                visibleCount = ToInt(fields[3]);
+                                visibleSatelliteCounts[5] = visibleCount;
                             }
                             catch
                             {
                                 continue;
                             }
-                            int satelliteNum = (GSVInfoLen - 5) / 4;
-                            for (int i = 0; i < satelliteNum; i++)
+                            int satelliteCount = (fieldCount - 5) / 4;
+                            for (int i = 0; i < satelliteCount; i++)
                             {
                                 try
                                 {
-                                    satelliteId = ToInt(gpsGsvInfo[(4 + i * 4)]);
+                                    satelliteId = ToInt(fields[(4 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -704,7 +704,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    cno = ToInt(gpsGsvInfo[(7 + i * 4)]);
+                                    cno = ToInt(fields[(7 + i * 4)]);
                                 }
                                 catch (Exception)
                                 {
@@ -712,7 +712,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    elevation = ToInt(gpsGsvInfo[(5 + i * 4)]);
+                                    elevation = ToInt(fields[(5 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -720,7 +720,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    azimuth = ToInt(gpsGsvInfo[(6 + i * 4)]);
+                                    azimuth = ToInt(fields[(6 + i * 4)]);
                                 }
                                 catch
                                 {
@@ -729,7 +729,7 @@ namespace CALMEVIK
                                 signalId = 0;
                                 try
                                 {
-                                    signalId = ToInt(gpsGsvInfo[(gpsGsvInfo.Length - 2)]);
+                                    signalId = ToInt(fields[(fields.Length - 2)]);
                                 }
                                 catch
                                 {
@@ -787,29 +787,29 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.Contains(GetString(228)))
+                    else if (sentence.Contains(GetString(228)))
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
+                                    + "：" + sentence + "\r\n";
 
-                        String[] gsaTempInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        if (gsaTempInfo.Length > 14)
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        if (fields.Length > 14)
                         {
                             try
                             {
-                                LocationInfo.GSA_Location_Mode = gsaTempInfo[1];
+                                LocationInfo.GSA_Location_Mode = fields[1];
                                 try
                                 {
-                                    LocationInfo.GSA_Location_Form = ToInt(gsaTempInfo[2]);
+                                    LocationInfo.GSA_Location_Form = ToInt(fields[2]);
                                 }
                                 catch
                                 {
                                     LocationInfo.GSA_Location_Form = -1;
                                 }
-                                string temStr = string.Empty;
+                                string usedSatelliteId = string.Empty;
                                 try
                                 {
-                                    avgNum = ToInt(gsaTempInfo[18]);
+                                    systemId = ToInt(fields[18]);
                                 }
                                 catch (Exception)
                                 {
@@ -820,36 +820,36 @@ namespace CALMEVIK
                                 {
                                     try
                                     {
-                                        satelliteId = ToInt(gsaTempInfo[i]);
-                                        switch (avgNum)
+                                        satelliteId = ToInt(fields[i]);
+                                        switch (systemId)
                                         {
                                             case 1:
-                                                temStr = "GPS-" + satelliteId;
+                                                usedSatelliteId = "GPS-" + satelliteId;
                                                 break;
 
                                             case 2:
-                                                temStr = GetString(6304) + satelliteId;
+                                                usedSatelliteId = GetString(6304) + satelliteId;
                                                 break;
 
                                             case 3:
-                                                temStr = "GA-" + satelliteId;
+                                                usedSatelliteId = "GA-" + satelliteId;
                                                 break;
 
                                             case 4:
-                                                temStr = GetString(6250) + satelliteId;
+                                                usedSatelliteId = GetString(6250) + satelliteId;
                                                 break;
 
                                             case 5:
-                                                temStr = "QZ-" + satelliteId;
+                                                usedSatelliteId = "QZ-" + satelliteId;
                                                 break;
 
                                             case 6:
-                                                temStr = "BD-" + satelliteId;
+                                                usedSatelliteId = "BD-" + satelliteId;
                                                 break;
                                         }
-                                        if (!usedSatelliteIds.Contains(temStr))
+                                        if (!usedSatelliteIds.Contains(usedSatelliteId))
                                         {
-                                            usedSatelliteIds.Add(temStr);
+                                            usedSatelliteIds.Add(usedSatelliteId);
                                         }
                                     }
                                     catch
@@ -861,7 +861,7 @@ namespace CALMEVIK
 
                                 try
                                 {
-                                    LocationInfo.GSA_Location_PDOP = Convert.ToDouble(gsaTempInfo[15]);
+                                    LocationInfo.GSA_Location_PDOP = Convert.ToDouble(fields[15]);
                                 }
                                 catch
                                 {
@@ -869,7 +869,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    LocationInfo.GSA_Location_HDOP = Convert.ToDouble(gsaTempInfo[16]);
+                                    LocationInfo.GSA_Location_HDOP = Convert.ToDouble(fields[16]);
                                 }
                                 catch
                                 {
@@ -877,7 +877,7 @@ namespace CALMEVIK
                                 }
                                 try
                                 {
-                                    LocationInfo.GSA_Location_VDOP = Convert.ToDouble(gsaTempInfo[17]);
+                                    LocationInfo.GSA_Location_VDOP = Convert.ToDouble(fields[17]);
                                 }
                                 catch
                                 {
@@ -894,17 +894,17 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.Contains(GetString(146)))
+                    else if (sentence.Contains(GetString(146)))
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
-                        String[] gpsGgaInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        if (gpsGgaInfo.Length > 14)
+                                    + "：" + sentence + "\r\n";
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        if (fields.Length > 14)
                         {
                             //UTC
                             try
                             {
-                                LocationInfo.GGA_Location_UTC = gpsGgaInfo[1];
+                                LocationInfo.GGA_Location_UTC = fields[1];
                             }
                             catch
                             {
@@ -914,7 +914,7 @@ namespace CALMEVIK
                             //west longitude
                             try
                             {
-                                LocationInfo.GGA_Location_Longitude = gpsGgaInfo[3];
+                                LocationInfo.GGA_Location_Longitude = fields[3];
                             }
                             catch
                             {
@@ -922,7 +922,7 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                LocationInfo.GGA_Location_Longitude_Numb = gpsGgaInfo[2];
+                                LocationInfo.GGA_Location_Longitude_Numb = fields[2];
                             }
                             catch
                             {
@@ -931,7 +931,7 @@ namespace CALMEVIK
                             //south latitude/S,north latitude/N
                             try
                             {
-                                LocationInfo.GGA_Location_Latitude = gpsGgaInfo[5];
+                                LocationInfo.GGA_Location_Latitude = fields[5];
                             }
                             catch
                             {
@@ -939,7 +939,7 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                LocationInfo.GGA_Location_Latitude_Numb = gpsGgaInfo[4];
+                                LocationInfo.GGA_Location_Latitude_Numb = fields[4];
                             }
                             catch
                             {
@@ -948,7 +948,7 @@ namespace CALMEVIK
                             //positioning pattern
                             try
                             {
-                                LocationInfo.GGA_Location_Mode_Indication = gpsGgaInfo[6];
+                                LocationInfo.GGA_Location_Mode_Indication = fields[6];
                             }
                             catch
                             {
@@ -957,7 +957,7 @@ namespace CALMEVIK
                             //used the number of satellites
                             try
                             {
-                                LocationInfo.GGA_Location_SV_Number = ToInt(gpsGgaInfo[7]);
+                                LocationInfo.GGA_Location_SV_Number = ToInt(fields[7]);
                             }
                             catch
                             {
@@ -966,7 +966,7 @@ namespace CALMEVIK
                             //horizontal accuracy
                             try
                             {
-                                LocationInfo.GGA_Location_HDOP = Convert.ToDouble(gpsGgaInfo[8]);
+                                LocationInfo.GGA_Location_HDOP = Convert.ToDouble(fields[8]);
                             }
                             catch
                             {
@@ -975,7 +975,7 @@ namespace CALMEVIK
                             //height above sea level
                             try
                             {
-                                LocationInfo.GGA_Location_Altitude = Convert.ToDouble(gpsGgaInfo[9]);
+                                LocationInfo.GGA_Location_Altitude = Convert.ToDouble(fields[9]);
                             }
                             catch
                             {
@@ -985,7 +985,7 @@ namespace CALMEVIK
 
                             try
                             {
-                                LocationInfo.GGA_Location_Level = Convert.ToDouble(gpsGgaInfo[11]);
+                                LocationInfo.GGA_Location_Level = Convert.ToDouble(fields[11]);
                             }
                             catch
                             {
@@ -997,17 +997,17 @@ namespace CALMEVIK
                             continue;
                         }
                     }
-                    else if (singleInfo.Contains(GetString(352)))
+                    else if (sentence.Contains(GetString(352)))
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
-                        String[] gpsVtgInfo = singleInfo.Split(new Char[] { ',', '*' });
-                        int len = gpsVtgInfo.Length;
-                        if (len > 5)
+                                    + "：" + sentence + "\r\n";
+                        String[] fields = sentence.Split(new Char[] { ',', '*' });
+                        int fieldCount = fields.Length;
+                        if (fieldCount > 5)
                         {
                             try
                             {
-                                LocationInfo.VTG_True_North_Groud_Heading = gpsVtgInfo[1];
+                                LocationInfo.VTG_True_North_Groud_Heading = fields[1];
                             }
                             catch
                             {
@@ -1017,7 +1017,7 @@ namespace CALMEVIK
                             //kn
                             try
                             {
-                                LocationInfo.VTG_Ground_Rate_Nautical = Convert.ToDouble(gpsVtgInfo[5]);
+                                LocationInfo.VTG_Ground_Rate_Nautical = Convert.ToDouble(fields[5]);
                             }
                             catch
                             {
@@ -1026,7 +1026,7 @@ namespace CALMEVIK
                             //kilometre hourl
                             try
                             {
-                                LocationInfo.VTG_Ground_Rate_Kilometer = Convert.ToDouble(gpsVtgInfo[7]);
+                                LocationInfo.VTG_Ground_Rate_Kilometer = Convert.ToDouble(fields[7]);
                             }
                             catch
                             {
@@ -1034,7 +1034,7 @@ namespace CALMEVIK
                             }
                             try
                             {
-                                LocationInfo.VTG_Location_Mode_Indication = gpsVtgInfo[9];
+                                LocationInfo.VTG_Location_Mode_Indication = fields[9];
                             }
                             catch
                             {
@@ -1049,7 +1049,7 @@ namespace CALMEVIK
                     else
                     {
                         sentenceLog += GetString(5948) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-                                    + "：" + singleInfo + "\r\n";
+                                    + "：" + sentence + "\r\n";
                     }
                 }
             }
