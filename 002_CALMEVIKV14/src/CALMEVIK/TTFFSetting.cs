@@ -20,7 +20,7 @@ namespace CALMEVIK
 
         private void TTFFSetting_Load(object sender, EventArgs e) { }
 
-        public void GetSetting()
+        public void DisplaySettings()
         {
             txtTimeout.Text = timeOut.ToString();
             txtRestartDelay.Text = restartDelay.ToString();
@@ -52,15 +52,14 @@ namespace CALMEVIK
 
         private void txtRestartDelay_TextChanged(object sender, EventArgs e)
         {
-            string text;
-            text = ((string)(txtRestartDelay.Text.Trim()));
-            if (text == "")
+            string restartDelayText = txtRestartDelay.Text.Trim();
+            if (restartDelayText == "")
             {
                 return;
             }
             try
             {
-                int value = Convert.ToInt32(text);
+                Convert.ToInt32(restartDelayText);
             }
             catch
             {

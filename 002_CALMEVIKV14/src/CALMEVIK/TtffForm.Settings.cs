@@ -9,14 +9,14 @@ namespace CALMEVIK
     {
         private void OnSettingsClicked(object sender, EventArgs e)
         {
-            TTFFSetting config = new TTFFSetting();
-            config.GetSetting();
-            if (config.ShowDialog() == DialogResult.OK)
+            TTFFSetting settingsDialog = new TTFFSetting();
+            settingsDialog.DisplaySettings();
+            if (settingsDialog.ShowDialog() == DialogResult.OK)
             {
-                TimeoutLimit = config.timeOut;
-                restartDelay = config.restartDelay;
+                TimeoutLimit = settingsDialog.timeOut;
+                restartDelay = settingsDialog.restartDelay;
             }
-            config.Dispose();
+            settingsDialog.Dispose();
         }
 
         private void OnClearMemoryTimerTick(object sender, EventArgs e)
