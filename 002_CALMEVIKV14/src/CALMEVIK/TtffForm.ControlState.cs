@@ -20,12 +20,6 @@ namespace CALMEVIK
 			{
 				SetControlEnabled(btn, enabled);
 			}
-
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal static void SetControlEnabled(object control, bool enabled)
-			{
-				((Control)control).Enabled = enabled;
-			}
 		}
 
 		private sealed class OptionsEnabledState
@@ -47,24 +41,12 @@ namespace CALMEVIK
 				SetControlEnabled(owner.radioWarm, enabled);
 				SetControlEnabled(owner.radioHot, enabled);
 			}
-
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal static void SetControlEnabled(object control, bool enabled)
-			{
-				((Control)control).Enabled = enabled;
-			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SetClientSize(object form, Size size)
 		{
 			((Form)form).ClientSize = size;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object GetControls2(object control)
-		{
-			return ((Control)control).Controls;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -98,12 +80,6 @@ namespace CALMEVIK
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void ResumeLayoutWithFlag(object control, bool performLayout)
-		{
-			((Control)control).ResumeLayout(performLayout);
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PerformLayoutOnControl(object control)
 		{
 			((Control)control).PerformLayout();
@@ -113,12 +89,6 @@ namespace CALMEVIK
 		internal static void ResumeLayoutOnControl(object control, bool performLayout)
 		{
 			((Control)control).ResumeLayout(performLayout);
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PerformControlLayout(object control)
-		{
-			((Control)control).PerformLayout();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

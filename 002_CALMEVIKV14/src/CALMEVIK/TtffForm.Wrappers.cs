@@ -61,7 +61,7 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateStatistics()
         {
-            if (StringMatches(LocationInfo.RMC_Location_Status, GetString(5426)))
+            if (StringEquals(LocationInfo.RMC_Location_Status, GetString(5426)))
             {
                 SetControlText(CurrentTtffLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
                 double[] samples = (double[])ToDoubleArray(ttffValues);
@@ -145,9 +145,6 @@ namespace CALMEVIK
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Object SubstringOf(object e, int o, int s) => ((String)e).Substring(o, s);
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StringMatches(object e, object o) => ((String)e).Equals((String)o);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetSampleCount(object e) => ((List<double>)e).Count;
@@ -328,16 +325,10 @@ namespace CALMEVIK
         internal static void SuspendControlLayout(object e) => ((Control)e).SuspendLayout();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SuspendControlLayoutOnce(object e) => ((Control)e).SuspendLayout();
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetControlFont(object e, object o) => ((Control)e).Font = (Font)o;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetControlLocation(object e, Point o) => ((Control)e).Location = o;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlName2(object e, object o) => ((Control)e).Name = (String)o;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetControlSize(object e, Size o) => ((Control)e).Size = o;

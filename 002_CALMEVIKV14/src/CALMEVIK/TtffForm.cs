@@ -311,7 +311,7 @@ namespace CALMEVIK
                         {
                             ParseNmeaLog(NMEA_Info.Substring(StringIndexOf(NMEA_Info, GetString(5732))));
                         }
-                        isFixed = StringMatches(LocationInfo.RMC_Location_Status, GetString(5426));
+                        isFixed = StringEquals(LocationInfo.RMC_Location_Status, GetString(5426));
                     }
                     if (Main.threadflag != 2)
                     {
