@@ -98,7 +98,7 @@ namespace CALMEVIK
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object ToDoubleArray(object list)
+		internal static double[] ToDoubleArray(object list)
 		{
 			return ((List<double>)list).ToArray();
 		}

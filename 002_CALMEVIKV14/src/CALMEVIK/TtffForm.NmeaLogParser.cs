@@ -19,8 +19,8 @@ namespace CALMEVIK
                 int azimuth = 0;
                 int fieldCount = 0;
 
-                String textWithoutCr = (string)ReplaceText(nmeaText, GetString(5934), string.Empty);
-                String[] sentences = (string[])RegexSplit(textWithoutCr, GetString(5940));
+                String textWithoutCr = ReplaceText(nmeaText, GetString(5934), string.Empty);
+                String[] sentences = RegexSplit(textWithoutCr, GetString(5940));
 
                 for (int index = 0; index < sentences.Length; index++)
                 {
@@ -188,7 +188,7 @@ namespace CALMEVIK
 
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
-                                satelliteInfo.satelliteSCID = Convert.ToString("E" + satelliteId);
+                                satelliteInfo.satelliteSCID = "E" + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = "Galileo";
 
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID)){
@@ -285,7 +285,7 @@ namespace CALMEVIK
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCID_Baud = "B1";
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
-                                satelliteInfo.satelliteSCID = Convert.ToString("B" + satelliteId);
+                                satelliteInfo.satelliteSCID = "B" + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = "Compass";
                                 satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                 satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
@@ -362,7 +362,7 @@ namespace CALMEVIK
 
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
-                                satelliteInfo.satelliteSCID = Convert.ToString("R" + satelliteId);
+                                satelliteInfo.satelliteSCID = "R" + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = "Glonass";
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
@@ -465,7 +465,7 @@ namespace CALMEVIK
 
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
-                                satelliteInfo.satelliteSCID = Convert.ToString(GetString(6304) + satelliteId);
+                                satelliteInfo.satelliteSCID = GetString(6304) + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = GetString(6312);
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
@@ -552,7 +552,7 @@ namespace CALMEVIK
 
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
-                                satelliteInfo.satelliteSCID = Convert.ToString("Q" + satelliteId);
+                                satelliteInfo.satelliteSCID = "Q" + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = "Qzss";
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
@@ -655,7 +655,7 @@ namespace CALMEVIK
 
                                 satelliteInfo = new Sattlelite_Info();
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
-                                satelliteInfo.satelliteSCID = Convert.ToString(GetString(6428) + satelliteId);
+                                satelliteInfo.satelliteSCID = GetString(6428) + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = GetString(6436);
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID))
                                 {
@@ -737,22 +737,22 @@ namespace CALMEVIK
                                         switch (systemId)
                                         {
                                             case 1:
-                                                usedSatelliteId = Convert.ToString("E" + satelliteId);
+                                                usedSatelliteId = "E" + satelliteId;
                                                 break;
                                             case 2:
-                                                usedSatelliteId = Convert.ToString(GetString(6304) + satelliteId);
+                                                usedSatelliteId = GetString(6304) + satelliteId;
                                                 break;
                                             case 3:
-                                                usedSatelliteId = Convert.ToString("Q" + satelliteId);
+                                                usedSatelliteId = "Q" + satelliteId;
                                                 break;
                                             case 4:
-                                                usedSatelliteId = Convert.ToString("R" + satelliteId);
+                                                usedSatelliteId = "R" + satelliteId;
                                                 break;
                                             case 5:
-                                                usedSatelliteId = Convert.ToString(GetString(6428) + satelliteId);
+                                                usedSatelliteId = GetString(6428) + satelliteId;
                                                 break;
                                             case 6:
-                                                usedSatelliteId = Convert.ToString("B" + satelliteId);
+                                                usedSatelliteId = "B" + satelliteId;
                                                 break;
                                         }
                                     }

@@ -20,7 +20,6 @@ namespace CALMEVIK
             {
                 return;
             }
-            bool flag;
             int i;
             int index = 0;
             foreach (var item in LocationInfo.satelliteSCID)
@@ -30,8 +29,7 @@ namespace CALMEVIK
                 cnoL5Values.Add(item.Value.satelliteSCID_CNOL5);
                 for (i = 0; i < usedSatelliteIds.Count; i++)
                 {
-                    flag = item.Value.satelliteSCID != usedSatelliteIds[i];
-                    if (!flag)
+                    if (item.Value.satelliteSCID == usedSatelliteIds[i])
                     {
                         usedSatelliteIndexes.Add(index);
                     }
@@ -41,8 +39,7 @@ namespace CALMEVIK
         }
         private void UpdateSatelliteView()
         {
-            bool flag = rmcCount == 0;
-            if (flag)
+            if (rmcCount == 0)
             {
                 return;
             }
@@ -147,12 +144,9 @@ namespace CALMEVIK
         }
         private bool EnsureLogDirectory()
         {
-            string filepath;
-
             logDirectory = string.Empty;
             TTFFRunFileName = string.Empty;
-            filepath = (string)GetCurrentDirectory();
-            this.logDirectory = filepath + GetString(6448);
+            this.logDirectory = GetCurrentDirectory() + GetString(6448);
             try
             {
                 if (!Directory.Exists(this.logDirectory))
@@ -170,17 +164,14 @@ namespace CALMEVIK
         }
         private void BuildLogFileName()
         {
-            DateTime time;
             string timenow;
 
-            bool flag = !EnsureLogDirectory();
-            if (flag)
+            if (!EnsureLogDirectory())
             {
                 return;
             }
             Thread.Sleep(10);
-            time = DateTime.Now;
-            timenow = time.ToString(GetString(1046));
+            timenow = DateTime.Now.ToString(GetString(1046));
             TTFFRunFileName = this.logDirectory + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6478);
             this.resultFileName = this.logDirectory + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6500);
         }

@@ -64,7 +64,7 @@ namespace CALMEVIK
             if (StringEquals(LocationInfo.RMC_Location_Status, GetString(5426)))
             {
                 SetControlText(CurrentTtffLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
-                double[] samples = (double[])ToDoubleArray(ttffValues);
+                double[] samples = ToDoubleArray(ttffValues);
                 minTtff = samples.Min();
                 maxTtff = samples.Max();
                 averageTtff = RoundValue(samples.Average(), 1);
@@ -105,7 +105,7 @@ namespace CALMEVIK
         internal static Object InvokeOnControl(object e, object o) => ((Control)e).Invoke((Delegate)o);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object ConcatStrings(object e, object o)
+        internal static String ConcatStrings(object e, object o)
         {
             return (String)e + (String)o;
         }
@@ -156,10 +156,10 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object ReplaceText(object e, object o, object s) => ((String)e).Replace((String)o, (String)s);
+        internal static String ReplaceText(object e, object o, object s) => ((String)e).Replace((String)o, (String)s);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object RegexSplit(object e, object o)
+        internal static String[] RegexSplit(object e, object o)
         {
             return Regex.Split((String)e, (String)o);
         }
@@ -262,7 +262,7 @@ namespace CALMEVIK
         internal static void ClearSatellites(object e) => ((Dictionary<String, Sattlelite_Info>)e).Clear();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object GetCurrentDirectory()
+        internal static String GetCurrentDirectory()
         {
             return System.IO.Directory.GetCurrentDirectory();
         }

@@ -167,7 +167,6 @@ namespace CALMEVIK
 
         private Boolean ReadRunCount()
         {
-            Boolean result = false;
             if (radioRuns10.Checked)
             {
                 runCount = 10;
@@ -198,13 +197,11 @@ namespace CALMEVIK
                 {
                     Main.WriteErrorLog(Main.errInfoFileName, ex.ToString(), 3);
                     MessageBox.Show(ex.ToString());
-                    result = false;
-                    return result;
+                    return false;
                 }
             }
 
-            result = true;
-            return result;
+            return true;
         }
 
         private void OnStartClicked(object sender, EventArgs e)
@@ -303,7 +300,7 @@ namespace CALMEVIK
                         lock (Main.myserialport.syncObject)
                         {
                             WriteLog(TTFFRunFileName, Main.myserialport.content_data, 4);
-                            NMEA_Info = (string)ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
+                            NMEA_Info = ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
                             Main.myserialport.content_data = string.Empty;
                         }
                         endAnalyInfo = string.Empty;
