@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Calmevik::CALMEVIK;
 using Xunit;
 
-/// <summary>TtffForm's own start (OnStartClicked2 → RunTtffTest) on a connected receiver stand-in.</summary>
+/// <summary>TtffForm's own start (OnStartClicked → RunTtffTest) on a connected receiver stand-in.</summary>
 [Collection("forms")]
 public class TtffTests
 {
@@ -28,12 +28,12 @@ public class TtffTests
         ui.Run(() =>
         {
             ttff.GetTimeout(timeout);
-            Nmea.Field<RadioButton>(ttff, "radioMode1").Checked = true;
-            Nmea.Call(ttff, "OnModeRadioChanged", null, EventArgs.Empty);
-            Nmea.Field<TextBox>(ttff, "modeTextBox").Text = count.ToString();
-            Nmea.Call(ttff, "OnStartClicked2", null, EventArgs.Empty);
+            Nmea.Field<RadioButton>(ttff, "radioCold").Checked = true;
+            Nmea.Call(ttff, "OnRunCountTextBoxClicked", null, EventArgs.Empty);
+            Nmea.Field<TextBox>(ttff, "runCountTextBox").Text = count.ToString();
+            Nmea.Call(ttff, "OnStartClicked", null, EventArgs.Empty);
         });
-        Ui.WaitFor(() => Main.threadflag == 1 && ui.Run(() => Nmea.Field<Button>(ttff, "ActionButton").Enabled), 30 + count * timeout);
+        Ui.WaitFor(() => Main.threadflag == 1 && ui.Run(() => Nmea.Field<Button>(ttff, "startButton").Enabled), 30 + count * timeout);
         return ttff;
     }
 
@@ -50,13 +50,13 @@ public class TtffTests
                 string[] lines = receiver.Lines;
                 double[] fixes = lines.Select((l, i) => l == "RESTART cold" ? lines.Skip(i).First(f => f.StartsWith("FIX ")) : null).Where(f => f != null)
                     .Select(f => double.Parse(f.Substring(4), CultureInfo.InvariantCulture)).ToArray();
-                List<double> samples = Nmea.Field<List<double>>(ttff, "SampleValues");
+                List<double> samples = Nmea.Field<List<double>>(ttff, "ttffValues");
                 Assert.Equal(3, receiver.Lines.Count(l => l == "RESTART cold"));
                 Assert.Equal(3, fixes.Length);
                 Assert.All(samples.Zip(fixes, (ttffValue, fix) => ttffValue - fix), d => Assert.InRange(d, -1, 2));
-                Assert.Equal("3", Text(ttff, "SatelliteLabel"));
-                Assert.Equal("0", Text(ttff, "PendingLabel"));
-                Assert.Equal("100%", Text(ttff, "PercentLabel"));
+                Assert.Equal("3", Text(ttff, "SuccessCountLabel"));
+                Assert.Equal("0", Text(ttff, "FailureCountLabel"));
+                Assert.Equal("100%", Text(ttff, "SuccessRateLabel"));
                 Assert.Equal(samples.Min() + "秒", Text(ttff, "MinLabel"));
                 Assert.Equal(samples.Max() + "秒", Text(ttff, "MaxLabel"));
                 Assert.Equal(Math.Round(samples.Average(), 1) + "秒", Text(ttff, "AverageLabel"));
@@ -85,7 +85,7 @@ public class TtffTests
                 + Nmea.Sentence("GNGSV,1,1,03,01,45,120,40,03,30,200,38,08,60,045,42,1"));
             Location_Info info = Nmea.Field<Location_Info>(ttff, "LocationInfo");
             Assert.Equal(12.5, info.RMC_Location_Speed); // knots
-            Assert.Equal(3, Nmea.Field<int[]>(ttff, "channelValues")[5]);
+            Assert.Equal(3, Nmea.Field<int[]>(ttff, "visibleSatelliteCounts")[5]);
             Assert.Equal(new[] { 38, 35 }, new[] { info.satelliteSCID["Q2"].satelliteSCID_CNO, info.satelliteSCID["Q2"].satelliteSCID_CNOL5 });
         }
         finally
@@ -105,10 +105,10 @@ public class TtffTests
             {
                 TtffForm ttff = Run(main, 1, 2);
                 Assert.Contains("RESTART cold", receiver.Lines);
-                Assert.Empty(Nmea.Field<List<double>>(ttff, "SampleValues"));
-                Assert.Equal("0", Text(ttff, "SatelliteLabel"));
-                Assert.Equal("1", Text(ttff, "PendingLabel"));
-                Assert.Equal("0%", Text(ttff, "PercentLabel"));
+                Assert.Empty(Nmea.Field<List<double>>(ttff, "ttffValues"));
+                Assert.Equal("0", Text(ttff, "SuccessCountLabel"));
+                Assert.Equal("1", Text(ttff, "FailureCountLabel"));
+                Assert.Equal("0%", Text(ttff, "SuccessRateLabel"));
                 ui.Run(ttff.Dispose);
             }
             finally

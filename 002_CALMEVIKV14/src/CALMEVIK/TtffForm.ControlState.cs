@@ -13,45 +13,33 @@ namespace CALMEVIK
 		{
 			public Button btn;
 
-			public bool isabled;
+			public bool enabled;
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public void Apply()
 			{
-				SetControlEnabled(btn, isabled);
-			}
-
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal static void SetControlEnabled(object control, bool enabled)
-			{
-				((Control)control).Enabled = enabled;
+				SetControlEnabled(btn, enabled);
 			}
 		}
 
-		private sealed class RunState
+		private sealed class OptionsEnabledState
 		{
 			public TtffForm owner;
 
-			public bool isabled;
+			public bool enabled;
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			public void ApplyStates()
+			public void Apply()
 			{
-				SetControlEnabled(owner.ModeOptionB, isabled);
-				SetControlEnabled(owner.modeTextBox, isabled);
-				SetControlEnabled(owner.ModeOptionC, isabled);
-				SetControlEnabled(owner.ModeOptionA, isabled);
-				SetControlEnabled(owner.ModeOptionE, isabled);
-				SetControlEnabled(owner.ModeOptionD, isabled);
-				SetControlEnabled(owner.radioMode1, isabled);
-				SetControlEnabled(owner.radioMode2, isabled);
-				SetControlEnabled(owner.radioMode3, isabled);
-			}
-
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal static void SetControlEnabled(object control, bool enabled)
-			{
-				((Control)control).Enabled = enabled;
+				SetControlEnabled(owner.radioRuns10, enabled);
+				SetControlEnabled(owner.runCountTextBox, enabled);
+				SetControlEnabled(owner.radioRuns20, enabled);
+				SetControlEnabled(owner.radioRuns50, enabled);
+				SetControlEnabled(owner.radioRuns100, enabled);
+				SetControlEnabled(owner.radioRuns1000, enabled);
+				SetControlEnabled(owner.radioCold, enabled);
+				SetControlEnabled(owner.radioWarm, enabled);
+				SetControlEnabled(owner.radioHot, enabled);
 			}
 		}
 
@@ -59,12 +47,6 @@ namespace CALMEVIK
 		internal static void SetClientSize(object form, Size size)
 		{
 			((Form)form).ClientSize = size;
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object GetControls2(object control)
-		{
-			return ((Control)control).Controls;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -98,12 +80,6 @@ namespace CALMEVIK
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void ResumeLayoutWithFlag(object control, bool performLayout)
-		{
-			((Control)control).ResumeLayout(performLayout);
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PerformLayoutOnControl(object control)
 		{
 			((Control)control).PerformLayout();
@@ -116,19 +92,13 @@ namespace CALMEVIK
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PerformControlLayout(object control)
-		{
-			((Control)control).PerformLayout();
-		}
-
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static double FloorValue(double value)
 		{
 			return System.Math.Floor(value);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object ToDoubleArray(object list)
+		internal static double[] ToDoubleArray(object list)
 		{
 			return ((List<double>)list).ToArray();
 		}

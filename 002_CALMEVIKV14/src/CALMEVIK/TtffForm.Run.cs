@@ -15,12 +15,11 @@ namespace CALMEVIK
             satelliteIds.Clear();
             cnoValues.Clear();
             cnoL5Values.Clear();
-            TimeToFirstFixCS.Clear();
+            usedSatelliteIndexes.Clear();
             if (LocationInfo.satelliteSCID.Count <= 0)
             {
                 return;
             }
-            bool flag;
             int i;
             int index = 0;
             foreach (var item in LocationInfo.satelliteSCID)
@@ -28,12 +27,11 @@ namespace CALMEVIK
                 satelliteIds.Add(item.Value.satelliteSCID);
                 cnoValues.Add(item.Value.satelliteSCID_CNO);
                 cnoL5Values.Add(item.Value.satelliteSCID_CNOL5);
-                for (i = 0; i < knownSatelliteIds.Count; i++)
+                for (i = 0; i < usedSatelliteIds.Count; i++)
                 {
-                    flag = item.Value.satelliteSCID != knownSatelliteIds[i];
-                    if (!flag)
+                    if (item.Value.satelliteSCID == usedSatelliteIds[i])
                     {
-                        TimeToFirstFixCS.Add(index);
+                        usedSatelliteIndexes.Add(index);
                     }
                 }
                 index++;
@@ -41,27 +39,26 @@ namespace CALMEVIK
         }
         private void UpdateSatelliteView()
         {
-            bool flag = StatusFlag == 0;
-            if (flag)
+            if (rmcCount == 0)
             {
                 return;
             }
             CollectSatelliteData();
-            LocationInfo.Location_ViewSattleliteNumb = channelValues[0];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[1];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[2];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[3];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[4];
-            LocationInfo.Location_ViewSattleliteNumb += channelValues[5];
+            LocationInfo.Location_ViewSattleliteNumb = visibleSatelliteCounts[0];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[1];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[2];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[3];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[4];
+            LocationInfo.Location_ViewSattleliteNumb += visibleSatelliteCounts[5];
             Thread.Sleep(5);
-            signal.setValue(satelliteIds, cnoValues, TimeToFirstFixCS);
+            signal.setValue(satelliteIds, cnoValues, usedSatelliteIndexes);
             Thread.Sleep(5);
-            SetAnalysisValue(nmeaAnalysis, nmeaFileName, LocationInfo);
+            SetAnalysisValue(nmeaAnalysis, sentenceLog, LocationInfo);
         }
         private void ResetLocationInfo()
         {
             LocationInfo.Location_UsedSattleliteNumb = 0;
-            knownSatelliteIds.Clear();
+            usedSatelliteIds.Clear();
             LocationInfo.RMC_Location_Mode = string.Empty;
             LocationInfo.VTG_Magnetic_North_Groud_Heading = string.Empty;
             LocationInfo.RMC_Location_Longitude = string.Empty;
@@ -73,7 +70,7 @@ namespace CALMEVIK
             satelliteIds.Clear();
             LocationInfo.RMC_Location_UTC = string.Empty;
             LocationInfo.GGA_Location_Altitude = -1.0;
-            nmeaFileName = string.Empty;
+            sentenceLog = string.Empty;
             LocationInfo.VTG_Ground_Rate_Kilometer = -1.0;
             LocationInfo.satelliteSCID.Clear();
             LocationInfo.RMC_Location_Latitude = string.Empty;
@@ -103,16 +100,16 @@ namespace CALMEVIK
         {
             base.Invoke(new MethodInvoker(UpdateElapsedTime));
             Thread.Sleep(2);
-            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, TimeToFirstFixCS);
-            SetAnalysisValue(Main.nmea_analysis, nmeaFileName, LocationInfo);
+            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, usedSatelliteIndexes);
+            SetAnalysisValue(Main.nmea_analysis, sentenceLog, LocationInfo);
         }
         private void RefreshSatelliteCount()
         {
             CollectSatelliteData();
             LocationInfo.Location_ViewSattleliteNumb = LocationInfo.satelliteSCID.Count<KeyValuePair<string, Sattlelite_Info>>();
             Thread.Sleep(2);
-            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, TimeToFirstFixCS);
-            SetAnalysisValue(Main.nmea_analysis, nmeaFileName, LocationInfo);
+            Main.signal.setValue(satelliteIds, cnoValues, cnoL5Values, usedSatelliteIndexes);
+            SetAnalysisValue(Main.nmea_analysis, sentenceLog, LocationInfo);
         }
 
         private void UpdateUiSafely()
@@ -123,72 +120,66 @@ namespace CALMEVIK
             }
             catch { }
         }
-        private void SetButtonEnabled(Button btn, bool isabled)
+        private void SetButtonEnabled(Button btn, bool enabled)
         {
             ButtonEnableState state = new ButtonEnableState();
             state.btn = btn;
-            state.isabled = isabled;
+            state.enabled = enabled;
             try
             {
                 base.Invoke(new MethodInvoker(state.Apply), null);
             }
             catch { }
         }
-        private void SetRunningState(bool isabled)
+        private void SetOptionsEnabled(bool enabled)
         {
-            RunState state = new RunState();
-            state.isabled = isabled;
+            OptionsEnabledState state = new OptionsEnabledState();
+            state.enabled = enabled;
             state.owner = this;
             try
             {
-                base.Invoke(new MethodInvoker(state.ApplyStates), new object[0]);
+                base.Invoke(new MethodInvoker(state.Apply), new object[0]);
             }
             catch { }
         }
-        private bool EnsureWorkDirectory()
+        private bool EnsureLogDirectory()
         {
-            string filepath;
-
-            sentenceBuffer = string.Empty;
+            logDirectory = string.Empty;
             TTFFRunFileName = string.Empty;
-            filepath = (string)GetCurrentDirectory();
-            this.sentenceBuffer = filepath + GetString(6448);
+            this.logDirectory = GetCurrentDirectory() + GetString(6448);
             try
             {
-                if (!Directory.Exists(this.sentenceBuffer))
+                if (!Directory.Exists(this.logDirectory))
                 {
-                    new DirectoryInfo(this.sentenceBuffer).Create();
+                    new DirectoryInfo(this.logDirectory).Create();
                 }
                 return true;
             }
             catch (Exception ex)
             {
-                CompareAt(Main.errInfoFileName, ex.ToString(), 3);
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 ShowMessage(ex.Message);
             }
             return false;
         }
         private void BuildLogFileName()
         {
-            DateTime time;
             string timenow;
 
-            bool flag = !EnsureWorkDirectory();
-            if (flag)
+            if (!EnsureLogDirectory())
             {
                 return;
             }
             Thread.Sleep(10);
-            time = DateTime.Now;
-            timenow = time.ToString(GetString(1046));
-            TTFFRunFileName = this.sentenceBuffer + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6478);
-            this.commandLinePi = this.sentenceBuffer + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6500);
+            timenow = DateTime.Now.ToString(GetString(1046));
+            TTFFRunFileName = this.logDirectory + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6478);
+            this.resultFileName = this.logDirectory + GetString(6472) + Main.portname + GetString(5376) + timenow + GetString(6500);
         }
-        private void OnStartClicked(object sender, EventArgs e)
+        private void OnStopClicked(object sender, EventArgs e)
         {
             Main.threadflag = 1;
-            SetButtonEnabled(ActionButton, true);
-            SetRunningState(true);
+            SetButtonEnabled(startButton, true);
+            SetOptionsEnabled(true);
         }
         private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
@@ -210,13 +201,13 @@ namespace CALMEVIK
                 NMEA_Thread.Abort();
             }
         }
-        private void OnModeRadioChanged(object sender, EventArgs e)
+        private void OnRunCountTextBoxClicked(object sender, EventArgs e)
         {
-            ModeOptionB.Checked = false;
-            this.ModeOptionC.Checked = false;
-            this.ModeOptionA.Checked = false;
-            this.ModeOptionE.Checked = false;
-            this.ModeOptionD.Checked = false;
+            radioRuns10.Checked = false;
+            this.radioRuns20.Checked = false;
+            this.radioRuns50.Checked = false;
+            this.radioRuns100.Checked = false;
+            this.radioRuns1000.Checked = false;
         }
 
     }

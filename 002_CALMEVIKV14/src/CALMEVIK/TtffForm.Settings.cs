@@ -7,19 +7,19 @@ namespace CALMEVIK
 {
     public partial class TtffForm : Form
     {
-        private void OnLoadSettings(object sender, EventArgs e)
+        private void OnSettingsClicked(object sender, EventArgs e)
         {
-            TTFFSetting config = new TTFFSetting();
-            config.GetSetting();
-            if (config.ShowDialog() == DialogResult.OK)
+            TTFFSetting settingsDialog = new TTFFSetting();
+            settingsDialog.DisplaySettings();
+            if (settingsDialog.ShowDialog() == DialogResult.OK)
             {
-                TimeoutLimit = config.timeOut;
-                SampleLimit = config.restartDelay;
+                TimeoutLimit = settingsDialog.timeOut;
+                restartDelay = settingsDialog.restartDelay;
             }
-            config.Dispose();
+            settingsDialog.Dispose();
         }
 
-        private void OnRestartRequested(object sender, EventArgs e)
+        private void OnClearMemoryTimerTick(object sender, EventArgs e)
         {
             ClearMemory();
         }

@@ -37,7 +37,7 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateStatus()
         {
-            SetToolStripItemText(StatusLabel, AttemptCount.ToString());
+            SetToolStripItemText(RunNumberLabel, runNumber.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,26 +55,26 @@ namespace CALMEVIK
             }
             CollectSatelliteData();
             LocationInfo.Location_ViewSattleliteNumb = System.Linq.Enumerable.Count(LocationInfo.satelliteSCID);
-            SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
+            SetControlText(CurrentTtffLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateStatistics()
         {
-            if (StringMatches(LocationInfo.RMC_Location_Status, GetString(5426)))
+            if (StringEquals(LocationInfo.RMC_Location_Status, GetString(5426)))
             {
-                SetControlText(hdopValueLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
-                double[] samples = (double[])ToDoubleArray(SampleValues);
-                MinValue = samples.Min();
-                MaxValue = samples.Max();
-                AverageValue = RoundValue(samples.Average(), 1);
-                SetControlText(AverageLabel, ConcatStrings(AverageValue.ToString(), GetString(5912)));
-                SetControlText(MinLabel, ConcatStrings(MinValue.ToString(), GetString(5912)));
-                SetControlText(MaxLabel, ConcatStrings(MaxValue.ToString(), GetString(5912)));
+                SetControlText(CurrentTtffLabel, ConcatStrings(CurrentTtff.ToString(), GetString(7756)));
+                double[] samples = ToDoubleArray(ttffValues);
+                minTtff = samples.Min();
+                maxTtff = samples.Max();
+                averageTtff = RoundValue(samples.Average(), 1);
+                SetControlText(AverageLabel, ConcatStrings(averageTtff.ToString(), GetString(5912)));
+                SetControlText(MinLabel, ConcatStrings(minTtff.ToString(), GetString(5912)));
+                SetControlText(MaxLabel, ConcatStrings(maxTtff.ToString(), GetString(5912)));
             }
-            SetControlText(PendingLabel, LoopCount.ToString());
-            SetControlText(SatelliteLabel, warmCount.ToString());
-            SetControlText(PercentLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(warmCount), ToDecimal(warmCount + LoopCount)), new decimal(100)), 3).ToString(), GetString(7764)));
+            SetControlText(FailureCountLabel, failureCount.ToString());
+            SetControlText(SuccessCountLabel, successCount.ToString());
+            SetControlText(SuccessRateLabel, ConcatStrings(RoundDecimal(MultiplyDecimal(DivideDecimal(ToDecimal(successCount), ToDecimal(successCount + failureCount)), new decimal(100)), 3).ToString(), GetString(7764)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -105,7 +105,7 @@ namespace CALMEVIK
         internal static Object InvokeOnControl(object e, object o) => ((Control)e).Invoke((Delegate)o);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object ConcatStrings(object e, object o)
+        internal static String ConcatStrings(object e, object o)
         {
             return (String)e + (String)o;
         }
@@ -147,9 +147,6 @@ namespace CALMEVIK
         internal static Object SubstringOf(object e, int o, int s) => ((String)e).Substring(o, s);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StringMatches(object e, object o) => ((String)e).Equals((String)o);
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetSampleCount(object e) => ((List<double>)e).Count;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -159,10 +156,10 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object ReplaceText(object e, object o, object s) => ((String)e).Replace((String)o, (String)s);
+        internal static String ReplaceText(object e, object o, object s) => ((String)e).Replace((String)o, (String)s);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object RegexSplit(object e, object o)
+        internal static String[] RegexSplit(object e, object o)
         {
             return Regex.Split((String)e, (String)o);
         }
@@ -213,7 +210,7 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CompareAt(object e, object o, int s)
+        internal static bool WriteLog(object e, object o, int s)
         {
             return RunLogging.RunLogger.TryWriteLog(e, o, s);
         }
@@ -265,7 +262,7 @@ namespace CALMEVIK
         internal static void ClearSatellites(object e) => ((Dictionary<String, Sattlelite_Info>)e).Clear();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object GetCurrentDirectory()
+        internal static String GetCurrentDirectory()
         {
             return System.IO.Directory.GetCurrentDirectory();
         }
@@ -328,16 +325,10 @@ namespace CALMEVIK
         internal static void SuspendControlLayout(object e) => ((Control)e).SuspendLayout();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SuspendControlLayoutOnce(object e) => ((Control)e).SuspendLayout();
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetControlFont(object e, object o) => ((Control)e).Font = (Font)o;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetControlLocation(object e, Point o) => ((Control)e).Location = o;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlName2(object e, object o) => ((Control)e).Name = (String)o;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetControlSize(object e, Size o) => ((Control)e).Size = o;

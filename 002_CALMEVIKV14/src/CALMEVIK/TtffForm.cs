@@ -12,94 +12,94 @@ namespace CALMEVIK
         public TtffForm()
         {
             portName = GetString(5458);
-            commandText = GetString(5470);
-            dataFile = GetString(5518);
+            sentencePattern = GetString(5470);
+            rmcPattern = GetString(5518);
             InitializeComponent();
         }
 
         MyEnum.GPSPlatform platform = MyEnum.GPSPlatform.UDF;
-        string PendingCommand = string.Empty;
-        int AttemptCount = 0;
-        int warmCount = 0;
-        int LoopCount = 0;
+        string restartCommand = string.Empty;
+        int runNumber = 0;
+        int successCount = 0;
+        int failureCount = 0;
         double elevationAngle = 0;
         List<string> satelliteIds = new List<string>();
         List<int> cnoValues = new List<int>();
         List<int> cnoL5Values = new List<int>();
-        List<string> knownSatelliteIds = new List<string>();
-        List<int> TimeToFirstFixCS = new List<int>();
-        List<double> SampleValues = new List<double>();
+        List<string> usedSatelliteIds = new List<string>();
+        List<int> usedSatelliteIndexes = new List<int>();
+        List<double> ttffValues = new List<double>();
         public static Boolean is_location = false;
         Thread NMEA_Thread;
         Boolean IsRestarting = false;
-        int MaxAttempts = 0;
+        int runCount = 0;
         Location_Info LocationInfo;
         Sattlelite_Info satelliteInfo;
         public Boolean is_start_time = false;
-        double MaxValue = 0.0;
-        double MinValue = 0;
-        double AverageValue = 0.0;
+        double maxTtff = 0.0;
+        double minTtff = 0;
+        double averageTtff = 0.0;
         DateTime StartTime = new DateTime();
         DateTime CurrentTime = new DateTime();
         TimeSpan Elapsed = new TimeSpan();
         double CurrentTtff = 0.0;
         int bufferSize = 200;
         int TimeoutLimit = 200;
-        int SampleLimit = 20;
+        int restartDelay = 20;
         MySerialPort myserialport;
         Main main = new Main();
         Signal signal;
         NMEA_Analysis nmeaAnalysis;
-        int StatusFlag = 0;
-        int[] channelValues = new int[6];
-        string nmeaFileName = string.Empty;
+        int rmcCount = 0;
+        int[] visibleSatelliteCounts = new int[6];
+        string sentenceLog = string.Empty;
         public static string NMEA_Info;
         public static string endAnalyInfo;
-        private string sentenceBuffer = string.Empty;
+        private string logDirectory = string.Empty;
         public static string TTFFRunFileName;
-        string commandLinePi = string.Empty;
+        string resultFileName = string.Empty;
         string portName;
         int baudRate = 0;
-        string commandText;
-        string dataFile;
+        string sentencePattern;
+        string rmcPattern;
 
         private System.ComponentModel.IContainer components = null;
-        private Button ActionButton;
-        private RadioButton radioMode1;
-        private RadioButton radioMode2;
-        private RadioButton radioMode3;
-        private GroupBox groupPlatform;
-        private GroupBox groupMode;
-        private RadioButton ModeOptionA;
-        private RadioButton ModeOptionB;
-        private RadioButton ModeOptionC;
-        private Button StartButton;
-        private RadioButton ModeOptionD;
-        private RadioButton ModeOptionE;
-        private TextBox modeTextBox;
-        private GroupBox groupTimeout;
+        private Button startButton;
+        private RadioButton radioCold;
+        private RadioButton radioWarm;
+        private RadioButton radioHot;
+        private GroupBox groupRestartMode;
+        private GroupBox groupRunCount;
+        private RadioButton radioRuns50;
+        private RadioButton radioRuns10;
+        private RadioButton radioRuns20;
+        private Button stopButton;
+        private RadioButton radioRuns1000;
+        private RadioButton radioRuns100;
+        private TextBox runCountTextBox;
+        private GroupBox groupLogFile;
         private TextBox fileTextBox;
         private Button browseButton;
-        private GroupBox groupStatus;
+        private GroupBox groupResults;
         private Label AverageLabel;
-        private Label labelFixStatus;
+        private Label averageCaptionLabel;
         private Label MaxLabel;
-        private Label labelPosition;
+        private Label maxCaptionLabel;
         private Label MinLabel;
-        private Label labelHeading;
-        private Label hdopValueLabel;
-        private Label labelHdop;
-        private Label PercentLabel;
-        private Label labelClock;
-        private Label PendingLabel;
-        private Label labelCarrier;
-        private Label SatelliteLabel;
-        private Label labelElevation;
+        private Label minCaptionLabel;
+        private Label CurrentTtffLabel;
+        private Label currentTtffCaptionLabel;
+        private Label SuccessRateLabel;
+        private Label successRateCaptionLabel;
+        private Label FailureCountLabel;
+        private Label failureCountCaptionLabel;
+        private Label SuccessCountLabel;
+        private Label successCountCaptionLabel;
         private StatusStrip statusStrip;
-        private ToolStripStatusLabel StatusLabel;
-        private ToolStripStatusLabel statusLabelState;
+        private ToolStripStatusLabel RunNumberLabel;
+        private ToolStripStatusLabel statusSeparatorLabel;
         private ToolStripProgressBar progressBar;
-        private System.Windows.Forms.Timer pollTimer;
+        private System.Windows.Forms.Timer clearMemoryTimer;
 
         /// <param name="timeout">
         /// 超时时间
@@ -115,99 +115,96 @@ namespace CALMEVIK
             this.baudRate = baudRate;
         }
 
-        private void LoadPlatformSelection(object sender, EventArgs e)
+        private void OnFormLoad(object sender, EventArgs e)
         {
             platform = Main.platForm;
-            StartButton.Enabled = false;
-            radioMode2.Checked = true;
-            ModeOptionB.Checked = true;
+            stopButton.Enabled = false;
+            radioWarm.Checked = true;
+            radioRuns10.Checked = true;
         }
 
-        private void UpdatePlatformStatus()
+        private void SelectRestartCommand()
         {
             if (platform == MyEnum.GPSPlatform.BROADCOM)
             {
-                if (radioMode1.Checked)
+                if (radioCold.Checked)
                 {
-                    PendingCommand = GetString(5564);
+                    restartCommand = GetString(5564);
                 }
-                else if (radioMode2.Checked)
+                else if (radioWarm.Checked)
                 {
-                    PendingCommand = GetString(5582);
+                    restartCommand = GetString(5582);
                 }
-                else if (radioMode3.Checked)
+                else if (radioHot.Checked)
                 {
-                    PendingCommand = GetString(5600);
+                    restartCommand = GetString(5600);
                 }
                 else
                 {
-                    PendingCommand = "";
+                    restartCommand = "";
                 }
             }
             if (platform == MyEnum.GPSPlatform.ST)
             {
-                if (radioMode1.Checked)
+                if (radioCold.Checked)
                 {
-                    PendingCommand = GetString(5616);
+                    restartCommand = GetString(5616);
                 }
-                else if (radioMode2.Checked)
+                else if (radioWarm.Checked)
                 {
-                    PendingCommand = GetString(5638);
+                    restartCommand = GetString(5638);
                 }
-                else if (radioMode3.Checked)
+                else if (radioHot.Checked)
                 {
-                    PendingCommand = GetString(5660);
+                    restartCommand = GetString(5660);
                 }
                 else
                 {
-                    PendingCommand = "";
+                    restartCommand = "";
                 }
             }
         }
 
-        private Boolean ValidateTimeoutInput()
+        private Boolean ReadRunCount()
         {
-            Boolean result = false;
-            if (ModeOptionB.Checked)
+            if (radioRuns10.Checked)
             {
-                MaxAttempts = 10;
+                runCount = 10;
             }
-            else if (ModeOptionC.Checked)
+            else if (radioRuns20.Checked)
             {
-                MaxAttempts = 20;
+                runCount = 20;
             }
-            else if (ModeOptionA.Checked)
+            else if (radioRuns50.Checked)
             {
-                MaxAttempts = 50;
+                runCount = 50;
             }
-            else if (ModeOptionE.Checked)
+            else if (radioRuns100.Checked)
             {
-                MaxAttempts = 100;
+                runCount = 100;
             }
-            else if (ModeOptionD.Checked)
+            else if (radioRuns1000.Checked)
             {
-                MaxAttempts = 1000;
+                runCount = 1000;
             }
             else
             {
                 try
                 {
-                    MaxAttempts = Convert.ToInt32(modeTextBox.Text);
+                    runCount = Convert.ToInt32(runCountTextBox.Text);
                 }
                 catch (System.Exception ex)
                 {
                     Main.WriteErrorLog(Main.errInfoFileName, ex.ToString(), 3);
                     MessageBox.Show(ex.ToString());
-                    result = false;
-                    return result;
+                    return false;
                 }
             }
 
-            result = true;
-            return result;
+            return true;
         }
 
-        private void OnStartClicked2(object sender, EventArgs e)
+        private void OnStartClicked(object sender, EventArgs e)
         {
             try
             {
@@ -221,11 +218,11 @@ namespace CALMEVIK
                 }
                 else
                 {
-                    ResetDisplay();
-                    UpdatePlatformStatus();
-                    if (!ValidateTimeoutInput())
+                    ResetResults();
+                    SelectRestartCommand();
+                    if (!ReadRunCount())
                     {
-                        SetRunningState(true);
+                        SetOptionsEnabled(true);
                         return;
                     }
                     Thread.Sleep(1000);
@@ -243,25 +240,25 @@ namespace CALMEVIK
             }
         }
 
-        private void ResetDisplay()
+        private void ResetResults()
         {
-            MaxAttempts = 0;
-            warmCount = 0;
-            LoopCount = 0;
+            runCount = 0;
+            successCount = 0;
+            failureCount = 0;
             elevationAngle = 0;
-            SampleValues.Clear();
-            SetButtonEnabled(StartButton, true);
-            SetRunningState(false);
-            SatelliteLabel.Text = GetString(2808);
-            PendingLabel.Text = GetString(2808);
-            PercentLabel.Text = GetString(2808);
+            ttffValues.Clear();
+            SetButtonEnabled(stopButton, true);
+            SetOptionsEnabled(false);
+            SuccessCountLabel.Text = GetString(2808);
+            FailureCountLabel.Text = GetString(2808);
+            SuccessRateLabel.Text = GetString(2808);
             AverageLabel.Text = GetString(2808);
             MinLabel.Text = GetString(2808);
             MaxLabel.Text = GetString(2808);
-            hdopValueLabel.Text = GetString(2808);
-            commandLinePi = string.Empty;
+            CurrentTtffLabel.Text = GetString(2808);
+            resultFileName = string.Empty;
             TTFFRunFileName = string.Empty;
-            AttemptCount = 0;
+            runNumber = 0;
             CurrentTtff = 0;
         }
 
@@ -275,21 +272,21 @@ namespace CALMEVIK
                 LocationInfo = new Location_Info();
                 LocationInfo.satelliteSCID = new Dictionary<string, Sattlelite_Info>();
                 BuildLogFileName();
-                SetButtonEnabled(ActionButton, false);
-                while (AttemptCount < MaxAttempts && Main.threadflag == 2)
+                SetButtonEnabled(startButton, false);
+                while (runNumber < runCount && Main.threadflag == 2)
                 {
-                    AttemptCount++;
+                    runNumber++;
                     Invoke(new MethodInvoker(() =>
                     {
                         UpdateStatus();
-                        progressBar.Maximum = MaxAttempts;
-                        progressBar.Value = AttemptCount;
+                        progressBar.Maximum = runCount;
+                        progressBar.Value = runNumber;
                     }));
                     ResetLocationInfo();
-                    StatusFlag = 0;
+                    rmcCount = 0;
                     endAnalyInfo = string.Empty;
                     string reply = string.Empty;
-                    Main.myserialport.ExecuteCommand(PendingCommand, "", ref reply, 4);
+                    Main.myserialport.ExecuteCommand(restartCommand, "", ref reply, 4);
                     Main.myserialport.content_data = string.Empty;
                     StartTime = GetNow();
                     bool isFixed = false;
@@ -302,8 +299,8 @@ namespace CALMEVIK
                         }
                         lock (Main.myserialport.syncObject)
                         {
-                            CompareAt(TTFFRunFileName, Main.myserialport.content_data, 4);
-                            NMEA_Info = (string)ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
+                            WriteLog(TTFFRunFileName, Main.myserialport.content_data, 4);
+                            NMEA_Info = ConcatStrings(endAnalyInfo, Main.myserialport.content_data);
                             Main.myserialport.content_data = string.Empty;
                         }
                         endAnalyInfo = string.Empty;
@@ -311,7 +308,7 @@ namespace CALMEVIK
                         {
                             ParseNmeaLog(NMEA_Info.Substring(StringIndexOf(NMEA_Info, GetString(5732))));
                         }
-                        isFixed = StringMatches(LocationInfo.RMC_Location_Status, GetString(5426));
+                        isFixed = StringEquals(LocationInfo.RMC_Location_Status, GetString(5426));
                     }
                     if (Main.threadflag != 2)
                     {
@@ -319,19 +316,19 @@ namespace CALMEVIK
                     }
                     if (isFixed)
                     {
-                        warmCount++;
-                        SampleValues.Add(CurrentTtff);
-                        CompareAt(commandLinePi, string.Format("第{0}次：定位成功，TTFF {1}秒", AttemptCount, CurrentTtff), 3);
+                        successCount++;
+                        ttffValues.Add(CurrentTtff);
+                        WriteLog(resultFileName, string.Format("第{0}次：定位成功，TTFF {1}秒", runNumber, CurrentTtff), 3);
                     }
                     else
                     {
-                        LoopCount++;
-                        CompareAt(commandLinePi, string.Format("第{0}次：定位超时", AttemptCount), 3);
+                        failureCount++;
+                        WriteLog(resultFileName, string.Format("第{0}次：定位超时", runNumber), 3);
                     }
                     UpdateUiSafely();
-                    if (!isFixed && AttemptCount < MaxAttempts)
+                    if (!isFixed && runNumber < runCount)
                     {
-                        for (int i = 0; i < SampleLimit * 10 && Main.threadflag == 2; i++)
+                        for (int i = 0; i < restartDelay * 10 && Main.threadflag == 2; i++)
                         {
                             SleepThread(100);
                         }
@@ -340,13 +337,13 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                CompareAt(Main.errInfoFileName, ex.ToString(), 3);
+                WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                 ShowMessage(ex.Message);
             }
             Main.threadflag = 1;
-            SetButtonEnabled(ActionButton, true);
-            SetButtonEnabled(StartButton, false);
-            SetRunningState(true);
+            SetButtonEnabled(startButton, true);
+            SetButtonEnabled(stopButton, false);
+            SetOptionsEnabled(true);
         }
     }
 }
