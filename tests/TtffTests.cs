@@ -27,7 +27,7 @@ public class TtffTests
         TtffForm ttff = ui.Run(() => { TtffForm form = new TtffForm(); form.MdiParent = main; form.Show(); return form; });
         ui.Run(() =>
         {
-            ttff.GetTimeout(timeout);
+            ttff.SetTimeout(timeout);
             Nmea.Field<RadioButton>(ttff, "radioCold").Checked = true;
             Nmea.Call(ttff, "OnRunCountTextBoxClicked", null, EventArgs.Empty);
             Nmea.Field<TextBox>(ttff, "runCountTextBox").Text = count.ToString();

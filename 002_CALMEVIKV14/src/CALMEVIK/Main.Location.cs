@@ -87,7 +87,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                WriteLog(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(ex.ToString());
             }
         
@@ -215,7 +215,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                WriteLog(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(ex.ToString());
                 SetToolStripItemText(this.connectMenuItem, GetString(10544));
                 threadflag = 0;

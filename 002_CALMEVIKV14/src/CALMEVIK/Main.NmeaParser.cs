@@ -183,7 +183,7 @@ namespace CALMEVIK
                                     {
                                         if (signalId == 1)
                                         {
-                                            satelliteInfo.satelliteSCID_Baud = GetString(6118);
+                                            satelliteInfo.satelliteSCID_Band = GetString(6118);
                                             satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                             satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                             satelliteInfo.satelliteSCID_CNO = cno;
@@ -193,7 +193,7 @@ namespace CALMEVIK
                                         {
                                             if (signalId == 8)
                                             {
-                                                satelliteInfo.satelliteSCID_Baud = GetString(6126);
+                                                satelliteInfo.satelliteSCID_Band = GetString(6126);
                                                 satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                 satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -206,7 +206,7 @@ namespace CALMEVIK
                                     {
                                         if (signalId == 1)
                                         {
-                                            satelliteInfo.satelliteSCID_Baud = GetString(6118);
+                                            satelliteInfo.satelliteSCID_Band = GetString(6118);
                                             satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                             satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                             satelliteInfo.satelliteSCID_CNO = cno;
@@ -216,7 +216,7 @@ namespace CALMEVIK
                                         {
                                             if (signalId == 8)
                                             {
-                                                satelliteInfo.satelliteSCID_Baud = GetString(6126);
+                                                satelliteInfo.satelliteSCID_Band = GetString(6126);
                                                 satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                 satelliteInfo.satelliteSCID_CNO = 0;
@@ -284,7 +284,7 @@ namespace CALMEVIK
                                             azimuth = 0;
                                         }
                                         satelliteInfo = new Sattlelite_Info();
-                                        satelliteInfo.satelliteSCID_Baud = "Data service";
+                                        satelliteInfo.satelliteSCID_Band = "Data service";
                                         satelliteInfo.satelliteSCIDNumb = satelliteId;
                                         satelliteInfo.satelliteSCID = GetString(6196) + satelliteId;
                                         satelliteInfo.satelliteSCID_Galaxy = GetString(6204);
@@ -375,7 +375,7 @@ namespace CALMEVIK
                                             {
                                                 if (signalId == 1)
                                                 {
-                                                    satelliteInfo.satelliteSCID_Baud = GetString(6266);
+                                                    satelliteInfo.satelliteSCID_Band = GetString(6266);
                                                     satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                     satelliteInfo.satelliteSCID_CNO = cno;
@@ -385,7 +385,7 @@ namespace CALMEVIK
                                                 {
                                                     if (signalId == 8)
                                                     {
-                                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
+                                                        satelliteInfo.satelliteSCID_Band = GetString(6274);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                         satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -398,7 +398,7 @@ namespace CALMEVIK
                                             {
                                                 if (signalId == 1)
                                                 {
-                                                    satelliteInfo.satelliteSCID_Baud = GetString(6266);
+                                                    satelliteInfo.satelliteSCID_Band = GetString(6266);
                                                     satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                     satelliteInfo.satelliteSCID_CNO = cno;
@@ -408,7 +408,7 @@ namespace CALMEVIK
                                                 {
                                                     if (signalId == 8)
                                                     {
-                                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
+                                                        satelliteInfo.satelliteSCID_Band = GetString(6274);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -492,7 +492,7 @@ namespace CALMEVIK
                                                 {
                                                     if (signalId == 1)
                                                     {
-                                                        satelliteInfo.satelliteSCID_Baud = GetString(6118);
+                                                        satelliteInfo.satelliteSCID_Band = GetString(6118);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -504,7 +504,7 @@ namespace CALMEVIK
                                                 {
                                                     if (signalId == 1)
                                                     {
-                                                        satelliteInfo.satelliteSCID_Baud = GetString(6118);
+                                                        satelliteInfo.satelliteSCID_Band = GetString(6118);
                                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -587,7 +587,7 @@ namespace CALMEVIK
                                                     {
                                                         if (signalId == 1)
                                                         {
-                                                            satelliteInfo.satelliteSCID_Baud = GetString(6372);
+                                                            satelliteInfo.satelliteSCID_Band = GetString(6372);
                                                             satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                             satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                             satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -597,7 +597,7 @@ namespace CALMEVIK
                                                         {
                                                             if (signalId == 6)
                                                             {
-                                                                satelliteInfo.satelliteSCID_Baud = GetString(6388);
+                                                                satelliteInfo.satelliteSCID_Band = GetString(6388);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                                 satelliteInfo.satelliteSCID_CNO = cno;
@@ -610,7 +610,7 @@ namespace CALMEVIK
                                                     {
                                                         if (signalId == 1)
                                                         {
-                                                            satelliteInfo.satelliteSCID_Baud = GetString(6372);
+                                                            satelliteInfo.satelliteSCID_Band = GetString(6372);
                                                             satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                             satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                             satelliteInfo.satelliteSCID_CNO = 0;
@@ -620,7 +620,7 @@ namespace CALMEVIK
                                                         {
                                                             if (signalId == 6)
                                                             {
-                                                                satelliteInfo.satelliteSCID_Baud = GetString(6388);
+                                                                satelliteInfo.satelliteSCID_Band = GetString(6388);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                                 satelliteInfo.satelliteSCID_CNO = cno;
@@ -704,7 +704,7 @@ namespace CALMEVIK
                                                         {
                                                             if (signalId == 1)
                                                             {
-                                                                satelliteInfo.satelliteSCID_Baud = GetString(6118);
+                                                                satelliteInfo.satelliteSCID_Band = GetString(6118);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                                 satelliteInfo.satelliteSCID_CNO = cno;
@@ -714,7 +714,7 @@ namespace CALMEVIK
                                                             {
                                                                 if (signalId == 8)
                                                                 {
-                                                                    satelliteInfo.satelliteSCID_Baud = GetString(6126);
+                                                                    satelliteInfo.satelliteSCID_Band = GetString(6126);
                                                                     satelliteInfo.satelliteSCID_Elevation_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                                                     satelliteInfo.satelliteSCID_CNO = locationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -727,7 +727,7 @@ namespace CALMEVIK
                                                         {
                                                             if (signalId == 1)
                                                             {
-                                                                satelliteInfo.satelliteSCID_Baud = GetString(6118);
+                                                                satelliteInfo.satelliteSCID_Band = GetString(6118);
                                                                 satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                                 satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                                 satelliteInfo.satelliteSCID_CNO = cno;
@@ -737,7 +737,7 @@ namespace CALMEVIK
                                                             {
                                                                 if (signalId == 8)
                                                                 {
-                                                                    satelliteInfo.satelliteSCID_Baud = GetString(6126);
+                                                                    satelliteInfo.satelliteSCID_Band = GetString(6126);
                                                                     satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                                                     satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                                                     satelliteInfo.satelliteSCID_CNO = 0;
@@ -1016,7 +1016,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                WriteLog(errInfoFileName, ex.ToString(), 3);
                 MessageBox.Show(ex.ToString());
             }
         }

@@ -103,7 +103,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                WriteLog(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(ex.ToString());
                 myserialport = null;
                 SetToolStripItemText(this.connectMenuItem, GetString(10544));
@@ -136,7 +136,7 @@ namespace CALMEVIK
                     }
                     lock (myserialport.syncObject)
                     {
-                        WriteErrorLog(LogFileName, myserialport.content_data, 4);
+                        WriteLog(LogFileName, myserialport.content_data, 4);
                         NMEA_Info = (string)ConcatStrings(endAnalyInfo, myserialport.content_data);
                         myserialport.content_data = string.Empty;
                     }
@@ -152,7 +152,7 @@ namespace CALMEVIK
             }
             catch (Exception e)
             {
-                WriteErrorLog(errInfoFileName, e.ToString(), 3);
+                WriteLog(errInfoFileName, e.ToString(), 3);
                 ShowMessageBox(GetExceptionMessage(e));
             }
         }

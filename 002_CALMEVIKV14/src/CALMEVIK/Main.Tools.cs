@@ -135,7 +135,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                WriteLog(errInfoFileName, ex.ToString(), 3);
                 ShowMessageBox(GetExceptionMessage(ex));
                 return false;
             }
@@ -337,7 +337,7 @@ namespace CALMEVIK
             return ResourceHost.ResourceLookup.GetString(e);
         }
 
-        internal static bool WriteErrorLog(object e, object o, int s)
+        internal static bool WriteLog(object e, object o, int s)
         {
             return RunLogging.RunLogger.TryWriteLog(e, o, s);
         }

@@ -42,7 +42,7 @@ namespace CALMEVIK
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyTimeout(object ttff, int timeout)
         {
-            ((TtffForm)ttff).GetTimeout(timeout);
+            ((TtffForm)ttff).SetTimeout(timeout);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

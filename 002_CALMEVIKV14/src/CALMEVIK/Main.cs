@@ -118,7 +118,7 @@ namespace CALMEVIK
             }
             catch (Exception ex)
             {
-                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                WriteLog(errInfoFileName, ex.ToString(), 3);
                 MessageBox.Show(ex.Message);
             }
         }
@@ -165,7 +165,7 @@ namespace CALMEVIK
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                WriteErrorLog(errInfoFileName, ex.ToString(), 3);
+                WriteLog(errInfoFileName, ex.ToString(), 3);
             }
         }
 

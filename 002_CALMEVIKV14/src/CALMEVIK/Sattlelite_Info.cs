@@ -23,6 +23,6 @@ namespace CALMEVIK
         //卫星所属星系
         public string satelliteSCID_Galaxy;
         //该卫星参与定位解算波特率
-        public string satelliteSCID_Baud;
+        public string satelliteSCID_Band;
     }
 }

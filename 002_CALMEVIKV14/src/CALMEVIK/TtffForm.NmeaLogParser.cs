@@ -194,7 +194,7 @@ namespace CALMEVIK
                                 if (LocationInfo.satelliteSCID.Keys.Contains(satelliteInfo.satelliteSCID)){
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E1";
+                                        satelliteInfo.satelliteSCID_Band = "E1";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -202,7 +202,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E5a" ;
+                                        satelliteInfo.satelliteSCID_Band = "E5a" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -213,7 +213,7 @@ namespace CALMEVIK
                                 else{
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E1" ;
+                                        satelliteInfo.satelliteSCID_Band = "E1" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -221,7 +221,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E5a" ;
+                                        satelliteInfo.satelliteSCID_Band = "E5a" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -283,7 +283,7 @@ namespace CALMEVIK
                                 }
 
                                 satelliteInfo = new Sattlelite_Info();
-                                satelliteInfo.satelliteSCID_Baud = "B1";
+                                satelliteInfo.satelliteSCID_Band = "B1";
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
                                 satelliteInfo.satelliteSCID = "B" + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = "Compass";
@@ -368,7 +368,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "R1";
+                                        satelliteInfo.satelliteSCID_Band = "R1";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -376,7 +376,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
+                                        satelliteInfo.satelliteSCID_Band = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -388,7 +388,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId ==1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "R1" ;
+                                        satelliteInfo.satelliteSCID_Band = "R1" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -396,7 +396,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
+                                        satelliteInfo.satelliteSCID_Band = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -471,7 +471,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E1";
+                                        satelliteInfo.satelliteSCID_Band = "E1";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -483,7 +483,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E1";
+                                        satelliteInfo.satelliteSCID_Band = "E1";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -558,7 +558,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "Q1" ;
+                                        satelliteInfo.satelliteSCID_Band = "Q1" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -566,7 +566,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 6)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "Q5" ;
+                                        satelliteInfo.satelliteSCID_Band = "Q5" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -578,7 +578,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "Q1" ;
+                                        satelliteInfo.satelliteSCID_Band = "Q1" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -586,7 +586,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 6)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "Q5" ;
+                                        satelliteInfo.satelliteSCID_Band = "Q5" ;
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -661,7 +661,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E1";
+                                        satelliteInfo.satelliteSCID_Band = "E1";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -669,7 +669,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E5a";
+                                        satelliteInfo.satelliteSCID_Band = "E5a";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -681,7 +681,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E1";
+                                        satelliteInfo.satelliteSCID_Band = "E1";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -689,7 +689,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E5a";
+                                        satelliteInfo.satelliteSCID_Band = "E5a";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;

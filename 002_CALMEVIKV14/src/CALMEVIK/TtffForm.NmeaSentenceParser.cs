@@ -218,7 +218,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L1C/A";
+                                        satelliteInfo.satelliteSCID_Band = "L1C/A";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -226,7 +226,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L2C";
+                                        satelliteInfo.satelliteSCID_Band = "L2C";
 
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
@@ -240,7 +240,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L1C/A";
+                                        satelliteInfo.satelliteSCID_Band = "L1C/A";
 
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
@@ -249,7 +249,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L2C";
+                                        satelliteInfo.satelliteSCID_Band = "L2C";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -321,7 +321,7 @@ namespace CALMEVIK
                                     azimuth = 0;
                                 }
                                 satelliteInfo = new Sattlelite_Info();
-                                satelliteInfo.satelliteSCID_Baud = GetString(6188);
+                                satelliteInfo.satelliteSCID_Band = GetString(6188);
                                 satelliteInfo.satelliteSCIDNumb = satelliteId;
                                 satelliteInfo.satelliteSCID = "BD-" + satelliteId;
                                 satelliteInfo.satelliteSCID_Galaxy = "BD";
@@ -416,7 +416,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = GetString(6266);
+                                        satelliteInfo.satelliteSCID_Band = GetString(6266);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -424,7 +424,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
+                                        satelliteInfo.satelliteSCID_Band = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -436,7 +436,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = GetString(6266);
+                                        satelliteInfo.satelliteSCID_Band = GetString(6266);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -444,7 +444,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = GetString(6274);
+                                        satelliteInfo.satelliteSCID_Band = GetString(6274);
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -530,7 +530,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L1C/A";
+                                        satelliteInfo.satelliteSCID_Band = "L1C/A";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -542,7 +542,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L1C/A";
+                                        satelliteInfo.satelliteSCID_Band = "L1C/A";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -628,7 +628,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L6";
+                                        satelliteInfo.satelliteSCID_Band = "L6";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -636,7 +636,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 6)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E1";
+                                        satelliteInfo.satelliteSCID_Band = "E1";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -648,7 +648,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L6";
+                                        satelliteInfo.satelliteSCID_Band = "L6";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;
@@ -656,7 +656,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 6)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "E1";
+                                        satelliteInfo.satelliteSCID_Band = "E1";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -744,7 +744,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L1C/A";
+                                        satelliteInfo.satelliteSCID_Band = "L1C/A";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -752,7 +752,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L2C";
+                                        satelliteInfo.satelliteSCID_Band = "L2C";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Elevation_Angle;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_Azimuth_Angle;
                                         satelliteInfo.satelliteSCID_CNO = LocationInfo.satelliteSCID[satelliteInfo.satelliteSCID].satelliteSCID_CNO;
@@ -764,7 +764,7 @@ namespace CALMEVIK
                                 {
                                     if (signalId == 1)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L1C/A";
+                                        satelliteInfo.satelliteSCID_Band = "L1C/A";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = cno;
@@ -772,7 +772,7 @@ namespace CALMEVIK
                                     }
                                     else if (signalId == 8)
                                     {
-                                        satelliteInfo.satelliteSCID_Baud = "L2C";
+                                        satelliteInfo.satelliteSCID_Band = "L2C";
                                         satelliteInfo.satelliteSCID_Elevation_Angle = elevation;
                                         satelliteInfo.satelliteSCID_Azimuth_Angle = azimuth;
                                         satelliteInfo.satelliteSCID_CNO = 0;

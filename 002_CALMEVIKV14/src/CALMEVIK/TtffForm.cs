@@ -104,7 +104,7 @@ namespace CALMEVIK
         /// <param name="timeout">
         /// 超时时间
         /// </param>
-        public void GetTimeout(int timeout)
+        public void SetTimeout(int timeout)
         {
             this.TimeoutLimit = timeout;
         }
@@ -195,7 +195,7 @@ namespace CALMEVIK
                 }
                 catch (System.Exception ex)
                 {
-                    Main.WriteErrorLog(Main.errInfoFileName, ex.ToString(), 3);
+                    Main.WriteLog(Main.errInfoFileName, ex.ToString(), 3);
                     MessageBox.Show(ex.ToString());
                     return false;
                 }
@@ -234,7 +234,7 @@ namespace CALMEVIK
             }
             catch (System.Exception t)
             {
-                Main.WriteErrorLog(Main.errInfoFileName, t.ToString(), 3);
+                Main.WriteLog(Main.errInfoFileName, t.ToString(), 3);
                 MessageBox.Show(t.ToString());
                 Main.threadflag = 1;
             }

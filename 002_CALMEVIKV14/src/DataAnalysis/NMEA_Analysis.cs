@@ -475,10 +475,10 @@ namespace CALMEVIK
                 {
                     ListViewItem item = update.form.listView_Satellite.Items.Add(satellite.Key);
                     item.SubItems.Add(satellite.Value.satelliteSCID_Galaxy);
-                    item.SubItems.Add(satellite.Value.satelliteSCID_Baud);
+                    item.SubItems.Add(satellite.Value.satelliteSCID_Band);
 
                     #region startllestate
-                    string band = satellite.Value.satelliteSCID_Baud;
+                    string band = satellite.Value.satelliteSCID_Band;
                     if (band != null)
                     {
                         #region 解决有白框问题
