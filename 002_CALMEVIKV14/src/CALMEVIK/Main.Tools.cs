@@ -142,14 +142,14 @@ namespace CALMEVIK
             return true;
         }
 
-        internal static void DisposeObject(object e)
+        internal static void DisposeObject(object disposable)
         {
-            ((IDisposable)e).Dispose();
+            ((IDisposable)disposable).Dispose();
         }
 
-        internal static void DisposeForm(object e, bool o)
+        internal static void DisposeForm(object form, bool disposing)
         {
-            ((Main)e).DisposeBase(o);
+            ((Main)form).DisposeBase(disposing);
         }
 
         private void DisposeBase(bool disposing)
@@ -172,124 +172,124 @@ namespace CALMEVIK
             return TokenSupport.MetadataTokenResolver.ResolveTypeHandle(token);
         }
 
-        internal static Type GetTypeFromHandle(RuntimeTypeHandle e)
+        internal static Type GetTypeFromHandle(RuntimeTypeHandle handle)
         {
-            return Type.GetTypeFromHandle(e);
+            return Type.GetTypeFromHandle(handle);
         }
 
-        internal static void SuspendControlLayout(object e)
+        internal static void SuspendControlLayout(object control)
         {
-            ((Control)e).SuspendLayout();
+            ((Control)control).SuspendLayout();
         }
 
-        internal static void BeginInitialize(object e)
+        internal static void BeginInitialize(object component)
         {
-            ((ISupportInitialize)e).BeginInit();
+            ((ISupportInitialize)component).BeginInit();
         }
 
-        internal static void SetControlFont(object e, object o)
+        internal static void SetControlFont(object control, object font)
         {
-            ((Control)e).Font = (Font)o;
+            ((Control)control).Font = (Font)font;
         }
 
-        internal static object GetToolStripItems(object e)
+        internal static object GetToolStripItems(object toolStrip)
         {
-            return ((ToolStrip)e).Items;
+            return ((ToolStrip)toolStrip).Items;
         }
 
-        internal static void AddToolStripItems(object e, object o)
+        internal static void AddToolStripItems(object collection, object items)
         {
-            ((ToolStripItemCollection)e).AddRange((ToolStripItem[])o);
+            ((ToolStripItemCollection)collection).AddRange((ToolStripItem[])items);
         }
 
-        internal static void SetControlLocation(object e, Point o)
+        internal static void SetControlLocation(object control, Point location)
         {
-            ((Control)e).Location = o;
+            ((Control)control).Location = location;
         }
 
-        internal static void SetControlName(object e, object o)
+        internal static void SetControlName(object control, object name)
         {
-            ((Control)e).Name = (string)o;
+            ((Control)control).Name = (string)name;
         }
 
-        internal static void SetControlSize(object e, Size o)
+        internal static void SetControlSize(object control, Size size)
         {
-            ((Control)e).Size = o;
+            ((Control)control).Size = size;
         }
 
-        internal static void SetControlTabIndex(object e, int o)
+        internal static void SetControlTabIndex(object control, int tabIndex)
         {
-            ((Control)e).TabIndex = o;
+            ((Control)control).TabIndex = tabIndex;
         }
 
-        internal static void SetControlText(object e, object o)
+        internal static void SetControlText(object control, object text)
         {
-            ((Control)e).Text = (string)o;
+            ((Control)control).Text = (string)text;
         }
 
-        internal static object GetDropDownItems(object e)
+        internal static object GetDropDownItems(object dropDownItem)
         {
-            return ((ToolStripDropDownItem)e).DropDownItems;
+            return ((ToolStripDropDownItem)dropDownItem).DropDownItems;
         }
 
-        internal static void SetToolStripItemName(object e, object o)
+        internal static void SetToolStripItemName(object toolStripItem, object name)
         {
-            ((ToolStripItem)e).Name = (string)o;
+            ((ToolStripItem)toolStripItem).Name = (string)name;
         }
 
-        internal static void SetToolStripItemSize(object e, Size o)
+        internal static void SetToolStripItemSize(object toolStripItem, Size size)
         {
-            ((ToolStripItem)e).Size = o;
+            ((ToolStripItem)toolStripItem).Size = size;
         }
 
-        internal static void SetToolStripItemText(object e, object o)
+        internal static void SetToolStripItemText(object toolStripItem, object text)
         {
-            ((ToolStripItem)e).Text = (string)o;
+            ((ToolStripItem)toolStripItem).Text = (string)text;
         }
 
-        internal static void AddToolStripItemClick(object e, object o)
+        internal static void AddToolStripItemClick(object toolStripItem, object handler)
         {
-            ((ToolStripItem)e).Click += (EventHandler)o;
+            ((ToolStripItem)toolStripItem).Click += (EventHandler)handler;
         }
 
-        internal static void SetToolStripItemVisible(object e, bool o)
+        internal static void SetToolStripItemVisible(object toolStripItem, bool value)
         {
-            ((ToolStripItem)e).Visible = o;
+            ((ToolStripItem)toolStripItem).Visible = value;
         }
 
-        internal static void SetControlAutoSize(object e, bool o)
+        internal static void SetControlAutoSize(object control, bool value)
         {
-            ((Control)e).AutoSize = o;
+            ((Control)control).AutoSize = value;
         }
 
-        internal static void SetToolStripGripMargin(object e, Padding o)
+        internal static void SetToolStripGripMargin(object toolStrip, Padding padding)
         {
-            ((ToolStrip)e).GripMargin = o;
+            ((ToolStrip)toolStrip).GripMargin = padding;
         }
 
-        internal static void SetToolStripImageScalingSize(object e, Size o)
+        internal static void SetToolStripImageScalingSize(object toolStrip, Size size)
         {
-            ((ToolStrip)e).ImageScalingSize = o;
+            ((ToolStrip)toolStrip).ImageScalingSize = size;
         }
 
-        internal static void SetControlPadding(object e, Padding o)
+        internal static void SetControlPadding(object control, Padding padding)
         {
-            ((Control)e).Padding = o;
+            ((Control)control).Padding = padding;
         }
 
-        internal static void SetToolStripItemFont(object e, object o)
+        internal static void SetToolStripItemFont(object toolStripItem, object font)
         {
-            ((ToolStripItem)e).Font = (Font)o;
+            ((ToolStripItem)toolStripItem).Font = (Font)font;
         }
 
-        internal static object GetResourceObject(object e, object o)
+        internal static object GetResourceObject(object resourceManager, object name)
         {
-            return ((ResourceManager)e).GetObject((string)o);
+            return ((ResourceManager)resourceManager).GetObject((string)name);
         }
 
-        internal static void SetToolStripItemImage(object e, object o)
+        internal static void SetToolStripItemImage(object toolStripItem, object image)
         {
-            ((ToolStripItem)e).Image = (Image)o;
+            ((ToolStripItem)toolStripItem).Image = (Image)image;
         }
 
         internal static Color GetMagentaColor()
@@ -297,19 +297,19 @@ namespace CALMEVIK
             return Color.Magenta;
         }
 
-        internal static void SetToolStripItemImageTransparentColor(object e, Color o)
+        internal static void SetToolStripItemImageTransparentColor(object toolStripItem, Color color)
         {
-            ((ToolStripItem)e).ImageTransparentColor = o;
+            ((ToolStripItem)toolStripItem).ImageTransparentColor = color;
         }
 
-        internal static void SetToolStripItemMargin(object e, Padding o)
+        internal static void SetToolStripItemMargin(object toolStripItem, Padding padding)
         {
-            ((ToolStripItem)e).Margin = o;
+            ((ToolStripItem)toolStripItem).Margin = padding;
         }
 
-        internal static void SetToolStripItemAutoSize(object e, bool o)
+        internal static void SetToolStripItemAutoSize(object toolStripItem, bool value)
         {
-            ((ToolStripItem)e).AutoSize = o;
+            ((ToolStripItem)toolStripItem).AutoSize = value;
         }
 
         internal static Color GetWhiteSmokeColor()
@@ -317,14 +317,14 @@ namespace CALMEVIK
             return Color.WhiteSmoke;
         }
 
-        internal static void SetToolStripItemBackColor(object e, Color o)
+        internal static void SetToolStripItemBackColor(object toolStripItem, Color color)
         {
-            ((ToolStripItem)e).BackColor = o;
+            ((ToolStripItem)toolStripItem).BackColor = color;
         }
 
-        internal static void SetToolStripComboBoxDropDownStyle(object e, ComboBoxStyle o)
+        internal static void SetToolStripComboBoxDropDownStyle(object toolStripComboBox, ComboBoxStyle style)
         {
-            ((ToolStripComboBox)e).DropDownStyle = o;
+            ((ToolStripComboBox)toolStripComboBox).DropDownStyle = style;
         }
 
         internal static void RunInitialization()
@@ -332,144 +332,144 @@ namespace CALMEVIK
             InitSupport.ModuleInitializer.Initialize();
         }
 
-        internal static string GetString(int e)
+        internal static string GetString(int id)
         {
-            return ResourceHost.ResourceLookup.GetString(e);
+            return ResourceHost.ResourceLookup.GetString(id);
         }
 
-        internal static bool WriteLog(object e, object o, int s)
+        internal static bool WriteLog(object fileName, object content, int level)
         {
-            return RunLogging.RunLogger.TryWriteLog(e, o, s);
+            return RunLogging.RunLogger.TryWriteLog(fileName, content, level);
         }
 
-        internal static bool OpenSerialPort(object e)
+        internal static bool OpenSerialPort(object serialPort)
         {
-            return ((MySerialPort)e).ComPort_Open();
+            return ((MySerialPort)serialPort).ComPort_Open();
         }
 
-        internal static bool CloseSerialPort(object e)
+        internal static bool CloseSerialPort(object serialPort)
         {
-            return ((MySerialPort)e).ComPort_Close();
+            return ((MySerialPort)serialPort).ComPort_Close();
         }
 
-        internal static void ClearIntDoubleDictionary(object e)
+        internal static void ClearIntDoubleDictionary(object dictionary)
         {
-            ((Dictionary<int, double>)e).Clear();
+            ((Dictionary<int, double>)dictionary).Clear();
         }
 
-        internal static void ClearIntStringDictionary(object e)
+        internal static void ClearIntStringDictionary(object dictionary)
         {
-            ((Dictionary<int, string>)e).Clear();
+            ((Dictionary<int, string>)dictionary).Clear();
         }
 
-        internal static object ConcatStrings(object e, object o)
+        internal static object ConcatStrings(object first, object second)
         {
-            return (string)e + (string)o;
+            return (string)first + (string)second;
         }
 
-        internal static void SleepThread(int e)
+        internal static void SleepThread(int milliseconds)
         {
-            System.Threading.Thread.Sleep(e);
+            System.Threading.Thread.Sleep(milliseconds);
         }
 
-        internal static void StartThread(object e)
+        internal static void StartThread(object thread)
         {
-            ((System.Threading.Thread)e).Start();
+            ((System.Threading.Thread)thread).Start();
         }
 
-        internal static void SetThreadName(object e, object o)
+        internal static void SetThreadName(object thread, object name)
         {
-            ((System.Threading.Thread)e).Name = (string)o;
+            ((System.Threading.Thread)thread).Name = (string)name;
         }
 
-        internal static void SetThreadIsBackground(object e, bool o)
+        internal static void SetThreadIsBackground(object thread, bool isBackground)
         {
-            ((System.Threading.Thread)e).IsBackground = o;
+            ((System.Threading.Thread)thread).IsBackground = isBackground;
         }
 
-        internal static bool StringContains(object e, object o)
+        internal static bool StringContains(object text, object value)
         {
-            return ((string)e).Contains((string)o);
+            return ((string)text).Contains((string)value);
         }
 
-        internal static bool StringEquals(object e, object o)
+        internal static bool StringEquals(object first, object second)
         {
-            return (string)e == (string)o;
+            return (string)first == (string)second;
         }
 
-        internal static bool IsStringNotEqual(object e, object o)
+        internal static bool IsStringNotEqual(object first, object second)
         {
-            return (string)e != (string)o;
+            return (string)first != (string)second;
         }
 
-        internal static int GetStringIndexOf(object e, object o)
+        internal static int GetStringIndexOf(object text, object value)
         {
-            return ((string)e).IndexOf((string)o);
+            return ((string)text).IndexOf((string)value);
         }
 
-        internal static int GetStringLength(object e)
+        internal static int GetStringLength(object text)
         {
-            return ((string)e).Length;
+            return ((string)text).Length;
         }
 
-        internal static object GetSubstring(object e, int o, int s)
+        internal static object GetSubstring(object text, int startIndex, int length)
         {
-            return ((string)e).Substring(o, s);
+            return ((string)text).Substring(startIndex, length);
         }
 
-        internal static object GetExceptionMessage(object e)
+        internal static object GetExceptionMessage(object exception)
         {
-            return ((Exception)e).Message;
+            return ((Exception)exception).Message;
         }
 
-        internal static DialogResult ShowMessageBox(object e)
+        internal static DialogResult ShowMessageBox(object text)
         {
-            return MessageBox.Show((string)e);
+            return MessageBox.Show((string)text);
         }
 
-        internal static DialogResult ShowFormDialog(object e)
+        internal static DialogResult ShowFormDialog(object form)
         {
-            return ((Form)e).ShowDialog();
+            return ((Form)form).ShowDialog();
         }
 
-        internal static DialogResult GetFormDialogResult(object e)
+        internal static DialogResult GetFormDialogResult(object form)
         {
-            return ((Form)e).DialogResult;
+            return ((Form)form).DialogResult;
         }
 
-        internal static void ShowControl(object e)
+        internal static void ShowControl(object control)
         {
-            ((Control)e).Show();
+            ((Control)control).Show();
         }
 
-        internal static void SetFormMdiParent(object e, object o)
+        internal static void SetFormMdiParent(object form, object parent)
         {
-            ((Form)e).MdiParent = (Form)o;
+            ((Form)form).MdiParent = (Form)parent;
         }
 
-        internal static object GetFormMdiParent(object e)
+        internal static object GetFormMdiParent(object form)
         {
-            return ((Form)e).MdiParent;
+            return ((Form)form).MdiParent;
         }
 
-        internal static bool IsControlDisposed(object e)
+        internal static bool IsControlDisposed(object control)
         {
-            return ((Control)e).IsDisposed;
+            return ((Control)control).IsDisposed;
         }
 
-        internal static int GetControlWidth(object e)
+        internal static int GetControlWidth(object control)
         {
-            return ((Control)e).Width;
+            return ((Control)control).Width;
         }
 
-        internal static int GetControlHeight(object e)
+        internal static int GetControlHeight(object control)
         {
-            return ((Control)e).Height;
+            return ((Control)control).Height;
         }
 
-        internal static object GetToolStripItemText(object e)
+        internal static object GetToolStripItemText(object toolStripItem)
         {
-            return ((ToolStripItem)e).Text;
+            return ((ToolStripItem)toolStripItem).Text;
         }
 
         internal static object GetCurrentDirectoryPath()
@@ -477,52 +477,52 @@ namespace CALMEVIK
             return Directory.GetCurrentDirectory();
         }
 
-        internal static bool DirectoryExists(object e)
+        internal static bool DirectoryExists(object path)
         {
-            return Directory.Exists((string)e);
+            return Directory.Exists((string)path);
         }
 
-        internal static void CreateDirectoryInfo(object e)
+        internal static void CreateDirectoryInfo(object directory)
         {
-            ((DirectoryInfo)e).Create();
+            ((DirectoryInfo)directory).Create();
         }
 
-        internal static void SetPortInfoConnection(object e, object o, int s, MyEnum.GPSPlatform p, object d)
+        internal static void SetPortInfoConnection(object portInfo, object portName, int baudRate, MyEnum.GPSPlatform platform, object scriptName)
         {
-            ((PortInfo)e).newuartconnection((string)o, s, p, (string)d);
+            ((PortInfo)portInfo).newuartconnection((string)portName, baudRate, platform, (string)scriptName);
         }
 
-        internal static void SetPortInfoParseLog(object e, object o)
+        internal static void SetPortInfoParseLog(object portInfo, object text)
         {
-            ((PortInfo)e).setValue((string)o);
+            ((PortInfo)portInfo).setValue((string)text);
         }
 
-        internal static void SetNmeaAnalysisValue(object e, object o, object s)
+        internal static void SetNmeaAnalysisValue(object analysis, object text, object locationInfo)
         {
-            ((NMEA_Analysis)e).setValue((string)o, (Location_Info)s);
+            ((NMEA_Analysis)analysis).setValue((string)text, (Location_Info)locationInfo);
         }
 
-        internal static void SetDownloadValues(object e, object o, int s)
+        internal static void SetDownloadValues(object download, object portName, int baudRate)
         {
-            ((Download)e).setValue((string)o, s);
+            ((Download)download).setValue((string)portName, baudRate);
         }
 
-        internal static object GetSetInfoPortName(object e)
+        internal static object GetSetInfoPortName(object setInfo)
         {
             return SetInfo.portname;
         }
 
-        internal static int GetSetInfoBaudRate(object e)
+        internal static int GetSetInfoBaudRate(object setInfo)
         {
             return SetInfo.baudrate;
         }
 
-        internal static MyEnum.GPSPlatform GetSetInfoPlatform(object e)
+        internal static MyEnum.GPSPlatform GetSetInfoPlatform(object setInfo)
         {
             return SetInfo.m_GPSPlatForm;
         }
 
-        internal static object GetSetInfoScriptName(object e)
+        internal static object GetSetInfoScriptName(object setInfo)
         {
             return SetInfo.scriptname;
         }

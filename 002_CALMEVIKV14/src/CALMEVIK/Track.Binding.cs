@@ -13,57 +13,57 @@ namespace CALMEVIK
 {
     public partial class Track : Form
     {
-        internal static void SetPointColor(object e, Color o) => ((DataPointCustomProperties)e).Color = o;
+        internal static void SetPointColor(object point, Color color) => ((DataPointCustomProperties)point).Color = color;
 
-        internal static void SetPointCustomProperties(object e, object o) => ((DataPointCustomProperties)e).CustomProperties = (string)o;
+        internal static void SetPointCustomProperties(object point, object properties) => ((DataPointCustomProperties)point).CustomProperties = (string)properties;
 
         internal static Color GetBlueColor() => Color.Blue;
 
-        internal static void SetCheckBoxChecked(object e, bool o) => ((CheckBox)e).Checked = o;
+        internal static void SetCheckBoxChecked(object checkBox, bool value) => ((CheckBox)checkBox).Checked = value;
 
-        internal static void SetCheckBoxState(object e, CheckState o) => ((CheckBox)e).CheckState = o;
+        internal static void SetCheckBoxState(object checkBox, CheckState state) => ((CheckBox)checkBox).CheckState = state;
 
-        internal static void SetUseVisualStyleBackColor(object e, bool o) => ((ButtonBase)e).UseVisualStyleBackColor = o;
+        internal static void SetUseVisualStyleBackColor(object button, bool value) => ((ButtonBase)button).UseVisualStyleBackColor = value;
 
-        internal static void AddCheckedChangedHandler(object e, object o) => ((CheckBox)e).CheckedChanged += (EventHandler)o;
+        internal static void AddCheckedChangedHandler(object checkBox, object handler) => ((CheckBox)checkBox).CheckedChanged += (EventHandler)handler;
 
-        internal static void SetSeriesYValuesPerPoint(object e, int o) => ((Series)e).YValuesPerPoint = o;
+        internal static void SetSeriesYValuesPerPoint(object series, int count) => ((Series)series).YValuesPerPoint = count;
 
         internal static Color GetGreenColor() => Color.Green;
 
-        internal static void SetTimerEnabled(object e, bool o) => ((System.Windows.Forms.Timer)e).Enabled = o;
+        internal static void SetTimerEnabled(object timer, bool value) => ((System.Windows.Forms.Timer)timer).Enabled = value;
 
-        internal static void SetTimerInterval(object e, int o) => ((System.Windows.Forms.Timer)e).Interval = o;
+        internal static void SetTimerInterval(object timer, int interval) => ((System.Windows.Forms.Timer)timer).Interval = interval;
 
-        internal static void AddTimerTickHandler(object e, object o) => ((System.Windows.Forms.Timer)e).Tick += (EventHandler)o;
+        internal static void AddTimerTickHandler(object timer, object handler) => ((System.Windows.Forms.Timer)timer).Tick += (EventHandler)handler;
 
-        internal static void SetAutoScaleDimensions(object e, SizeF o) => ((ContainerControl)e).AutoScaleDimensions = o;
+        internal static void SetAutoScaleDimensions(object containerControl, SizeF dimensions) => ((ContainerControl)containerControl).AutoScaleDimensions = dimensions;
 
-        internal static void SetAutoScaleMode(object e, AutoScaleMode o) => ((ContainerControl)e).AutoScaleMode = o;
+        internal static void SetAutoScaleMode(object containerControl, AutoScaleMode mode) => ((ContainerControl)containerControl).AutoScaleMode = mode;
 
-        internal static void SetClientSize(object e, Size o) => ((Form)e).ClientSize = o;
+        internal static void SetClientSize(object form, Size size) => ((Form)form).ClientSize = size;
 
-        internal static object GetControls(object e) => ((Control)e).Controls;
+        internal static object GetControls(object control) => ((Control)control).Controls;
 
-        internal static object GetResourceObject(object e, object o) => ((ResourceManager)e).GetObject((string)o);
+        internal static object GetResourceObject(object resourceManager, object name) => ((ResourceManager)resourceManager).GetObject((string)name);
 
-        internal static void SetIcon(object e, object o) => ((Form)e).Icon = (Icon)o;
+        internal static void SetIcon(object form, object icon) => ((Form)form).Icon = (Icon)icon;
 
-        internal static void SetStartPosition(object e, FormStartPosition o) => ((Form)e).StartPosition = o;
+        internal static void SetStartPosition(object form, FormStartPosition startPosition) => ((Form)form).StartPosition = startPosition;
 
-        internal static void AddFormClosingHandler(object e, object o) => ((Form)e).FormClosing += (FormClosingEventHandler)o;
+        internal static void AddFormClosingHandler(object form, object handler) => ((Form)form).FormClosing += (FormClosingEventHandler)handler;
 
-        internal static void AddLoadHandler(object e, object o) => ((Form)e).Load += (EventHandler)o;
+        internal static void AddLoadHandler(object form, object handler) => ((Form)form).Load += (EventHandler)handler;
 
-        internal static void AddResizeHandler(object e, object o) => ((Control)e).Resize += (EventHandler)o;
+        internal static void AddResizeHandler(object control, object handler) => ((Control)control).Resize += (EventHandler)handler;
 
-        internal static void FinishInitialization(object e) => ((ISupportInitialize)e).EndInit();
+        internal static void FinishInitialization(object component) => ((ISupportInitialize)component).EndInit();
 
-        internal static void ResumeControlLayout(object e, bool o) => ((Control)e).ResumeLayout(o);
+        internal static void ResumeControlLayout(object control, bool performLayout) => ((Control)control).ResumeLayout(performLayout);
 
-        internal static void ApplyControlLayout(object e) => ((Control)e).PerformLayout();
+        internal static void ApplyControlLayout(object control) => ((Control)control).PerformLayout();
 
-        internal static bool IsCheckBoxChecked(object e) => ((CheckBox)e).Checked;
+        internal static bool IsCheckBoxChecked(object checkBox) => ((CheckBox)checkBox).Checked;
 
         private sealed class LocationUpdate
         {

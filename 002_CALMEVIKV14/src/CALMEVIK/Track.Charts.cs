@@ -104,75 +104,75 @@ namespace CALMEVIK
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static string GetString(int e)
+		internal static string GetString(int id)
 		{
-			return ResourceHost.ResourceLookup.GetString(e);
+			return ResourceHost.ResourceLookup.GetString(id);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetSeries(object e)
+		internal static object GetSeries(object chart)
 		{
-			return ((Chart)e).Series;
+			return ((Chart)chart).Series;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetPoints(object e)
+		internal static object GetPoints(object series)
 		{
-			return ((Series)e).Points;
+			return ((Series)series).Points;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void BindDataXY(object e, object o, object s)
+		internal static void BindDataXY(object points, object xValues, object yValues)
 		{
-			((DataPointCollection)e).DataBindXY((System.Collections.IEnumerable)o, (System.Collections.IEnumerable[])s);
+			((DataPointCollection)points).DataBindXY((System.Collections.IEnumerable)xValues, (System.Collections.IEnumerable[])yValues);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void HideControl(object e)
+		internal static void HideControl(object control)
 		{
-			((Control)e).Hide();
+			((Control)control).Hide();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetCancel(object e, bool o)
+		internal static void SetCancel(object args, bool cancel)
 		{
-			((CancelEventArgs)e).Cancel = o;
+			((CancelEventArgs)args).Cancel = cancel;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int GetWidth(object e)
+		internal static int GetWidth(object control)
 		{
-			return ((Control)e).Width;
+			return ((Control)control).Width;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int GetHeight(object e)
+		internal static int GetHeight(object control)
 		{
-			return ((Control)e).Height;
+			return ((Control)control).Height;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetWidth(object e, int o)
+		internal static void SetWidth(object control, int value)
 		{
-			((Control)e).Width = o;
+			((Control)control).Width = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetHeight(object e, int o)
+		internal static void SetHeight(object control, int value)
 		{
-			((Control)e).Height = o;
+			((Control)control).Height = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetLocation(object e, Point o)
+		internal static void SetLocation(object control, Point location)
 		{
-			((Control)e).Location = o;
+			((Control)control).Location = location;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object InvokeDelegate(object e, object o)
+		internal static object InvokeDelegate(object control, object method)
 		{
-			return ((Control)e).Invoke((Delegate)o);
+			return ((Control)control).Invoke((Delegate)method);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -182,15 +182,15 @@ namespace CALMEVIK
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void DisposeObject(object e)
+		internal static void DisposeObject(object disposable)
 		{
-			((IDisposable)e).Dispose();
+			((IDisposable)disposable).Dispose();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void DisposeForm(object e, bool o)
+		internal static void DisposeForm(object form, bool disposing)
 		{
-			((Track)e).Dispose(o);
+			((Track)form).Dispose(disposing);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -200,27 +200,27 @@ namespace CALMEVIK
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static Type ResolveType(RuntimeTypeHandle e)
+		internal static Type ResolveType(RuntimeTypeHandle handle)
 		{
-			return Type.GetTypeFromHandle(e);
+			return Type.GetTypeFromHandle(handle);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void BeginInitialize(object e)
+		internal static void BeginInitialize(object component)
 		{
-			((ISupportInitialize)e).BeginInit();
+			((ISupportInitialize)component).BeginInit();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SuspendControlLayout(object e)
+		internal static void SuspendControlLayout(object control)
 		{
-			((Control)e).SuspendLayout();
+			((Control)control).SuspendLayout();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetAnchor(object e, AnchorStyles o)
+		internal static void SetAnchor(object control, AnchorStyles anchor)
 		{
-			((Control)e).Anchor = o;
+			((Control)control).Anchor = anchor;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -230,9 +230,9 @@ namespace CALMEVIK
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetBackColor(object e, Color o)
+		internal static void SetBackColor(object control, Color color)
 		{
-			((Control)e).BackColor = o;
+			((Control)control).BackColor = color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -242,255 +242,255 @@ namespace CALMEVIK
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetBorderlineColor(object e, Color o)
+		internal static void SetBorderlineColor(object chart, Color color)
 		{
-			((Chart)e).BorderlineColor = o;
+			((Chart)chart).BorderlineColor = color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetAxisX(object e)
+		internal static object GetAxisX(object chartArea)
 		{
-			return ((ChartArea)e).AxisX;
+			return ((ChartArea)chartArea).AxisX;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetMajorGrid(object e)
+		internal static object GetMajorGrid(object axis)
 		{
-			return ((Axis)e).MajorGrid;
+			return ((Axis)axis).MajorGrid;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetGridLineColor(object e, Color o)
+		internal static void SetGridLineColor(object grid, Color color)
 		{
-			((Grid)e).LineColor = o;
+			((Grid)grid).LineColor = color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetMinorGrid(object e)
+		internal static object GetMinorGrid(object axis)
 		{
-			return ((Axis)e).MinorGrid;
+			return ((Axis)axis).MinorGrid;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetAxisY(object e)
+		internal static object GetAxisY(object chartArea)
 		{
-			return ((ChartArea)e).AxisY;
+			return ((ChartArea)chartArea).AxisY;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetLabelAutoFit(object e, bool o)
+		internal static void SetLabelAutoFit(object axis, bool value)
 		{
-			((Axis)e).IsLabelAutoFit = o;
+			((Axis)axis).IsLabelAutoFit = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetChartAreaBackColor(object e, Color o)
+		internal static void SetChartAreaBackColor(object chartArea, Color color)
 		{
-			((ChartArea)e).BackColor = o;
+			((ChartArea)chartArea).BackColor = color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetElementName(object e, object o)
+		internal static void SetElementName(object element, object name)
 		{
-			((ChartNamedElement)e).Name = (string)o;
+			((ChartNamedElement)element).Name = (string)name;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetAreaPosition(object e)
+		internal static object GetAreaPosition(object chartArea)
 		{
-			return ((ChartArea)e).Position;
+			return ((ChartArea)chartArea).Position;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetAutoPosition(object e, bool o)
+		internal static void SetAutoPosition(object elementPosition, bool value)
 		{
-			((ElementPosition)e).Auto = o;
+			((ElementPosition)elementPosition).Auto = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetPositionHeight(object e, float o)
+		internal static void SetPositionHeight(object elementPosition, float value)
 		{
-			((ElementPosition)e).Height = o;
+			((ElementPosition)elementPosition).Height = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetPositionWidth(object e, float o)
+		internal static void SetPositionWidth(object elementPosition, float value)
 		{
-			((ElementPosition)e).Width = o;
+			((ElementPosition)elementPosition).Width = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetChartAreas(object e)
+		internal static object GetChartAreas(object chart)
 		{
-			return ((Chart)e).ChartAreas;
+			return ((Chart)chart).ChartAreas;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetLegendAlignment(object e, StringAlignment o)
+		internal static void SetLegendAlignment(object legend, StringAlignment alignment)
 		{
-			((Legend)e).Alignment = o;
+			((Legend)legend).Alignment = alignment;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetLegendDocking(object e, Docking o)
+		internal static void SetLegendDocking(object legend, Docking docking)
 		{
-			((Legend)e).Docking = o;
+			((Legend)legend).Docking = docking;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetLegendPosition(object e)
+		internal static object GetLegendPosition(object legend)
 		{
-			return ((Legend)e).Position;
+			return ((Legend)legend).Position;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetPositionX(object e, float o)
+		internal static void SetPositionX(object elementPosition, float value)
 		{
-			((ElementPosition)e).X = o;
+			((ElementPosition)elementPosition).X = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetPositionY(object e, float o)
+		internal static void SetPositionY(object elementPosition, float value)
 		{
-			((ElementPosition)e).Y = o;
+			((ElementPosition)elementPosition).Y = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetLegends(object e)
+		internal static object GetLegends(object chart)
 		{
-			return ((Chart)e).Legends;
+			return ((Chart)chart).Legends;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetMargin(object e, Padding o)
+		internal static void SetMargin(object control, Padding padding)
 		{
-			((Control)e).Margin = o;
+			((Control)control).Margin = padding;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetControlName(object e, object o)
+		internal static void SetControlName(object control, object name)
 		{
-			((Control)e).Name = (string)o;
+			((Control)control).Name = (string)name;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetPadding(object e, Padding o)
+		internal static void SetPadding(object control, Padding padding)
 		{
-			((Control)e).Padding = o;
+			((Control)control).Padding = padding;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static Color CreateColor(int e, int o, int s)
+		internal static Color CreateColor(int red, int green, int blue)
 		{
-			return Color.FromArgb(e, o, s);
+			return Color.FromArgb(red, green, blue);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetBorderColor(object e, Color o)
+		internal static void SetBorderColor(object point, Color color)
 		{
-			((DataPointCustomProperties)e).BorderColor = o;
+			((DataPointCustomProperties)point).BorderColor = color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetSeriesChartArea(object e, object o)
+		internal static void SetSeriesChartArea(object series, object chartAreaName)
 		{
-			((Series)e).ChartArea = (string)o;
+			((Series)series).ChartArea = (string)chartAreaName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetSeriesChartType(object e, SeriesChartType o)
+		internal static void SetSeriesChartType(object series, SeriesChartType chartType)
 		{
-			((Series)e).ChartType = o;
+			((Series)series).ChartType = chartType;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetVisibleInLegend(object e, bool o)
+		internal static void SetVisibleInLegend(object point, bool value)
 		{
-			((DataPointCustomProperties)e).IsVisibleInLegend = o;
+			((DataPointCustomProperties)point).IsVisibleInLegend = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetSeriesLegend(object e, object o)
+		internal static void SetSeriesLegend(object series, object legendName)
 		{
-			((Series)e).Legend = (string)o;
+			((Series)series).Legend = (string)legendName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetXValueType(object e, ChartValueType o)
+		internal static void SetXValueType(object series, ChartValueType valueType)
 		{
-			((Series)e).XValueType = o;
+			((Series)series).XValueType = valueType;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetChartSize(object e, Size o)
+		internal static void SetChartSize(object chart, Size size)
 		{
-			((Chart)e).Size = o;
+			((Chart)chart).Size = size;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetTabIndex(object e, int o)
+		internal static void SetTabIndex(object control, int tabIndex)
 		{
-			((Control)e).TabIndex = o;
+			((Control)control).TabIndex = tabIndex;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetText(object e, object o)
+		internal static void SetText(object control, object text)
 		{
-			((Control)e).Text = (string)o;
+			((Control)control).Text = (string)text;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void AddControl(object e, object o)
+		internal static void AddControl(object controls, object control)
 		{
-			((Control.ControlCollection)e).Add((Control)o);
+			((Control.ControlCollection)controls).Add((Control)control);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetSelectedTabIndex(object e, int o)
+		internal static void SetSelectedTabIndex(object tabControl, int index)
 		{
-			((TabControl)e).SelectedIndex = o;
+			((TabControl)tabControl).SelectedIndex = index;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetControlSize(object e, Size o)
+		internal static void SetControlSize(object control, Size size)
 		{
-			((Control)e).Size = o;
+			((Control)control).Size = size;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetTabPageLocation(object e, Point o)
+		internal static void SetTabPageLocation(object tabPage, Point location)
 		{
-			((TabPage)e).Location = o;
+			((TabPage)tabPage).Location = location;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetTabPageIndex(object e, int o)
+		internal static void SetTabPageIndex(object tabPage, int tabIndex)
 		{
-			((TabPage)e).TabIndex = o;
+			((TabPage)tabPage).TabIndex = tabIndex;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetVisualStyleBackColor(object e, bool o)
+		internal static void SetVisualStyleBackColor(object tabPage, bool value)
 		{
-			((TabPage)e).UseVisualStyleBackColor = o;
+			((TabPage)tabPage).UseVisualStyleBackColor = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetAutoSize(object e, bool o)
+		internal static void SetAutoSize(object control, bool value)
 		{
-			((Control)e).AutoSize = o;
+			((Control)control).AutoSize = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetTextAlign(object e, ContentAlignment o)
+		internal static void SetTextAlign(object label, ContentAlignment alignment)
 		{
-			((Label)e).TextAlign = o;
+			((Label)label).TextAlign = alignment;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetFont(object e, object o)
+		internal static void SetFont(object control, object font)
 		{
-			((Control)e).Font = (Font)o;
+			((Control)control).Font = (Font)font;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -500,15 +500,15 @@ namespace CALMEVIK
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetForeColor(object e, Color o)
+		internal static void SetForeColor(object control, Color color)
 		{
-			((Control)e).ForeColor = o;
+			((Control)control).ForeColor = color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetLegendTextAutoFit(object e, bool o)
+		internal static void SetLegendTextAutoFit(object legend, bool value)
 		{
-			((Legend)e).IsTextAutoFit = o;
+			((Legend)legend).IsTextAutoFit = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -29,9 +29,9 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string GetString(int e)
+        internal static string GetString(int id)
         {
-            return ResourceHost.ResourceLookup.GetString(e);
+            return ResourceHost.ResourceLookup.GetString(id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -78,42 +78,42 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SleepThread(int e)
+        internal static void SleepThread(int milliseconds)
         {
-            Thread.Sleep(e);
+            Thread.Sleep(milliseconds);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetThreadBackground(object e, bool o) => ((Thread)e).IsBackground = o;
+        internal static void SetThreadBackground(object thread, bool isBackground) => ((Thread)thread).IsBackground = isBackground;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void StartThread(object e) => ((Thread)e).Start();
+        internal static void StartThread(object thread) => ((Thread)thread).Start();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ClearSamples(object e) => ((List<double>)e).Clear();
+        internal static void ClearSamples(object list) => ((List<double>)list).Clear();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlText(object e, object o) => ((Control)e).Text = (String)o;
+        internal static void SetControlText(object control, object text) => ((Control)control).Text = (String)text;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlEnabled(object e, bool o) => ((Control)e).Enabled = o;
+        internal static void SetControlEnabled(object control, bool value) => ((Control)control).Enabled = value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object GetControlText(object e) => ((Control)e).Text;
+        internal static Object GetControlText(object control) => ((Control)control).Text;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object InvokeOnControl(object e, object o) => ((Control)e).Invoke((Delegate)o);
+        internal static Object InvokeOnControl(object control, object method) => ((Control)control).Invoke((Delegate)method);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static String ConcatStrings(object e, object o)
+        internal static String ConcatStrings(object first, object second)
         {
-            return (String)e + (String)o;
+            return (String)first + (String)second;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StringEquals(object e, object o)
+        internal static bool StringEquals(object first, object second)
         {
-            return (String)e == (String)o;
+            return (String)first == (String)second;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -123,96 +123,96 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static TimeSpan SubtractTimes(DateTime e, DateTime o)
+        internal static TimeSpan SubtractTimes(DateTime time, DateTime start)
         {
-            return e - o;
+            return time - start;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double RoundUp(double e)
+        internal static double RoundUp(double value)
         {
-            return Math.Ceiling(e);
+            return Math.Ceiling(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StringContains(object e, object o) => ((String)e).Contains((String)o);
+        internal static bool StringContains(object text, object value) => ((String)text).Contains((String)value);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int StringIndexOf(object e, object o) => ((String)e).IndexOf((String)o);
+        internal static int StringIndexOf(object text, object value) => ((String)text).IndexOf((String)value);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int StringLength(object e) => ((String)e).Length;
+        internal static int StringLength(object text) => ((String)text).Length;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object SubstringOf(object e, int o, int s) => ((String)e).Substring(o, s);
+        internal static Object SubstringOf(object text, int startIndex, int length) => ((String)text).Substring(startIndex, length);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetSampleCount(object e) => ((List<double>)e).Count;
+        internal static int GetSampleCount(object list) => ((List<double>)list).Count;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object ConcatObjects(object e)
+        internal static Object ConcatObjects(object values)
         {
-            return String.Concat((Object[])e);
+            return String.Concat((Object[])values);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static String ReplaceText(object e, object o, object s) => ((String)e).Replace((String)o, (String)s);
+        internal static String ReplaceText(object text, object oldValue, object newValue) => ((String)text).Replace((String)oldValue, (String)newValue);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static String[] RegexSplit(object e, object o)
+        internal static String[] RegexSplit(object input, object pattern)
         {
-            return Regex.Split((String)e, (String)o);
+            return Regex.Split((String)input, (String)pattern);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StartsWithText(object e, object o) => ((String)e).StartsWith((String)o);
+        internal static bool StartsWithText(object text, object value) => ((String)text).StartsWith((String)value);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object RegexMatch(object e, object o)
+        internal static Object RegexMatch(object input, object pattern)
         {
-            return Regex.Match((String)e, (String)o);
+            return Regex.Match((String)input, (String)pattern);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsGroupSuccess(object e) => ((System.Text.RegularExpressions.Group)e).Success;
+        internal static bool IsGroupSuccess(object group) => ((System.Text.RegularExpressions.Group)group).Success;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object ConcatStringArray(object e)
+        internal static Object ConcatStringArray(object values)
         {
-            return String.Concat((String[])e);
+            return String.Concat((String[])values);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object SplitText(object e, object o) => ((String)e).Split((Char[])o);
+        internal static Object SplitText(object text, object separators) => ((String)text).Split((Char[])separators);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StringNotEquals(object e, object o)
+        internal static bool StringNotEquals(object first, object second)
         {
-            return (String)e != (String)o;
+            return (String)first != (String)second;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double ParseDouble(object e)
+        internal static double ParseDouble(object text)
         {
-            return Convert.ToDouble((String)e);
+            return Convert.ToDouble((String)text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static double RoundValue(double e, int o)
+        internal static double RoundValue(double value, int digits)
         {
-            return Math.Round(e, o);
+            return Math.Round(value, digits);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ToInt(object e)
+        internal static int ToInt(object text)
         {
-            return Convert.ToInt32((String)e);
+            return Convert.ToInt32((String)text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool WriteLog(object e, object o, int s)
+        internal static bool WriteLog(object fileName, object content, int level)
         {
-            return RunLogging.RunLogger.TryWriteLog(e, o, s);
+            return RunLogging.RunLogger.TryWriteLog(fileName, content, level);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -222,44 +222,44 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DateTime ConvertToLocalTime(object e, DateTime o) => ((System.TimeZone)e).ToLocalTime(o);
+        internal static DateTime ConvertToLocalTime(object timeZone, DateTime time) => ((System.TimeZone)timeZone).ToLocalTime(time);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object FormatText(object e, object o, object s, object @as)
+        internal static Object FormatText(object format, object arg0, object arg1, object arg2)
         {
-            return String.Format((String)e, o, s, @as);
+            return String.Format((String)format, arg0, arg1, arg2);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DialogResult ShowMessage(object e)
+        internal static DialogResult ShowMessage(object text)
         {
-            return MessageBox.Show((String)e);
+            return MessageBox.Show((String)text);
         }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object JoinObjects(object e, object o)
+        internal static Object JoinObjects(object first, object second)
         {
-            return String.Concat(e, o);
+            return String.Concat(first, second);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]        
-        internal static int GetListCount(object e) => ((List<string>)e).Count;
+        internal static int GetListCount(object list) => ((List<string>)list).Count;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ClearStringList(object e) => ((List<string>)e).Clear();
+        internal static void ClearStringList(object list) => ((List<string>)list).Clear();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ClearIntList(object e) => ((List<int>)e).Clear();
+        internal static void ClearIntList(object list) => ((List<int>)list).Clear();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetSatelliteCount(object e) => ((Dictionary<String, Sattlelite_Info>)e).Count;
+        internal static int GetSatelliteCount(object satellites) => ((Dictionary<String, Sattlelite_Info>)satellites).Count;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetAnalysisValue(object e, object o, object s) => ((NMEA_Analysis)e).setValue((String)o, (Location_Info)s);
+        internal static void SetAnalysisValue(object analysis, object text, object locationInfo) => ((NMEA_Analysis)analysis).setValue((String)text, (Location_Info)locationInfo);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ClearSatellites(object e) => ((Dictionary<String, Sattlelite_Info>)e).Clear();
+        internal static void ClearSatellites(object satellites) => ((Dictionary<String, Sattlelite_Info>)satellites).Clear();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static String GetCurrentDirectory()
@@ -268,28 +268,28 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool DirectoryExists(object e)
+        internal static bool DirectoryExists(object path)
         {
-            return System.IO.Directory.Exists((String)e);
+            return System.IO.Directory.Exists((String)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CreateDirectory(object e) => ((System.IO.DirectoryInfo)e).Create();
+        internal static void CreateDirectory(object directory) => ((System.IO.DirectoryInfo)directory).Create();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object GetExceptionMessage(object e) => ((Exception)e).Message;
+        internal static Object GetExceptionMessage(object exception) => ((Exception)exception).Message;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static ThreadState GetThreadState(object e) => ((Thread)e).ThreadState;
+        internal static ThreadState GetThreadState(object thread) => ((Thread)thread).ThreadState;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AbortThread(object e) => ((Thread)e).Abort();
+        internal static void AbortThread(object thread) => ((Thread)thread).Abort();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DialogResult ShowFormDialog(object e) => ((Form)e).ShowDialog();
+        internal static DialogResult ShowFormDialog(object form) => ((Form)form).ShowDialog();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static DialogResult GetDialogResult(object e) => ((Form)e).DialogResult;
+        internal static DialogResult GetDialogResult(object form) => ((Form)form).DialogResult;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ClearMemory()
@@ -298,10 +298,10 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DisposeObject(object e) => ((IDisposable)e).Dispose();
+        internal static void DisposeObject(object disposable) => ((IDisposable)disposable).Dispose();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DisposeForm(object e, bool o) => ((TtffForm)e).Dispose(o);
+        internal static void DisposeForm(object form, bool disposing) => ((TtffForm)form).Dispose(disposing);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static RuntimeTypeHandle GetTypeHandle(int token)
@@ -310,9 +310,9 @@ namespace CALMEVIK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Type GetTypeFromHandle(RuntimeTypeHandle e)
+        internal static Type GetTypeFromHandle(RuntimeTypeHandle handle)
         {
-            return Type.GetTypeFromHandle(e);
+            return Type.GetTypeFromHandle(handle);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -322,81 +322,81 @@ namespace CALMEVIK
         internal static bool AlwaysFalse() => false;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SuspendControlLayout(object e) => ((Control)e).SuspendLayout();
+        internal static void SuspendControlLayout(object control) => ((Control)control).SuspendLayout();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlFont(object e, object o) => ((Control)e).Font = (Font)o;
+        internal static void SetControlFont(object control, object font) => ((Control)control).Font = (Font)font;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlLocation(object e, Point o) => ((Control)e).Location = o;
+        internal static void SetControlLocation(object control, Point location) => ((Control)control).Location = location;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlSize(object e, Size o) => ((Control)e).Size = o;
+        internal static void SetControlSize(object control, Size size) => ((Control)control).Size = size;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlTabIndex(object e, int o) => ((Control)e).TabIndex = o;
+        internal static void SetControlTabIndex(object control, int tabIndex) => ((Control)control).TabIndex = tabIndex;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetUseVisualStyleBackColor(object e, bool o) => ((ButtonBase)e).UseVisualStyleBackColor = o;
+        internal static void SetUseVisualStyleBackColor(object button, bool value) => ((ButtonBase)button).UseVisualStyleBackColor = value;
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddControlClick(object e, object o) => ((Control)e).Click += (EventHandler)o;
+        internal static void AddControlClick(object control, object handler) => ((Control)control).Click += (EventHandler)handler;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlAutoSize(object e, bool o) => ((Control)e).AutoSize = o;
+        internal static void SetControlAutoSize(object control, bool value) => ((Control)control).AutoSize = value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRadioChecked(object e, bool o) => ((RadioButton)e).Checked = o;
+        internal static void SetRadioChecked(object radioButton, bool value) => ((RadioButton)radioButton).Checked = value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRadioTabStop(object e, bool o) => ((RadioButton)e).TabStop = o;
+        internal static void SetRadioTabStop(object radioButton, bool value) => ((RadioButton)radioButton).TabStop = value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object GetControls(object e) => ((Control)e).Controls;
+        internal static Object GetControls(object control) => ((Control)control).Controls;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddControl(object e, object o) => ((Control.ControlCollection)e).Add((Control)o);
+        internal static void AddControl(object controls, object control) => ((Control.ControlCollection)controls).Add((Control)control);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetGroupBoxTabStop(object e, bool o) => ((GroupBox)e).TabStop = o;
+        internal static void SetGroupBoxTabStop(object groupBox, bool value) => ((GroupBox)groupBox).TabStop = value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddTextBoxClick(object e, object o) => ((TextBoxBase)e).Click += (EventHandler)o;
+        internal static void AddTextBoxClick(object textBox, object handler) => ((TextBoxBase)textBox).Click += (EventHandler)handler;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetControlVisible(object e, bool o) => ((Control)e).Visible = o;
+        internal static void SetControlVisible(object control, bool value) => ((Control)control).Visible = value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Object GetToolStripItems(object e) => ((ToolStrip)e).Items;
+        internal static Object GetToolStripItems(object toolStrip) => ((ToolStrip)toolStrip).Items;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool GetRadioChecked(object e) => ((RadioButton)e).Checked;
+        internal static bool GetRadioChecked(object radioButton) => ((RadioButton)radioButton).Checked;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddToolStripItems(object e, object o) => ((ToolStripItemCollection)e).AddRange((ToolStripItem[])o);
+        internal static void AddToolStripItems(object collection, object items) => ((ToolStripItemCollection)collection).AddRange((ToolStripItem[])items);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetToolStripItemName(object e, object o) => ((ToolStripItem)e).Name = (String)o;
+        internal static void SetToolStripItemName(object toolStripItem, object name) => ((ToolStripItem)toolStripItem).Name = (String)name;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetToolStripItemSize(object e, Size o) => ((ToolStripItem)e).Size = o;
+        internal static void SetToolStripItemSize(object toolStripItem, Size size) => ((ToolStripItem)toolStripItem).Size = size;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetToolStripItemText(object e, object o) => ((ToolStripItem)e).Text = (String)o;
+        internal static void SetToolStripItemText(object toolStripItem, object text) => ((ToolStripItem)toolStripItem).Text = (String)text;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTimerEnabled(object e, bool o) => ((System.Windows.Forms.Timer)e).Enabled = o;
+        internal static void SetTimerEnabled(object timer, bool value) => ((System.Windows.Forms.Timer)timer).Enabled = value;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTimerInterval(object e, int o) => ((System.Windows.Forms.Timer)e).Interval = o;
+        internal static void SetTimerInterval(object timer, int interval) => ((System.Windows.Forms.Timer)timer).Interval = interval;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddTimerTick(object e, object o) => ((System.Windows.Forms.Timer)e).Tick += (EventHandler)o;
+        internal static void AddTimerTick(object timer, object handler) => ((System.Windows.Forms.Timer)timer).Tick += (EventHandler)handler;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetAutoScaleDimensions(object e, SizeF o) => ((ContainerControl)e).AutoScaleDimensions = o;
+        internal static void SetAutoScaleDimensions(object containerControl, SizeF dimensions) => ((ContainerControl)containerControl).AutoScaleDimensions = dimensions;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetAutoScaleMode(object e, System.Windows.Forms.AutoScaleMode o) => ((ContainerControl)e).AutoScaleMode = o;
+        internal static void SetAutoScaleMode(object containerControl, System.Windows.Forms.AutoScaleMode mode) => ((ContainerControl)containerControl).AutoScaleMode = mode;
     }
 }
